@@ -1,0 +1,13 @@
+namespace ElraNix.DataNotConfuser
+{
+    /// <summary>
+    /// Null is last, so a default DataType reads as Product, not Null.
+    /// </summary>
+    public enum DataType
+    {
+        Product,
+        Picture,
+        Funiture,
+        Null
+    }
+}

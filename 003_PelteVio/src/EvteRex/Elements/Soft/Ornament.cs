@@ -1,0 +1,14 @@
+using System;
+namespace EvteRex.Elements.Soft
+{
+    /// <summary>
+    /// Holds nothing but its type for now.
+    /// </summary>
+    [Serializable]
+    public class Ornament:SoftElement
+    {
+        public Ornament()
+        {
+        }
+    }
+}

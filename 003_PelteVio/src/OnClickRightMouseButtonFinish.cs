@@ -1,0 +1,44 @@
+using UnityEngine;
+using UnityEngine.Events;
+using UnityEngine.EventSystems;
+
+/// <summary>
+/// Raises its event on every second left-button click; right-button clicks are only logged.
+/// </summary>
+public class OnClickRightMouseButtonFinish : MonoBehaviour, IPointerClickHandler
+{
+    private int count;
+    public event System.EventHandler OnClicikRightMouseTwiceEvent;
+    // Use this for initialization
+    void Start()
+    {
+
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+
+    }
+
+    public void OnPointerClick(PointerEventData eventData)
+    {
+        if (eventData.pointerId == -1)
+        {
+            Debug.Log("点击了鼠标右键");
+        }
+
+        if (eventData.pointerId == -2)
+        {
+            count++;
+            Debug.Log("点击了鼠标左键");
+            // The counter only resets when a handler is attached, so with no subscriber it keeps
+            // growing past 2 and never fires later.
+            if (OnClicikRightMouseTwiceEvent != null && count == 2)
+            {
+                OnClicikRightMouseTwiceEvent(this, null);
+                count = 0;
+            }
+        }
+    }
+}

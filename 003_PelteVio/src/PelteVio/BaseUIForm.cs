@@ -1,0 +1,18 @@
+using UnityEngine;
+
+namespace PelteVio
+{
+    /// <summary>
+    /// OnStart is meant for subclasses to override.
+    /// </summary>
+    public class BaseUIForm :MonoBehaviour
+    {
+        private void start()
+        {
+            OnStart();
+        }
+        public virtual void OnStart()
+        {
+        }
+    }
+}

@@ -1,0 +1,26 @@
+using UnityEngine;
+
+namespace PelteVio.DrawBlue
+{
+    public class MiaoDrawToolRuler
+    {
+        /// <summary>
+        /// inputLen is the real length the user assigns to the drawn ruler. For example, a 100-unit
+        /// line at image scale 1 with an input of 300 gives scale 3, and the camera size becomes
+        /// size * 300 / 3. A zero-length ruler divides by zero.
+        /// </summary>
+        public static void SetRuler(float inputLen)
+        {
+            float _standardLine = MiaoDrawToolRulerLine.instance.GetLen();
+            float _standardImage = MiaoDrawToolRulerPicture.instance.GetScale().x;
+            float _scale = inputLen / _standardLine * _standardImage;
+            
+            MiaoDrawToolRulerPicture.instance.SetScale(new Vector2(_scale, _scale));
+
+            float _standardCameraSize = MiaoDraw2DCameraManage.instance.GetSize();
+
+            float _cameraSize = _standardCameraSize * inputLen / _scale;
+            MiaoDraw2DCameraManage.instance.SetSize(_cameraSize);
+        }
+    }
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+namespace AlleTor.Element
+{
+    //双向箭头
+    class BidirectionalArrow
+    {
+    }
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+namespace AlleTor.Element
+{
+    //虚线
+    class DottedLine
+    {
+    }
+}

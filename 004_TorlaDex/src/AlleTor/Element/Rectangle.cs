@@ -1,0 +1,9 @@
+using UnityEngine;
+
+namespace AlleTor.Element
+{
+    //长方形
+    class Rectangle
+    {
+    }
+}

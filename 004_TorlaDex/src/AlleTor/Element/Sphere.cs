@@ -1,0 +1,9 @@
+using UnityEngine;
+
+namespace AlleTor.Element
+{
+    //球
+    class Sphere
+    {
+    }
+}

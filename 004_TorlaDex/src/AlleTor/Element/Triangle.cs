@@ -1,0 +1,9 @@
+using UnityEngine;
+
+namespace AlleTor.Element
+{
+    //三角形
+    class Triangle 
+    {
+    }
+}
