@@ -16,7 +16,7 @@ namespace UnityEngine
         {
             Mesh mesh = new Mesh();
 
-            geometry3.BuildMesh(out Vertex[] mg_vs, out int[] mg_indices);
+            geometry3.BuildMesh_AntiClockwise(out Vertex[] mg_vs, out int[] mg_indices);
 
             List<Vector3> vertices = new List<Vector3>();
             List<Vector3> normals = new List<Vector3>();

@@ -1,4 +1,5 @@
 using System;
+using RaltaRel.Formats.WavefrontObj;
 using System.Collections.Generic;
 
 namespace MelviBex.Formats.WavefrontObj

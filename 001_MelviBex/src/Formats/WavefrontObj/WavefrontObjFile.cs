@@ -1,5 +1,6 @@
 using MelviBex.Common;
 using System;
+using RaltaRel.Formats.WavefrontObj;
 using System.Collections.Generic;
 using System.IO;
 using System.Text.RegularExpressions;

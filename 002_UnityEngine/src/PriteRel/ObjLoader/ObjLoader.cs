@@ -5,6 +5,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using UnityEngine;
+using Material = UnityEngine.Material;
 
 namespace PriteRel.ObjLoader
 {
@@ -26,10 +27,10 @@ namespace PriteRel.ObjLoader
 
             mat.name = mtl.Name;
             MelviBex.Common.Color color = mtl.Diffuse;	//漫反射
-            // The color alpha is set to one minus mtl.Alpha only when Alpha is positive; a zero
+            // The color alpha is set to mtl.Alpha (1 is opaque) only when Alpha is positive; a zero
             // Alpha keeps the diffuse color's own alpha.
             if (mtl.Alpha > 0)
-                color.a = 1.0 - mtl.Alpha;
+                color.a = mtl.Alpha;
             mat.SetColor("_Color", new UnityEngine.Color((float)color.r, (float)color.g, (float)color.b, (float)color.a));
 
             if(mtl.DiffuseTextureFilename != null && mtl.DiffuseTextureFilename != "")

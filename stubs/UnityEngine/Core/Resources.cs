@@ -1,0 +1,159 @@
+// Stand-ins for UnityEngine's Resources, TextAsset, PlayerPrefs, Input and Screen. Resources reads the files
+// shipped in the output's Resources folder (and what a run registers in place of a prefab); PlayerPrefs keep
+// their values in a file; Input and Screen are state that a run sets.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Text;
+
+namespace UnityEngine
+{
+    public class TextAsset : Object
+    {
+        readonly byte[] m_bytes;
+        public TextAsset() : this("") { }
+        public TextAsset(string text) { m_bytes = Encoding.UTF8.GetBytes(text); }
+        internal TextAsset(byte[] bytes) { m_bytes = bytes; }
+        public string text { get { return Encoding.UTF8.GetString(m_bytes).TrimStart('\uFEFF'); } }
+        public byte[] bytes { get { return m_bytes; } }
+        public override string ToString() { return text; }
+    }
+
+    public static class Resources
+    {
+        static readonly Dictionary<string, Object> s_registered = new Dictionary<string, Object>();
+        /// <summary>The folder that holds the shipped resources: the output folder's Resources.</summary>
+        internal static string Root { get { return Path.Combine(AppContext.BaseDirectory, "Resources"); } }
+        /// <summary>Makes Load return obj for a path, as a prefab at that path would.</summary>
+        internal static void Register(string path, Object obj) { s_registered[path] = obj; }
+        internal static void ClearRegistered() { s_registered.Clear(); }
+
+        public static T Load<T>(string path) where T : Object { return Load(path, typeof(T)) as T; }
+        public static Object Load(string path) { return Load(path, typeof(Object)); }
+        public static Object Load(string path, Type type)
+        {
+            if (s_registered.TryGetValue(path, out Object o) && o && type.IsInstanceOfType(o)) return o;
+            string file = FindFile(path);
+            if (file == null) return null;
+            return FromFile(file, type);
+        }
+        static Object FromFile(string file, Type type)
+        {
+            byte[] bytes = File.ReadAllBytes(file);
+            string name = Path.GetFileNameWithoutExtension(file);
+            if (type.IsAssignableFrom(typeof(TextAsset)) && !IsImage(file)) return new TextAsset(bytes) { name = name };
+            if (type.IsAssignableFrom(typeof(Texture2D)) && IsImage(file)) { var t = new Texture2D(2, 2) { name = name }; t.LoadImage(bytes); return t; }
+            if (type == typeof(Sprite) && IsImage(file))
+            {
+                var t = new Texture2D(2, 2) { name = name }; t.LoadImage(bytes);
+                return Sprite.Create(t, new Rect(0, 0, t.width, t.height), new Vector2(0.5f, 0.5f));
+            }
+            return null;
+        }
+        static bool IsImage(string file) { string e = Path.GetExtension(file).ToLowerInvariant(); return e == ".png" || e == ".jpg" || e == ".jpeg"; }
+        static string FindFile(string path)
+        {
+            string dir = Path.Combine(Root, Path.GetDirectoryName(path) ?? "");
+            if (!Directory.Exists(dir)) return null;
+            string name = Path.GetFileName(path);
+            return Directory.GetFiles(dir).Where(f => Path.GetFileNameWithoutExtension(f) == name && !f.EndsWith(".meta")).OrderBy(f => f).FirstOrDefault();
+        }
+        public static T[] LoadAll<T>(string path) where T : Object { return LoadAll(path, typeof(T)).Cast<T>().ToArray(); }
+        public static Object[] LoadAll(string path) { return LoadAll(path, typeof(Object)); }
+        public static Object[] LoadAll(string path, Type type)
+        {
+            var list = new List<Object>();
+            string prefix = path.Trim('/');
+            foreach (var pair in s_registered)
+            {
+                if (!pair.Value || !type.IsInstanceOfType(pair.Value)) continue;
+                if (prefix.Length == 0 || pair.Key == prefix || pair.Key.StartsWith(prefix + "/")) list.Add(pair.Value);
+            }
+            string dir = Path.Combine(Root, prefix);
+            if (Directory.Exists(dir))
+                foreach (string f in Directory.GetFiles(dir, "*", SearchOption.AllDirectories).OrderBy(f => f))
+                {
+                    Object o = f.EndsWith(".meta") ? null : FromFile(f, type);
+                    if (o != null) list.Add(o);
+                }
+            return list.ToArray();
+        }
+        public static ResourceRequest LoadAsync<T>(string path) where T : Object { return new ResourceRequest { m_asset = Load<T>(path) }; }
+        public static ResourceRequest LoadAsync(string path) { return new ResourceRequest { m_asset = Load(path) }; }
+        public static void UnloadAsset(Object assetToUnload) { }
+        public static AsyncOperation UnloadUnusedAssets() { return new AsyncOperation(); }
+    }
+
+    public class ResourceRequest : AsyncOperation
+    {
+        internal Object m_asset;
+        public Object asset { get { return m_asset; } }
+    }
+
+    public sealed class Sprite : Object
+    {
+        public Texture2D texture { get; private set; }
+        public Rect rect { get; private set; }
+        public Rect textureRect { get { return rect; } }
+        public Vector2 pivot { get; private set; }
+        public Bounds bounds { get { return new Bounds(Vector3.zero, new Vector3(rect.width / 100f, rect.height / 100f, 0)); } }
+        public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot) { return new Sprite { texture = texture, rect = rect, pivot = pivot, name = texture?.name }; }
+        public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot, float pixelsPerUnit) { return Create(texture, rect, pivot); }
+    }
+
+    public static class PlayerPrefs
+    {
+        static Dictionary<string, string> s_values;
+        static string FilePath { get { return Path.Combine(Application.persistentDataPath, "playerprefs.txt"); } }
+        static Dictionary<string, string> Values
+        {
+            get
+            {
+                if (s_values != null) return s_values;
+                s_values = new Dictionary<string, string>();
+                if (File.Exists(FilePath))
+                    foreach (string line in File.ReadAllLines(FilePath))
+                    {
+                        int i = line.IndexOf('\t');
+                        if (i > 0) s_values[Unescape(line.Substring(0, i))] = Unescape(line.Substring(i + 1));
+                    }
+                return s_values;
+            }
+        }
+        static string Escape(string s) { return s.Replace("\\", "\\\\").Replace("\t", "\\t").Replace("\n", "\\n"); }
+        static string Unescape(string s)
+        {
+            var b = new StringBuilder();
+            for (int i = 0; i < s.Length; i++)
+            {
+                if (s[i] == '\\' && i + 1 < s.Length) { char c = s[++i]; b.Append(c == 't' ? '\t' : c == 'n' ? '\n' : c); }
+                else b.Append(s[i]);
+            }
+            return b.ToString();
+        }
+        public static void Save() { File.WriteAllLines(FilePath, Values.Select(p => Escape(p.Key) + "\t" + Escape(p.Value))); }
+        static void Set(string key, string value) { Values[key] = value; Save(); }
+        public static void SetString(string key, string value) { Set(key, value); }
+        public static void SetInt(string key, int value) { Set(key, value.ToString(System.Globalization.CultureInfo.InvariantCulture)); }
+        public static void SetFloat(string key, float value) { Set(key, value.ToString("R", System.Globalization.CultureInfo.InvariantCulture)); }
+        public static string GetString(string key) { return GetString(key, ""); }
+        public static string GetString(string key, string defaultValue) { return Values.TryGetValue(key, out string v) ? v : defaultValue; }
+        public static int GetInt(string key) { return GetInt(key, 0); }
+        public static int GetInt(string key, int defaultValue) { return Values.TryGetValue(key, out string v) && int.TryParse(v, out int i) ? i : defaultValue; }
+        public static float GetFloat(string key) { return GetFloat(key, 0f); }
+        public static float GetFloat(string key, float defaultValue) { return Values.TryGetValue(key, out string v) && float.TryParse(v, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out float f) ? f : defaultValue; }
+        public static bool HasKey(string key) { return Values.ContainsKey(key); }
+        public static void DeleteKey(string key) { Values.Remove(key); Save(); }
+        public static void DeleteAll() { Values.Clear(); Save(); }
+    }
+
+    public static class Screen
+    {
+        public static int width { get; set; } = 1920;
+        public static int height { get; set; } = 1080;
+        public static float dpi { get { return 96f; } }
+        public static bool fullScreen { get; set; }
+        public static void SetResolution(int w, int h, bool full) { width = w; height = h; fullScreen = full; }
+    }
+}

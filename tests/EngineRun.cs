@@ -1,0 +1,27 @@
+// Test helpers: a fresh scene for each test and frames run as the Player runs them.
+using System;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace Tests
+{
+    public abstract class EngineRun : IDisposable
+    {
+        protected EngineRun()
+        {
+            Engine.UnloadScene(false);
+            Engine.s_errorCount = 0;
+            Engine.s_quitRequested = false;
+        }
+        public virtual void Dispose() { Engine.UnloadScene(false); }
+
+        /// <summary>Runs n frames of dt seconds each.</summary>
+        protected static void Frames(int n, float dt = 1f / 60)
+        {
+            for (int i = 0; i < n; i++) Engine.Frame(dt);
+        }
+        protected static int Errors { get { return Engine.s_errorCount; } }
+    }
+}
