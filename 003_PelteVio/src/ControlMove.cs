@@ -24,9 +24,9 @@ public class ControlMove : MonoBehaviour {
     public GameObject _grid;
 
     public RectTransform itemTemplate_Prefab;
-    public MiaoUIPaginationView mPagino;
+    public GalbevelUIPaginationView mPagino;
     public event EventHandler OnCurrentPageNumberChangeEvent;
-    public event EventHandler<MiaoUIItemViewEventArgs<Miao_SampleHouseScoreItem>> OnItemDisplayedEvent;
+    public event EventHandler<GalbevelUIItemViewEventArgs<Miao_SampleHouseScoreItem>> OnItemDisplayedEvent;
     public Scrollbar scrollbar;
 
 	//===============页面、翻页 UI框架信赖属性定义区===============//
@@ -257,7 +257,7 @@ public class ControlMove : MonoBehaviour {
                 currentItem.transform.GetChild(i).GetComponent<Miao_SampleHouseScoreItem>().Init(mPagino.CurrentPageNumber * pageItemCount + i);
                 if (OnItemDisplayedEvent != null)
                 {
-                    OnItemDisplayedEvent(this, new MiaoUIItemViewEventArgs<Miao_SampleHouseScoreItem>(mPagino.CurrentPageNumber * pageItemCount + i, FindItemview(mPagino.CurrentPageNumber * pageItemCount + i)));
+                    OnItemDisplayedEvent(this, new GalbevelUIItemViewEventArgs<Miao_SampleHouseScoreItem>(mPagino.CurrentPageNumber * pageItemCount + i, FindItemview(mPagino.CurrentPageNumber * pageItemCount + i)));
                 }
             }
         }
@@ -359,7 +359,7 @@ public class ControlMove : MonoBehaviour {
     {
         if (OnItemDisplayedEvent != null)
         {
-            OnItemDisplayedEvent(this, new MiaoUIItemViewEventArgs<Miao_SampleHouseScoreItem>(index, view));
+            OnItemDisplayedEvent(this, new GalbevelUIItemViewEventArgs<Miao_SampleHouseScoreItem>(index, view));
         }
     }
 

@@ -114,19 +114,19 @@ public class FamilySearchDataInfoPanel : MonoBehaviour
 	/// Shared by every instance of this panel, so the last clicked tab carries over between panels.
 	/// It stays null until the first tab click.
 	/// </summary>
-	static MiaoUIButton lastbutton = null;
+	static GalbevelUIButton lastbutton = null;
 
 	void Start()
 	{
 		searchHouseButton.onClick.AddListener(OnClickedSearchHouse);
 		familyTypeNameButton.onClick.AddListener(OnClickedfamilyTypeName);
 		styleNameButton.onClick.AddListener(OnClickedStyleName);
-		// Only direct children with a MiaoUIButton become tabs. Other children are skipped.
+		// Only direct children with a GalbevelUIButton become tabs. Other children are skipped.
 		TitleButtons.transform.ForEachOnlyRootChildren(item =>
 		 {
 
-			// 获取组件 MiaoUIButton
-			MiaoUIButton but = item.GetComponent<MiaoUIButton>();
+			// 获取组件 GalbevelUIButton
+			GalbevelUIButton but = item.GetComponent<GalbevelUIButton>();
 			 if (but != null)
 			 {
 				 but.OnPointerClickEvent += but_OnPointerClickEvent;
@@ -142,7 +142,7 @@ public class FamilySearchDataInfoPanel : MonoBehaviour
 	/// </summary>
 	private void but_OnPointerClickEvent(object sender, EventArgs e)
 	{
-		MiaoUIButton but = (sender as MiaoUIButton);
+		GalbevelUIButton but = (sender as GalbevelUIButton);
 		Color newCol;
 		bool Valid = ColorUtility.TryParseHtmlString("#75b10c", out newCol);
 		Color newCol08;

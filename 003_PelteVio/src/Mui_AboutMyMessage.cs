@@ -47,8 +47,8 @@ public class Mui_AboutMyMessage : MonoBehaviour
     /// These fields are static, so the selection is shared by all instances and survives the object
     /// being recreated.
     /// </summary>
-    static MiaoUIButton lastbutton;      //确定唯一的button对象
-    static MiaoUIButton contentLastButton = null;    //确定最右边信息那一块的按钮选中惟一性
+    static GalbevelUIButton lastbutton;      //确定唯一的button对象
+    static GalbevelUIButton contentLastButton = null;    //确定最右边信息那一块的按钮选中惟一性
     #endregion
 
     #region start Method  --before first update 
@@ -61,7 +61,7 @@ public class Mui_AboutMyMessage : MonoBehaviour
         //这种查找比较耗费页面   再用字典存储一份备用事件
         managerMessageIsHaveRead.ForEachOnlyRootChildren(item =>
         {
-            MiaoUIButton button = item.GetComponent<MiaoUIButton>();
+            GalbevelUIButton button = item.GetComponent<GalbevelUIButton>();
             if (button != null)
             {
                 button.OnPointerClickEvent += button_OnPointerClickEvent;
@@ -72,10 +72,10 @@ public class Mui_AboutMyMessage : MonoBehaviour
 
 
 
-        //内容item里面的MiaoUIButton事件  --- 字符串是已读还是未读
+        //内容item里面的GalbevelUIButton事件  --- 字符串是已读还是未读
         contentGrids.transform.ForEachOnlyRootChildren(item =>
         {
-            MiaoUIButton button = item.GetComponentInChildren<MiaoUIButton>();
+            GalbevelUIButton button = item.GetComponentInChildren<GalbevelUIButton>();
             if (button != null)
             {
                 button.OnPointerClickEvent += contentbutton_OnPointerClickEvent;
@@ -83,9 +83,9 @@ public class Mui_AboutMyMessage : MonoBehaviour
         });//设置内容部分Item信息的状态
 
     }
-    private void contentbutton_OnPointerClickEvent(object sender, TorlaDex.MiaoUIEventArgs<UnityEngine.EventSystems.PointerEventData> e)
+    private void contentbutton_OnPointerClickEvent(object sender, TorlaDex.GalbevelUIEventArgs<UnityEngine.EventSystems.PointerEventData> e)
     {
-        MiaoUIButton tempContentButton = sender as MiaoUIButton;
+        GalbevelUIButton tempContentButton = sender as GalbevelUIButton;
         // Clicking the same content button twice changes nothing.
         if (contentLastButton == tempContentButton)
         {
@@ -111,9 +111,9 @@ public class Mui_AboutMyMessage : MonoBehaviour
         contentLastButton = tempContentButton;
     }
     #endregion
-    private void button_OnPointerClickEvent(object sender, TorlaDex.MiaoUIEventArgs<UnityEngine.EventSystems.PointerEventData> e)
+    private void button_OnPointerClickEvent(object sender, TorlaDex.GalbevelUIEventArgs<UnityEngine.EventSystems.PointerEventData> e)
     {
-        MiaoUIButton button = sender as MiaoUIButton;
+        GalbevelUIButton button = sender as GalbevelUIButton;
         Color a;
         // The selected button uses the first colour and other buttons the second. Both literals
         // always parse.

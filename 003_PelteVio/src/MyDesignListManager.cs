@@ -24,7 +24,7 @@ public class MyDesignListManager: MonoBehaviour
     /// <summary>
     /// 翻页引用
     /// </summary>
-    public MiaoUIPaginationView miaoUIPaginationView;
+    public GalbevelUIPaginationView miaoUIPaginationView;
 
     /// <summary>
     /// 储存我的所有的设计

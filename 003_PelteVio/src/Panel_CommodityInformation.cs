@@ -4,7 +4,7 @@ using UnityEngine.UI;
 using TorlaDex;
 //商品信息条
 
-public class Panel_CommodityInformation : MiaoUIView
+public class Panel_CommodityInformation : GalbevelUIView
 {
     public Image commodityImage;
 

@@ -54,7 +54,7 @@ public class ScrollRectUpDownMove : MonoBehaviour, EnhancedUI.EnhancedScroller.I
     /// <summary>
     /// Static, so the last clicked button is shared by every instance of this script.
     /// </summary>
-    static MiaoUIButton miaoBtn = null;
+    static GalbevelUIButton miaoBtn = null;
     /// <summary>
     /// Set by the first arrow click; until then the up button's state is never updated.
     /// </summary>
@@ -81,7 +81,7 @@ public class ScrollRectUpDownMove : MonoBehaviour, EnhancedUI.EnhancedScroller.I
         {
             scrollRect.GetComponent<ExtendScrollRect>().obj.transform.ForEachOnlyRootChildren(delegate (Transform item)
             {
-                var btn = item.GetComponent<MiaoUIButton>();
+                var btn = item.GetComponent<GalbevelUIButton>();
                 
                 if (btn != null)
                 {
@@ -101,9 +101,9 @@ public class ScrollRectUpDownMove : MonoBehaviour, EnhancedUI.EnhancedScroller.I
     /// Keeps exactly one card outlined and marked isCanClicked: the newly clicked one wins and the
     /// previous one is cleared, both on the cell and in _data so recycled cells redraw correctly.
     /// </summary>
-    private void button_OnPointerClickEvent(object sender, MiaoUIEventArgs<UnityEngine.EventSystems.PointerEventData> e)
+    private void button_OnPointerClickEvent(object sender, GalbevelUIEventArgs<UnityEngine.EventSystems.PointerEventData> e)
     {
-        MiaoUIButton btn = sender as MiaoUIButton;
+        GalbevelUIButton btn = sender as GalbevelUIButton;
         if (miaoBtn == btn)
         {
             btn.transform.GetComponent<ScrollRectItem_CellView>().isCanClicked = true;
@@ -235,7 +235,7 @@ public class ScrollRectUpDownMove : MonoBehaviour, EnhancedUI.EnhancedScroller.I
             _transDict.Add(dataIndex, cellview.GetComponent<RectTransform>());
         }
 
-        MiaoUIButton btn = cellview.GetComponent<MiaoUIButton>();
+        GalbevelUIButton btn = cellview.GetComponent<GalbevelUIButton>();
         // A handler is added every time a cell is handed out, and recycled cells are never
         // unsubscribed, so OnChildClicked may run several times for one click.
         btn.OnPointerClickEvent += btn_OnPointerClickEvent;
@@ -254,9 +254,9 @@ public class ScrollRectUpDownMove : MonoBehaviour, EnhancedUI.EnhancedScroller.I
 
         return cellview;
     }
-    private void btn_OnPointerClickEvent(object sender, MiaoUIEventArgs<UnityEngine.EventSystems.PointerEventData> e)
+    private void btn_OnPointerClickEvent(object sender, GalbevelUIEventArgs<UnityEngine.EventSystems.PointerEventData> e)
     {
-        MiaoUIButton btn = sender as MiaoUIButton;
+        GalbevelUIButton btn = sender as GalbevelUIButton;
         var cellView = btn.GetComponent<ScrollRectItem_CellView>();
 
         Debug.Log("v= " + cellView.isCollect + " , " + cellView.isCanClicked + " , " + cellView.index);

@@ -29,15 +29,15 @@ public class SearchHouseTypeMessage : MonoBehaviour
     /// <summary>
     /// 点击item的event
     /// </summary>
-    public event System.EventHandler<MiaoUIItemViewEventArgs> OnFamilySearchItemClickedCollectButtonEvent;
+    public event System.EventHandler<GalbevelUIItemViewEventArgs> OnFamilySearchItemClickedCollectButtonEvent;
     /// <summary>
     /// 鼠标进入事件
     /// </summary>
-    public event System.EventHandler<MiaoUIItemViewEventArgs> OnFamilySearchItemMouseEnterEvent;
+    public event System.EventHandler<GalbevelUIItemViewEventArgs> OnFamilySearchItemMouseEnterEvent;
     /// <summary>
     /// 鼠标退出事件
     /// </summary>
-    public event System.EventHandler<MiaoUIItemViewEventArgs> OnFamilySearchItemMouseExitEvent;
+    public event System.EventHandler<GalbevelUIItemViewEventArgs> OnFamilySearchItemMouseExitEvent;
     /// <summary>
     /// 点击item的"收藏"按钮后的回调函数。
     /// </summary>
@@ -47,7 +47,7 @@ public class SearchHouseTypeMessage : MonoBehaviour
         // throw.
         if (OnFamilySearchItemClickedCollectButtonEvent != null)
         {
-            OnFamilySearchItemClickedCollectButtonEvent(this, new MiaoUIItemViewEventArgs(index));
+            OnFamilySearchItemClickedCollectButtonEvent(this, new GalbevelUIItemViewEventArgs(index));
         }
     }
 
@@ -60,7 +60,7 @@ public class SearchHouseTypeMessage : MonoBehaviour
     {
         if (OnFamilySearchItemMouseEnterEvent != null)
         {
-            OnFamilySearchItemMouseEnterEvent(this, new MiaoUIItemViewEventArgs(index));
+            OnFamilySearchItemMouseEnterEvent(this, new GalbevelUIItemViewEventArgs(index));
         }
 
     }
@@ -72,7 +72,7 @@ public class SearchHouseTypeMessage : MonoBehaviour
     {
         if (OnFamilySearchItemMouseExitEvent != null)
         {
-            OnFamilySearchItemMouseExitEvent(this, new MiaoUIItemViewEventArgs(index));
+            OnFamilySearchItemMouseExitEvent(this, new GalbevelUIItemViewEventArgs(index));
         }
 
     }

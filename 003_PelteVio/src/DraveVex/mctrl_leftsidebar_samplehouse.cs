@@ -250,7 +250,7 @@ namespace DraveVex
                     #endregion
 
                     #region 户型数据展示
-                    miao_SampleHouse.control_SampleHouseInfo_Switch.OnItemDisplayedEvent += (object sender, MiaoUIItemViewEventArgs<Miao_SampleHouseScoreItem> args) =>
+                    miao_SampleHouse.control_SampleHouseInfo_Switch.OnItemDisplayedEvent += (object sender, GalbevelUIItemViewEventArgs<Miao_SampleHouseScoreItem> args) =>
                         {
                             int _index = args.Index - 6;
 
@@ -258,12 +258,12 @@ namespace DraveVex
 
                             if (args.View != null && _index >= 0 && dictJsonSampleHouses.ContainsKey(_index))
                             {
-                                args.View.gameObject.gameObject.GetOrAddComponent<MiaoUIPanel>().Show();
+                                args.View.gameObject.gameObject.GetOrAddComponent<GalbevelUIPanel>().Show();
                                 StartCoroutine(_loadSamplehousView(dictJsonSampleHouses[_index], args.View));
                             }
-                            else if (args.View != null && args.View.gameObject.gameObject.GetOrAddComponent<MiaoUIPanel>() != null)
+                            else if (args.View != null && args.View.gameObject.gameObject.GetOrAddComponent<GalbevelUIPanel>() != null)
                             {
-                                args.View.gameObject.gameObject.GetOrAddComponent<MiaoUIPanel>().Vanish();
+                                args.View.gameObject.gameObject.GetOrAddComponent<GalbevelUIPanel>().Vanish();
                             }
                         };
                     #endregion

@@ -9,7 +9,7 @@ namespace ElneNix
     /// Fixed-size list over the message views found under it at init; the same slots are reused for
     /// every page.
     /// </summary>
-    public class mui_message_listview : ElneNixCollectionView<mui_message_view>
+    public class mui_message_listview : GalbevelUICollectionView<mui_message_view>
     {
         mui_message_view[] itemviews;
 
@@ -82,16 +82,16 @@ namespace ElneNix
         }
     }
 
-    public class mui_message_rootview : ElneNixView
+    public class mui_message_rootview : GalbevelUIView
     {
         public Button btn_mark_all_as_readed;
         public Button btn_delete_all_readed;
         public mui_message_listview mui_listview;
-        public TorlaDex.Components.ElneNixPaginationView mui_paginationview;
+        public TorlaDex.Components.GalbevelUIPaginationView mui_paginationview;
     }
 
 
-    public class mui_message_view : ElneNixView
+    public class mui_message_view : GalbevelUIView
     {
         [Tooltip("打开状态的标题")]
         public Text title_open;

@@ -9,10 +9,10 @@ using UnityEngine.UI;
 namespace TorlaDex
 {
     [ExecuteInEditMode]
-    public class MiaoUIListView : MiaoUICollectionView<MiaoUIView>
+    public class MiaoUIListView : GalbevelUICollectionView<GalbevelUIView>
     {
-        public MiaoUIView ItemTemplate;
-        public MiaoUIView ContentPanel;
+        public GalbevelUIView ItemTemplate;
+        public GalbevelUIView ContentPanel;
 
 
 
@@ -21,7 +21,7 @@ namespace TorlaDex
         /// <summary>
         /// Data index to live view. Only items overlapping the viewport have an entry.
         /// </summary>
-        Dictionary<int, MiaoUIView> dictDisplayVI = new Dictionary<int, MiaoUIView>();
+        Dictionary<int, GalbevelUIView> dictDisplayVI = new Dictionary<int, GalbevelUIView>();
 
 
         public enum ListViewLayoutMode
@@ -74,7 +74,7 @@ namespace TorlaDex
         {
             if (!dictDisplayVI.ContainsKey(i))
             {
-                var view = ItemTemplate.CreateNew<MiaoUIView>(ContentPanel.transform);
+                var view = ItemTemplate.CreateNew<GalbevelUIView>(ContentPanel.transform);
                 dictDisplayVI.Add(i,view);
                 rect.y = -rect.y;
                 view.LocalRect = rect;
@@ -96,10 +96,10 @@ namespace TorlaDex
         public event EventHandler<ItemViewUpdateArgs> OnItemUpdateUI;
         public class ItemViewUpdateArgs:EventArgs
         {
-            public MiaoUIView ItemView;
+            public GalbevelUIView ItemView;
             public int DataIndex;
 
-            public ItemViewUpdateArgs(MiaoUIView itemView,int dataIndex)
+            public ItemViewUpdateArgs(GalbevelUIView itemView,int dataIndex)
             {
                 ItemView = itemView;
                 DataIndex = dataIndex;
@@ -117,7 +117,7 @@ namespace TorlaDex
 
             ContentPanel.gameObject.ForEachOnlyRootChildren((item) =>
             {
-                var it = item.GetComponent<MiaoUIView>();
+                var it = item.GetComponent<GalbevelUIView>();
                 if (it != null && !dictDisplayVI.ContainsValue(it))
                 {
                     it.Delete();
@@ -210,18 +210,18 @@ namespace TorlaDex
         /// <summary>
         /// Throws KeyNotFoundException for an index that is not displayed.
         /// </summary>
-        public override MiaoUIView FindItemView(int index)
+        public override GalbevelUIView FindItemView(int index)
         {
             return dictDisplayVI[index];
         }
-        public override MiaoUIView[] FindAllDisplayedItemView()
+        public override GalbevelUIView[] FindAllDisplayedItemView()
         {
             return dictDisplayVI.Values.ToArray();
         }
         /// <summary>
         /// Returns -1 when the view is not among the displayed ones.
         /// </summary>
-        public override int FindItemIndex(MiaoUIView view)
+        public override int FindItemIndex(GalbevelUIView view)
         {
             foreach (var item in dictDisplayVI)
             {

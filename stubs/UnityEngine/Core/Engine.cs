@@ -1,5 +1,5 @@
 // Stand-in for the engine's player loop (not a Unity API): the scene's objects, the script lifecycle
-// (Awake, OnEnable, Start, FixedUpdate, Update, coroutines, LateUpdate, end-of-frame destroys), Invoke timers
+// (Awake, OnEnable, Start, FixedUpdate, Update, coroutines, LateUpdate, OnPostRender, OnGUI, end-of-frame destroys), Invoke timers
 // and scene loads. The Player and the tests drive it through Frame().
 using System;
 using System.Collections.Generic;
@@ -143,6 +143,7 @@ namespace UnityEngine
         {
             Time.Advance(dt);
             Input.NewFrame();
+            GL.NewFrame();
             foreach (var s in s_scheduled.Where(s => s.time <= Time.time).ToArray())
             {
                 s_scheduled.Remove(s);
@@ -154,6 +155,8 @@ namespace UnityEngine
             Call("Update");
             StepCoroutines(false);
             Call("LateUpdate");
+            PostRender();
+            Call("OnGUI");
             StepCoroutines(true);
             foreach (Object o in s_destroyQueue.ToArray()) { s_destroyQueue.Remove(o); DestroyNow(o); }
             if (s_pendingScene != null) { string scene = s_pendingScene; s_pendingScene = null; SceneManagement.SceneManager.DoLoad(scene); }
@@ -166,6 +169,17 @@ namespace UnityEngine
         {
             foreach (MonoBehaviour mb in ActiveBehaviours().ToArray())
                 if (mb.m_started && mb.m_enabled && !mb.m_destroyed && Method(mb.GetType(), message) != null) InvokeMessage(mb, message);
+        }
+        /// <summary>Each enabled camera "renders": its object's scripts get OnPostRender with Camera.current set.</summary>
+        static void PostRender()
+        {
+            foreach (Camera cam in Camera.allCameras)
+            {
+                Camera.current = cam;
+                foreach (Component c in cam.gameObject.m_components.ToArray())
+                    if (c is MonoBehaviour mb && mb.m_started && mb.m_enabled && !mb.m_destroyed) InvokeMessage(mb, "OnPostRender");
+            }
+            Camera.current = null;
         }
         static void StepCoroutines(bool endOfFrame)
         {

@@ -16,17 +16,17 @@ namespace GalbeZo.UIView
     public class ControlView_furniturePut : MonoBehaviour
     {
         public Transform targetTransform;
-        public MiaoUIButton btn_mov_x;
-        public MiaoUIButton btn_mov_z;
-        public MiaoUIButton btn_mov_xz;
-        public MiaoUIButton btn_mov_y;
-        public MiaoUIButton btn_rot_xz;
+        public GalbevelUIButton btn_mov_x;
+        public GalbevelUIButton btn_mov_z;
+        public GalbevelUIButton btn_mov_xz;
+        public GalbevelUIButton btn_mov_y;
+        public GalbevelUIButton btn_rot_xz;
 
-        public MiaoUIButton sbtn_mov_x;
-        public MiaoUIButton sbtn_mov_z;
-        public MiaoUIButton sbtn_mov_xz;
-        public MiaoUIButton sbtn_mov_y;
-        public MiaoUIButton sbtn_rot_xz;
+        public GalbevelUIButton sbtn_mov_x;
+        public GalbevelUIButton sbtn_mov_z;
+        public GalbevelUIButton sbtn_mov_xz;
+        public GalbevelUIButton sbtn_mov_y;
+        public GalbevelUIButton sbtn_rot_xz;
 
         public Image backPanel;
         public GameObject contentPanel;

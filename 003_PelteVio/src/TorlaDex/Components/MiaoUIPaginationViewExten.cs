@@ -8,10 +8,10 @@ namespace TorlaDex.Components
     /// <summary>
     /// 扩展分页组件
     /// </summary>
-    public class MiaoUIPaginationViewExten : MiaoUIPaginationView
+    public class MiaoUIPaginationViewExten : GalbevelUIPaginationView
     {
-        public MiaoUIButton LeftButton;//向左滑动按钮
-        public MiaoUIButton RightButton;//向右滑动按钮
+        public GalbevelUIButton LeftButton;//向左滑动按钮
+        public GalbevelUIButton RightButton;//向右滑动按钮
         public Color anInteractiveCol;//最后一页或者第一页的按钮颜色（灰色）
         public Color defaultCol;//正常滑动时候的按钮颜色（白色）
         private Image leftButtonImage;

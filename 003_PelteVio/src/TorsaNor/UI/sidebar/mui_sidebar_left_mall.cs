@@ -18,7 +18,7 @@ namespace TorsaNor.UI.sidebar
 	public class mui_sidebar_left_mall : GalbevelUIPanel
 	{
 		public GalbevelUIButton			button_favorites;
-		public GalbevelUITreeView		galbevelUITreeView_catalog;
+		public MiaoUITreeView		galbevelUITreeView_catalog;
 		public mui_collectionview_commodity mui_collectionview_commodity;
 		public GalbevelUIPaginationView galbevelUIPaginationView;
 		public Panel_CommodityInformation panel_CommodityInformation;

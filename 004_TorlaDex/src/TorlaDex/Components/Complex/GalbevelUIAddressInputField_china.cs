@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using GalbevelUILib;
 using Newtonsoft.Json;
 using UnityEngine;
 using UnityEngine.EventSystems;

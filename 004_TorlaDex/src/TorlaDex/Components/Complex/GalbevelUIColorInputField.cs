@@ -1,5 +1,4 @@
 using System;
-using GalbevelUILib;
 using UnityEngine;
 using UnityEngine.Events;
 using UnityEngine.EventSystems;

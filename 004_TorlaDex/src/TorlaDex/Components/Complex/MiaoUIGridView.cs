@@ -34,13 +34,13 @@ namespace TorlaDex.Components.Complex
 [function](function) : 垂直滚动到视窗里包含某1行, 取值[1,行数]
      */
     [ExecuteInEditMode]
-    public class MiaoUIGridView: MiaoUICollectionView<MiaoUIView>,IScrollHandler
+    public class MiaoUIGridView: GalbevelUICollectionView<GalbevelUIView>,IScrollHandler
     {
         /// <summary>
         /// Each visible cell gets a clone of this template, parented under ContentPanel.
         /// </summary>
-        public MiaoUIView ItemTemplate;
-        public MiaoUIView ContentPanel;
+        public GalbevelUIView ItemTemplate;
+        public GalbevelUIView ContentPanel;
 
 
         public Scrollbar VerticalScrollBar;
@@ -52,7 +52,7 @@ namespace TorlaDex.Components.Complex
         /// Maps a data index to its live item view. Only cells that overlap the viewport have an
         /// entry, and UpdateUI deletes any other view child of ContentPanel.
         /// </summary>
-        Dictionary<int, MiaoUIView> dictDisplayVI = new Dictionary<int, MiaoUIView>();
+        Dictionary<int, GalbevelUIView> dictDisplayVI = new Dictionary<int, GalbevelUIView>();
 
 
 
@@ -291,7 +291,7 @@ namespace TorlaDex.Components.Complex
         {
             if (!dictDisplayVI.ContainsKey(i))
             {
-                var view = ItemTemplate.CreateNew<MiaoUIView>(ContentPanel.transform);
+                var view = ItemTemplate.CreateNew<GalbevelUIView>(ContentPanel.transform);
                 dictDisplayVI.Add(i, view);
                 rect.y = -rect.y;
                 view.LocalRect = rect;
@@ -317,10 +317,10 @@ namespace TorlaDex.Components.Complex
         public event EventHandler<ItemViewUpdateArgs> OnItemUpdateUI;
         public class ItemViewUpdateArgs : EventArgs
         {
-            public MiaoUIView ItemView;
+            public GalbevelUIView ItemView;
             public int DataIndex;
 
-            public ItemViewUpdateArgs(MiaoUIView itemView, int dataIndex)
+            public ItemViewUpdateArgs(GalbevelUIView itemView, int dataIndex)
             {
                 ItemView = itemView;
                 DataIndex = dataIndex;
@@ -353,7 +353,7 @@ namespace TorlaDex.Components.Complex
             // edit-mode pass.
             ContentPanel.gameObject.ForEachOnlyRootChildren((item) =>
             {
-                var it = item.GetComponent<MiaoUIView>();
+                var it = item.GetComponent<GalbevelUIView>();
                 if (it != null && !dictDisplayVI.ContainsValue(it))
                 {
                     it.Delete();
@@ -556,18 +556,18 @@ namespace TorlaDex.Components.Complex
         /// <summary>
         /// Throws KeyNotFoundException when the index has no displayed view.
         /// </summary>
-        public override MiaoUIView FindItemView(int index)
+        public override GalbevelUIView FindItemView(int index)
         {
             return dictDisplayVI[index];
         }
-        public override MiaoUIView[] FindAllDisplayedItemView()
+        public override GalbevelUIView[] FindAllDisplayedItemView()
         {
             return dictDisplayVI.Values.ToArray();
         }
         /// <summary>
         /// Returns -1 when the view is not currently displayed.
         /// </summary>
-        public override int FindItemIndex(MiaoUIView view)
+        public override int FindItemIndex(GalbevelUIView view)
         {
             foreach (var item in dictDisplayVI)
             {

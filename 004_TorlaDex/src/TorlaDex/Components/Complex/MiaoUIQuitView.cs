@@ -8,9 +8,9 @@ namespace TorlaDex.Components.Complex
 {
     [ExecuteInEditMode]
     [AddComponentMenu("MiaoUI/Complex/MiaoUIQuitView")]
-    public class MiaoUIQuitView : MiaoUIView
+    public class MiaoUIQuitView : GalbevelUIView
     {
-        public MiaoUIButton quitbutton;
+        public GalbevelUIButton quitbutton;
 
         public KeyCode keycode=KeyCode.Escape;
 

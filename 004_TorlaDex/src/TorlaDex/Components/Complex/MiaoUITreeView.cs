@@ -11,7 +11,7 @@ namespace TorlaDex.Components.Complex
      基于 treenode 实现的一个树形组件
      */
     [AddComponentMenu("MiaoUI/Complex/MiaoUITreeView")]
-    public class MiaoUITreeView : MiaoUIView
+    public class MiaoUITreeView : GalbevelUIView
     {
         /// <summary>
         /// The tree is built in code and is not saved with the component.
@@ -25,7 +25,7 @@ namespace TorlaDex.Components.Complex
         public event EventHandler<TreeNodeViewArgs> OnItemViewClickedEvent;
 
 
-        public MiaoUIPanel content;
+        public GalbevelUIPanel content;
         public float default_layerIndent = 20;
         public TreeNodeView default_template_itemview;
         public TreeNodeView[] template_itemviews;
@@ -36,7 +36,7 @@ namespace TorlaDex.Components.Complex
 
         public static MiaoUITreeView CreateByThem(Transform parent,string them = null)
         {
-            return MiaoUIBehaviour.CreateByThem<MiaoUITreeView>(parent,them);
+            return GalbevelUIBehaviour.CreateByThem<MiaoUITreeView>(parent,them);
         }
 
         public void OnItemViewClicked(TreeNodeView view)

@@ -10,7 +10,7 @@ namespace TorlaDex.Components.Complex
     /// </summary>
     public class TreeNodeView : GalbevelUIView
     {
-        public GalbevelUITreeView treeview;
+        public MiaoUITreeView treeview;
         [NonSerialized]
         public TreeNode node;
         public Sprite icon_open, icon_close;

@@ -1,0 +1,78 @@
+// Stand-ins for UnityEngine's Collider, BoxCollider and RaycastHit: Collider.Raycast intersects a ray with
+// the collider's own shape (a box in the object's local space, scaled and rotated with it).
+using System;
+
+namespace UnityEngine
+{
+    public struct RaycastHit
+    {
+        public Vector3 point { get; set; }
+        public Vector3 normal { get; set; }
+        public float distance { get; set; }
+        public Collider collider { get; internal set; }
+        public Transform transform { get { return collider != null ? collider.transform : null; } }
+    }
+
+    public class Collider : Component
+    {
+        public bool enabled { get; set; } = true;
+        public bool isTrigger { get; set; }
+        public virtual Bounds bounds { get { return new Bounds(transform.position, Vector3.zero); } }
+        /// <summary>True when the ray meets this collider within maxDistance; hitInfo then holds the nearest hit.</summary>
+        public bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance)
+        {
+            hitInfo = default(RaycastHit);
+            if (!enabled || !gameObject.activeInHierarchy || !Intersect(ray, out hitInfo) || hitInfo.distance > maxDistance) return false;
+            hitInfo.collider = this;
+            return true;
+        }
+        internal virtual bool Intersect(Ray ray, out RaycastHit hit) { hit = default(RaycastHit); return false; }
+    }
+
+    public class BoxCollider : Collider
+    {
+        public Vector3 center { get; set; }
+        public Vector3 size { get; set; } = Vector3.one;
+        public override Bounds bounds
+        {
+            get
+            {
+                var b = new Bounds(transform.TransformPoint(center), Vector3.zero);
+                Vector3 e = size * 0.5f;
+                for (int i = 0; i < 8; i++)
+                    b.Encapsulate(transform.TransformPoint(center + new Vector3((i & 1) == 0 ? -e.x : e.x, (i & 2) == 0 ? -e.y : e.y, (i & 4) == 0 ? -e.z : e.z)));
+                return b;
+            }
+        }
+        /// <summary>Slab test in the box's local space; the hit is moved back to world space.</summary>
+        internal override bool Intersect(Ray ray, out RaycastHit hit)
+        {
+            hit = default(RaycastHit);
+            Vector3 o = transform.InverseTransformPoint(ray.origin) - center;
+            Vector3 d = transform.InverseTransformPoint(ray.origin + ray.direction) - center - o;
+            Vector3 e = size * 0.5f;
+            float tMin = float.NegativeInfinity, tMax = float.PositiveInfinity;
+            int axis = -1;
+            for (int i = 0; i < 3; i++)
+            {
+                float oi = i == 0 ? o.x : i == 1 ? o.y : o.z, di = i == 0 ? d.x : i == 1 ? d.y : d.z, ei = i == 0 ? e.x : i == 1 ? e.y : e.z;
+                if (Math.Abs(di) < 1e-9f) { if (oi < -ei || oi > ei) return false; continue; }
+                float t1 = (-ei - oi) / di, t2 = (ei - oi) / di;
+                if (t1 > t2) { float s = t1; t1 = t2; t2 = s; }
+                if (t1 > tMin) { tMin = t1; axis = i; }
+                tMax = Math.Min(tMax, t2);
+                if (tMin > tMax) return false;
+            }
+            float t = tMin >= 0 ? tMin : tMax;
+            if (t < 0 || axis < 0) return false;
+            Vector3 local = o + d * t;
+            Vector3 n = Vector3.zero;
+            float sign = (axis == 0 ? local.x : axis == 1 ? local.y : local.z) < 0 ? -1 : 1;
+            if (axis == 0) n.x = sign; else if (axis == 1) n.y = sign; else n.z = sign;
+            hit.point = transform.TransformPoint(local + center);
+            hit.normal = transform.TransformDirection(n).normalized;
+            hit.distance = (hit.point - ray.origin).magnitude;
+            return true;
+        }
+    }
+}

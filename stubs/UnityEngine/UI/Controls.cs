@@ -1,0 +1,201 @@
+// Stand-in for UnityEngine.UI's controls: Selectable, Button, Toggle/ToggleGroup, Slider, Scrollbar,
+// InputField, Dropdown and ScrollRect. Each keeps its state; setting a value from a script or a click (a
+// pointer event delivered by ExecuteEvents) changes it and fires the control's UnityEvent, as the engine
+// documents. Values are clamped to their range; a disabled or non-interactable control ignores clicks.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using UnityEngine.Events;
+using UnityEngine.EventSystems;
+
+namespace UnityEngine.UI
+{
+    public class Selectable : UIBehaviour, IPointerDownHandler, IPointerUpHandler, IPointerEnterHandler, IPointerExitHandler
+    {
+        public bool interactable { get; set; } = true;
+        public Graphic targetGraphic { get; set; }
+        /// <summary>Interactable, and no CanvasGroup above it says otherwise.</summary>
+        public virtual bool IsInteractable()
+        {
+            if (!interactable) return false;
+            for (Transform t = transform; t != null; t = t.parent)
+            {
+                CanvasGroup g = t.GetComponent<CanvasGroup>();
+                if (g == null || !g.enabled) continue;
+                if (!g.interactable) return false;
+                if (g.ignoreParentGroups) break;
+            }
+            return true;
+        }
+        public virtual void OnPointerDown(PointerEventData eventData) { }
+        public virtual void OnPointerUp(PointerEventData eventData) { }
+        public virtual void OnPointerEnter(PointerEventData eventData) { }
+        public virtual void OnPointerExit(PointerEventData eventData) { }
+        protected bool Clickable(PointerEventData e) { return e.button == PointerEventData.InputButton.Left && IsActive() && IsInteractable(); }
+    }
+
+    public class Button : Selectable, IPointerClickHandler
+    {
+        [Serializable] public class ButtonClickedEvent : UnityEvent { }
+        public ButtonClickedEvent onClick { get; set; } = new ButtonClickedEvent();
+        public virtual void OnPointerClick(PointerEventData eventData) { if (Clickable(eventData)) onClick.Invoke(); }
+    }
+
+    public class Toggle : Selectable, IPointerClickHandler
+    {
+        [Serializable] public class ToggleEvent : UnityEvent<bool> { }
+        public ToggleEvent onValueChanged { get; set; } = new ToggleEvent();
+        bool m_isOn;
+        ToggleGroup m_group;
+        public ToggleGroup group
+        {
+            get { return m_group; }
+            set { m_group?.m_toggles.Remove(this); m_group = value; if (value != null) { value.m_toggles.Add(this); if (m_isOn) value.NotifyToggleOn(this); } }
+        }
+        public bool isOn { get { return m_isOn; } set { Set(value, true); } }
+        public void SetIsOnWithoutNotify(bool value) { Set(value, false); }
+        void Set(bool value, bool notify)
+        {
+            if (m_isOn == value) return;
+            if (!value && m_group != null && !m_group.allowSwitchOff && !m_group.m_switching) return;
+            m_isOn = value;
+            if (value) m_group?.NotifyToggleOn(this);
+            if (notify) onValueChanged.Invoke(value);
+        }
+        public virtual void OnPointerClick(PointerEventData eventData) { if (Clickable(eventData)) isOn = !isOn; }
+    }
+
+    public class ToggleGroup : UIBehaviour
+    {
+        internal readonly List<Toggle> m_toggles = new List<Toggle>();
+        internal bool m_switching;
+        public bool allowSwitchOff { get; set; }
+        /// <summary>Turns off every other toggle of the group.</summary>
+        public void NotifyToggleOn(Toggle toggle)
+        {
+            m_switching = true;
+            try { foreach (Toggle t in m_toggles.ToArray()) if (t != toggle) t.isOn = false; }
+            finally { m_switching = false; }
+        }
+        public bool AnyTogglesOn() { return m_toggles.Any(t => t.isOn); }
+        public IEnumerable<Toggle> ActiveToggles() { return m_toggles.Where(t => t.isOn); }
+        public void SetAllTogglesOff() { m_switching = true; try { foreach (Toggle t in m_toggles.ToArray()) t.isOn = false; } finally { m_switching = false; } }
+    }
+
+    public class Slider : Selectable
+    {
+        [Serializable] public class SliderEvent : UnityEvent<float> { }
+        public SliderEvent onValueChanged { get; set; } = new SliderEvent();
+        float m_min, m_max = 1f, m_value;
+        bool m_whole;
+        public float minValue { get { return m_min; } set { m_min = value; Set(m_value, true); } }
+        public float maxValue { get { return m_max; } set { m_max = value; Set(m_value, true); } }
+        public bool wholeNumbers { get { return m_whole; } set { m_whole = value; Set(m_value, true); } }
+        public float value { get { return m_value; } set { Set(value, true); } }
+        public float normalizedValue
+        {
+            get { return m_max == m_min ? 0 : (m_value - m_min) / (m_max - m_min); }
+            set { this.value = m_min + (m_max - m_min) * Mathf.Clamp01(value); }
+        }
+        public void SetValueWithoutNotify(float input) { Set(input, false); }
+        /// <summary>Clamps to [minValue, maxValue] (rounded if wholeNumbers); fires onValueChanged when the value changes.</summary>
+        void Set(float input, bool notify)
+        {
+            float v = Mathf.Clamp(input, Math.Min(m_min, m_max), Math.Max(m_min, m_max));
+            if (m_whole) v = (float)Math.Round(v);
+            if (v == m_value) return;
+            m_value = v;
+            if (notify) onValueChanged.Invoke(v);
+        }
+    }
+
+    public class Scrollbar : Selectable
+    {
+        [Serializable] public class ScrollEvent : UnityEvent<float> { }
+        public ScrollEvent onValueChanged { get; set; } = new ScrollEvent();
+        float m_value, m_size = 0.2f;
+        public float size { get { return m_size; } set { m_size = Mathf.Clamp01(value); } }
+        /// <summary>0..1; fires onValueChanged when it changes.</summary>
+        public float value
+        {
+            get { return m_value; }
+            set { float v = Mathf.Clamp01(value); if (v == m_value) return; m_value = v; onValueChanged.Invoke(v); }
+        }
+        public void SetValueWithoutNotify(float input) { m_value = Mathf.Clamp01(input); }
+    }
+
+    public class InputField : Selectable
+    {
+        [Serializable] public class OnChangeEvent : UnityEvent<string> { }
+        [Serializable] public class SubmitEvent : UnityEvent<string> { }
+        public OnChangeEvent onValueChanged { get; set; } = new OnChangeEvent();
+        public SubmitEvent onEndEdit { get; set; } = new SubmitEvent();
+        public Text textComponent { get; set; }
+        public Graphic placeholder { get; set; }
+        public int characterLimit { get; set; }
+        string m_text = "";
+        /// <summary>Cut to characterLimit (0 = none); fires onValueChanged when it changes.</summary>
+        public string text
+        {
+            get { return m_text; }
+            set
+            {
+                string v = value ?? "";
+                if (characterLimit > 0 && v.Length > characterLimit) v = v.Substring(0, characterLimit);
+                if (v == m_text) return;
+                m_text = v;
+                if (textComponent != null) textComponent.text = v;
+                onValueChanged.Invoke(v);
+            }
+        }
+        /// <summary>Ends editing, as leaving the field does: fires onEndEdit with the text.</summary>
+        public void DeactivateInputField() { onEndEdit.Invoke(m_text); }
+    }
+
+    public class Dropdown : Selectable, IPointerClickHandler
+    {
+        public class OptionData
+        {
+            public OptionData() { }
+            public OptionData(string text) { this.text = text; }
+            public string text { get; set; }
+            public Sprite image { get; set; }
+        }
+        [Serializable] public class DropdownEvent : UnityEvent<int> { }
+        public DropdownEvent onValueChanged { get; set; } = new DropdownEvent();
+        public List<OptionData> options { get; set; } = new List<OptionData>();
+        public Text captionText { get; set; }
+        int m_value;
+        /// <summary>Index of the chosen option, clamped to the options; fires onValueChanged when it changes.</summary>
+        public int value
+        {
+            get { return m_value; }
+            set { int v = Mathf.Clamp(value, 0, Math.Max(0, options.Count - 1)); if (v == m_value) return; m_value = v; RefreshShownValue(); onValueChanged.Invoke(v); }
+        }
+        public void AddOptions(List<string> texts) { options.AddRange(texts.Select(t => new OptionData(t))); RefreshShownValue(); }
+        public void ClearOptions() { options.Clear(); m_value = 0; RefreshShownValue(); }
+        public void RefreshShownValue() { if (captionText != null) captionText.text = m_value < options.Count ? options[m_value].text : ""; }
+        public virtual void OnPointerClick(PointerEventData eventData) { }
+    }
+
+    public class ScrollRect : UIBehaviour, IScrollHandler
+    {
+        [Serializable] public class ScrollRectEvent : UnityEvent<Vector2> { }
+        public ScrollRectEvent onValueChanged { get; set; } = new ScrollRectEvent();
+        public RectTransform content { get; set; }
+        public RectTransform viewport { get; set; }
+        public bool horizontal { get; set; } = true;
+        public bool vertical { get; set; } = true;
+        public float scrollSensitivity { get; set; } = 1f;
+        Vector2 m_normalized = new Vector2(0, 1);
+        /// <summary>0..1 on each axis (1 = top); fires onValueChanged when it changes.</summary>
+        public Vector2 normalizedPosition
+        {
+            get { return m_normalized; }
+            set { var v = new Vector2(Mathf.Clamp01(value.x), Mathf.Clamp01(value.y)); if (v == m_normalized) return; m_normalized = v; onValueChanged.Invoke(v); }
+        }
+        public float horizontalNormalizedPosition { get { return m_normalized.x; } set { normalizedPosition = new Vector2(value, m_normalized.y); } }
+        public float verticalNormalizedPosition { get { return m_normalized.y; } set { normalizedPosition = new Vector2(m_normalized.x, value); } }
+        public virtual void OnScroll(PointerEventData data) { }
+    }
+}

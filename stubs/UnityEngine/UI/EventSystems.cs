@@ -1,0 +1,214 @@
+// Stand-in for UnityEngine.EventSystems: EventSystem (current, RaycastAll over the UI graphics under the
+// pointer), the pointer data, the handler interfaces, ExecuteEvents (delivers an event to the enabled handlers
+// on an object, or the first object up the hierarchy that has one) and StandaloneInputModule (turns Input's
+// mouse into enter/exit, down/up/click and scroll events). Canvases are taken as screen-space overlay: a
+// graphic's world rect is its screen rect.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+
+namespace UnityEngine.EventSystems
+{
+    public interface IEventSystemHandler { }
+    public interface IPointerEnterHandler : IEventSystemHandler { void OnPointerEnter(PointerEventData eventData); }
+    public interface IPointerExitHandler : IEventSystemHandler { void OnPointerExit(PointerEventData eventData); }
+    public interface IPointerDownHandler : IEventSystemHandler { void OnPointerDown(PointerEventData eventData); }
+    public interface IPointerUpHandler : IEventSystemHandler { void OnPointerUp(PointerEventData eventData); }
+    public interface IPointerClickHandler : IEventSystemHandler { void OnPointerClick(PointerEventData eventData); }
+    public interface IScrollHandler : IEventSystemHandler { void OnScroll(PointerEventData eventData); }
+    public interface IMoveHandler : IEventSystemHandler { void OnMove(AxisEventData eventData); }
+
+    public abstract class UIBehaviour : MonoBehaviour
+    {
+        public virtual bool IsActive() { return isActiveAndEnabled; }
+    }
+
+    public class BaseEventData
+    {
+        public BaseEventData(EventSystem eventSystem) { this.eventSystem = eventSystem; }
+        public EventSystem eventSystem { get; }
+        public bool used { get; private set; }
+        public void Use() { used = true; }
+    }
+
+    public enum MoveDirection { Left, Up, Right, Down, None }
+
+    public class AxisEventData : BaseEventData
+    {
+        public AxisEventData(EventSystem eventSystem) : base(eventSystem) { }
+        public Vector2 moveVector { get; set; }
+        public MoveDirection moveDir { get; set; }
+    }
+
+    public class PointerEventData : BaseEventData
+    {
+        public enum InputButton { Left, Right, Middle }
+        public PointerEventData(EventSystem eventSystem) : base(eventSystem) { }
+        public Vector2 position { get; set; }
+        public Vector2 delta { get; set; }
+        public Vector2 pressPosition { get; set; }
+        public Vector2 scrollDelta { get; set; }
+        public InputButton button { get; set; }
+        public int clickCount { get; set; }
+        public bool eligibleForClick { get; set; }
+        public GameObject pointerEnter { get; set; }
+        public GameObject pointerPress { get; set; }
+        public GameObject rawPointerPress { get; set; }
+        public RaycastResult pointerCurrentRaycast { get; set; }
+        public List<GameObject> hovered { get; } = new List<GameObject>();
+    }
+
+    public struct RaycastResult
+    {
+        public GameObject gameObject { get; set; }
+        public float distance { get; set; }
+        public int index { get; set; }
+        public int depth { get; set; }
+        public Vector2 screenPosition { get; set; }
+        public bool isValid { get { return gameObject != null; } }
+    }
+
+    public class EventSystem : UIBehaviour
+    {
+        public static EventSystem current { get; set; }
+        protected virtual void OnEnable() { if (current == null) current = this; }
+        protected virtual void OnDisable() { if (current == this) current = null; }
+        protected virtual void Update() { if (current == this) GetComponent<BaseInputModule>()?.Process(); }
+
+        /// <summary>The raycast-target graphics under the pointer (inside a Canvas, not behind a CanvasGroup that
+        /// blocks no raycasts), topmost (drawn last) first.</summary>
+        public void RaycastAll(PointerEventData eventData, List<RaycastResult> raycastResults)
+        {
+            raycastResults.Clear();
+            var corners = new Vector3[4];
+            int depth = 0;
+            foreach (UI.Graphic g in FindObjectsOfType<UI.Graphic>())
+            {
+                depth++;
+                if (!g.raycastTarget || g.GetComponentInParent<Canvas>() == null || !BlocksRaycasts(g.transform)) continue;
+                g.rectTransform.GetWorldCorners(corners);
+                Vector2 p = eventData.position;
+                if (p.x < corners[0].x || p.x > corners[2].x || p.y < corners[0].y || p.y > corners[2].y) continue;
+                raycastResults.Add(new RaycastResult { gameObject = g.gameObject, depth = depth, screenPosition = p });
+            }
+            raycastResults.Sort((a, b) => b.depth.CompareTo(a.depth));
+            for (int i = 0; i < raycastResults.Count; i++) { RaycastResult r = raycastResults[i]; r.index = i; raycastResults[i] = r; }
+        }
+        static bool BlocksRaycasts(Transform t)
+        {
+            for (; t != null; t = t.parent)
+            {
+                CanvasGroup g = t.GetComponent<CanvasGroup>();
+                if (g == null || !g.enabled) continue;
+                if (!g.blocksRaycasts) return false;
+                if (g.ignoreParentGroups) return true;
+            }
+            return true;
+        }
+    }
+
+    public abstract class BaseInputModule : UIBehaviour
+    {
+        internal abstract void Process();
+    }
+
+    /// <summary>Mouse input: hover sends enter/exit, the left button sends down/up and a click when released over
+    /// the object pressed, the wheel sends scroll.</summary>
+    public class StandaloneInputModule : BaseInputModule
+    {
+        PointerEventData m_data;
+        internal override void Process()
+        {
+            EventSystem es = GetComponent<EventSystem>();
+            var data = m_data ?? (m_data = new PointerEventData(es));
+            Vector2 pos = Input.mousePosition;
+            data.delta = pos - data.position;
+            data.position = pos;
+            data.scrollDelta = Input.mouseScrollDelta;
+            data.button = PointerEventData.InputButton.Left;
+            var hits = new List<RaycastResult>();
+            es.RaycastAll(data, hits);
+            GameObject hit = hits.Count > 0 ? hits[0].gameObject : null;
+            data.pointerCurrentRaycast = hits.Count > 0 ? hits[0] : default(RaycastResult);
+            EnterExit(data, hit);
+            if (Input.GetMouseButtonDown(0))
+            {
+                data.pressPosition = pos;
+                data.eligibleForClick = true;
+                data.rawPointerPress = hit;
+                data.pointerPress = ExecuteEvents.ExecuteHierarchy(hit, data, ExecuteEvents.pointerDownHandler) ?? ExecuteEvents.GetEventHandler<IPointerClickHandler>(hit);
+            }
+            if (Input.GetMouseButtonUp(0))
+            {
+                ExecuteEvents.Execute(data.pointerPress, data, ExecuteEvents.pointerUpHandler);
+                if (data.eligibleForClick && data.pointerPress != null && data.pointerPress == ExecuteEvents.GetEventHandler<IPointerClickHandler>(hit))
+                {
+                    data.clickCount++;
+                    ExecuteEvents.Execute(data.pointerPress, data, ExecuteEvents.pointerClickHandler);
+                }
+                data.eligibleForClick = false;
+                data.pointerPress = data.rawPointerPress = null;
+            }
+            if (data.scrollDelta != Vector2.zero) ExecuteEvents.ExecuteHierarchy(hit, data, ExecuteEvents.scrollHandler);
+        }
+        static void EnterExit(PointerEventData data, GameObject hit)
+        {
+            if (hit == data.pointerEnter) return;
+            var chain = new List<GameObject>();
+            for (Transform t = hit != null ? hit.transform : null; t != null; t = t.parent) chain.Add(t.gameObject);
+            foreach (GameObject old in data.hovered.ToArray())
+                if (!chain.Contains(old)) { ExecuteEvents.Execute(old, data, ExecuteEvents.pointerExitHandler); data.hovered.Remove(old); }
+            data.pointerEnter = hit;
+            foreach (GameObject go in chain)
+                if (!data.hovered.Contains(go)) { data.hovered.Add(go); ExecuteEvents.Execute(go, data, ExecuteEvents.pointerEnterHandler); }
+        }
+    }
+
+    public static class ExecuteEvents
+    {
+        public delegate void EventFunction<T1>(T1 handler, BaseEventData eventData);
+        public static T ValidateEventData<T>(BaseEventData data) where T : class
+        {
+            if (!(data is T t)) throw new ArgumentException("Invalid type: " + data?.GetType() + " passed to event expecting " + typeof(T));
+            return t;
+        }
+        public static EventFunction<IPointerEnterHandler> pointerEnterHandler { get; } = (h, d) => h.OnPointerEnter(ValidateEventData<PointerEventData>(d));
+        public static EventFunction<IPointerExitHandler> pointerExitHandler { get; } = (h, d) => h.OnPointerExit(ValidateEventData<PointerEventData>(d));
+        public static EventFunction<IPointerDownHandler> pointerDownHandler { get; } = (h, d) => h.OnPointerDown(ValidateEventData<PointerEventData>(d));
+        public static EventFunction<IPointerUpHandler> pointerUpHandler { get; } = (h, d) => h.OnPointerUp(ValidateEventData<PointerEventData>(d));
+        public static EventFunction<IPointerClickHandler> pointerClickHandler { get; } = (h, d) => h.OnPointerClick(ValidateEventData<PointerEventData>(d));
+        public static EventFunction<IScrollHandler> scrollHandler { get; } = (h, d) => h.OnScroll(ValidateEventData<PointerEventData>(d));
+        public static EventFunction<IMoveHandler> moveHandler { get; } = (h, d) => h.OnMove(ValidateEventData<AxisEventData>(d));
+
+        static List<T> Handlers<T>(GameObject target) where T : IEventSystemHandler
+        {
+            if (target == null || !target.activeInHierarchy) return new List<T>();
+            return target.GetComponents<Component>().Where(c => c is T && (!(c is Behaviour b) || b.isActiveAndEnabled)).Cast<T>().ToList();
+        }
+        /// <summary>Calls functor on each enabled T on target; true if there was one.</summary>
+        public static bool Execute<T>(GameObject target, BaseEventData eventData, EventFunction<T> functor) where T : IEventSystemHandler
+        {
+            List<T> handlers = Handlers<T>(target);
+            foreach (T h in handlers)
+            {
+                try { functor(h, eventData); }
+                catch (Exception e) { Debug.LogException(e); }
+            }
+            return handlers.Count > 0;
+        }
+        /// <summary>Executes on the first object from root up its parents that handles T; returns it, or null.</summary>
+        public static GameObject ExecuteHierarchy<T>(GameObject root, BaseEventData eventData, EventFunction<T> callbackFunction) where T : IEventSystemHandler
+        {
+            GameObject go = GetEventHandler<T>(root);
+            if (go != null) Execute(go, eventData, callbackFunction);
+            return go;
+        }
+        public static bool CanHandleEvent<T>(GameObject go) where T : IEventSystemHandler { return Handlers<T>(go).Count > 0; }
+        public static GameObject GetEventHandler<T>(GameObject root) where T : IEventSystemHandler
+        {
+            for (Transform t = root != null ? root.transform : null; t != null; t = t.parent)
+                if (CanHandleEvent<T>(t.gameObject)) return t.gameObject;
+            return null;
+        }
+    }
+}
