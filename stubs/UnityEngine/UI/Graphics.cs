@@ -38,7 +38,6 @@ namespace UnityEngine.UI
         public void FontTextureChanged() { }
     }
 
-    [RequireComponent(typeof(Graphic))]
     public abstract class BaseMeshEffect : UIBehaviour { }
 
     public class Shadow : BaseMeshEffect

@@ -211,9 +211,9 @@ namespace TorlaDex.Components.Complex
 
     void button_arrow_Onclick (object sender, EventArgs e)
     {
-    // The dropdown is hidden when already Hidden and shown otherwise, and the matching open or
-    // close event follows.
-    if (panel_dropdown_view.DisplayStatus == PanelDisplayStatus.Hidden)
+    // The dropdown is shown when Hidden and hidden otherwise, and the matching open or close
+    // event follows.
+    if (panel_dropdown_view.DisplayStatus != PanelDisplayStatus.Hidden)
     {
     panel_dropdown_view.Hide ();
     OnDropdownViewClosedEvent?.Invoke (this, EventArgs.Empty);
@@ -233,9 +233,7 @@ namespace TorlaDex.Components.Complex
     panel_county_content.Hide ();
     panel_county_content_ScrollView.gameObject.SetActive (false);
     ColorUtility.TryParseHtmlString ("#60910a", out var tc);
-    // There is no "#" prefix here, unlike the other colours. If parsing fails, the out value is
-    // the default colour and that is what gets assigned.
-    ColorUtility.TryParseHtmlString ("ffffff", out var ish);
+    ColorUtility.TryParseHtmlString ("#ffffff", out var ish);
     button_province.imageView.color = ish;
     button_province.textView.color  = tc;
     ColorUtility.TryParseHtmlString ("#666666", out var cc);
@@ -256,7 +254,7 @@ namespace TorlaDex.Components.Complex
     panel_county_content.Hide ();
     panel_county_content_ScrollView.gameObject.SetActive (false);
     ColorUtility.TryParseHtmlString ("#60910a", out var tc);
-    ColorUtility.TryParseHtmlString ("ffffff", out var ish);
+    ColorUtility.TryParseHtmlString ("#ffffff", out var ish);
     button_city.imageView.color = ish;
     button_city.textView.color  = tc;
     ColorUtility.TryParseHtmlString ("#666666", out var cc);
@@ -278,7 +276,7 @@ namespace TorlaDex.Components.Complex
     panel_city_content.Hide ();
     panel_city_content_ScrollView.gameObject.SetActive (false);
     ColorUtility.TryParseHtmlString ("#60910a", out var tc);
-    ColorUtility.TryParseHtmlString ("ffffff", out var ish);
+    ColorUtility.TryParseHtmlString ("#ffffff", out var ish);
     button_country.imageView.color = ish;
     button_country.textView.color  = tc;
 

@@ -62,10 +62,9 @@ namespace TorlaDex.Components.Complex
     private void Slider_A_OnValueChangedEvent(object sender, ValueChangedArgs<double> e)
     {
       var c = Color;
-      // This compares the 0..1 channel with the raw 0..255 slider value, so it only matches at 0.
-      // When the setter pushes, for example, 0.5*255=127.5 back, the handler recomputes
-      // 127.5/255=0.5 and sets the same value again.
-      if (c.a == (float)e.NewValue)
+      // The slider works in 0..255 and the channel in 0..1, so the value is scaled before the
+      // "unchanged" test.
+      if (c.a == (float)e.NewValue / 255)
       {
         return;
       }
@@ -77,7 +76,7 @@ namespace TorlaDex.Components.Complex
     private void Slider_B_OnValueChangedEvent(object sender, ValueChangedArgs<double> e)
     {
       var c = Color;
-      if (c.b== (float)e.NewValue)
+      if (c.b== (float)e.NewValue / 255)
       {
         return;
       }
@@ -89,7 +88,7 @@ namespace TorlaDex.Components.Complex
     private void Slider_G_OnValueChangedEvent(object sender, ValueChangedArgs<double> e)
     {
       var c = Color;
-      if (c.g == (float)e.NewValue)
+      if (c.g == (float)e.NewValue / 255)
       {
         return;
       }
@@ -101,7 +100,7 @@ namespace TorlaDex.Components.Complex
     private void Slider_R_OnValueChangedEvent(object sender, ValueChangedArgs<double> e)
     {
       var c = Color;
-      if (c.r == (float)e.NewValue)
+      if (c.r == (float)e.NewValue / 255)
       {
         return;
       }
@@ -145,8 +144,8 @@ namespace TorlaDex.Components.Complex
 
       if (slider_R!=null)
       {
-        // Setting CurrentValue may fire OnValueChangedEvent again. The handler's early return does
-        // not stop that re-entry. See the note on the alpha handler.
+        // Setting CurrentValue may fire OnValueChangedEvent again; the handler's "unchanged" test
+        // then returns early. See the note on the alpha handler.
         slider_R.CurrentValue = Color.r * 255;
       }
       if (slider_G != null)

@@ -283,13 +283,13 @@ namespace TorlaDex.Components.Complex
 
 
         /// <summary>
-        /// Creates a view only once per index, so repeated calls while the cell stays visible do
-        /// nothing. Cell rects are laid out with y growing downward, so y is negated for the local
+        /// Creates a view only once per index, and none for a cell past ItemCount, so repeated calls
+        /// while the cell stays visible do nothing. Cell rects are laid out with y growing downward, so y is negated for the local
         /// UI position. Subscribers to OnItemUpdateUI fill the new view with data.
         /// </summary>
         public void _ShowItemView(int i, Rect rect)
         {
-            if (!dictDisplayVI.ContainsKey(i))
+            if (i < itemCount && !dictDisplayVI.ContainsKey(i))
             {
                 var view = ItemTemplate.CreateNew<GalbevelUIView>(ContentPanel.transform);
                 dictDisplayVI.Add(i, view);
