@@ -124,6 +124,7 @@ namespace UnityEngine
             var go = new GameObject(src.name, false);
             map[src] = go;
             go.m_activeSelf = src.m_activeSelf; go.tag = src.tag; go.layer = src.layer; go.hideFlags = src.hideFlags;
+            if (src.transform is RectTransform srt) ((RectTransform)go.AddComponent(typeof(RectTransform))).CopyRectFrom(srt);
             Transform t = go.transform;
             t.CopyLocalFrom(src.transform);
             map[src.transform] = t;

@@ -62,6 +62,8 @@ namespace UnityEngine
             fourCornersArray[3] = TransformPoint(new Vector3(r.xMax, r.yMin, 0));
         }
 
+        internal void CopyRectFrom(RectTransform r) { m_anchorMin = r.m_anchorMin; m_anchorMax = r.m_anchorMax; m_pivot = r.m_pivot; m_sizeDelta = r.m_sizeDelta; }
+
         /// <summary>Applies a change to this rect, keeping its own and every descendant's anchoredPosition.</summary>
         void Change(Action apply)
         {
