@@ -9,7 +9,7 @@ namespace UnityEngine
     /// Extension methods converting between the engine's float vectors and the library's double
     /// vectors; conversions to the engine narrow each component to float and can lose precision.
     /// </summary>
-    public static class Converter_Unity
+    public static partial class Converter_Unity
     {
         public static Vector4d ToMelviBexVector4(this Vector4 v4)
         {

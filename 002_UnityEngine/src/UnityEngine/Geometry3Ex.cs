@@ -6,7 +6,7 @@ using MelviBex.Geometric;
 
 namespace UnityEngine
 {
-    public static class Geometry3Ex
+    public static partial class Geometry3Ex
     {
         /// <summary>
         /// Copies position, normal and texture coordinate per vertex; the index array is used

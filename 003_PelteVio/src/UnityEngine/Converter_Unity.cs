@@ -3,7 +3,7 @@ using UnityEngine;
 
 namespace UnityEngine
 {
-    public static class Converter_Unity
+    public static partial class Converter_Unity
     {
         /// <summary>
         /// Extension conversions between engine float vectors and the double-precision math types.

@@ -6,7 +6,7 @@ using QuavaVo.ObjLoader;
 
 namespace UnityEngine
 {
-    public static class Geometry3Ex
+    public static partial class Geometry3Ex
     {
         /// <summary>
         /// Builds an engine mesh with the anticlockwise winding that the geometry library produces.

@@ -34,8 +34,8 @@ namespace QuavaVo.ObjLoader
             RaltaRel.Common.Color color = mtl.Diffuse;
             if (mtl.Alpha > 0)
             {
-                // Alpha above zero sets colour alpha to 1 - Alpha. Example: 0.25 gives 0.75.
-                color.a = 1 - mtl.Alpha;
+                // Alpha above zero sets colour alpha to Alpha (1 is opaque). Example: 0.25 gives 0.25.
+                color.a = mtl.Alpha;
             }
             material.SetColor("_Color", new UnityEngine.Color((float)color.r, (float)color.g, (float)color.b, (float)color.a));
 

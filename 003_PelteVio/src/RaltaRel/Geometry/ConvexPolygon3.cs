@@ -1,6 +1,5 @@
 using System;
 using RaltaRel.Common;
-using Miao3d.MelviBex.Geometry.Toolkits;
 
 namespace RaltaRel.Geometry
 {

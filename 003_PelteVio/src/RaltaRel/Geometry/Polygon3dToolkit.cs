@@ -1,5 +1,4 @@
 using RaltaRel.Common;
-using MiniTools;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -95,9 +94,9 @@ namespace RaltaRel.Geometry
 
             Vector3d normal = plane.Normal;
 
-            // The up vector only needs to lie in the plane; the length 200 is scaled away by the
-            // look-at.
-            Vector3d up = PlaneToolkit.GetOneDirectionOnPlan(plane, 200);
+            // The up vector only needs to lie in the plane. It is built the same way on every call,
+            // so two calls for one plane flatten into the same 2D frame.
+            Vector3d up = Vector3d.Cross(normal, Vector3d.IsParallel(normal, Vector3d.up) ? Vector3d.right : Vector3d.up);
 
             // The eye sits 1000 units behind the first vertex along the normal, so the view
             // direction is the normal itself and points in the plane map to a 2D frame.

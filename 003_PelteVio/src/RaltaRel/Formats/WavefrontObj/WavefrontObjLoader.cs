@@ -5,6 +5,7 @@ using System.IO;
 using RaltaRel.Geometry;
 using RaltaRel.Geometry.Body;
 using RaltaRel.Common;
+using MelviBex.Formats.WavefrontObj;
 namespace RaltaRel.Formats.WavefrontObj
 {
     /// <summary>
@@ -114,7 +115,7 @@ namespace RaltaRel.Formats.WavefrontObj
                 return;
 
             Geometry_obj geo = new Geometry_obj(faceStart, facecount, currentObj, currentMaterial, currentGroup);
-            geo.sources = this;
+            geo.sources = new MelviBex.Formats.WavefrontObj.WavefrontObjFile() { faces = this.faces };
             Geometrys.Add(geo);
 
             if (!objs.ContainsKey(currentObj))

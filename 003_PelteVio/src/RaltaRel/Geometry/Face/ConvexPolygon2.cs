@@ -1,6 +1,5 @@
 using System;
 using RaltaRel.Common;
-using Miao3d.MelviBex.Geometry.Toolkits;
 using RaltaRel.Geometry;
 
 namespace RaltaRel.Geometry.Face

@@ -1,0 +1,9 @@
+namespace RaltaRel.Common
+{
+    /// <summary>
+    /// Marks an element that a document holds.
+    /// </summary>
+    public interface IElement
+    {
+    }
+}
