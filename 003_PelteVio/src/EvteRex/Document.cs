@@ -1,4 +1,4 @@
-using iBoxDB.LocalServer;
+using RaltaRel.Common;
 using EvteRex.Common;
 using Newtonsoft.Json;
 using System;

@@ -1,6 +1,5 @@
 using RaltaRel.Common;
 using RaltaRel.Geometry;
-using RaltaRel.Special;
 using EvteRex.Elements.Hard;
 using EvteRex.Elements.Special;
 using EvteRex.Elements.Virtual;

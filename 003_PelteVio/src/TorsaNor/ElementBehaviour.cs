@@ -329,7 +329,7 @@ namespace TorsaNor
                     // UVs repeat along the wall direction and downward, at one texture tile per
                     // unit.
                     geo.ApplyUV_repeat(new Point2d(0, 0), new Vector2d(1.0, 1f), 0,
-                         (wallpaper.WallRight - wallpaper.WallLeft).get_normalized(), Vector3d.down, Vector3d.zero);
+                         (wallpaper.WallRight - wallpaper.WallLeft).normalized, Vector3d.down, Vector3d.zero);
                 }
                 if (this.element is Ceiling)
                 {
@@ -339,8 +339,8 @@ namespace TorsaNor
                     // at least three points. A tile size of 0.5 repeats the texture twice per
                     // unit.
                     geo.ApplyUV_repeat_debug(new Point2d(0, 0), new Vector2d(0.5f, 0.5f), 0,
-                        (ceiling.Shape.Points[1] - ceiling.Shape.Points[0]).get_normalized(),
-                        (ceiling.Shape.Points[2] - ceiling.Shape.Points[1]).get_normalized(), Vector3d.zero);
+                        (ceiling.Shape.Points[1] - ceiling.Shape.Points[0]).normalized,
+                        (ceiling.Shape.Points[2] - ceiling.Shape.Points[1]).normalized, Vector3d.zero);
                 }
 
                 if (this.element is Floor)
@@ -363,7 +363,7 @@ namespace TorsaNor
                     // show through.
                     geo = singleWall.GetMeshGeometry3d_HoleCutRemoveFixFace();
                     geo.ApplyUV_repeat(new Point2d(0, 0), new Vector2d(0.5f, 0.5f), 0,
-                          (singleWall.Right - singleWall.Left).get_normalized(), Vector3d.down, Vector3d.zero);
+                          (singleWall.Right - singleWall.Left).normalized, Vector3d.down, Vector3d.zero);
                 }
 
 
@@ -372,7 +372,7 @@ namespace TorsaNor
                     SkirtingLine sl = this.element as SkirtingLine;
                     geo = sl.GetMeshGeometry3d_HoleCutRemove();
                     geo.ApplyUV_repeat(new Point2d(0, 0), new Vector2d(0.5f, 0.5f), 0,
-                      (sl.WallRight - sl.WallLeft).get_normalized(), Vector3d.down, Vector3d.zero);
+                      (sl.WallRight - sl.WallLeft).normalized, Vector3d.down, Vector3d.zero);
 
                 }
                 #endregion
@@ -704,15 +704,15 @@ namespace TorsaNor
                         Wallpaper wallpaper = this.element as Wallpaper;
                         geo = wallpaper.GetMeshGeometry3d_HoleCutRemove();
                         geo.ApplyUV_repeat(new Point2d(0, 0), new Vector2d(1.0, 1f), 0,
-                             (wallpaper.WallRight - wallpaper.WallLeft).get_normalized(), Vector3d.down, Vector3d.zero);
+                             (wallpaper.WallRight - wallpaper.WallLeft).normalized, Vector3d.down, Vector3d.zero);
                     }
                     if (this.element is Ceiling)
                     {
                         Ceiling ceiling = this.element as Ceiling;
                         geo = ceiling.GetMeshGeometry3d();
                         geo.ApplyUV_repeat(new Point2d(0, 0), new Vector2d(0.5f, 0.5f), 0,
-                            (ceiling.Shape.Points[1] - ceiling.Shape.Points[0]).get_normalized(),
-                            (ceiling.Shape.Points[2] - ceiling.Shape.Points[1]).get_normalized(), Vector3d.zero);
+                            (ceiling.Shape.Points[1] - ceiling.Shape.Points[0]).normalized,
+                            (ceiling.Shape.Points[2] - ceiling.Shape.Points[1]).normalized, Vector3d.zero);
                     }
 
                     if (this.element is Floor)
@@ -734,7 +734,7 @@ namespace TorsaNor
                         SingleWall singleWall = this.element as SingleWall;
                         geo = singleWall.GetMeshGeometry3d_HoleCutRemoveFixFace();
                         geo.ApplyUV_repeat(new Point2d(0, 0), new Vector2d(0.5f, 0.5f), 0,
-                              (singleWall.Right - singleWall.Left).get_normalized(), Vector3d.down, Vector3d.zero);
+                              (singleWall.Right - singleWall.Left).normalized, Vector3d.down, Vector3d.zero);
                     }
 
 
@@ -743,7 +743,7 @@ namespace TorsaNor
                         SkirtingLine sl = this.element as SkirtingLine;
                         geo = sl.GetMeshGeometry3d_HoleCutRemove();
                         geo.ApplyUV_repeat(new Point2d(0, 0), new Vector2d(0.5f, 0.5f), 0,
-                            (sl.WallRight - sl.WallLeft).get_normalized(), Vector3d.down, Vector3d.zero);
+                            (sl.WallRight - sl.WallLeft).normalized, Vector3d.down, Vector3d.zero);
 
                     }
                     #endregion
@@ -781,15 +781,15 @@ namespace TorsaNor
                         Wallpaper wallpaper = this.element as Wallpaper;
                         geo = wallpaper.GetMeshGeometry3d();
                         geo.ApplyUV_repeat(new Point2d(0, 0), new Vector2d(1.0, 1f), 0,
-                             (wallpaper.WallRight - wallpaper.WallLeft).get_normalized(), Vector3d.down, Vector3d.zero);
+                             (wallpaper.WallRight - wallpaper.WallLeft).normalized, Vector3d.down, Vector3d.zero);
                     }
                     if (this.element is Ceiling)
                     {
                         Ceiling ceiling = this.element as Ceiling;
                         geo = ceiling.GetMeshGeometry3d();
                         geo.ApplyUV_repeat_debug(new Point2d(0, 0), new Vector2d(0.5f, 0.5f), 0,
-                            (ceiling.Shape.Points[1] - ceiling.Shape.Points[0]).get_normalized(),
-                            (ceiling.Shape.Points[2] - ceiling.Shape.Points[1]).get_normalized(), Vector3d.zero);
+                            (ceiling.Shape.Points[1] - ceiling.Shape.Points[0]).normalized,
+                            (ceiling.Shape.Points[2] - ceiling.Shape.Points[1]).normalized, Vector3d.zero);
                     }
 
                     if (this.element is Floor)
@@ -806,14 +806,14 @@ namespace TorsaNor
                         SingleWall singleWall = this.element as SingleWall;
                         geo = singleWall.GetMeshGeometry3d();
                         geo.ApplyUV_repeat(new Point2d(0, 0), new Vector2d(0.5f, 0.5f), 0,
-                              (singleWall.Right - singleWall.Left).get_normalized(), Vector3d.down, Vector3d.zero);
+                              (singleWall.Right - singleWall.Left).normalized, Vector3d.down, Vector3d.zero);
                     }
                     if (this.element is SkirtingLine)
                     {
                         SkirtingLine sl = this.element as SkirtingLine;
                         geo = sl.GetMeshGeometry3d();
                         geo.ApplyUV_repeat(new Point2d(0, 0), new Vector2d(0.5f, 0.5f), 0,
-                            (sl.WallRight - sl.WallLeft).get_normalized(), Vector3d.down, Vector3d.zero);
+                            (sl.WallRight - sl.WallLeft).normalized, Vector3d.down, Vector3d.zero);
 
                     }
                     #endregion

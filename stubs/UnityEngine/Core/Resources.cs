@@ -33,10 +33,17 @@ namespace UnityEngine
         public static Object Load(string path) { return Load(path, typeof(Object)); }
         public static Object Load(string path, Type type)
         {
-            if (s_registered.TryGetValue(path, out Object o) && o && type.IsInstanceOfType(o)) return o;
+            if (s_registered.TryGetValue(path, out Object o) && o && AsType(o, type) != null) return AsType(o, type);
             string file = FindFile(path);
             if (file == null) return null;
             return FromFile(file, type);
+        }
+        /// <summary>A prefab (GameObject) asked for as a component type gives that component of its root, as in the engine.</summary>
+        static Object AsType(Object o, Type type)
+        {
+            if (type.IsInstanceOfType(o)) return o;
+            if (o is GameObject go && typeof(Component).IsAssignableFrom(type)) return go.GetComponent(type);
+            return null;
         }
         static Object FromFile(string file, Type type)
         {
@@ -67,8 +74,8 @@ namespace UnityEngine
             string prefix = path.Trim('/');
             foreach (var pair in s_registered)
             {
-                if (!pair.Value || !type.IsInstanceOfType(pair.Value)) continue;
-                if (prefix.Length == 0 || pair.Key == prefix || pair.Key.StartsWith(prefix + "/")) list.Add(pair.Value);
+                if (!pair.Value || AsType(pair.Value, type) == null) continue;
+                if (prefix.Length == 0 || pair.Key == prefix || pair.Key.StartsWith(prefix + "/")) list.Add(AsType(pair.Value, type));
             }
             string dir = Path.Combine(Root, prefix);
             if (Directory.Exists(dir))

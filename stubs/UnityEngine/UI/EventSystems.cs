@@ -17,6 +17,7 @@ namespace UnityEngine.EventSystems
     public interface IPointerClickHandler : IEventSystemHandler { void OnPointerClick(PointerEventData eventData); }
     public interface IScrollHandler : IEventSystemHandler { void OnScroll(PointerEventData eventData); }
     public interface IMoveHandler : IEventSystemHandler { void OnMove(AxisEventData eventData); }
+    public interface IDropHandler : IEventSystemHandler { void OnDrop(PointerEventData eventData); }
 
     public abstract class UIBehaviour : MonoBehaviour
     {
@@ -53,6 +54,7 @@ namespace UnityEngine.EventSystems
         public bool eligibleForClick { get; set; }
         public GameObject pointerEnter { get; set; }
         public GameObject pointerPress { get; set; }
+        public GameObject pointerDrag { get; set; }
         public GameObject rawPointerPress { get; set; }
         public RaycastResult pointerCurrentRaycast { get; set; }
         public List<GameObject> hovered { get; } = new List<GameObject>();

@@ -1,3 +1,4 @@
+using RaltaRel.Common;
 using EvteRex.Elements.Hard;
 
 namespace EvteRex.Interface

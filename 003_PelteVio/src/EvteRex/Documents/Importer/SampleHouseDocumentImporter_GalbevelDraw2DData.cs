@@ -236,9 +236,9 @@ namespace EvteRex.Documents.Importer
 
                 //          【该墙体法线】         【极小偏移量】
 
-                Vector3d pointLeftNomel = (Vector3d)(start + (Vector3d)end) / 2 + (newWall.GetLeftNomel().get_normalized()) * 0.1;
+                Vector3d pointLeftNomel = (Vector3d)(start + (Vector3d)end) / 2 + (newWall.GetLeftNomel().normalized) * 0.1;
 
-                Vector3d pointRightNomel = (Vector3d)(start + (Vector3d)end) / 2 + (newWall.GetRightNomel().get_normalized()) * 0.1;
+                Vector3d pointRightNomel = (Vector3d)(start + (Vector3d)end) / 2 + (newWall.GetRightNomel().normalized) * 0.1;
 
                 newWall.IsNomelLeftInHouse = false;
                 newWall.IsNomelRightInHouse = false;

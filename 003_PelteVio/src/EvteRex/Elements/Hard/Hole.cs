@@ -40,8 +40,8 @@ namespace EvteRex.Elements.Hard
 
             // The prism is centred on the shape: it spans from -thickness/2 to +thickness/2 along
             // the unit normal, so a thickness of 0.20 gives ±0.10 about the wall plane.
-            this.HoleShape = new Prism(Polygon3dToolkit.CreateOffset(shape, shape.Normal.get_normalized() * (-thickness / 2)),
-                                      Polygon3dToolkit.CreateOffset(shape, shape.Normal.get_normalized() * (thickness / 2)));
+            this.HoleShape = new Prism(Polygon3dToolkit.CreateOffset(shape, shape.Normal.normalized * (-thickness / 2)),
+                                      Polygon3dToolkit.CreateOffset(shape, shape.Normal.normalized * (thickness / 2)));
             this.Thickness = thickness;
         }
    

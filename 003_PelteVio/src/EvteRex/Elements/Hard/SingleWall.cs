@@ -115,6 +115,22 @@ namespace EvteRex.Elements.Hard
             return this.__wallLineInfo;
         }
         /// <summary>
+        /// This wall as a plan line (floor plane in 2D x and y) with its thickness, built as
+        /// GetLineInfos builds each wall's line.
+        /// </summary>
+        public override WallShape GetShape()
+        {
+            var point1 = this.Left;
+            var point2 = this.Right;
+            point1.ConvertYZ();
+            point2.ConvertYZ();
+            return new WallLine()
+            {
+                line = new LineSegment2d((Point2d)(Vector2d)(Vector3d)point1, (Point2d)(Vector2d)(Vector3d)point2),
+                thickness = this.Thickness
+            };
+        }
+        /// <summary>
         /// Runs from Right to Left, the reverse of how the wall was built.
         /// </summary>
         public LineSegment3d Linesegment_Center

@@ -42,13 +42,13 @@ namespace PelteVio.DrawBlue.To3D
         /// kind: a wide single-swing door becomes a double or sliding model. Lower bounds are
         /// inclusive and upper bounds exclusive.
         /// </summary>
-        public static explicit operator DataDoor(PelteVio.DrawBlue.DataDoor v)
+        public static explicit operator DataDoor(global::PelteVio.DrawBlue.DataDoor v)
         {
             DataDoor dataDoor = new DataDoor();
             float w = (v.m_vLeftPoint.GetVerctorPoint() - v.m_vRightPoint.GetVerctorPoint()).magnitude;
             // For example, with points (0,0) and (1.55,0) the width is 1.55, which gives
             // tworotatte. A width of exactly 2.0 gives pash02.
-            if (v.doorType == PelteVio.DrawBlue.DataDoor.DoorType.onerotate)
+            if (v.doorType == global::PelteVio.DrawBlue.DataDoor.DoorType.onerotate)
             {
                 if (w < 1.0f)
                 {
@@ -71,7 +71,7 @@ namespace PelteVio.DrawBlue.To3D
                     dataDoor.doorType = DoorModel.pash02;
                 }
             }
-            else if (v.doorType == PelteVio.DrawBlue.DataDoor.DoorType.tworotatte)
+            else if (v.doorType == global::PelteVio.DrawBlue.DataDoor.DoorType.tworotatte)
             {
                 if (w < 1.0f)
                 {
@@ -90,7 +90,7 @@ namespace PelteVio.DrawBlue.To3D
                     dataDoor.doorType = DoorModel.pash02;
                 }
             }
-            else if (v.doorType == PelteVio.DrawBlue.DataDoor.DoorType.pash)
+            else if (v.doorType == global::PelteVio.DrawBlue.DataDoor.DoorType.pash)
             {
                 if (w < 0.5f)
                 {
@@ -105,7 +105,7 @@ namespace PelteVio.DrawBlue.To3D
                     dataDoor.doorType = DoorModel.pash02;
                 }
             }
-            else if (v.doorType == PelteVio.DrawBlue.DataDoor.DoorType.hole)
+            else if (v.doorType == global::PelteVio.DrawBlue.DataDoor.DoorType.hole)
             {
                 dataDoor.doorType = DoorModel.hole;
             }

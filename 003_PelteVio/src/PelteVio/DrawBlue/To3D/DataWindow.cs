@@ -43,13 +43,13 @@ namespace PelteVio.DrawBlue.To3D
         /// inclusive and the upper exclusive. For example, a general window 1.2 wide becomes
         /// general02, and one exactly 1.5 wide becomes general03.
         /// </summary>
-        public static explicit operator DataWindow(PelteVio.DrawBlue.DataWindow v)
+        public static explicit operator DataWindow(global::PelteVio.DrawBlue.DataWindow v)
         {
             DataWindow dataWindow = new DataWindow();
             // Same as GetWidth on the source, worked out here because only the source points are
             // known at this step.
             float w = (v.m_vLeftPoint.GetVerctorPoint() - v.m_vRightPoint.GetVerctorPoint()).magnitude;
-            if (v.windowType == PelteVio.DrawBlue.DataWindow.WindowType.general)
+            if (v.windowType == global::PelteVio.DrawBlue.DataWindow.WindowType.general)
             {
                 if (w < 0.6f)
                 {
@@ -64,7 +64,7 @@ namespace PelteVio.DrawBlue.To3D
                     dataWindow.windowType = WindowModel.general03;
                 }
             }
-            else if (v.windowType == PelteVio.DrawBlue.DataWindow.WindowType.frenchWindow)
+            else if (v.windowType == global::PelteVio.DrawBlue.DataWindow.WindowType.frenchWindow)
             {
                 if (w < 1.0f)
                 {
@@ -79,7 +79,7 @@ namespace PelteVio.DrawBlue.To3D
                     dataWindow.windowType = WindowModel.frenchWindow03;
                 }
             }
-            else if (v.windowType == PelteVio.DrawBlue.DataWindow.WindowType.waveWindow)
+            else if (v.windowType == global::PelteVio.DrawBlue.DataWindow.WindowType.waveWindow)
             {
                 if (w < 1.2f)
                 {

@@ -105,7 +105,7 @@ namespace TorsaNor.DAL.local
 
 
 
-            List<Tuple<T, float, float, float>> matchAll = new List<Tuple<T, float, float, float>>();
+            List<EvteRex.Common.Tuple<T, float, float, float>> matchAll = new List<EvteRex.Common.Tuple<T, float, float, float>>();
 
             //计算与原始输入尺寸适配度
             foreach (var item in src)
@@ -113,7 +113,7 @@ namespace TorsaNor.DAL.local
                 var vw = Math.Abs(item.realWidth - wantWidth);
                 var vh = Math.Abs(item.realHeight - wantHeight);
                 var vt = Math.Abs(item.realThickness - wantThickness);
-                Tuple<T, float, float, float> itemTuple = new Tuple<T, float, float, float>(item, vw, vh, vt);
+                EvteRex.Common.Tuple<T, float, float, float> itemTuple = new EvteRex.Common.Tuple<T, float, float, float>(item, vw, vh, vt);
                 matchAll.Add(itemTuple);
             }
 

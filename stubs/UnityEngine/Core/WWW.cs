@@ -1,0 +1,57 @@
+// Stand-in for UnityEngine's WWW: it fetches a URL in the background (file:// and plain paths from disk,
+// http(s) over HttpClient) and is a yield instruction that waits until done, as the engine documents. `error`
+// is null on success; `texture` decodes the bytes (a blank 2x2 texture if they are no image).
+using System;
+using System.IO;
+using System.Net.Http;
+using System.Threading.Tasks;
+
+namespace UnityEngine
+{
+    public class WWW : CustomYieldInstruction, IDisposable
+    {
+        static readonly HttpClient s_http = new HttpClient();
+        readonly Task<byte[]> m_task;
+
+        public WWW(string url)
+        {
+            this.url = url;
+            m_task = Task.Run(() => Fetch(url));
+        }
+
+        static async Task<byte[]> Fetch(string url)
+        {
+            if (url.StartsWith("http://", StringComparison.OrdinalIgnoreCase) || url.StartsWith("https://", StringComparison.OrdinalIgnoreCase))
+            {
+                using (var resp = await s_http.GetAsync(url))
+                {
+                    if (!resp.IsSuccessStatusCode) throw new IOException((int)resp.StatusCode + " " + resp.ReasonPhrase);
+                    return await resp.Content.ReadAsByteArrayAsync();
+                }
+            }
+            string path = url.StartsWith("file://", StringComparison.OrdinalIgnoreCase) ? url.Substring("file://".Length) : url;
+            return File.ReadAllBytes(path);
+        }
+
+        public string url { get; }
+        public bool isDone { get { return m_task.IsCompleted; } }
+        public override bool keepWaiting { get { return !isDone; } }
+        public float progress { get { return isDone ? 1f : 0f; } }
+        public string error
+        {
+            get
+            {
+                if (!isDone || !m_task.IsFaulted) return null;
+                Exception e = m_task.Exception.GetBaseException();
+                return string.IsNullOrEmpty(e.Message) ? e.GetType().Name : e.Message;
+            }
+        }
+        public byte[] bytes { get { return isDone && error == null ? m_task.Result : new byte[0]; } }
+        public string text { get { return System.Text.Encoding.UTF8.GetString(bytes); } }
+        public Texture2D texture
+        {
+            get { var t = new Texture2D(2, 2); t.LoadImage(bytes); return t; }
+        }
+        public void Dispose() { }
+    }
+}
