@@ -1,0 +1,67 @@
+// The project's Resources hold prefabs that are not in the tree: the local door, window and pillar models
+// (local_model/default v3_0, local_model/default v2_0/windows) and the LocalTextures_default asset. The tests
+// register blank placeholders in their place, as those Resources would hold them: each model is a LocalModel_*
+// of real size 1 x 1 x 1 with one child whose MeshFilter has an empty mesh; the textures are blank.
+using System;
+using EvteRex.Elements.Hard;
+using TorsaNor.DAL.local;
+using UnityEngine;
+
+namespace Tests
+{
+    static class Placeholders
+    {
+        static bool s_done;
+
+        /// <summary>Registers the placeholders once per run (the model loader reads them once per run).</summary>
+        public static void Register()
+        {
+            if (s_done) return;
+            s_done = true;
+            foreach (DoorType t in new[] { DoorType.default_singledoor, DoorType.default_doubledoor, DoorType.default_slidingdoor })
+                foreach (DoorState s in new[] { DoorState.open, DoorState.close })
+                    for (int k = 0; k < 4; k++)
+                    {
+                        var d = Model<LocalModel_door>("local_model/default v3_0", t + "_" + s + "_" + k);
+                        d.DoorType = t; d.DoorState = s; d.IsOpenToLeft = (k & 1) != 0; d.IsShaftToLeft = (k & 2) != 0;
+                    }
+            foreach (WindowType t in new[] { WindowType.default_window, WindowType.default_baywindow, WindowType.default_frenchwindow })
+                foreach (WindowState s in new[] { WindowState.none, WindowState.open, WindowState.close })
+                {
+                    var w = Model<LocalModel_window>("local_model/default v2_0/windows", t + "_" + s);
+                    w.WindowType = t; w.WindowState = s;
+                }
+            foreach (PillarType t in new[] { PillarType.default_pollar_square, PillarType.default_pollar_circular })
+                Model<LocalModel_pillar>("local_model/default v3_0", t.ToString()).PillarType = t;
+
+            // LocalTextures_default is internal to the program: it is added by name, as the asset holds it.
+            Type textures = typeof(LocalModel).Assembly.GetType("TorsaNor.DAL.local.LocalTextures_default", true);
+            GameObject asset = Asset("LocalTextures_default");
+            Component c = asset.AddComponent(textures);
+            foreach (var f in textures.GetFields())
+                if (f.FieldType == typeof(Texture)) f.SetValue(c, new Texture2D(2, 2) { name = f.Name });
+            Resources.Register("LocalTextures_default", asset);
+        }
+
+        static T Model<T>(string folder, string name) where T : LocalModel
+        {
+            GameObject go = Asset(name);
+            T m = go.AddComponent<T>();
+            m.realWidth = m.realHeight = m.realThickness = 1;
+            var mesh = new GameObject("mesh");
+            mesh.transform.SetParent(go.transform, false);
+            mesh.AddComponent<MeshFilter>().sharedMesh = new Mesh { name = name };
+            mesh.AddComponent<MeshRenderer>();
+            Resources.Register(folder + "/" + name, go);
+            return m;
+        }
+
+        /// <summary>An object kept out of the scene, as a prefab asset is.</summary>
+        static GameObject Asset(string name)
+        {
+            var go = new GameObject(name);
+            Engine.Unroot(go);
+            return go;
+        }
+    }
+}
