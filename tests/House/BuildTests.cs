@@ -81,5 +81,33 @@ namespace Tests
             Assert.Equal(LightType.Point, light.type);
             Assert.Equal(2.16f, light.transform.position.y, 3);
         }
-    }
+    
+        [Fact]
+        public void SavedHouseJsonBuildsAndCtrlZUndoesAnAdd()
+        {
+            string json = House.Import().SaveToJsonString();
+            SampleHouseDocument doc = Document.LoadFromJsonString<SampleHouseDocument>(json);
+            SampleHouseDocumentBehaviour house = Build(doc);
+            Transform pillars = house.transform.Find("pillarRoot");
+            Assert.Equal(1, pillars.childCount);
+            Assert.NotNull(Of(doc.listSingleWall[0]).GetComponent<MeshCollider>().sharedMesh);
+
+            doc.AutoSaveState = true;
+            var pillar = new Pillar { PillarType = PillarType.default_pollar_circular, R = 0.3, Height = 2.7, Position = new RaltaRel.Common.Point3d(3, 0, 2) };
+            doc.Add(pillar);
+            Frames(20);
+            Assert.Equal(2, pillars.childCount);
+            Assert.NotNull(Of(pillar).GetComponentInChildren<LocalModel_pillar>());
+
+            Input.SetKey(KeyCode.LeftControl, true);
+            Input.SetKey(KeyCode.Z, true);
+            Frames(1);
+            Input.SetKey(KeyCode.Z, false);
+            Frames(2);
+            Input.SetKey(KeyCode.LeftControl, false);
+            Assert.DoesNotContain(pillar, doc.listPillar);
+            Assert.Equal(1, pillars.childCount);
+            Assert.Null(Of(pillar));
+        }
+}
 }

@@ -243,13 +243,13 @@ namespace EvteRex
             {
                 T doc = JsonConvert.DeserializeObject<T>(jsoncontent);
                 doc.ReInit_Json();
-                doc.FilePath = FilePath;
 
                 SampleHouseDocument temp = new SampleHouseDocument();
                 foreach (var item in doc.GetAllElements())
                 {
                     temp.Add(item);
                 }
+                temp.FilePath = FilePath;
                 return (temp as T);
             }
             else

@@ -79,9 +79,9 @@ namespace EvteRex
         /// <param name="element"></param>
         public override void Add(Element element)
         {
-            // OnAdd runs before the element is stored, so the change is reported even for a type
-            // that matches none of the branches below and lands in no list.
-            this.OnAdd(element);
+            // OnAdd runs after the element is stored and rooted (at the end), so setting
+            // RootDocument is not recorded as an undoable property change; the add is still
+            // reported for a type that matches none of the branches below and lands in no list.
             // The checks are independent ifs, not else-ifs, so a type matching two branches would
             // be placed in both lists.
             if (element is SingleWall)
@@ -139,7 +139,7 @@ namespace EvteRex
                 element.RootDocument = this;
                 this.listPillar.Add(element as Pillar);
             }
-
+            this.OnAdd(element);
         }
 
         /// <summary>
