@@ -31,7 +31,7 @@ namespace Tests
         }
 
         /// <summary>Hard elements get their collider last, after the mesh and texture.</summary>
-        static bool Finished(SampleHouseDocumentBehaviour house)
+        internal static bool Finished(SampleHouseDocumentBehaviour house)
         {
             return house.GetComponentsInChildren<ElementBehaviour>()
                 .Where(e => e.Element is HardElement).All(e => e.GetComponent<MeshCollider>() != null);
@@ -95,7 +95,8 @@ namespace Tests
             doc.AutoSaveState = true;
             var pillar = new Pillar { PillarType = PillarType.default_pollar_circular, R = 0.3, Height = 2.7, Position = new RaltaRel.Common.Point3d(3, 0, 2) };
             doc.Add(pillar);
-            Frames(20);
+            // the pillar's mesh is made on the thread pool: frames run until its model is placed
+            for (int i = 0; i < 2000 && Of(pillar)?.GetComponentInChildren<LocalModel_pillar>() == null; i++) { Frames(1); Thread.Sleep(1); }
             Assert.Equal(2, pillars.childCount);
             Assert.NotNull(Of(pillar).GetComponentInChildren<LocalModel_pillar>());
 

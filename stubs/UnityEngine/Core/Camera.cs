@@ -1,7 +1,7 @@
 // Stand-ins for UnityEngine's Camera, GL, GUI, ColorUtility and FontStyle. A camera projects as the engine
 // documents (perspective or orthographic, looking along its forward axis) and draws nothing; the engine calls
 // OnPostRender on the scripts of each enabled camera's object after LateUpdate. GL keeps the lines drawn in
-// the current frame; GUI.Button reports a click (left button released inside its rect, y from the top).
+// the current frame, GUI.Label the labels; GUI.Button reports a click (left button released inside its rect, y from the top).
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -72,7 +72,13 @@ namespace UnityEngine
 
     public static class GUI
     {
-        public static void Label(Rect position, string text) { }
+        /// <summary>The labels drawn since the frame began, with their rects (y from the top).</summary>
+        internal static readonly List<(Rect position, string text)> s_labels = new List<(Rect, string)>();
+        internal static void NewFrame() { s_labels.Clear(); }
+        /// <summary>The skin the GUI controls use (its font).</summary>
+        public static GUISkin skin { get; set; } = new GUISkin();
+        public static void Label(Rect position, string text) { s_labels.Add((position, text)); }
+        public static void Label(Rect position, string text, GUIStyle style) { Label(position, text); }
         /// <summary>True in the frame the left mouse button is released over the button.</summary>
         public static bool Button(Rect position, string text)
         {

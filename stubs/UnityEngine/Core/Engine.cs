@@ -144,6 +144,7 @@ namespace UnityEngine
             Time.Advance(dt);
             Input.NewFrame();
             GL.NewFrame();
+            GUI.NewFrame();
             foreach (var s in s_scheduled.Where(s => s.time <= Time.time).ToArray())
             {
                 s_scheduled.Remove(s);
@@ -168,7 +169,11 @@ namespace UnityEngine
         static void Call(string message)
         {
             foreach (MonoBehaviour mb in ActiveBehaviours().ToArray())
-                if (mb.m_started && mb.m_enabled && !mb.m_destroyed && Method(mb.GetType(), message) != null) InvokeMessage(mb, message);
+                if (mb.m_started && mb.m_enabled && !mb.m_destroyed && Method(mb.GetType(), message) != null)
+                {
+                    if (message == "OnGUI") GUILayout.Begin();
+                    InvokeMessage(mb, message);
+                }
         }
         /// <summary>Each enabled camera "renders": its object's scripts get OnPostRender with Camera.current set.</summary>
         static void PostRender()

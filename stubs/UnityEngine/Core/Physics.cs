@@ -1,5 +1,6 @@
-// Stand-ins for UnityEngine's Collider, BoxCollider and RaycastHit: Collider.Raycast intersects a ray with
-// the collider's own shape (a box in the object's local space, scaled and rotated with it).
+// Stand-ins for UnityEngine's Collider, BoxCollider, RaycastHit and Physics: Collider.Raycast intersects a ray
+// with the collider's own shape (a box in the object's local space, scaled and rotated with it);
+// Physics.Raycast gives the nearest hit of the enabled colliders on the scene's active objects.
 using System;
 
 namespace UnityEngine
@@ -73,6 +74,19 @@ namespace UnityEngine
             hit.normal = transform.TransformDirection(n).normalized;
             hit.distance = (hit.point - ray.origin).magnitude;
             return true;
+        }
+    }
+
+    public static class Physics
+    {
+        public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float maxDistance = float.PositiveInfinity)
+        {
+            hitInfo = default(RaycastHit);
+            var ray = new Ray(origin, direction);
+            bool any = false;
+            foreach (Collider c in Object.FindObjectsOfType<Collider>())
+                if (c.Raycast(ray, out RaycastHit h, maxDistance) && (!any || h.distance < hitInfo.distance)) { hitInfo = h; any = true; }
+            return any;
         }
     }
 }
