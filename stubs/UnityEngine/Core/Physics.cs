@@ -1,7 +1,10 @@
 // Stand-ins for UnityEngine's Collider, BoxCollider, RaycastHit and Physics: Collider.Raycast intersects a ray
 // with the collider's own shape (a box in the object's local space, scaled and rotated with it);
-// Physics.Raycast gives the nearest hit of the enabled colliders on the scene's active objects.
+// Physics.Raycast gives the nearest hit of the enabled colliders on the scene's active objects, RaycastAll
+// every hit (in no set order, as the engine documents), OverlapBox the colliders whose box (a BoxCollider's
+// own oriented box, another collider's bounds) meets the given oriented box.
 using System;
+using System.Collections.Generic;
 
 namespace UnityEngine
 {
@@ -87,6 +90,58 @@ namespace UnityEngine
             foreach (Collider c in Object.FindObjectsOfType<Collider>())
                 if (c.Raycast(ray, out RaycastHit h, maxDistance) && (!any || h.distance < hitInfo.distance)) { hitInfo = h; any = true; }
             return any;
+        }
+        public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance = float.PositiveInfinity)
+        {
+            return Raycast(ray.origin, ray.direction, out hitInfo, maxDistance);
+        }
+        public static RaycastHit[] RaycastAll(Ray ray, float maxDistance = float.PositiveInfinity)
+        {
+            var hits = new List<RaycastHit>();
+            foreach (Collider c in Object.FindObjectsOfType<Collider>())
+                if (c.Raycast(ray, out RaycastHit h, maxDistance)) hits.Add(h);
+            return hits.ToArray();
+        }
+        public static Collider[] OverlapBox(Vector3 center, Vector3 halfExtents, Quaternion orientation)
+        {
+            Vector3[] a = { orientation * Vector3.right, orientation * Vector3.up, orientation * Vector3.forward };
+            var found = new List<Collider>();
+            foreach (Collider c in Object.FindObjectsOfType<Collider>())
+            {
+                if (!c.enabled || !c.gameObject.activeInHierarchy) continue;
+                Vector3 cc, ce; Vector3[] b;
+                var box = c as BoxCollider;
+                if (box != null)
+                {
+                    Transform t = c.transform;
+                    cc = t.TransformPoint(box.center);
+                    Vector3 s = t.lossyScale;
+                    ce = Vector3.Scale(box.size * 0.5f, new Vector3(Math.Abs(s.x), Math.Abs(s.y), Math.Abs(s.z)));
+                    b = new[] { t.rotation * Vector3.right, t.rotation * Vector3.up, t.rotation * Vector3.forward };
+                }
+                else
+                {
+                    Bounds bb = c.bounds;
+                    cc = bb.center; ce = bb.extents;
+                    b = new[] { Vector3.right, Vector3.up, Vector3.forward };
+                }
+                if (BoxesMeet(center, a, halfExtents, cc, b, ce)) found.Add(c);
+            }
+            return found.ToArray();
+        }
+        /// <summary>Separating-axis test of two oriented boxes (the 3 + 3 face axes and their 9 cross products).</summary>
+        static bool BoxesMeet(Vector3 ca, Vector3[] a, Vector3 ea, Vector3 cb, Vector3[] b, Vector3 eb)
+        {
+            var axes = new List<Vector3>(a); axes.AddRange(b);
+            foreach (Vector3 u in a) foreach (Vector3 v in b) { Vector3 x = Vector3.Cross(u, v); if (x.sqrMagnitude > 1e-8f) axes.Add(x.normalized); }
+            Vector3 d = cb - ca;
+            foreach (Vector3 l in axes)
+            {
+                float ra = ea.x * Math.Abs(Vector3.Dot(a[0], l)) + ea.y * Math.Abs(Vector3.Dot(a[1], l)) + ea.z * Math.Abs(Vector3.Dot(a[2], l));
+                float rb = eb.x * Math.Abs(Vector3.Dot(b[0], l)) + eb.y * Math.Abs(Vector3.Dot(b[1], l)) + eb.z * Math.Abs(Vector3.Dot(b[2], l));
+                if (Math.Abs(Vector3.Dot(d, l)) > ra + rb) return false;
+            }
+            return true;
         }
     }
 }

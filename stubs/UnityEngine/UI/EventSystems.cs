@@ -2,7 +2,8 @@
 // pointer), the pointer data, the handler interfaces, ExecuteEvents (delivers an event to the enabled handlers
 // on an object, or the first object up the hierarchy that has one) and StandaloneInputModule (turns Input's
 // mouse into enter/exit, down/up/click and scroll events). Canvases are taken as screen-space overlay: a
-// graphic's world rect is its screen rect.
+// graphic's world rect is its screen rect. A PhysicsRaycaster on a camera adds the 3D colliders under the pointer
+// (nearest first) after the UI graphics, as an overlay canvas sorts before the scene.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -94,6 +95,15 @@ namespace UnityEngine.EventSystems
                 raycastResults.Add(new RaycastResult { gameObject = g.gameObject, depth = depth, screenPosition = p });
             }
             raycastResults.Sort((a, b) => b.depth.CompareTo(a.depth));
+            foreach (PhysicsRaycaster pr in FindObjectsOfType<PhysicsRaycaster>())
+            {
+                Camera cam = pr.GetComponent<Camera>();
+                if (!pr.enabled || cam == null || !cam.enabled) continue;
+                var hits = Physics.RaycastAll(cam.ScreenPointToRay(eventData.position), cam.farClipPlane);
+                Array.Sort(hits, (x, y) => x.distance.CompareTo(y.distance));
+                foreach (RaycastHit h in hits)
+                    raycastResults.Add(new RaycastResult { gameObject = h.collider.gameObject, distance = h.distance, screenPosition = eventData.position });
+            }
             for (int i = 0; i < raycastResults.Count; i++) { RaycastResult r = raycastResults[i]; r.index = i; raycastResults[i] = r; }
         }
         static bool BlocksRaycasts(Transform t)
@@ -107,6 +117,12 @@ namespace UnityEngine.EventSystems
             }
             return true;
         }
+    }
+
+    /// <summary>On a camera: lets the event system hit the scene's colliders under the pointer.</summary>
+    [RequireComponent(typeof(Camera))]
+    public class PhysicsRaycaster : UIBehaviour
+    {
     }
 
     public abstract class BaseInputModule : UIBehaviour

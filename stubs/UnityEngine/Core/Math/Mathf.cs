@@ -23,6 +23,7 @@ namespace UnityEngine
         public static int Max(int a, int b) => a > b ? a : b;
 
         public static int FloorToInt(float f) => (int)Math.Floor(f);
+        public static float Round(float f) => (float)Math.Round(f);
         public static int CeilToInt(float f) => (int)Math.Ceiling(f);
 
         public static float Clamp(float value, float min, float max) => value < min ? min : (value > max ? max : value);

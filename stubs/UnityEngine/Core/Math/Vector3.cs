@@ -17,6 +17,8 @@ namespace UnityEngine
         public static Vector3 one => new Vector3(1f, 1f, 1f);
         public static Vector3 up => new Vector3(0f, 1f, 0f);
         public static Vector3 left => new Vector3(-1f, 0f, 0f);
+        public static Vector3 down => new Vector3(0f, -1f, 0f);
+        public static Vector3 back => new Vector3(0f, 0f, -1f);
         public static Vector3 right => new Vector3(1f, 0f, 0f);
         public static Vector3 forward => new Vector3(0f, 0f, 1f);
 
@@ -49,6 +51,13 @@ namespace UnityEngine
             if (denominator < 1e-15f) return 0f;
             float dot = Mathf.Clamp(Dot(from, to) / denominator, -1f, 1f);
             return (float)Math.Acos(dot) * Mathf.Rad2Deg;
+        }
+
+        /// <summary>The angle from 'from' to 'to', signed by the turn about 'axis' (positive clockwise looking down the axis, as the engine's left-handed space has it).</summary>
+        public static float SignedAngle(Vector3 from, Vector3 to, Vector3 axis)
+        {
+            float a = Angle(from, to);
+            return Dot(axis, Cross(from, to)) < 0f ? -a : a;
         }
 
         public static Vector3 ProjectOnPlane(Vector3 vector, Vector3 planeNormal)

@@ -1,11 +1,11 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using Assets.Plugins.MiaoObjectPlacement.Scripts.Targets;
+using Assets.Plugins.GalbevelObjectPlacement.Scripts.Targets;
 using NorreVia;
 using UnityEngine;
 
-namespace Assets.Plugins.MiaoObjectPlacement.Scripts.Rules
+namespace Assets.Plugins.GalbevelObjectPlacement.Scripts.Rules
 {
     /// <summary>
     /// Watches, while the left pointer is held, which other box-collider targets touch this one and

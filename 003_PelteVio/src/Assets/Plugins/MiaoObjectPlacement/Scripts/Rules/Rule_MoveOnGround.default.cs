@@ -1,13 +1,13 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using Assets.Plugins.MiaoObjectPlacement.Scripts.Targets;
+using Assets.Plugins.GalbevelObjectPlacement.Scripts.Targets;
 using NorreVia;
 using RuntimeGizmos;
 using UnityEngine;
 using Debug = UnityEngine.Debug;
 
-namespace Assets.Plugins.MiaoObjectPlacement.Scripts.Rules
+namespace Assets.Plugins.GalbevelObjectPlacement.Scripts.Rules
 {
     /// <summary>
     /// Default placement rule. While the object is selected and the left pointer is held, it

@@ -13,7 +13,7 @@ namespace Assets.Update_mivivia.Modules.MiaoModelLoder.Scripts
         public GameObject cube_in;
         public GameObject cube_out;
         ElraNix.DataNotConfuser.ProductBaseData productData;
-        Assets.Plugins.MiaoObjectPlacement.Scripts.Targets.Target_UnityBoxCollider myTarget_UnityBoxCollider;
+        Assets.Plugins.GalbevelObjectPlacement.Scripts.Targets.Target_UnityBoxCollider myTarget_UnityBoxCollider;
         private Coroutine coroutineStartDownLoading;
         private Coroutine coroutineStartDraging;
         private bool stoptFirstDrag;
@@ -54,7 +54,7 @@ namespace Assets.Update_mivivia.Modules.MiaoModelLoder.Scripts
             var box = this.gameObject.AddComponent<BoxCollider>();
             box.size = size;
             box.center = new Vector3(0, size.y / 2, 0);
-            myTarget_UnityBoxCollider = this.gameObject.AddComponent<Assets.Plugins.MiaoObjectPlacement.Scripts.Targets.Target_UnityBoxCollider>();
+            myTarget_UnityBoxCollider = this.gameObject.AddComponent<Assets.Plugins.GalbevelObjectPlacement.Scripts.Targets.Target_UnityBoxCollider>();
             StartCoroutine(StartDownLoading());
         }
 
@@ -96,7 +96,7 @@ namespace Assets.Update_mivivia.Modules.MiaoModelLoder.Scripts
                     // Raised a millimetre so the model's base does not z-fight with the floor.
                     model.transform.localPosition = Vector3.up * 0.001f;
                     model.transform.rotation = this.transform.rotation;
-                    model.AddComponent<Assets.Plugins.MiaoObjectPlacement.Scripts.Targets.Target_UnityBoxCollider>();
+                    model.AddComponent<Assets.Plugins.GalbevelObjectPlacement.Scripts.Targets.Target_UnityBoxCollider>();
                     model.AddComponent<ProductBaseDataBehaviour>().setData(productData);
                     // Child colliders are removed so only the Target component added above handles
                     // picking.

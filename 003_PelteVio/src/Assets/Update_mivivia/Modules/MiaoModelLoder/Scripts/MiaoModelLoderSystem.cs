@@ -10,7 +10,7 @@ using MelviBex;
 using MiaoGUITools.GUITools;
 using MaterialUI;
 using PelteVio;
-using Assets.Plugins.MiaoObjectPlacement.Scripts.Targets;
+using Assets.Plugins.GalbevelObjectPlacement.Scripts.Targets;
 
 namespace Assets.Update_mivivia.Modules.MiaoModelLoder.Scripts
 {
