@@ -1,5 +1,5 @@
 using UnityEngine;
-using Assets.Plugins.MiaoObjectPlacement.Scripts.Targets;
+using Assets.Plugins.GalbevelObjectPlacement.Scripts.Targets;
 
 /// <summary>
 /// Keeps the set of currently selected placed objects and destroys them when Delete is released.

@@ -317,9 +317,9 @@ namespace GalbeZo.UIView
             // A press on this target's collider starts a drag. uioffset keeps the grab point's
             // screen distance from the target centre so the target does not jump under the
             // pointer.
-            Assets.Plugins.MiaoObjectPlacement.Scripts.Targets.Target_UnityBoxCollider.OnAnyPointerDownEvent += (sed, e) =>
+            Assets.Plugins.GalbevelObjectPlacement.Scripts.Targets.Target_UnityBoxCollider.OnAnyPointerDownEvent += (sed, e) =>
             {
-                var a = sed as Assets.Plugins.MiaoObjectPlacement.Scripts.Targets.Target_UnityBoxCollider;
+                var a = sed as Assets.Plugins.GalbevelObjectPlacement.Scripts.Targets.Target_UnityBoxCollider;
                 if(a.transform== targetTransform)
                 {
                     needOP = true;
