@@ -52,7 +52,7 @@ namespace DraveVex
             decorationButton.SetButtonProgress(0);
 
             if (asseturl.StartsWith("http://") == false)
-                asseturl = MiaoRoomConfig.runurl_domainName_vroom + asseturl;
+                asseturl = GalbevelRoomConfig.runurl_domainName_vroom + asseturl;
 
             WWW www = WWW.LoadFromCacheOrDownload(asseturl, 0);
 

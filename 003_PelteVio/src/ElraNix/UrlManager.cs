@@ -1,5 +1,5 @@
 using ElraNix;
-using GalbeZo_Online;
+using MelviVex;
 using UnityEngine;
 
 namespace ElraNix

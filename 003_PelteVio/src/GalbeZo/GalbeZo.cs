@@ -10,9 +10,9 @@ using EvteRex.Elements;
 using EvteRex.Elements.Hard;
 using TorsaNor;
 using ElraNix;
-using GalbeZo_Online;
-using GalbeZo_Online._jsonData;
-using GalbeZo_Online.GalbevelServerResourceInterface;
+using MelviVex;
+using MelviVex._jsonData;
+using MelviVex.GalbevelServerResourceInterface;
 using GalbeZo.UIView;
 
 namespace GalbeZo
@@ -114,7 +114,7 @@ namespace GalbeZo
 		/// <summary>
 		/// 把样板房的 Json 数据上传更新
 		/// </summary>
-		public static void SampleHouse3D_Network_Update(Sample3d dom, GalbeZo_Online._jsonData.JsonSampleHouse srcjs)
+		public static void SampleHouse3D_Network_Update(Sample3d dom, MelviVex._jsonData.JsonSampleHouse srcjs)
 		{
 			srcjs.samplehouse_3DJson = dom.SaveToJsonString();
 			AutoInterface.UpdateJsonSampleHouse(srcjs.id, srcjs);

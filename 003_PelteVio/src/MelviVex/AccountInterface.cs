@@ -18,7 +18,7 @@ namespace MelviVex
         public static RequestState Login(out JsonUser user,string username,string password)
         {
             user = new JsonUser();
-            var url = MiaoRoomConfig.runurl_domainName_vroom + "app1/index/login";
+            var url = GalbevelRoomConfig.runurl_domainName_vroom + "app1/index/login";
             var listparams = new Dictionary<string, string>();
             listparams.Add("user_name", username);
             listparams.Add("password", password);
@@ -47,7 +47,7 @@ namespace MelviVex
         public static RequestState ClaimToken(out JsonToken token,string username,string password)
         {
             token = new JsonToken();
-            var url = MiaoRoomConfig.runurl_domainName_vroom + "v1705/token/claim";
+            var url = GalbevelRoomConfig.runurl_domainName_vroom + "v1705/token/claim";
             var listparams = new Dictionary<string, string>();
 
             listparams.Add("username", username);
@@ -71,7 +71,7 @@ namespace MelviVex
         public static RequestState ClaimToken_Tourist(out JsonToken token)
         {
             token = new JsonToken();
-            var url = MiaoRoomConfig.runurl_domainName_vroom + "v1705/token/claim_tourist";
+            var url = GalbevelRoomConfig.runurl_domainName_vroom + "v1705/token/claim_tourist";
             var listparams = new Dictionary<string, string>();
             var jrd = HttpHelper.RequestJsonRequest_Get<JsonToken>(url, listparams);
             if (jrd == null)
@@ -91,7 +91,7 @@ namespace MelviVex
         {
             user = new JsonUser();
             token = new JsonToken();
-            var url = MiaoRoomConfig.runurl_domainName_vroom + "app1/index/login";
+            var url = GalbevelRoomConfig.runurl_domainName_vroom + "app1/index/login";
             var listparams = new Dictionary<string, string>();
             listparams.Add("user_name", username);
             listparams.Add("password", password);
@@ -106,7 +106,7 @@ namespace MelviVex
                 Console.WriteLine("Login   success");
                 user = jrd.data;
 
-                var url_claim = MiaoRoomConfig.runurl_domainName_vroom + "v1705/token/claim";
+                var url_claim = GalbevelRoomConfig.runurl_domainName_vroom + "v1705/token/claim";
                 var listparams1 = new Dictionary<string, string>();
 
                 listparams1.Add("username", username);

@@ -23,7 +23,7 @@ namespace MelviVex
         {
             allcount = 0;
             catalogs = new string[] { };
-            var url = MiaoRoomConfig.runurl_domainName_vroom + "v1705/commodity/queryall_catalog";
+            var url = GalbevelRoomConfig.runurl_domainName_vroom + "v1705/commodity/queryall_catalog";
             var listparams = new Dictionary<string, string>();
             // Paging and token keys carry a leading dash, while filter keys such as "catalog" do
             // not. The server expects these exact names, including the "lenth" spelling.
@@ -55,7 +55,7 @@ namespace MelviVex
         {
             key_brands = null;
             key_price_regions = null;
-            var url = MiaoRoomConfig.runurl_domainName_vroom + "v1705/commodity/queryall_propertypartition_bycatalog";
+            var url = GalbevelRoomConfig.runurl_domainName_vroom + "v1705/commodity/queryall_propertypartition_bycatalog";
             var listparams = new Dictionary<string, string>();
             listparams.Add("-token", _token.token);
             listparams.Add("catalog", catalog);
@@ -78,7 +78,7 @@ namespace MelviVex
         public static RequestState query(out JsonCommodity commodity, JsonToken token, string id)
         {
             commodity = null;
-            var url = MiaoRoomConfig.runurl_domainName_vroom + "v1705/commodity/query";
+            var url = GalbevelRoomConfig.runurl_domainName_vroom + "v1705/commodity/query";
             var listparams = new Dictionary<string, string>();
             listparams.Add("-token", token.token);
             listparams.Add("id", id.ToString());
@@ -102,7 +102,7 @@ namespace MelviVex
         {
             allcount = 0;
             commoditys = new JsonCommodity[] { };
-            var url = MiaoRoomConfig.runurl_domainName_vroom + "v1705/commodity/querymultiple_bycatalog";
+            var url = GalbevelRoomConfig.runurl_domainName_vroom + "v1705/commodity/querymultiple_bycatalog";
             var listparams = new Dictionary<string, string>();
             listparams.Add("-token", token.token);
             listparams.Add("catalog", catalog);
@@ -138,7 +138,7 @@ namespace MelviVex
         {
             allcount = 0;
             commoditys = new JsonCommodity[] { };
-            var url = MiaoRoomConfig.runurl_domainName_vroom + "v1705/commodity/querymultiple_bykeywords";
+            var url = GalbevelRoomConfig.runurl_domainName_vroom + "v1705/commodity/querymultiple_bykeywords";
             var listparams = new Dictionary<string, string>();
             listparams.Add("-token", token.token);
             listparams.Add("keywords", keywords);

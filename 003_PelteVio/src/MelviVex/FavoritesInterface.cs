@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Web;
 using MelviVex._jsonData;
+using JsonToken = MelviVex._jsonData.JsonToken; // not Newtonsoft.Json.JsonToken
 using Newtonsoft.Json;
 using UnityEngine;
 namespace MelviVex

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Web;
 using Newtonsoft.Json;
 using MelviVex._jsonData;
+using JsonToken = MelviVex._jsonData.JsonToken; // not Newtonsoft.Json.JsonToken
 using NorreVia;
 using UnityEngine;
 namespace MelviVex

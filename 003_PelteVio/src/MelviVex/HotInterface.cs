@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Web;
 using MelviVex._jsonData;
+using JsonToken = MelviVex._jsonData.JsonToken; // not Newtonsoft.Json.JsonToken
 using Newtonsoft.Json;
 namespace MelviVex
 {

@@ -1,4 +1,3 @@
-using DotNet4;
 using MelviVex._jsonData;
 using System;
 using System.Collections.Generic;
@@ -22,7 +21,7 @@ namespace MelviVex
 
             // The endpoint path carries its own version segment; query uses v1705 while
             // querymultiple uses v1706, so each path must be kept with its own method.
-            string url = MiaoRoomConfig.runurl_domainName_vroom + "v1705/samplehouse/query";
+            string url = GalbevelRoomConfig.runurl_domainName_vroom + "v1705/samplehouse/query";
 
             Dictionary<string, string> paramters = new Dictionary<string, string>();
             paramters.Add("-token", token.token);
@@ -61,7 +60,7 @@ namespace MelviVex
             samplehouses = new JsonSampleHouse[] { };
 
             // This list call uses the v1706 path, unlike the rest of the class.
-            string url = MiaoRoomConfig.runurl_domainName_vroom + "v1706/samplehouse/querymultiple";
+            string url = GalbevelRoomConfig.runurl_domainName_vroom + "v1706/samplehouse/querymultiple";
 
             Dictionary<string, string> paramters = new Dictionary<string, string>();
             // Keys starting with "-" carry paging and session data; the plain keys are the filter
@@ -150,7 +149,7 @@ namespace MelviVex
             allcount = 0;
             samplehouses = new JsonSampleHouse[] { };
 
-            string url = MiaoRoomConfig.runurl_domainName_vroom + "v1705/samplehouse/querymultiple_bycatalog";
+            string url = GalbevelRoomConfig.runurl_domainName_vroom + "v1705/samplehouse/querymultiple_bycatalog";
 
             Dictionary<string, string> paramters = new Dictionary<string, string>();
             paramters.Add("-token", token.token);
@@ -183,7 +182,7 @@ namespace MelviVex
             allcount = 0;
             samplehouses = new JsonSampleHouse[] { };
 
-            string url = MiaoRoomConfig.runurl_domainName_vroom + "v1705/samplehouse/querymultiple_bykeywords";
+            string url = GalbevelRoomConfig.runurl_domainName_vroom + "v1705/samplehouse/querymultiple_bykeywords";
 
             Dictionary<string, string> paramters = new Dictionary<string, string>();
             paramters.Add("-token", token.token);
@@ -216,7 +215,7 @@ namespace MelviVex
             // id stays null on any failure, so callers can test it for null.
             id = null;
 
-            string url = MiaoRoomConfig.runurl_domainName_vroom + "v1705/samplehouse/add";
+            string url = GalbevelRoomConfig.runurl_domainName_vroom + "v1705/samplehouse/add";
 
             Dictionary<string, string> paramters = new Dictionary<string, string>();
             paramters.Add("-token", token.token);
@@ -345,7 +344,7 @@ namespace MelviVex
         /// </summary>
         public static RequestState delete(JsonToken token, string id)
         {
-            string url = MiaoRoomConfig.runurl_domainName_vroom + "v1705/samplehouse/delete";
+            string url = GalbevelRoomConfig.runurl_domainName_vroom + "v1705/samplehouse/delete";
 
             Dictionary<string, string> paramters = new Dictionary<string, string>();
             paramters.Add("-token", token.token);
@@ -372,7 +371,7 @@ namespace MelviVex
         /// </summary>
         public static RequestState update(JsonToken token, string id, JsonSampleHouse samplehouse)
         {
-            string url = MiaoRoomConfig.runurl_domainName_vroom + "v1705/samplehouse/update";
+            string url = GalbevelRoomConfig.runurl_domainName_vroom + "v1705/samplehouse/update";
 
             Dictionary<string, string> paramters = new Dictionary<string, string>();
             paramters.Add("-token", token.token);
@@ -502,7 +501,7 @@ namespace MelviVex
             {
                 id = null;
 
-                string url = MiaoRoomConfig.runurl_domainName_vroom + "v1705/samplehousePhotoalbum/add";
+                string url = GalbevelRoomConfig.runurl_domainName_vroom + "v1705/samplehousePhotoalbum/add";
 
                 Dictionary<string, string> paramters = new Dictionary<string, string>();
                 paramters.Add("-token", token.token);
@@ -537,7 +536,7 @@ namespace MelviVex
             /// </summary>
             public static RequestState delete(JsonToken token, string id)
             {
-                string url = MiaoRoomConfig.runurl_domainName_vroom + "v1705/samplehousePhotoalbum/delete";
+                string url = GalbevelRoomConfig.runurl_domainName_vroom + "v1705/samplehousePhotoalbum/delete";
 
                 Dictionary<string, string> paramters = new Dictionary<string, string>();
                 paramters.Add("-token", token.token);
@@ -561,7 +560,7 @@ namespace MelviVex
             /// </summary>
             public static RequestState update(JsonToken token, string id, JsonImage jsonImage)
             {
-                string url = MiaoRoomConfig.runurl_domainName_vroom + "v1705/samplehousePhotoalbum/update";
+                string url = GalbevelRoomConfig.runurl_domainName_vroom + "v1705/samplehousePhotoalbum/update";
 
                 Dictionary<string, string> paramters = new Dictionary<string, string>();
                 paramters.Add("-token", token.token);
@@ -599,7 +598,7 @@ namespace MelviVex
                 // Starts from an empty image so the out value is never null after a failed call.
                 jsonImage = new JsonImage();
 
-                string url = MiaoRoomConfig.runurl_domainName_vroom + "v1705/samplehousePhotoalbum/query";
+                string url = GalbevelRoomConfig.runurl_domainName_vroom + "v1705/samplehousePhotoalbum/query";
 
                 Dictionary<string, string> paramters = new Dictionary<string, string>();
                 paramters.Add("-token", token.token);

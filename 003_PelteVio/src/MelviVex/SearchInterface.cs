@@ -1,4 +1,3 @@
-using DotNet4;
 using MelviVex._jsonData;
 using System.Collections.Generic;
 using System.Linq;
@@ -21,7 +20,7 @@ namespace MelviVex
             allcount = 0;
             searchinfos = new JsonSearchInfo[] { };
 
-            string url = MiaoRoomConfig.runurl_domainName_vroom + "v1705/search/houseimage";
+            string url = GalbevelRoomConfig.runurl_domainName_vroom + "v1705/search/houseimage";
 
             Dictionary<string, string> paramters = new Dictionary<string, string>();
             paramters.Add("-token", token.token);
@@ -60,7 +59,7 @@ namespace MelviVex
             searchinfos = new JsonSearchInfo[] { };
 
             // Looks up sales codes by keyword through the search/buy path.
-            string url = MiaoRoomConfig.runurl_domainName_vroom + "v1705/search/buy";
+            string url = GalbevelRoomConfig.runurl_domainName_vroom + "v1705/search/buy";
 
             Dictionary<string, string> paramters = new Dictionary<string, string>();
             paramters.Add("-token", token.token);
@@ -93,7 +92,7 @@ namespace MelviVex
             searchinfos = new JsonSearchInfo[] { };
 
             // Looks up published works through the search/publish path.
-            string url = MiaoRoomConfig.runurl_domainName_vroom + "v1705/search/publish";
+            string url = GalbevelRoomConfig.runurl_domainName_vroom + "v1705/search/publish";
 
             Dictionary<string, string> paramters = new Dictionary<string, string>();
             paramters.Add("-token", token.token);
@@ -126,7 +125,7 @@ namespace MelviVex
             searchinfos = new JsonSearchInfo[] { };
 
             // Looks up design plans through the search/design path.
-            string url = MiaoRoomConfig.runurl_domainName_vroom + "v1705/search/design";
+            string url = GalbevelRoomConfig.runurl_domainName_vroom + "v1705/search/design";
 
             Dictionary<string, string> paramters = new Dictionary<string, string>();
             paramters.Add("-token", token.token);

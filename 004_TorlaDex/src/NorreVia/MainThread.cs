@@ -6,7 +6,8 @@ namespace NorreVia
 {
 	/// <summary>
 	/// The main thread's frame hook. OnUpdateEvent is raised once a frame; Invok queues an action, from any
-	/// thread, that runs on the main thread at the next update. A hidden runner object that survives scene loads
+	/// thread, that runs on the main thread at the next update; StartCoroutineTask starts a coroutine there the same
+	/// way. A hidden runner object that survives scene loads
 	/// does the ticking; it is made at start-up, or on first use.
 	/// </summary>
 	public static class MainThread
@@ -25,6 +26,11 @@ namespace NorreVia
 		{
 			lock (queue) queue.Enqueue(action);
 			Ensure();
+		}
+
+		public static void StartCoroutineTask(System.Collections.IEnumerator routine)
+		{
+			Invok(() => runner.StartCoroutine(routine));
 		}
 
 		[RuntimeInitializeOnLoadMethod(RuntimeInitializeLoadType.BeforeSceneLoad)]

@@ -1,6 +1,7 @@
 // Stand-in for UnityEngine's WWW: it fetches a URL in the background (file:// and plain paths from disk,
 // http(s) over HttpClient) and is a yield instruction that waits until done, as the engine documents. `error`
-// is null on success; `texture` decodes the bytes (a blank 2x2 texture if they are no image).
+// is null on success; `texture` decodes the bytes (a blank 2x2 texture if they are no image). `new WWW(url, form)`
+// POSTs a WWWForm as multipart/form-data (its fields and files), as the engine does.
 using System;
 using System.IO;
 using System.Net.Http;
@@ -17,6 +18,21 @@ namespace UnityEngine
         {
             this.url = url;
             m_task = Task.Run(() => Fetch(url));
+        }
+
+        public WWW(string url, WWWForm form)
+        {
+            this.url = url;
+            m_task = Task.Run(() => Post(url, form));
+        }
+
+        static async Task<byte[]> Post(string url, WWWForm form)
+        {
+            using (var resp = await s_http.PostAsync(url, form.ToContent()))
+            {
+                if (!resp.IsSuccessStatusCode) throw new IOException((int)resp.StatusCode + " " + resp.ReasonPhrase);
+                return await resp.Content.ReadAsByteArrayAsync();
+            }
         }
 
         static async Task<byte[]> Fetch(string url)
@@ -37,6 +53,7 @@ namespace UnityEngine
         public bool isDone { get { return m_task.IsCompleted; } }
         public override bool keepWaiting { get { return !isDone; } }
         public float progress { get { return isDone ? 1f : 0f; } }
+        public float uploadProgress { get { return isDone ? 1f : 0f; } }
         public string error
         {
             get
@@ -53,5 +70,20 @@ namespace UnityEngine
             get { var t = new Texture2D(2, 2); t.LoadImage(bytes); return t; }
         }
         public void Dispose() { }
+    }
+
+    /// <summary>Stand-in for UnityEngine's WWWForm: the fields and files of a form that WWW posts.</summary>
+    public class WWWForm
+    {
+        readonly MultipartFormDataContent m_content = new MultipartFormDataContent();
+        public void AddField(string fieldName, string value) { m_content.Add(new StringContent(value ?? ""), fieldName); }
+        public void AddField(string fieldName, int i) { AddField(fieldName, i.ToString()); }
+        public void AddBinaryData(string fieldName, byte[] contents, string fileName = null, string mimeType = null)
+        {
+            var part = new ByteArrayContent(contents);
+            part.Headers.ContentType = new System.Net.Http.Headers.MediaTypeHeaderValue(mimeType ?? "application/octet-stream");
+            m_content.Add(part, fieldName, fileName ?? "file.dat");
+        }
+        internal HttpContent ToContent() { return m_content; }
     }
 }

@@ -373,7 +373,7 @@ namespace PelteVio.DrawBlue.SaveJson
         }
         IEnumerator IEAddImageToServer(Texture2D _texture, MyString _url)
         {
-            string url = MiaoRoomConfig.runurl_domainName_vroom + "v1707/file/upload";
+            string url = GalbevelRoomConfig.runurl_domainName_vroom + "v1707/file/upload";
             HTTPRequest request = new HTTPRequest(new System.Uri(url), HTTPMethods.Post);
             request.AddField("-token", AutoInterface.GetToken().token);
             request.AddField("fname", "image.png");

@@ -1,0 +1,38 @@
+using System.Collections.Generic;
+
+namespace MelviVex._jsonData
+{
+    /// <summary>A search hit: what it is (value_type: "2" a house type, "3" a sample house) and its id.</summary>
+    public class JsonSearchInfo
+    {
+        public string value_type;
+        public string value_id;
+    }
+
+    public class JsonSearchInfoMultiple
+    {
+        public string allcount;
+        public List<JsonSearchInfo> infos;
+    }
+
+    /// <summary>A popular ("hot") item: value_id of value_type, marked by user_id.</summary>
+    public class JsonHotItem
+    {
+        public string id;
+        public string user_id;
+        public string value_type;
+        public string value_id;
+    }
+
+    public class JsonHotItemMultiple
+    {
+        public string allcount;
+        public List<JsonHotItem> infos;
+    }
+
+    /// <summary>A house image (v1705/houseimage/query).</summary>
+    public class JsonHouseImage
+    {
+        public string id;
+    }
+}
