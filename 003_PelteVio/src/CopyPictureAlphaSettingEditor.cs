@@ -39,7 +39,7 @@ public class CopyPictureAlphaSettingEditor : MonoBehaviour {
         m_pAlphaSlider.maxValue = 1;
         Init();
         // SetAlpha also sets the toggle on, so the picture is shown at start.
-        SetAlpha(GalbevelDraw2DConfig.CopyPictureAlpha);
+        SetAlpha(MiaoDraw2DConfig.CopyPictureAlpha);
     }
 
     private void Init()

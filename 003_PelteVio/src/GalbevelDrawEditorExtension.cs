@@ -46,7 +46,7 @@ public static class GalbevelDrawEditorExtension
         PelteVio.PelteVio.SendEvent("ClosePopUIForm", null);
         // Rectangular columns also get the rotate tool. Circular columns get only the editor, and
         // any other type opens nothing.
-        if (editObj.GetData().m_vStructuralType == DataStructural.structuralType.Rectangle)
+        if (editObj.GetData().m_vStructuralType == DataStructural.structuralType.rect)
         {
             if (GalbevelUIManager.Instance.UICanvas_JsonCanvas == null)
             {
@@ -108,7 +108,7 @@ public static class GalbevelDrawEditorExtension
         window.SetWindowData2UI(editObj, 0.1f, 3f);
     }
 
-    public static void ShowEditorMenu(this GalbevelDraw2DRoom editObj)
+    public static void ShowEditorMenu(this MiaoDraw2DRoom editObj)
     {
         PelteVio.PelteVio.SendEvent("ClosePopUIForm", null);
         if (GalbevelUIManager.Instance.UICanvas_JsonCanvas == null)
@@ -124,7 +124,7 @@ public static class GalbevelDrawEditorExtension
 
     }
     //底板
-    public static void ShowEditorMenu(this GalbevelDraw2DFloor editObj)
+    public static void ShowEditorMenu(this MiaoDraw2DFloor editObj)
     {
     }
 

@@ -483,7 +483,7 @@ public class HouseType_PaintWall : MonoBehaviour
         Debug.Log("点击了3D装修按钮");
         // The guide canvas is destroyed before the quit event is sent, the same event the exit
         // button sends.
-        MiaoUIManager.Instance.DestoryUI("UserGuidePaintUI_Canvas");
+        GalbevelUIManager.Instance.DestoryUI("UserGuidePaintUI_Canvas");
         PelteVio.PelteVio.SendEvent("UseGuide_QuitPaintUI");
     
       

@@ -52,7 +52,7 @@ public class MallListPanel2 : MonoBehaviour
         this.gameObject.SetActive(true);
         StartCoroutine(WaitChangeColor());
 
-        PelteVio.MiaoUIManager.Instance.DestoryUI("BigHouseInfoView",0);
+        PelteVio.GalbevelUIManager.Instance.DestoryUI("BigHouseInfoView",0);
         ElraNix.DesignListUI2.instance.CloseUI();
 
         SearchView2.instance.m_InputField.text = string.Empty;

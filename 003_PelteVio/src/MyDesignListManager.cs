@@ -72,7 +72,7 @@ public class MyDesignListManager: MonoBehaviour
     {
         PelteVio.PelteVio.UnregisterEvent(ConstEventName.RefreshMyDesignList, RefreshMyDesignList);
         PelteVio.PelteVio.UnregisterEvent(ConstEventName.TurnPageDesignList, OnTurnPage);
-        MiaoRefreshManager.UnRegisterRefreshAction(Refresh);
+        GalbevelRefreshManager.UnRegisterRefreshAction(Refresh);
         // Events are dropped while hidden, so the list reloads its current page on the next enable
         // to catch changes it missed.
         NeedRefresh = true;
@@ -82,7 +82,7 @@ public class MyDesignListManager: MonoBehaviour
     {
         PelteVio.PelteVio.RegisterEvent(ConstEventName.RefreshMyDesignList, RefreshMyDesignList);
         PelteVio.PelteVio.RegisterEvent(ConstEventName.TurnPageDesignList, OnTurnPage);
-        MiaoRefreshManager.RegisterRefreshAction(Refresh);
+        GalbevelRefreshManager.RegisterRefreshAction(Refresh);
         // NeedRefresh is only set after a first disable, so the first enable leaves the initial
         // load to Start.
         if (NeedRefresh)
@@ -546,7 +546,7 @@ public class MyDesignListManager: MonoBehaviour
     {
         for (int i = 0; i < _num; i++)
         {
-            GameObject obj = MiaoUIManager.Instance.Instantiate("MyDesignPrefab",m_pListContainer.transform);
+            GameObject obj = GalbevelUIManager.Instance.Instantiate("MyDesignPrefab",m_pListContainer.transform);
             // The object is briefly activated so GetComponent can find the control, then hidden
             // until a page fills it.
             obj.SetActive(true);
@@ -576,17 +576,17 @@ public class MyDesignListManager: MonoBehaviour
             {
                 // The notice resource depends on m_pType, so m_pType must be set before this call.
                 // Each load goes under the list container's parent.
-                m_pNoDataNotice = MiaoUIManager.Instance.LoadUI("MyDesign", m_pListContainer.transform.parent);
+                m_pNoDataNotice = GalbevelUIManager.Instance.LoadUI("MyDesign", m_pListContainer.transform.parent);
                 m_pNoDataNotice.SetActive(true);
             }
             else if (m_pType.Equals(DisplayListType.DisplayMyPublish))
             {
-                m_pNoDataNotice = MiaoUIManager.Instance.LoadUI("MyPublish", m_pListContainer.transform.parent);
+                m_pNoDataNotice = GalbevelUIManager.Instance.LoadUI("MyPublish", m_pListContainer.transform.parent);
                 m_pNoDataNotice.SetActive(true);
             }
             else if (m_pType.Equals(DisplayListType.DisplayMyShop))
             {
-                m_pNoDataNotice = MiaoUIManager.Instance.LoadUI("MyBuy", m_pListContainer.transform.parent);
+                m_pNoDataNotice = GalbevelUIManager.Instance.LoadUI("MyBuy", m_pListContainer.transform.parent);
                 m_pNoDataNotice.SetActive(true);
             }
             // The pager is hidden while a notice shows. Only SetTotalPage shows it again, and that
@@ -596,9 +596,9 @@ public class MyDesignListManager: MonoBehaviour
         else
         {
             // Hiding destroys all three notice UIs by name, whichever list is current.
-            MiaoUIManager.Instance.DestoryUI("MyDesign", 0f);
-            MiaoUIManager.Instance.DestoryUI("MyBuy", 0f);
-            MiaoUIManager.Instance.DestoryUI("MyPublish", 0f);
+            GalbevelUIManager.Instance.DestoryUI("MyDesign", 0f);
+            GalbevelUIManager.Instance.DestoryUI("MyBuy", 0f);
+            GalbevelUIManager.Instance.DestoryUI("MyPublish", 0f);
         }
     }
 

@@ -627,7 +627,7 @@ public class SearchHouseTypeMessage : MonoBehaviour
             {
                 // The guide parent UI is loaded and activated before DisplayGuideUi is called,
                 // which anchors the hint to the given button.
-                GameObject explainUI = MiaoUIManager.Instance.LoadUI("UserGuideParent_ViewUI", CanvasType.normalUICanvas);
+                GameObject explainUI = GalbevelUIManager.Instance.LoadUI("UserGuideParent_ViewUI", CanvasType.normalUICanvas);
                 explainUI.SetActive(true);
 
                 UserGuideManager.instance.DisplayGuideUi("GoToPaintHouseType6", datas.drawingHouseTypeButton.transform);
@@ -649,7 +649,7 @@ public class SearchHouseTypeMessage : MonoBehaviour
         {
             if (UserGuideManager.NeedUserGuide_ViewUI())
             {
-                GameObject explainUI = MiaoUIManager.Instance.LoadUI("UserGuideParent_ViewUI", CanvasType.normalUICanvas);
+                GameObject explainUI = GalbevelUIManager.Instance.LoadUI("UserGuideParent_ViewUI", CanvasType.normalUICanvas);
                 explainUI.SetActive(true);
 
                 UserGuideManager.instance.DisplayGuideUi("PaintedHouse3D7", datas.DecorationButton.transform.GetComponent<RectTransform>());

@@ -47,12 +47,12 @@ public class mctrl_myfavorites : MonoBehaviour {
 
     public void OnDisable()
     {
-        MiaoRefreshManager.UnRegisterRefreshAction(Refresh);
+        GalbevelRefreshManager.UnRegisterRefreshAction(Refresh);
     }
 
     public void OnEnable()
     {
-        MiaoRefreshManager.RegisterRefreshAction(Refresh);
+        GalbevelRefreshManager.RegisterRefreshAction(Refresh);
     }
 }
 #endif

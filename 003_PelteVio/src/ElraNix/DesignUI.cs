@@ -178,7 +178,7 @@ public class DesignUI : UIInterface
             // user is asked to save first.
             if (!String.IsNullOrEmpty(HouseDesignManager.instance.CurrentHouseDesignContent.jsonSampleHouse.id))  //说明不是本地保存
             {
-                GameObject go = MiaoUIManager.Instance.LoadUI("ShareQRCodeUI", MiaoUIManager.Instance.GetGameObjectByName("MainUIPrefabsLoader").transform);
+                GameObject go = GalbevelUIManager.Instance.LoadUI("ShareQRCodeUI", GalbevelUIManager.Instance.GetGameObjectByName("MainUIPrefabsLoader").transform);
 
                 go.SetActive(true);
 
@@ -214,7 +214,7 @@ public class DesignUI : UIInterface
         // Saving is blocked until at least one effect image exists; a notice panel opens instead.
         if (!HasEffectImage())
         {
-            MiaoUIManager.Instance.LoadUI("NoticePanelPrefab", MiaoUIManager.Instance.NormalUICanvas.transform);
+            GalbevelUIManager.Instance.LoadUI("NoticePanelPrefab", GalbevelUIManager.Instance.NormalUICanvas.transform);
             return;
         }
         if (HouseDesignManager.instance != null)
@@ -246,7 +246,7 @@ public class DesignUI : UIInterface
     {
         if (!HasEffectImage())
         {
-            MiaoUIManager.Instance.LoadUI("NoticePanelPrefab", MiaoUIManager.Instance.NormalUICanvas.transform);
+            GalbevelUIManager.Instance.LoadUI("NoticePanelPrefab", GalbevelUIManager.Instance.NormalUICanvas.transform);
             return;
         }
         SaveType savetype = SaveType.OverwriteSaveHouseDesign;
@@ -273,7 +273,7 @@ public class DesignUI : UIInterface
                 savetype = SaveType.SavaAsNewHouseDesign;
             }
         }
-        m_SaveScenePanel = MiaoUIManager.Instance.LoadUI("mui_dialog_saveto_mydesign(green)", MiaoUIManager.Instance.NormalUICanvas.transform);
+        m_SaveScenePanel = GalbevelUIManager.Instance.LoadUI("mui_dialog_saveto_mydesign(green)", GalbevelUIManager.Instance.NormalUICanvas.transform);
         MCtrlSaveDesign helper = m_SaveScenePanel.GetAddComponent<MCtrlSaveDesign>();
         helper.isQuitWhenSave = true;
 
@@ -284,7 +284,7 @@ public class DesignUI : UIInterface
     {
         m_SaveAsNewButton.gameObject.SetActive(false);
         m_OverwriteSaveButton.gameObject.SetActive(false);
-        m_SaveScenePanel = MiaoUIManager.Instance.LoadUI("mui_dialog_saveto_mydesign(green)", MiaoUIManager.Instance.NormalUICanvas.transform);
+        m_SaveScenePanel = GalbevelUIManager.Instance.LoadUI("mui_dialog_saveto_mydesign(green)", GalbevelUIManager.Instance.NormalUICanvas.transform);
         MCtrlSaveDesign helper = m_SaveScenePanel.GetAddComponent<MCtrlSaveDesign>();
         helper.InitUI(HouseDesignManager.instance.CurrentHouseDesignContent.jsonHouseType, HouseDesignManager.instance.CurrentHouseDesignContent.jsonSampleHouse, SaveType.SavaAsNewHouseDesign);
     }
@@ -292,7 +292,7 @@ public class DesignUI : UIInterface
     {
         m_SaveAsNewButton.gameObject.SetActive(false);
         m_OverwriteSaveButton.gameObject.SetActive(false);
-        m_SaveScenePanel = MiaoUIManager.Instance.LoadUI("mui_dialog_saveto_mydesign(green)", MiaoUIManager.Instance.NormalUICanvas.transform);
+        m_SaveScenePanel = GalbevelUIManager.Instance.LoadUI("mui_dialog_saveto_mydesign(green)", GalbevelUIManager.Instance.NormalUICanvas.transform);
         MCtrlSaveDesign helper = m_SaveScenePanel.GetAddComponent<MCtrlSaveDesign>();
         helper.InitUI(HouseDesignManager.instance.CurrentHouseDesignContent.jsonHouseType, HouseDesignManager.instance.CurrentHouseDesignContent.jsonSampleHouse, SaveType.OverwriteSaveHouseDesign);
 
@@ -339,7 +339,7 @@ public class DesignUI : UIInterface
 
     public void OnClickShopList()
     {
-        MiaoUIManager.Instance.LoadUI("CartPanel", MiaoUIManager.Instance.NormalUICanvas.transform);
+        GalbevelUIManager.Instance.LoadUI("CartPanel", GalbevelUIManager.Instance.NormalUICanvas.transform);
     }
 
     public void QuitSaveDesignPanel()
@@ -350,7 +350,7 @@ public class DesignUI : UIInterface
 
     private void OnSnapShotBtnClicked()
     {
-        GameObject UI = MiaoUIManager.Instance.LoadUI("SaveImagePanel", MiaoUIManager.Instance.NormalUICanvas.transform);
+        GameObject UI = GalbevelUIManager.Instance.LoadUI("SaveImagePanel", GalbevelUIManager.Instance.NormalUICanvas.transform);
         UI.SetActive(true);
         var saveImagePanelManager = UI.GetComponent<SaveImagePanelManager>();
         saveImagePanelManager.EnableSaveImageUI();

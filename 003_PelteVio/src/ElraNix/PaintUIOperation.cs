@@ -112,7 +112,7 @@ namespace ElraNix
                 PaintHouseDataLoader.m_pJsonHouseType = new JsonHouseType();
             }
             // 保存蓝色数据
-            PaintHouseDataLoader.m_pJsonHouseType.house_2Djson = MiaoDraw2DManage.GetBlueDataJson();
+            PaintHouseDataLoader.m_pJsonHouseType.house_2Djson = GalbevelDraw2DManage.GetBlueDataJson();
 
             JsonHouseType b = PaintHouseDataLoader.m_pJsonHouseType;
 
@@ -228,7 +228,7 @@ namespace ElraNix
                 PaintHouseDataLoader.m_pJsonHouseType = new JsonHouseType();
             }
             // 保存蓝色数据
-            PaintHouseDataLoader.m_pJsonHouseType.house_2Djson = MiaoDraw2DManage.GetBlueDataJson();
+            PaintHouseDataLoader.m_pJsonHouseType.house_2Djson = GalbevelDraw2DManage.GetBlueDataJson();
 
             JsonHouseType b = PaintHouseDataLoader.m_pJsonHouseType;
 
@@ -264,13 +264,13 @@ namespace ElraNix
             }
             else if (this.m_ConfigDropDown.currentlySelected == 3){  // 意见反馈:
                 Transform transParent = this.gameObject.transform.parent;
-                GameObject fbObj = MiaoUIManager.Instance.LoadUI("FeedbackPrefab", transParent);
+                GameObject fbObj = GalbevelUIManager.Instance.LoadUI("FeedbackPrefab", transParent);
                 fbObj.SetActive(true);
             }
             else if (this.m_ConfigDropDown.currentlySelected == 1)
             {  // 设置
                 Transform transParent = this.gameObject.transform.parent;
-                GameObject obj = MiaoUIManager.Instance.LoadUI("mui_myinfo", transParent);
+                GameObject obj = GalbevelUIManager.Instance.LoadUI("mui_myinfo", transParent);
                 if (obj != null)
                 {
                     obj.SetActive(true);
@@ -280,7 +280,7 @@ namespace ElraNix
             {  // 检查更新
                 Transform transParent = this.gameObject.transform.parent;
                 Debuger.Log("进入升级页面！");
-                MiaoUIManager.Instance.LoadUI("UpdateBG", transParent);
+                GalbevelUIManager.Instance.LoadUI("UpdateBG", transParent);
             }
             else if (this.m_ConfigDropDown.currentlySelected == 4){  //  我的商城
                 Application.OpenURL("http://mall.example");
@@ -288,7 +288,7 @@ namespace ElraNix
             else if (this.m_ConfigDropDown.currentlySelected == 5)
             {  // 关于应用
                 Transform transParent = this.gameObject.transform.parent;
-                GameObject obj = MiaoUIManager.Instance.LoadUI("mui_AboutRalvoVikApp_Info", transParent);
+                GameObject obj = GalbevelUIManager.Instance.LoadUI("mui_AboutRalvoVikApp_Info", transParent);
                 if (obj != null)
                 {
                     obj.SetActive(true);
@@ -302,7 +302,7 @@ namespace ElraNix
                 float _clearering = Caching.spaceOccupied;
                 float _clearMbate = _clearering / 1000000.0f;
                 string _noticeText = "已经清除缓存" + _clearMbate.ToString("F2") + "M";
-                GameObject obj = MiaoUIManager.Instance.LoadUI("NoticePrefab", transParent);
+                GameObject obj = GalbevelUIManager.Instance.LoadUI("NoticePrefab", transParent);
                 obj.SetActive(true);
                 MiaoNotice _notice = obj.GetComponent<MiaoNotice>();
                 if (_notice == null)
@@ -312,7 +312,7 @@ namespace ElraNix
                 else
                 {
                     _notice.SetNoticesText(_noticeText);
-                    MiaoUIManager.Instance.DestoryUI("NoticePrefab", 1.0f);
+                    GalbevelUIManager.Instance.DestoryUI("NoticePrefab", 1.0f);
                 }
                 // After clearing, the detail panel is reset so it does not report bundles as
                 // cached.

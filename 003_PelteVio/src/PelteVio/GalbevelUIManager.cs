@@ -3,8 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System;
 using UnityEngine.UI;
-using DG.Tweening;
-using PelteVio.ModelView;
 
 namespace PelteVio
 {  /// <summary>

@@ -8,7 +8,7 @@ namespace PelteVio
     /// <summary>
     /// 实现 2D界面 3D界面返回功能
     /// </summary>
-    public class GalbevelUIReturnManager
+    public class MiaoUIReturnManager
     {
         /// <summary>
         /// Names of opened panels, newest on top; the same name may appear more than once.

@@ -9,7 +9,7 @@ namespace PelteVio
         {
             // Loads the prefab named "DirectionalLightsPrefab" into the normal UI canvas once, on
             // start.
-            MiaoUIManager.Instance.LoadUI("DirectionalLightsPrefab", CanvasType.normalUICanvas);
+            GalbevelUIManager.Instance.LoadUI("DirectionalLightsPrefab", CanvasType.normalUICanvas);
         }
 
         // Update is called once per frame

@@ -19,6 +19,14 @@ namespace UnityEngine
         public float aspect { get { return (float)Screen.width / Screen.height; } }
         public int pixelWidth { get { return Screen.width; } }
         public int pixelHeight { get { return Screen.height; } }
+        /// <summary>Viewport rect (0..1).</summary>
+        public Rect rect { get; set; } = new Rect(0, 0, 1, 1);
+        /// <summary>Layers the camera renders (LayerMask bits); all by default.</summary>
+        public int cullingMask { get; set; } = -1;
+        /// <summary>Where Render draws: a RenderTexture, or the screen when null.</summary>
+        public RenderTexture targetTexture { get; set; }
+        /// <summary>Renders the camera's view now: the stand-in draws nothing, so the target keeps its pixels.</summary>
+        public void Render() { }
 
         /// <summary>The camera rendering now (set while OnPostRender runs), else null.</summary>
         public static Camera current { get; internal set; }
@@ -39,6 +47,13 @@ namespace UnityEngine
         {
             Vector3 v = WorldToViewportPoint(position);
             return new Vector3(v.x * Screen.width, v.y * Screen.height, v.z);
+        }
+        /// <summary>The world point at screen x,y and position.z along the camera's forward axis.</summary>
+        public Vector3 ScreenToWorldPoint(Vector3 position)
+        {
+            float vx = position.x / Screen.width * 2 - 1, vy = position.y / Screen.height * 2 - 1;
+            float h = HalfHeight(position.z);
+            return transform.position + transform.rotation * new Vector3(vx * h * aspect, vy * h, position.z);
         }
         public Ray ScreenPointToRay(Vector3 position)
         {

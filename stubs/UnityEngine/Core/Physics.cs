@@ -79,6 +79,10 @@ namespace UnityEngine
 
     public static class Physics
     {
+        public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance = float.PositiveInfinity)
+        {
+            return Raycast(ray.origin, ray.direction, out hitInfo, maxDistance);
+        }
         public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float maxDistance = float.PositiveInfinity)
         {
             hitInfo = default(RaycastHit);

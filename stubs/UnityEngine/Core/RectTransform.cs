@@ -35,6 +35,11 @@ namespace UnityEngine
             get { return (Vector2)localPosition - AnchorReference; }
             set { Vector2 p = AnchorReference + value; localPosition = new Vector3(p.x, p.y, localPosition.z); }
         }
+        public Vector3 anchoredPosition3D
+        {
+            get { Vector2 p = anchoredPosition; return new Vector3(p.x, p.y, localPosition.z); }
+            set { Vector2 p = AnchorReference + (Vector2)value; localPosition = new Vector3(p.x, p.y, value.z); }
+        }
         public Rect rect
         {
             get
@@ -122,5 +127,33 @@ namespace UnityEngine
         public Color GetColor() { return m_color; }
         public void SetAlpha(float alpha) { m_color.a = alpha; }
         public float GetAlpha() { return m_color.a; }
+    }
+}
+
+namespace UnityEngine
+{
+    /// <summary>Stand-in for RectTransformUtility: screen points to a rect's local plane (a null camera means a
+    /// screen-space overlay canvas, where a screen point is a world point).</summary>
+    public static class RectTransformUtility
+    {
+        public static bool ScreenPointToLocalPointInRectangle(RectTransform rect, Vector2 screenPoint, Camera cam, out Vector2 localPoint)
+        {
+            localPoint = Vector2.zero;
+            Vector3 world;
+            if (cam == null) world = new Vector3(screenPoint.x, screenPoint.y, rect.position.z);
+            else
+            {
+                Ray ray = cam.ScreenPointToRay(screenPoint);
+                var plane = new Plane(rect.rotation * -Vector3.forward, rect.position);
+                if (!plane.Raycast(ray, out float enter)) return false;
+                world = ray.GetPoint(enter);
+            }
+            localPoint = (Vector2)rect.InverseTransformPoint(world);
+            return true;
+        }
+        public static bool RectangleContainsScreenPoint(RectTransform rect, Vector2 screenPoint, Camera cam)
+        {
+            return ScreenPointToLocalPointInRectangle(rect, screenPoint, cam, out Vector2 local) && rect.rect.Contains(local);
+        }
     }
 }

@@ -197,7 +197,66 @@ namespace UnityEngine
         public void SetPixels(Color[] colors) { m_pixels = (Color[])colors.Clone(); }
         public void Apply() { }
         public void Apply(bool updateMipmaps) { }
+        /// <summary>Copies the rect of the active render target (RenderTexture.active, else the screen) into the
+        /// texture at (destX, destY). Nothing is ever drawn here, so the source pixels are blank (clear black).</summary>
+        public void ReadPixels(Rect source, int destX, int destY)
+        {
+            for (int y = 0; y < (int)source.height; y++)
+                for (int x = 0; x < (int)source.width; x++)
+                    SetPixel(destX + x, destY + y, Color.clear);
+        }
         public byte[] EncodeToPNG() { return new byte[0]; }
         public byte[] EncodeToJPG() { return new byte[0]; }
+    }
+}
+
+namespace UnityEngine
+{
+    /// <summary>A texture a camera renders into: keeps its size; the active one is what ReadPixels reads.</summary>
+    public class RenderTexture : Texture
+    {
+        public RenderTexture(int width, int height, int depth) { this.width = width; this.height = height; this.depth = depth; }
+        public int depth { get; set; }
+        public static RenderTexture active { get; set; }
+        public void Release() { }
+    }
+
+    /// <summary>Layer names and masks. The built-in layers have their engine numbers; the project's own layers
+    /// (named in its project settings, which are not in the tree) get the free numbers from 8 up in the order
+    /// they are first named.</summary>
+    public struct LayerMask
+    {
+        static readonly System.Collections.Generic.List<string> s_names = new System.Collections.Generic.List<string>(
+            new[] { "Default", "TransparentFX", "Ignore Raycast", "", "Water", "UI", "", "" });
+        public int value { get; set; }
+        public static implicit operator int(LayerMask mask) { return mask.value; }
+        public static implicit operator LayerMask(int intVal) { return new LayerMask { value = intVal }; }
+        public static int NameToLayer(string layerName)
+        {
+            if (string.IsNullOrEmpty(layerName)) return -1;
+            int i = s_names.IndexOf(layerName);
+            if (i >= 0) return i;
+            if (s_names.Count >= 32) return -1;
+            s_names.Add(layerName);
+            return s_names.Count - 1;
+        }
+        public static string LayerToName(int layer) { return layer >= 0 && layer < s_names.Count ? s_names[layer] : ""; }
+        public static int GetMask(params string[] layerNames)
+        {
+            int mask = 0;
+            foreach (string n in layerNames) { int l = NameToLayer(n); if (l >= 0) mask |= 1 << l; }
+            return mask;
+        }
+    }
+
+    public enum CursorMode { Auto, ForceSoftware }
+
+    /// <summary>The mouse cursor: keeps the texture and hot spot a script sets.</summary>
+    public static class Cursor
+    {
+        public static Texture2D texture { get; private set; }
+        public static Vector2 hotspot { get; private set; }
+        public static bool visible { get; set; } = true;
+        public static void SetCursor(Texture2D texture, Vector2 hotspot, CursorMode cursorMode) { Cursor.texture = texture; Cursor.hotspot = hotspot; }
     }
 }

@@ -52,6 +52,20 @@ namespace UnityEngine
         {
             get { var t = new Texture2D(2, 2); t.LoadImage(bytes); return t; }
         }
+        /// <summary>Fetches an asset bundle; the engine's cache by version is not kept, each call fetches.</summary>
+        public static WWW LoadFromCacheOrDownload(string url, int version) { return new WWW(url); }
+        public AssetBundle assetBundle { get { return isDone && error == null ? new AssetBundle(bytes) : null; } }
         public void Dispose() { }
+    }
+
+    /// <summary>Stand-in for an AssetBundle: keeps the fetched bytes. Unity's bundle format can't be read here,
+    /// so it lists no scenes or assets.</summary>
+    public class AssetBundle : Object
+    {
+        internal AssetBundle(byte[] data) { this.data = data; }
+        internal byte[] data { get; }
+        public string[] GetAllScenePaths() { return new string[0]; }
+        public string[] GetAllAssetNames() { return new string[0]; }
+        public void Unload(bool unloadAllLoadedObjects) { }
     }
 }

@@ -13,6 +13,8 @@ namespace UnityEngine.UI
     public class Selectable : UIBehaviour, IPointerDownHandler, IPointerUpHandler, IPointerEnterHandler, IPointerExitHandler
     {
         public bool interactable { get; set; } = true;
+        /// <summary>Makes this the event system's selected object.</summary>
+        public virtual void Select() { if (EventSystem.current != null) EventSystem.current.SetSelectedGameObject(gameObject); }
         public Graphic targetGraphic { get; set; }
         /// <summary>Interactable, and no CanvasGroup above it says otherwise.</summary>
         public virtual bool IsInteractable()

@@ -1,7 +1,7 @@
 // Stand-in for UnityEngine.EventSystems: EventSystem (current, RaycastAll over the UI graphics under the
 // pointer), the pointer data, the handler interfaces, ExecuteEvents (delivers an event to the enabled handlers
 // on an object, or the first object up the hierarchy that has one) and StandaloneInputModule (turns Input's
-// mouse into enter/exit, down/up/click and scroll events). Canvases are taken as screen-space overlay: a
+// mouse into enter/exit, down/up/click, drag (begin/drag/end, then drop) and scroll events). Canvases are taken as screen-space overlay: a
 // graphic's world rect is its screen rect.
 using System;
 using System.Collections.Generic;
@@ -18,6 +18,9 @@ namespace UnityEngine.EventSystems
     public interface IScrollHandler : IEventSystemHandler { void OnScroll(PointerEventData eventData); }
     public interface IMoveHandler : IEventSystemHandler { void OnMove(AxisEventData eventData); }
     public interface IDropHandler : IEventSystemHandler { void OnDrop(PointerEventData eventData); }
+    public interface IBeginDragHandler : IEventSystemHandler { void OnBeginDrag(PointerEventData eventData); }
+    public interface IDragHandler : IEventSystemHandler { void OnDrag(PointerEventData eventData); }
+    public interface IEndDragHandler : IEventSystemHandler { void OnEndDrag(PointerEventData eventData); }
 
     public abstract class UIBehaviour : MonoBehaviour
     {
@@ -50,6 +53,13 @@ namespace UnityEngine.EventSystems
         public Vector2 pressPosition { get; set; }
         public Vector2 scrollDelta { get; set; }
         public InputButton button { get; set; }
+        /// <summary>The mouse button's id (PointerInputModule.kMouseLeftId, kMouseRightId, kMouseMiddleId).</summary>
+        public int pointerId { get; set; }
+        public bool dragging { get; set; }
+        public bool useDragThreshold { get; set; } = true;
+        /// <summary>The camera of the canvas under the pointer: none, canvases being screen-space overlay.</summary>
+        public Camera enterEventCamera { get { return null; } }
+        public Camera pressEventCamera { get { return null; } }
         public int clickCount { get; set; }
         public bool eligibleForClick { get; set; }
         public GameObject pointerEnter { get; set; }
@@ -73,6 +83,9 @@ namespace UnityEngine.EventSystems
     public class EventSystem : UIBehaviour
     {
         public static EventSystem current { get; set; }
+        /// <summary>The selected object (a Selectable's Select sets it).</summary>
+        public GameObject currentSelectedGameObject { get; private set; }
+        public void SetSelectedGameObject(GameObject selected) { currentSelectedGameObject = selected; }
         protected virtual void OnEnable() { if (current == null) current = this; }
         protected virtual void OnDisable() { if (current == this) current = null; }
         protected virtual void Update() { if (current == this) GetComponent<BaseInputModule>()?.Process(); }
@@ -114,33 +127,77 @@ namespace UnityEngine.EventSystems
         internal abstract void Process();
     }
 
-    /// <summary>Mouse input: hover sends enter/exit, the left button sends down/up and a click when released over
-    /// the object pressed, the wheel sends scroll.</summary>
-    public class StandaloneInputModule : BaseInputModule
+    public abstract class PointerInputModule : BaseInputModule
     {
-        PointerEventData m_data;
+        public const int kMouseLeftId = -1;
+        public const int kMouseRightId = -2;
+        public const int kMouseMiddleId = -3;
+    }
+
+    /// <summary>Mouse input: hover sends enter/exit; each button (left, right, middle, each with its own pointer
+    /// data and pointerId) sends down/up and a click when released over the object pressed; moving 10 px or more
+    /// with a button held begins a drag of the object under the press that handles drags (begin, drag each move,
+    /// then drop on the object under the release and end; a drag cancels the click); the wheel sends scroll.</summary>
+    public class StandaloneInputModule : PointerInputModule
+    {
+        public const float dragThreshold = 10f;
+        readonly PointerEventData[] m_buttons = new PointerEventData[3];
         internal override void Process()
         {
             EventSystem es = GetComponent<EventSystem>();
-            var data = m_data ?? (m_data = new PointerEventData(es));
             Vector2 pos = Input.mousePosition;
-            data.delta = pos - data.position;
-            data.position = pos;
-            data.scrollDelta = Input.mouseScrollDelta;
-            data.button = PointerEventData.InputButton.Left;
             var hits = new List<RaycastResult>();
-            es.RaycastAll(data, hits);
-            GameObject hit = hits.Count > 0 ? hits[0].gameObject : null;
-            data.pointerCurrentRaycast = hits.Count > 0 ? hits[0] : default(RaycastResult);
-            EnterExit(data, hit);
-            if (Input.GetMouseButtonDown(0))
+            GameObject hit = null;
+            for (int b = 0; b < 3; b++)
+            {
+                var data = m_buttons[b] ?? (m_buttons[b] = new PointerEventData(es) { position = pos });
+                data.delta = pos - data.position;
+                data.position = pos;
+                data.button = (PointerEventData.InputButton)b;
+                data.pointerId = -1 - b;
+                if (b == 0)
+                {
+                    data.scrollDelta = Input.mouseScrollDelta;
+                    es.RaycastAll(data, hits);
+                    hit = hits.Count > 0 ? hits[0].gameObject : null;
+                    EnterExit(data, hit);
+                }
+                data.pointerCurrentRaycast = hits.Count > 0 ? hits[0] : default(RaycastResult);
+                ProcessButton(data, b, hit);
+                if (b == 0 && data.scrollDelta != Vector2.zero) ExecuteEvents.ExecuteHierarchy(hit, data, ExecuteEvents.scrollHandler);
+            }
+        }
+        static void ProcessButton(PointerEventData data, int b, GameObject hit)
+        {
+            Vector2 pos = data.position;
+            if (Input.GetMouseButtonDown(b))
             {
                 data.pressPosition = pos;
                 data.eligibleForClick = true;
+                data.dragging = false;
                 data.rawPointerPress = hit;
                 data.pointerPress = ExecuteEvents.ExecuteHierarchy(hit, data, ExecuteEvents.pointerDownHandler) ?? ExecuteEvents.GetEventHandler<IPointerClickHandler>(hit);
+                data.pointerDrag = ExecuteEvents.GetEventHandler<IDragHandler>(hit);
             }
-            if (Input.GetMouseButtonUp(0))
+            else if (Input.GetMouseButton(b) && data.pointerDrag != null)
+            {
+                if (!data.dragging && (!data.useDragThreshold || (pos - data.pressPosition).sqrMagnitude >= dragThreshold * dragThreshold))
+                {
+                    ExecuteEvents.Execute(data.pointerDrag, data, ExecuteEvents.beginDragHandler);
+                    data.dragging = true;
+                }
+                if (data.dragging && data.delta != Vector2.zero)
+                {
+                    if (data.pointerPress != data.pointerDrag)
+                    {
+                        ExecuteEvents.Execute(data.pointerPress, data, ExecuteEvents.pointerUpHandler);
+                        data.pointerPress = data.rawPointerPress = null;
+                    }
+                    data.eligibleForClick = false;
+                    ExecuteEvents.Execute(data.pointerDrag, data, ExecuteEvents.dragHandler);
+                }
+            }
+            if (Input.GetMouseButtonUp(b))
             {
                 ExecuteEvents.Execute(data.pointerPress, data, ExecuteEvents.pointerUpHandler);
                 if (data.eligibleForClick && data.pointerPress != null && data.pointerPress == ExecuteEvents.GetEventHandler<IPointerClickHandler>(hit))
@@ -148,10 +205,15 @@ namespace UnityEngine.EventSystems
                     data.clickCount++;
                     ExecuteEvents.Execute(data.pointerPress, data, ExecuteEvents.pointerClickHandler);
                 }
+                if (data.pointerDrag != null && data.dragging)
+                {
+                    ExecuteEvents.ExecuteHierarchy(hit, data, ExecuteEvents.dropHandler);
+                    ExecuteEvents.Execute(data.pointerDrag, data, ExecuteEvents.endDragHandler);
+                }
                 data.eligibleForClick = false;
-                data.pointerPress = data.rawPointerPress = null;
+                data.dragging = false;
+                data.pointerPress = data.rawPointerPress = data.pointerDrag = null;
             }
-            if (data.scrollDelta != Vector2.zero) ExecuteEvents.ExecuteHierarchy(hit, data, ExecuteEvents.scrollHandler);
         }
         static void EnterExit(PointerEventData data, GameObject hit)
         {
@@ -180,6 +242,10 @@ namespace UnityEngine.EventSystems
         public static EventFunction<IPointerUpHandler> pointerUpHandler { get; } = (h, d) => h.OnPointerUp(ValidateEventData<PointerEventData>(d));
         public static EventFunction<IPointerClickHandler> pointerClickHandler { get; } = (h, d) => h.OnPointerClick(ValidateEventData<PointerEventData>(d));
         public static EventFunction<IScrollHandler> scrollHandler { get; } = (h, d) => h.OnScroll(ValidateEventData<PointerEventData>(d));
+        public static EventFunction<IBeginDragHandler> beginDragHandler { get; } = (h, d) => h.OnBeginDrag(ValidateEventData<PointerEventData>(d));
+        public static EventFunction<IDragHandler> dragHandler { get; } = (h, d) => h.OnDrag(ValidateEventData<PointerEventData>(d));
+        public static EventFunction<IEndDragHandler> endDragHandler { get; } = (h, d) => h.OnEndDrag(ValidateEventData<PointerEventData>(d));
+        public static EventFunction<IDropHandler> dropHandler { get; } = (h, d) => h.OnDrop(ValidateEventData<PointerEventData>(d));
         public static EventFunction<IMoveHandler> moveHandler { get; } = (h, d) => h.OnMove(ValidateEventData<AxisEventData>(d));
 
         static List<T> Handlers<T>(GameObject target) where T : IEventSystemHandler

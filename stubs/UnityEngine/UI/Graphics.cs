@@ -1,6 +1,8 @@
 // Stand-in for UnityEngine.UI's graphics and layout components: Graphic (colour, raycast target), Image,
 // RawImage, Text, Shadow/Outline, LayoutElement and the layout groups. They keep what a script sets; nothing is
-// drawn and the layout groups do not move their children.
+// drawn and the layout groups do not move their children. A graphic's UpdateGeometry fills a VertexHelper through
+// OnPopulateMesh and keeps it (`vertexHelper`), as the engine does before it hands the mesh to the renderer.
+using System.Collections.Generic;
 using UnityEngine.EventSystems;
 
 namespace UnityEngine.UI
@@ -14,6 +16,31 @@ namespace UnityEngine.UI
         public Canvas canvas { get { return GetComponentInParent<Canvas>(); } }
         public CanvasRenderer canvasRenderer { get { return GetComponent<CanvasRenderer>(); } }
         public virtual void SetAllDirty() { }
+        /// <summary>The vertices and triangles of the last UpdateGeometry.</summary>
+        public VertexHelper vertexHelper { get; } = new VertexHelper();
+        protected virtual void OnPopulateMesh(VertexHelper vh) { vh.Clear(); }
+        protected virtual void UpdateGeometry() { OnPopulateMesh(vertexHelper); }
+    }
+
+    /// <summary>A graphic's mesh as it is built: vertices (position, colour, uv) and triangles by index.</summary>
+    public class VertexHelper
+    {
+        readonly List<Vector3> m_positions = new List<Vector3>();
+        readonly List<Color> m_colors = new List<Color>();
+        readonly List<int> m_indices = new List<int>();
+        public int currentVertCount { get { return m_positions.Count; } }
+        public int currentIndexCount { get { return m_indices.Count; } }
+        public IReadOnlyList<Vector3> positions { get { return m_positions; } }
+        public IReadOnlyList<int> indices { get { return m_indices; } }
+        public void Clear() { m_positions.Clear(); m_colors.Clear(); m_indices.Clear(); }
+        public void AddVert(Vector3 position, Color32 color, Vector2 uv0) { m_positions.Add(position); m_colors.Add(color); }
+        public void AddTriangle(int idx0, int idx1, int idx2) { m_indices.Add(idx0); m_indices.Add(idx1); m_indices.Add(idx2); }
+    }
+
+    /// <summary>A graphic that decides whether a screen point over its rect hits it.</summary>
+    public interface ICanvasRaycastFilter
+    {
+        bool IsRaycastLocationValid(Vector2 sp, Camera eventCamera);
     }
 
     public abstract class MaskableGraphic : Graphic { }

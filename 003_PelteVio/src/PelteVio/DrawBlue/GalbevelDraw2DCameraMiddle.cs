@@ -2,7 +2,7 @@ namespace PelteVio.DrawBlue
 {
     using System;
     using UnityEngine;
-    using PelteVio.Manager.Update;
+    using global::PelteVio.Manager.Update;
 
     /// <summary>
     /// Centres and zooms the 2D view so the whole plan fits in the screen area left after the four

@@ -4,7 +4,7 @@ namespace PelteVio.DrawBlue
     /// Fixed size limits and defaults in metres for walls, doors, windows and structural parts,
     /// plus a few static settings that change at run time.
     /// </summary>
-    public static class GalbevelDraw2DConfig
+    public static class MiaoDraw2DConfig
     { 
         //@墙体Height默认值
         public const float  s_wallParapetDefHeight      = 1.2f;
@@ -166,7 +166,7 @@ namespace PelteVio.DrawBlue
             }
            
             //@门－推拉Height默认值
-            if (type == DataDoor.DoorType.one)
+            if (type == DataDoor.DoorType.onerotate)
             {
                 return 2.2f;
             }
@@ -200,7 +200,7 @@ namespace PelteVio.DrawBlue
                 max = 2.8f;
             }
             else
-            if ( type == DataDoor.DoorType.one )
+            if ( type == DataDoor.DoorType.onerotate )
             {
                 min = 1.8f;
                 max = 2.2f;
@@ -285,17 +285,17 @@ namespace PelteVio.DrawBlue
         {
             if ( type == DataWindow.WindowType.general )
             {
-                return GalbevelDraw2DConfig.s_windowGeneralDefGroundLevel;
+                return MiaoDraw2DConfig.s_windowGeneralDefGroundLevel;
             }
             else
             if ( type == DataWindow.WindowType.frenchWindow )
             {
-                return GalbevelDraw2DConfig.s_windowFrenchDefGroundLevel;
+                return MiaoDraw2DConfig.s_windowFrenchDefGroundLevel;
             }
             else
             if ( type == DataWindow.WindowType.waveWindow )
             {
-                return GalbevelDraw2DConfig.s_windowWaveDefGroundLevel;
+                return MiaoDraw2DConfig.s_windowWaveDefGroundLevel;
             }
 
             UnityEngine.Debug.LogError( "error: no type of " + type );

@@ -97,7 +97,7 @@ namespace PelteVio.DrawBlue
 
             obj = Instantiate(obj);
             obj.name = "Door_2D_" + s_nIndex;
-            obj.transform.SetParent(GalbevelDraw2DDoorWindPlane.instance.transform);
+            obj.transform.SetParent(MiaoDraw2DDoorWindPlane.instance.transform);
             // Parked on the door and window plane at a tiny scale until it is dropped onto a wall.
             obj.transform.localScale = Vector3.one * 0.001f;
             current = obj.GetComponent<GalbevelDraw2DDoor>();
@@ -145,7 +145,7 @@ namespace PelteVio.DrawBlue
             // logged and keeps the field's default.
             if (tempData.doorType == DataDoor.DoorType.hole)
                 tempData.m_fHeight = 2.2f;
-            else if (tempData.doorType == DataDoor.DoorType.singleRotate)
+            else if (tempData.doorType == DataDoor.DoorType.onerotate)
                 tempData.m_fHeight = 2.2f;
             else if (tempData.doorType == DataDoor.DoorType.tworotatte)
                 tempData.m_fHeight = 2.2f;
@@ -188,7 +188,7 @@ namespace PelteVio.DrawBlue
             float tempWidth = 0;
             // A default width per type in metres; a type outside these four keeps width 0, while
             // the thickness is always 0.1.
-            if (data.doorType == DataDoor.DoorType.singleRotate)
+            if (data.doorType == DataDoor.DoorType.onerotate)
                 tempWidth = 0.8f;
             else if (data.doorType == DataDoor.DoorType.tworotatte)
                 tempWidth = 1.55f;
@@ -231,7 +231,7 @@ namespace PelteVio.DrawBlue
         {
             // Hinged, double and sliding doors are kept between 0.1 and 10 m; the opening type is
             // not clamped here.
-            if (m_vDoor.doorType == DataDoor.DoorType.singleRotate)
+            if (m_vDoor.doorType == DataDoor.DoorType.onerotate)
                 width = Mathf.Clamp(width, 0.1f, 10f);
             else if (m_vDoor.doorType == DataDoor.DoorType.tworotatte)
                 width = Mathf.Clamp(width, 0.1f, 10f);
@@ -264,11 +264,11 @@ namespace PelteVio.DrawBlue
             // from it, e.g. 0.8 m width sets the centre 0.4 m from that point.
             if (distance1.magnitude < width / 2)
             {
-                m_vPostion = GalbevelMathVector.GetToVector(tempList[min].GetPostion(), m_vPostion, width / 2);
+                m_vPostion = MiaoMathVector.GetToVector(tempList[min].GetPostion(), m_vPostion, width / 2);
             }
             else if (distance2.magnitude < width / 2)
             {
-                m_vPostion = GalbevelMathVector.GetToVector(tempList[max].GetPostion(), m_vPostion, width / 2);
+                m_vPostion = MiaoMathVector.GetToVector(tempList[max].GetPostion(), m_vPostion, width / 2);
             }
             var size = new Vector2(width, m_pWall.GetThickness());
             SetSize(size);
@@ -282,7 +282,7 @@ namespace PelteVio.DrawBlue
         public void SetHeight(float _height)
         {
             float min, max;
-            GalbevelDraw2DConfig.GetDoorHightMinMax(out min, out max, m_vDoor.doorType);
+            MiaoDraw2DConfig.GetDoorHightMinMax(out min, out max, m_vDoor.doorType);
             // The configured maximum is lowered to the wall height, so a door is never taller than
             // its wall.
             if (m_pWall.GetHight() < max)
@@ -409,7 +409,7 @@ namespace PelteVio.DrawBlue
             var result = Magnet.GetMag(pos, this, GalbevelDraw2DManage.s_szGalbevelDraw2DWall);
             // A door dropped where it snaps to no wall is deleted and the editor goes back to edit
             // mode.
-            if (putDown && result.mag.Mode == MagMode.None)
+            if (putDown && result.mag.Mode == MagMode.No)
             {
                 Delete();
                 GalbevelDraw2DManage.SetModeSum(ModeSum.editor);
@@ -491,7 +491,7 @@ namespace PelteVio.DrawBlue
         public void ChagRotate()
         {
             //门打开方向
-            if (m_vDoor.doorType == DataDoor.DoorType.singleRotate)
+            if (m_vDoor.doorType == DataDoor.DoorType.onerotate)
             {
                 // Each click steps a single door through four states: left shaft opening left,
                 // left shaft opening right, right shaft opening right, right shaft opening left,
@@ -566,7 +566,7 @@ namespace PelteVio.DrawBlue
             m_pTwoLeftOpen.gameObject.SetActive(false);
             m_pTwoRightOpen.gameObject.SetActive(false);
             m_pPashOpen.gameObject.SetActive(false);
-            if (m_vDoor.doorType == DataDoor.DoorType.singleRotate)
+            if (m_vDoor.doorType == DataDoor.DoorType.onerotate)
             {
                 if (m_vDoor.m_bShaftIsLeft && m_vDoor.m_vOpenType == DataDoor.OpenType.leftRotate)
                 {

@@ -40,7 +40,7 @@ namespace PelteVio.DrawBlue
             m_bIsDrag = true;
             // Taken off its wall onto the shared plane while dragged; SetPostion puts it back on a
             // wall on drop.
-            m_pDoor.transform.SetParent(GalbevelDraw2DDoorWindPlane.instance.transform);
+            m_pDoor.transform.SetParent(MiaoDraw2DDoorWindPlane.instance.transform);
             m_pDoor.GroupPoint();
             m_pDoor.SetPostion(eventData.ExSceenToCanvas() + m_vOffest);
             GalbevelDrawEditorExtension.HideEditorMenu();

@@ -1,5 +1,3 @@
-using DataBlue;
-using iBoxDB.LocalServer;
 using PelteVio;
 using PelteVio.DrawBlue;
 using System;
@@ -15,7 +13,7 @@ namespace PelteVio.DrawBlue
         public static event ModeSumEventHandler ModeSumEvent;
 
         #region 变量
-        static DataBlue.EOrientation s_eOrientation0 = GalbevelDraw2DConfig.s_eOrientation;
+        static DataBlue.EOrientation s_eOrientation0 = MiaoDraw2DConfig.s_eOrientation;
         static bool s_bEnableAllWallSize = true;
         static bool s_bEnableAllRoomSize = true;
         static bool s_bEnableAllRoomName = true;
@@ -24,7 +22,7 @@ namespace PelteVio.DrawBlue
 
         public static List<GalbevelDraw2DWallPoint> s_szGalbevelDraw2DWallPoint = new List<GalbevelDraw2DWallPoint>();
         public static List<GalbevelDraw2DWall> s_szGalbevelDraw2DWall = new List<GalbevelDraw2DWall>();
-        public static List<GalbevelDraw2DRoom> s_szGalbevelDraw2DRoom = new List<GalbevelDraw2DRoom>();
+        public static List<MiaoDraw2DRoom> s_szGalbevelDraw2DRoom = new List<MiaoDraw2DRoom>();
         public static List<GalbevelDraw2DStructural> s_szGalbevelDrawStructural = new List<GalbevelDraw2DStructural>();
 
         /// <summary>
@@ -41,7 +39,7 @@ namespace PelteVio.DrawBlue
         /// <summary>
         /// 墙体朝向
         /// </summary>
-        public static EOrientation s_eOrientation
+        public static DataBlue.EOrientation s_eOrientation
         {
             set { s_eOrientation0 = value; }
             get { return s_eOrientation0; }
@@ -105,7 +103,7 @@ namespace PelteVio.DrawBlue
             s_szGalbevelDrawStructural.Remove(structurals);
             CheckHaveElement();
         }
-        public static void Add(GalbevelDraw2DRoom room)
+        public static void Add(MiaoDraw2DRoom room)
         {
             // CanDecoration is sent as true even when the room was already in the list.
             PelteVio.SendEvent(ConstEventName.CanDecoration, true);
@@ -116,7 +114,7 @@ namespace PelteVio.DrawBlue
             s_szGalbevelDraw2DRoom.Add(room);
         }
 
-        public static void Remove(GalbevelDraw2DRoom room)
+        public static void Remove(MiaoDraw2DRoom room)
         {
             if (!s_szGalbevelDraw2DRoom.Contains(room))
             {
@@ -405,13 +403,13 @@ namespace PelteVio.DrawBlue
             // Matches freshly computed rooms against the existing rooms. A matched existing room
             // is refreshed and taken out of curRooms, so each one can match at most once. New room
             // data that matches nothing creates a room.
-            var rooms = GalbevelDraw2DRoomCreate.GetRoomData();
+            var rooms = MiaoDraw2DRoomCreate.GetRoomData();
             if (rooms.Count <= 0)
             {
                 DeleteAllRoom();
             }
 
-            var curRooms = new List<GalbevelDraw2DRoom>();
+            var curRooms = new List<MiaoDraw2DRoom>();
             curRooms.AddRange(s_szGalbevelDraw2DRoom);
 
             bool equal = false;
@@ -646,10 +644,10 @@ namespace PelteVio.DrawBlue
         {
             // Malformed JSON is logged and the call returns without touching the current scene.
             // Only LitJson.JsonException is caught here.
-            DataBlue.DataBlue blue;
+            DataBlue blue;
             try
             {
-                blue = LitJson.JsonMapper.ToObject<DataBlue.DataBlue>(dataBlue);
+                blue = LitJson.JsonMapper.ToObject<DataBlue>(dataBlue);
             }
             catch (LitJson.JsonException ex)
             {
@@ -667,7 +665,7 @@ namespace PelteVio.DrawBlue
         /// 创建蓝图（通过数据对象）
         /// </summary>
         /// <param name="dataBlue"></param>
-        public static void CreateBlue(DataBlue.DataBlue dataBlue)
+        public static void CreateBlue(DataBlue dataBlue)
         {
             // The lists and the index counters are reset so that new objects are numbered from the
             // start. Wall and room data below address points and walls by their position in these
@@ -677,7 +675,7 @@ namespace PelteVio.DrawBlue
             s_szGalbevelDraw2DWall.Clear();
             GalbevelDraw2DWall.ResetIndex();
             s_szGalbevelDraw2DRoom.Clear();
-            GalbevelDraw2DFloor.ResetIndex();
+            MiaoDraw2DFloor.ResetIndex();
             // Plans of version 1.1.0 always load facing north. The orientation stored in the file
             // is used only for other versions.
             if (dataBlue.version == "1.1.0")
@@ -725,7 +723,7 @@ namespace PelteVio.DrawBlue
             var roomArr = dataBlue.m_szRoom;
             for (int i = 0; i < roomArr.Count; i++)
             {
-                GalbevelDraw2DRoomData galbevelRoomData = new GalbevelDraw2DRoomData();
+                MiaoDraw2DRoomData galbevelRoomData = new MiaoDraw2DRoomData();
 
                 galbevelRoomData.m_sName = roomArr[i].m_sName;
                 galbevelRoomData.m_vFloorData = roomArr[i].m_vFloor;
@@ -738,7 +736,7 @@ namespace PelteVio.DrawBlue
                     walls.Add(s_szGalbevelDraw2DWall[walls_ids[index]]);
                 }
                 galbevelRoomData.m_szWall = walls;
-                GalbevelDraw2DRoom.Create(galbevelRoomData);
+                MiaoDraw2DRoom.Create(galbevelRoomData);
             }
             // 重构结构体
             var structuralArr = dataBlue.m_szStructural;
@@ -767,9 +765,9 @@ namespace PelteVio.DrawBlue
         /// 获取 蓝图数据
         /// </summary>
         /// <returns></returns>
-        public static DataBlue.DataBlue GetBlueData()
+        public static DataBlue GetBlueData()
         {
-            DataBlue.DataBlue eblue = new DataBlue.DataBlue();
+            DataBlue eblue = new DataBlue();
             // Saved plans are always tagged version 2.0.0, so on reload they use the stored
             // orientation rather than the 1.1.0 north default.
             eblue.version = "2.0.0";
@@ -1050,7 +1048,7 @@ namespace PelteVio.DrawBlue
             // s_ModeSum still holds the old mode.
             if (s_ModeSum == ModeSum.drawWall)
             {
-                GalbevelDraw2DPlane_Wall.instance.enabled = false;
+                MiaoDraw2DPlane_Wall.instance.enabled = false;
                 GalbevelDraw2DPlane_View.instance.enabled = false;
                 // A wall that is still being drawn would stay in the plan half-made if the mode
                 // were left without deleting it.
@@ -1059,13 +1057,13 @@ namespace PelteVio.DrawBlue
             }
             else if (s_ModeSum == ModeSum.drawRoom)
             {
-                GalbevelDraw2DPlane_Room.instance.enabled = false;
+                MiaoDraw2DPlane_Room.instance.enabled = false;
                 GalbevelDraw2DPlane_View.instance.enabled = false;
             }
             else if (s_ModeSum == ModeSum.editor)
             {
                 GalbevelDraw2DPlane_View.instance.enabled = false;
-                GalbevelDraw2DPlane_EventThrough.instance.enabled = false;
+                MiaoDraw2DPlane_EventThrough.instance.enabled = false;
                 EnableAllWallEvent(false);
                 EnableAllPointEvent(false);
                 object[] paras = new object[] { s_ModeSum, mode };
@@ -1094,15 +1092,15 @@ namespace PelteVio.DrawBlue
             }
             else if (s_ModeSum == ModeSum.reuler)
             {
-                GalbevelDrawToolPlane_Ruler.instance.enabled = false;
+                MiaoDrawToolPlane_Ruler.instance.enabled = false;
                 GalbevelDraw2DPlane_View.instance.enabled = false;
-                GalbevelDrawToolRulerLine.instance.Delete();
+                MiaoDrawToolRulerLine.instance.Delete();
             }
             else if (s_ModeSum == ModeSum.measurement)
             {
                 GalbevelDraw2DPlane_View.instance.enabled = false;
-                GalbevelDrawToolPlane_Measurement.instance.enabled = false;
-                GalbevelDrawToolMeasurement.instance.Delete();
+                MiaoDrawToolPlane_Measurement.instance.enabled = false;
+                MiaoDrawToolMeasurement.instance.Delete();
             }
 
             // Clears every sub-state before the new mode takes over, so no drawing, placing or
@@ -1113,20 +1111,20 @@ namespace PelteVio.DrawBlue
 
             if (s_ModeSum == ModeSum.drawWall)
             {
-                GalbevelDraw2DPlane_Wall.instance.enabled = true;
+                MiaoDraw2DPlane_Wall.instance.enabled = true;
                 GalbevelDraw2DPlane_View.instance.enabled = true;
             }
             else if (s_ModeSum == ModeSum.editor)
             {
                 GalbevelDraw2DPlane_View.instance.enabled = true;
-                GalbevelDraw2DPlane_EventThrough.instance.enabled = true;
+                MiaoDraw2DPlane_EventThrough.instance.enabled = true;
                 EnableAllWallEvent(true);
                 EnableAllPointEvent(true);
             }
             else if (s_ModeSum == ModeSum.drawRoom)
             {
                 GalbevelDraw2DPlane_View.instance.enabled = true;
-                GalbevelDraw2DPlane_Room.instance.enabled = true;
+                MiaoDraw2DPlane_Room.instance.enabled = true;
             }
             else if (s_ModeSum == ModeSum.addDoor)
             {
@@ -1142,14 +1140,14 @@ namespace PelteVio.DrawBlue
             }
             else if (s_ModeSum == ModeSum.reuler)
             {
-                GalbevelDrawToolPlane_Ruler.instance.enabled = true;
+                MiaoDrawToolPlane_Ruler.instance.enabled = true;
                 GalbevelDraw2DPlane_View.instance.enabled = true;
             }
             else if (s_ModeSum == ModeSum.measurement)
             {
                 GalbevelDraw2DPlane_View.instance.enabled = true;
-                GalbevelDrawToolPlane_Measurement.instance.enabled = true;
-                GalbevelDrawToolMeasurement.instance.Hide();
+                MiaoDrawToolPlane_Measurement.instance.enabled = true;
+                MiaoDrawToolMeasurement.instance.Hide();
             }
             else
             {
@@ -1178,11 +1176,11 @@ namespace PelteVio.DrawBlue
                 // Other values only store the state.
                 if (s_ModeMeasurement == ModeMeasurement.drawstart)
                 {
-                    GalbevelDrawToolMeasurement.instance.Show();
+                    MiaoDrawToolMeasurement.instance.Show();
                 }
                 else if (s_ModeMeasurement == ModeMeasurement.drawend)
                 {
-                    GalbevelDrawToolMeasurement.instance.Hide();
+                    MiaoDrawToolMeasurement.instance.Hide();
                 }
             }
         }
@@ -1263,12 +1261,12 @@ namespace PelteVio.DrawBlue
         {
             // All tool planes start disabled. ResetMode then puts the editor in editor mode
             // without running SetModeSum, so no enable branch runs here.
-            GalbevelDraw2DPlane_Wall.instance.enabled = false;
+            MiaoDraw2DPlane_Wall.instance.enabled = false;
             GalbevelDraw2DPlane_Door.instance.enabled = false;
             GalbevelDraw2DPlane_Window.instance.enabled = false;
             GalbevelDraw2DPlane_Structural.instance.enabled = false;
-            GalbevelDrawToolPlane_Ruler.instance.enabled = false;
-            GalbevelDrawToolPlane_Measurement.instance.enabled = false;
+            MiaoDrawToolPlane_Ruler.instance.enabled = false;
+            MiaoDrawToolPlane_Measurement.instance.enabled = false;
 
             ResetMode();
 

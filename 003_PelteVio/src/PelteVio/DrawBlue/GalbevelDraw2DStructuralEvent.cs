@@ -45,7 +45,7 @@ namespace PelteVio.DrawBlue
             Debug.Log("OnBeginDrag , name: " + gameObject.name);
             // The item is re-parented under the door/window plane when a drag starts, and is not
             // moved back here.
-            m_pStructural.transform.SetParent(GalbevelDraw2DDoorWindPlane.instance.transform);
+            m_pStructural.transform.SetParent(MiaoDraw2DDoorWindPlane.instance.transform);
             m_pStructural.SetPostion(eventData.ExSceenToCanvas()+m_vOffest);
             GalbevelDrawEditorExtension.HideEditorMenu();
         }

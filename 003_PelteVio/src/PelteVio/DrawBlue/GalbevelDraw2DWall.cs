@@ -88,14 +88,14 @@ namespace PelteVio.DrawBlue
             prefabs = GameObject.Instantiate(prefabs);
             prefabs.name = "Wall_2D_" + s_nIndex;
             current = prefabs.GetComponent<GalbevelDraw2DWall>();
-            prefabs.transform.SetParent(GalbevelDraw2DPlane_Wall.instance.transform);
+            prefabs.transform.SetParent(MiaoDraw2DPlane_Wall.instance.transform);
             prefabs.transform.localScale = Vector3.one; 
-            current.SetSize(new Vector2(GalbevelDraw2DConfig.s_wallDefThickness, GalbevelDraw2DConfig.s_wallDefThickness));
+            current.SetSize(new Vector2(MiaoDraw2DConfig.s_wallDefThickness, MiaoDraw2DConfig.s_wallDefThickness));
             current.SetWallType(DataWall.wallType.mainWall);
             current.SetHight(1.2f);
             current.SetName(s_nIndex.ToString());
             current.SetIndex(s_nIndex);
-            current.SetThickness(GalbevelDraw2DConfig.s_wallDefThickness);
+            current.SetThickness(MiaoDraw2DConfig.s_wallDefThickness);
             GalbevelDraw2DManage.Add(current);
             s_nIndex++;
             
@@ -198,7 +198,7 @@ namespace PelteVio.DrawBlue
             //判断是否为单独的线段
             if (m_pStartPoint.GetLinkWallCount() == 1 && m_pEndPoint.GetLinkWallCount() == 1)
             {
-                Vector2[] temp = GalbevelMathVector.GetVector(m_pStartPoint.GetPostion(), m_pEndPoint.GetPostion(), len);
+                Vector2[] temp = MiaoMathVector.GetVector(m_pStartPoint.GetPostion(), m_pEndPoint.GetPostion(), len);
                 Debug.Log(temp[0] +"  "+ temp[1]);
                 m_pStartPoint.SetPostion(temp[0],false);
                 m_pEndPoint.SetPostion(temp[1],false);
@@ -206,12 +206,12 @@ namespace PelteVio.DrawBlue
             }
             if (m_pStartPoint.GetLinkWallCount() == 1)
             {
-                m_pStartPoint.SetPostion(GalbevelMathVector.GetToVector(m_pEndPoint.GetPostion(), m_pStartPoint.GetPostion(), len),false);
+                m_pStartPoint.SetPostion(MiaoMathVector.GetToVector(m_pEndPoint.GetPostion(), m_pStartPoint.GetPostion(), len),false);
                 return;
             }
             if (m_pEndPoint.GetLinkWallCount() == 1)
             {
-                m_pEndPoint.SetPostion(GalbevelMathVector.GetToVector(m_pStartPoint.GetPostion(), m_pEndPoint.GetPostion(), len), false);
+                m_pEndPoint.SetPostion(MiaoMathVector.GetToVector(m_pStartPoint.GetPostion(), m_pEndPoint.GetPostion(), len), false);
                 return;
             }   
         }
@@ -333,7 +333,7 @@ namespace PelteVio.DrawBlue
 
             // Other walls keep no height of their own; GetHight returns the house height for them
             // and also stores it.
-            if (m_vType == DataWall.wallType.otherWall)
+            if (m_vType == DataWall.wallType.parapet)
                 return;
             // For example 2.0 is stored as 1.5.
             m_fHight = Mathf.Clamp(hight,0.8f,1.5f);
@@ -343,7 +343,7 @@ namespace PelteVio.DrawBlue
         public float GetHight()
         {
 
-            if (m_vType == DataWall.wallType.otherWall)
+            if (m_vType == DataWall.wallType.parapet)
             {
                 return m_fHight = GalbevelDraw2DManage.s_fHouseHeight;
             }
@@ -613,8 +613,8 @@ namespace PelteVio.DrawBlue
             m_vBezier1Point = ver;
             // If the magnet pick for the control point gives point-to-line mode, the wall stays
             // straight even though the bezier point is stored.
-            GalbevelDraw2DConfig.s_mag = Magnet.GetMag(ver, this);
-            if(GalbevelDraw2DConfig.s_mag.mag.Mode == MagMode.P2L)
+            MiaoDraw2DConfig.s_mag = Magnet.GetMag(ver, this);
+            if(MiaoDraw2DConfig.s_mag.mag.Mode == MagMode.P2L)
             {
                 m_vShape = DataWall.wallShape.straight;
             }

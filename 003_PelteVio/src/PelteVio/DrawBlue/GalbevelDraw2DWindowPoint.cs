@@ -10,7 +10,7 @@ namespace PelteVio.DrawBlue
     /// Handle for one end of a window, dragged along the wall the window belongs to. Left and right
     /// limits are taken on pointer down.
     /// </summary>
-    public class GalbevelDraw2DWindowPoint : GalbevelDraw2DBasePoint, IPointerDownHandler,
+    public class MiaoDraw2DWindowPoint : GalbevelDraw2DBasePoint, IPointerDownHandler,
         IBeginDragHandler, IEndDragHandler, IDragHandler
     {
         [SerializeField]
@@ -118,7 +118,7 @@ namespace PelteVio.DrawBlue
             // Window length is measured from the other end and clamped to 0.1–10 for every known
             // type. Other types are logged and left unclamped.
             float dis = (other - pos).magnitude;
-            if (m_pWindow.GetWindowType() == DataWindow.WindowType.simpleWindow)
+            if (m_pWindow.GetWindowType() == DataWindow.WindowType.general)
             {
                 dis = Mathf.Clamp(dis, 0.1f, 10f);
             }
@@ -134,7 +134,7 @@ namespace PelteVio.DrawBlue
             {
                 Debug.LogError("error: " + m_pWindow.GetWindowType());
             }
-            m_vPostion = GalbevelMathVector.GetToVector(other, pos, dis);
+            m_vPostion = MiaoMathVector.GetToVector(other, pos, dis);
             // The window follows its points only after this point has moved, and the size label is
             // refreshed after that.
             m_pWindow.SetPostionWithPoint();

@@ -93,7 +93,7 @@ namespace PelteVio.DrawBlue
                     GameObject objRes = Resources.Load("Prefabs/Tool/Panel_ToolsRotate", typeof(GameObject)) as GameObject;
                     objRes = Instantiate(objRes);
 
-                    objRes.transform.SetParent(GalbevelDraw2DRoomPlane.instance.transform);
+                    objRes.transform.SetParent(MiaoDraw2DRoomPlane.instance.transform);
                     // The frame is built in millimetre UI units, so it is scaled by 1/1000 to fit
                     // world units.
                     objRes.transform.localScale = Vector3.one / 1000;
@@ -140,6 +140,14 @@ namespace PelteVio.DrawBlue
         {
             Debug.Log("===================Hide Rotate Element!");
             Hide();
+        }
+
+        /// <summary>Frames a rectangular pillar: its position, length x width and rotation (the overload
+        /// its editors call; missing from the tree).</summary>
+        public void Init(GalbevelDraw2DStructural structural)
+        {
+            DataStructural data = structural.GetData();
+            Init(data.GetPostion(), data.GetRectSize(), data.m_fRotate);
         }
 
         public void Init(Vector2 pos, Vector2 size, float angle)

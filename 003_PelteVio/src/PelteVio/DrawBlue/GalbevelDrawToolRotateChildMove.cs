@@ -1,4 +1,3 @@
-using ElasticDemo;
 using UnityEngine;
 using UnityEngine.EventSystems;
 

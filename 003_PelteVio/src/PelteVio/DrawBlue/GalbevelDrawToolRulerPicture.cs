@@ -8,7 +8,7 @@ namespace PelteVio.DrawBlue
 {
 	/// <summary>
 	/// Full-screen underlay for a reference picture loaded from disk; alpha is kept in sync with
-	/// GalbevelDraw2DConfig.CopyPictureAlpha.
+	/// MiaoDraw2DConfig.CopyPictureAlpha.
 	/// </summary>
 	public class GalbevelDrawToolRulerPicture : MonoBehaviour
 	{
@@ -117,10 +117,10 @@ namespace PelteVio.DrawBlue
  			m_pRectTransfrom.localScale = Vector3.one;
             GalbevelDraw2DManage.modeRuler = ModeReuler.copyok;
 
-		    Debug.Log("GalbevelDraw2dconfig.alpha :" + GalbevelDraw2DConfig.CopyPictureAlpha);
+		    Debug.Log("GalbevelDraw2dconfig.alpha :" + MiaoDraw2DConfig.CopyPictureAlpha);
 		    // Reapplies the last saved alpha so a new picture keeps the transparency the user
 		    // chose.
-		    SetAlpha(GalbevelDraw2DConfig.CopyPictureAlpha);
+		    SetAlpha(MiaoDraw2DConfig.CopyPictureAlpha);
 		    LoadAlphaSettingUI();
 
 			AdaptCamerView ();
@@ -146,7 +146,7 @@ namespace PelteVio.DrawBlue
 		public void SetAlpha(float a)
 		{
 			m_pRawImage.color = new Color (1, 1, 1, a);
-		    GalbevelDraw2DConfig.CopyPictureAlpha = a;
+		    MiaoDraw2DConfig.CopyPictureAlpha = a;
 		}
 
 		public float GetAlpha()

@@ -72,7 +72,7 @@ namespace PelteVio.DrawBlue
             objRes = Instantiate(objRes);
             objRes.name = "ShowSize";
             // Parented to the room plane, so its positions are in that plane's space.
-            objRes.transform.SetParent(GalbevelDraw2DRoomPlane.instance.transform);
+            objRes.transform.SetParent(MiaoDraw2DRoomPlane.instance.transform);
             objRes.transform.localScale = Vector3.one;
 
             GalbevelDrawToolShowSize script = objRes.GetComponent<GalbevelDrawToolShowSize>();

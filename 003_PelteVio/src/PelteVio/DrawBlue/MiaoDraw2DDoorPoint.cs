@@ -1,18 +1,16 @@
 using UnityEngine;
-using SimpleJSON;
 using UnityEngine.UI;
 using System.Collections.Generic;
 using PelteVio.Math;
 using UnityEngine.EventSystems;
 using Point3d = RaltaRel.Common.Point3d;
-using Miao.MiaoMathVector;
 
 namespace PelteVio.DrawBlue
 {
     /// <summary>
     /// 门端点
     /// </summary>
-    public class MiaoDraw2DDoorPoint : MiaoDraw2DBasePoint, IPointerDownHandler, IBeginDragHandler, IEndDragHandler, IDragHandler
+    public class GalbevelDraw2DDoorPoint : GalbevelDraw2DBasePoint, IPointerDownHandler, IBeginDragHandler, IEndDragHandler, IDragHandler
     {
         [SerializeField]
         private Image m_pImage;
@@ -20,7 +18,7 @@ namespace PelteVio.DrawBlue
         private RectTransform m_pRectTransfrom;
 
         [SerializeField]
-        private MiaoDraw2DDoor m_pDoor;
+        private GalbevelDraw2DDoor m_pDoor;
 
         /// <summary>
         /// Reads and writes go through ExPrecision3 on both sides, so stored and reported positions
@@ -79,7 +77,7 @@ namespace PelteVio.DrawBlue
         /// </summary>
         bool GetPoint()
         {
-            MiaoDraw2DWall belongWall = m_pDoor.GetBelongWall();
+            GalbevelDraw2DWall belongWall = m_pDoor.GetBelongWall();
             if(!belongWall)
             {
                 Debug.LogError("error: 获取墙体对象失败");
@@ -87,7 +85,7 @@ namespace PelteVio.DrawBlue
             }
             other = m_pDoor.GetOtherPoint(this).GetPostion();
 
-            List<MiaoDraw2DBasePoint> pointList = belongWall.GetListPoint();
+            List<GalbevelDraw2DBasePoint> pointList = belongWall.GetListPoint();
             // The handle must have a neighbour on each side in the wall's point list; at either
             // end, or when absent (index -1), there are no limits and the drag is refused.
             int index = pointList.FindIndex((p) => p == this);
@@ -121,7 +119,7 @@ namespace PelteVio.DrawBlue
             float length = (other - pos).magnitude;
             
             //单门、上下窗
-            if (m_pDoor.GetDoorType()== DataDoor.DoorType.door)
+            if (m_pDoor.GetDoorType()== DataDoor.DoorType.onerotate)
             {
                 length = Mathf.Clamp(length, 0.1f, 10f);
             }
@@ -154,7 +152,7 @@ namespace PelteVio.DrawBlue
 
         public void OnPointerDown(PointerEventData eventData)
         {
-            MiaoDraw2DDoor.current = m_pDoor;
+            GalbevelDraw2DDoor.current = m_pDoor;
             // Neighbour limits are read once per press and reused for the whole drag.
             m_bGetPoint = GetPoint();
         }
@@ -165,7 +163,7 @@ namespace PelteVio.DrawBlue
             m_pDoor.EnableFrameWorkEvent(false);
             //判断是否在左右端点之间覆盖位置,覆盖外，退回上一位置
             SetPostion(eventData.ExSceenToCanvas());
-            MiaoDrawEditorExtension.HideEditorMenu();
+            GalbevelDrawEditorExtension.HideEditorMenu();
             _PosX.text = transform.position.x.ToString("F2");
 
         }

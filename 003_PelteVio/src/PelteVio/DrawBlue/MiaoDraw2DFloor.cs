@@ -1,7 +1,5 @@
-using Miao.MiaoMathVector;
 using RaltaRel.Common;
 using RaltaRel.Geometry;
-using SimpleJSON;
 using System.Collections.Generic;
 using UnityEngine;
 

@@ -8,11 +8,11 @@ namespace PelteVio.DrawBlue
     /// Input plane for placing a door: a left press creates the door, it follows the mouse each
     /// frame while dragging, and release fixes it and returns to editor mode.
     /// </summary>
-    public class MiaoDraw2DPlane_Door : FrameWorkBoxUpdateBase, IPointerUpHandler, IPointerDownHandler
+    public class GalbevelDraw2DPlane_Door : FrameWorkBoxUpdateBase, IPointerUpHandler, IPointerDownHandler
     {
 
-        public static MiaoDraw2DPlane_Door s_instance;
-        public static MiaoDraw2DPlane_Door instance
+        public static GalbevelDraw2DPlane_Door s_instance;
+        public static GalbevelDraw2DPlane_Door instance
         {
             get
             {
@@ -35,23 +35,23 @@ namespace PelteVio.DrawBlue
         {
             // With no door being placed there is nothing to follow, so the plane hands control
             // back to editor mode.
-            if (MiaoDraw2DDoor.current == null)
+            if (GalbevelDraw2DDoor.current == null)
             {
-                MiaoDraw2DManage.SetModeSum(ModeSum.editor);
+                GalbevelDraw2DManage.SetModeSum(ModeSum.editor);
                 return;
             }
             // The first frame after creation moves start to draping, so later frames take the else
             // branch and only reposition.
-            if (MiaoDraw2DManage.modeAddDrawDoorWin == ModeAddDoorWin.start)
+            if (GalbevelDraw2DManage.modeAddDrawDoorWin == ModeAddDoorWin.start)
             {
-                MiaoDraw2DManage.modeAddDrawDoorWin = ModeAddDoorWin.draping;
+                GalbevelDraw2DManage.modeAddDrawDoorWin = ModeAddDoorWin.draping;
                 // The second argument is false while following the mouse and true only on release,
                 // when the final position is set.
-                MiaoDraw2DDoor.current.SetPostion(Input.mousePosition.SceenToCanvas(), false);
+                GalbevelDraw2DDoor.current.SetPostion(Input.mousePosition.SceenToCanvas(), false);
             }
-            else if (MiaoDraw2DManage.modeAddDrawDoorWin == ModeAddDoorWin.draping)
+            else if (GalbevelDraw2DManage.modeAddDrawDoorWin == ModeAddDoorWin.draping)
             {
-                MiaoDraw2DDoor.current.SetPostion(Input.mousePosition.SceenToCanvas(), false);
+                GalbevelDraw2DDoor.current.SetPostion(Input.mousePosition.SceenToCanvas(), false);
             }
         }
 
@@ -59,28 +59,28 @@ namespace PelteVio.DrawBlue
         {
             if (eventData.pointerId == PointerInputModule.kMouseLeftId)
             {
-                if (MiaoDraw2DManage.modeAddDrawDoorWin == ModeAddDoorWin.no)
+                if (GalbevelDraw2DManage.modeAddDrawDoorWin == ModeAddDoorWin.no)
                 {
-                    MiaoDraw2DManage.modeAddDrawDoorWin = ModeAddDoorWin.start;
-                    MiaoDraw2DDoor.Create();
+                    GalbevelDraw2DManage.modeAddDrawDoorWin = ModeAddDoorWin.start;
+                    GalbevelDraw2DDoor.Create();
                 }
             }
             // This check runs for any button, so a press after the door was placed leaves the door
             // plane.
-            if (MiaoDraw2DManage.modeAddDrawDoorWin == ModeAddDoorWin.editor)
+            if (GalbevelDraw2DManage.modeAddDrawDoorWin == ModeAddDoorWin.editor)
             {
-                MiaoDraw2DManage.SetModeSum(ModeSum.editor);
+                GalbevelDraw2DManage.SetModeSum(ModeSum.editor);
             }
         }
         public void OnPointerUp(PointerEventData eventData)
         {
             // Release only acts while draping, so a release without a prior create in this plane
             // does nothing.
-            if (MiaoDraw2DManage.modeAddDrawDoorWin == ModeAddDoorWin.draping)
+            if (GalbevelDraw2DManage.modeAddDrawDoorWin == ModeAddDoorWin.draping)
             {
-                MiaoDraw2DManage.modeAddDrawDoorWin = ModeAddDoorWin.editor;
-                MiaoDraw2DDoor.current.SetPostion(eventData.ExSceenToCanvas(), true);
-                MiaoDraw2DManage.SetModeSum(ModeSum.editor);
+                GalbevelDraw2DManage.modeAddDrawDoorWin = ModeAddDoorWin.editor;
+                GalbevelDraw2DDoor.current.SetPostion(eventData.ExSceenToCanvas(), true);
+                GalbevelDraw2DManage.SetModeSum(ModeSum.editor);
             }
         }
     }

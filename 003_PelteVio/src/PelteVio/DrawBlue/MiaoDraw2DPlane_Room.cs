@@ -32,27 +32,27 @@ namespace PelteVio.DrawBlue
         {
             s_instance = this;
         }
-        private MiaoDraw2DWallPoint m_pLTPoint;
-        private MiaoDraw2DWallPoint m_pLBPoint;
-        private MiaoDraw2DWallPoint m_pRTPoint;
-        private MiaoDraw2DWallPoint m_pRBPoint;
-        private MiaoDraw2DWall m_pDrawLine;
-        private MiaoDraw2DWall m_pDrawLineT;
-        private MiaoDraw2DWall m_pDrawLineR;
-        private MiaoDraw2DWall m_pDrawLineB;
-        private MiaoDraw2DWall m_pDrawLineL;
+        private GalbevelDraw2DWallPoint m_pLTPoint;
+        private GalbevelDraw2DWallPoint m_pLBPoint;
+        private GalbevelDraw2DWallPoint m_pRTPoint;
+        private GalbevelDraw2DWallPoint m_pRBPoint;
+        private GalbevelDraw2DWall m_pDrawLine;
+        private GalbevelDraw2DWall m_pDrawLineT;
+        private GalbevelDraw2DWall m_pDrawLineR;
+        private GalbevelDraw2DWall m_pDrawLineB;
+        private GalbevelDraw2DWall m_pDrawLineL;
 
 
         public override void ManagedUpdate()
         {
             // drawstart lasts one frame, then drawing keeps the dragged corner under the mouse
             // every frame.
-            if (MiaoDraw2DManage.modeDrawRoom == ModeDrawRoom.drawstart)
+            if (GalbevelDraw2DManage.modeDrawRoom == ModeDrawRoom.drawstart)
             {
-                MiaoDraw2DManage.modeDrawRoom = ModeDrawRoom.drawing;
+                GalbevelDraw2DManage.modeDrawRoom = ModeDrawRoom.drawing;
                 Drawing();
             }
-            else if (MiaoDraw2DManage.modeDrawRoom == ModeDrawRoom.drawing)
+            else if (GalbevelDraw2DManage.modeDrawRoom == ModeDrawRoom.drawing)
             {
                 Drawing();
             }
@@ -72,19 +72,19 @@ namespace PelteVio.DrawBlue
             if (eventData.pointerId == PointerInputModule.kMouseLeftId)
             {
                 // A new room may begin from idle or right after the previous room was finished.
-                if (MiaoDraw2DManage.modeDrawRoom == ModeDrawRoom.no || MiaoDraw2DManage.modeDrawRoom == ModeDrawRoom.drawend)
+                if (GalbevelDraw2DManage.modeDrawRoom == ModeDrawRoom.no || GalbevelDraw2DManage.modeDrawRoom == ModeDrawRoom.drawend)
                 {
-                    MiaoDraw2DManage.modeDrawRoom = ModeDrawRoom.drawstart;
+                    GalbevelDraw2DManage.modeDrawRoom = ModeDrawRoom.drawstart;
                     var pos = eventData.ExSceenToCanvas();
                     // 1创建出四个角落添加出四条边将点和边关联组合
-                    m_pLTPoint = MiaoDraw2DWallPoint.Create();
-                    m_pLBPoint = MiaoDraw2DWallPoint.Create();
-                    m_pRTPoint = MiaoDraw2DWallPoint.Create();
-                    m_pRBPoint = MiaoDraw2DWallPoint.Create();
-                    m_pDrawLineT = MiaoDraw2DWall.Create();
-                    m_pDrawLineL = MiaoDraw2DWall.Create();
-                    m_pDrawLineR = MiaoDraw2DWall.Create();
-                    m_pDrawLineB = MiaoDraw2DWall.Create();
+                    m_pLTPoint = GalbevelDraw2DWallPoint.Create();
+                    m_pLBPoint = GalbevelDraw2DWallPoint.Create();
+                    m_pRTPoint = GalbevelDraw2DWallPoint.Create();
+                    m_pRBPoint = GalbevelDraw2DWallPoint.Create();
+                    m_pDrawLineT = GalbevelDraw2DWall.Create();
+                    m_pDrawLineL = GalbevelDraw2DWall.Create();
+                    m_pDrawLineR = GalbevelDraw2DWall.Create();
+                    m_pDrawLineB = GalbevelDraw2DWall.Create();
 
                     // Each wall is linked to the two corners it joins, so moving the dragged
                     // corner also moves the two walls that meet it.
@@ -121,7 +121,7 @@ namespace PelteVio.DrawBlue
                     // zero-size rectangle until the mouse moves.
                     m_pRBPoint.SetPostion(pos, false);
                 }
-                else if (MiaoDraw2DManage.modeDrawRoom == ModeDrawRoom.drawing)
+                else if (GalbevelDraw2DManage.modeDrawRoom == ModeDrawRoom.drawing)
                 {
                     // A second click on the same spot as the first gives an empty room, so the
                     // four walls are deleted instead of kept.
@@ -159,11 +159,11 @@ namespace PelteVio.DrawBlue
 
                         // Corners and walls are checked against the existing plan only after they
                         // are marked finished.
-                        MiaoDraw2DWall_Point.CheckWallPoint(new List<MiaoDraw2DWallPoint>() { m_pLTPoint, m_pLBPoint, m_pRBPoint, m_pRTPoint });
-                        MiaoDraw2DWall_Point.CheckWallSegment(new List<MiaoDraw2DWall>() { m_pDrawLineB, m_pDrawLineL, m_pDrawLineR, m_pDrawLineT });
+                        MiaoDraw2DWall_Point.CheckWallPoint(new List<GalbevelDraw2DWallPoint>() { m_pLTPoint, m_pLBPoint, m_pRBPoint, m_pRTPoint });
+                        MiaoDraw2DWall_Point.CheckWallSegment(new List<GalbevelDraw2DWall>() { m_pDrawLineB, m_pDrawLineL, m_pDrawLineR, m_pDrawLineT });
                     }
                     // The history is saved whether the room was kept or discarded.
-                    MiaoDraw2DManage.modeDrawRoom = ModeDrawRoom.drawend;
+                    GalbevelDraw2DManage.modeDrawRoom = ModeDrawRoom.drawend;
                     HistoryManager.Instance.SaveCurrent();                    
                 }
             }
@@ -171,17 +171,17 @@ namespace PelteVio.DrawBlue
             // mode.
             if (eventData.pointerId == PointerInputModule.kMouseRightId)
             {
-                if (MiaoDraw2DManage.modeDrawRoom == ModeDrawRoom.drawing)
+                if (GalbevelDraw2DManage.modeDrawRoom == ModeDrawRoom.drawing)
                 {
-                    MiaoDraw2DManage.modeDrawRoom = ModeDrawRoom.no;
+                    GalbevelDraw2DManage.modeDrawRoom = ModeDrawRoom.no;
                     m_pDrawLineT.Delete();
                     m_pDrawLineL.Delete();
                     m_pDrawLineB.Delete();
                     m_pDrawLineR.Delete();
                 }
-                else if (MiaoDraw2DManage.modeDrawRoom == ModeDrawRoom.no || MiaoDraw2DManage.modeDrawRoom == ModeDrawRoom.drawend)
+                else if (GalbevelDraw2DManage.modeDrawRoom == ModeDrawRoom.no || GalbevelDraw2DManage.modeDrawRoom == ModeDrawRoom.drawend)
                 {
-                    MiaoDraw2DManage.SetModeSum(ModeSum.editor);
+                    GalbevelDraw2DManage.SetModeSum(ModeSum.editor);
                 }
             }
         }

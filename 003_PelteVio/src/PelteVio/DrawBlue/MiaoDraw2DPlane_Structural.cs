@@ -8,11 +8,11 @@ namespace PelteVio.DrawBlue
     /// Input plane for placing a pillar: a left press creates it, it follows the mouse, and a left
     /// release fixes it and saves history.
     /// </summary>
-    public  class MiaoDraw2DPlane_Structural : FrameWorkBoxUpdateBase, IPointerUpHandler, IPointerDownHandler
+    public  class GalbevelDraw2DPlane_Structural : FrameWorkBoxUpdateBase, IPointerUpHandler, IPointerDownHandler
     {
 
-        public static MiaoDraw2DPlane_Structural s_instance;
-        public static MiaoDraw2DPlane_Structural instance
+        public static GalbevelDraw2DPlane_Structural s_instance;
+        public static GalbevelDraw2DPlane_Structural instance
         {
             get
             {
@@ -34,14 +34,14 @@ namespace PelteVio.DrawBlue
         public override void ManagedUpdate()
         {
             // start lasts one frame before draping, matching the door and window planes.
-            if (MiaoDraw2DManage.modeAddPillars == ModeAddPillars.start)
+            if (GalbevelDraw2DManage.modeAddPillars == ModeAddPillars.start)
             {
-                MiaoDraw2DManage.modeAddPillars = ModeAddPillars.draping;
-                MiaoDraw2DStructural.current.SetPostion(Input.mousePosition.SceenToCanvas());
+                GalbevelDraw2DManage.modeAddPillars = ModeAddPillars.draping;
+                GalbevelDraw2DStructural.current.SetPostion(Input.mousePosition.SceenToCanvas());
             }
-            else if (MiaoDraw2DManage.modeAddPillars == ModeAddPillars.draping)
+            else if (GalbevelDraw2DManage.modeAddPillars == ModeAddPillars.draping)
             {
-                MiaoDraw2DStructural.current.SetPostion(Input.mousePosition.SceenToCanvas());
+                GalbevelDraw2DStructural.current.SetPostion(Input.mousePosition.SceenToCanvas());
             }
         }
 
@@ -49,16 +49,16 @@ namespace PelteVio.DrawBlue
         {
             if (eventData.pointerId == PointerInputModule.kMouseLeftId)
             {
-                if (MiaoDraw2DManage.modeAddPillars == ModeAddPillars.no)
+                if (GalbevelDraw2DManage.modeAddPillars == ModeAddPillars.no)
                 {
-                    MiaoDraw2DManage.modeAddPillars = ModeAddPillars.start;
-                    MiaoDraw2DStructural.Create();
+                    GalbevelDraw2DManage.modeAddPillars = ModeAddPillars.start;
+                    GalbevelDraw2DStructural.Create();
                 }
                 // Not an else: a press right after creation has already left the no state, so this
                 // fires only once the pillar has been placed.
-                if (MiaoDraw2DManage.modeAddPillars == ModeAddPillars.editor)
+                if (GalbevelDraw2DManage.modeAddPillars == ModeAddPillars.editor)
                 {
-                    MiaoDraw2DManage.SetModeSum(ModeSum.editor);
+                    GalbevelDraw2DManage.SetModeSum(ModeSum.editor);
                 }
             }
         }
@@ -68,10 +68,10 @@ namespace PelteVio.DrawBlue
             {
                 // Only a left release ends placement, unlike the door and window planes, which
                 // react to any button.
-                if (MiaoDraw2DManage.modeAddPillars == ModeAddPillars.draping)
+                if (GalbevelDraw2DManage.modeAddPillars == ModeAddPillars.draping)
                 {
-                    MiaoDraw2DManage.modeAddPillars = ModeAddPillars.editor;
-                    MiaoDraw2DStructural.current.SetPostion(eventData.ExSceenToCanvas());
+                    GalbevelDraw2DManage.modeAddPillars = ModeAddPillars.editor;
+                    GalbevelDraw2DStructural.current.SetPostion(eventData.ExSceenToCanvas());
                     HistoryManager.Instance.SaveCurrent();
                 }
             }

@@ -8,13 +8,13 @@ namespace PelteVio.DrawBlue
     /// Input plane for the view: the mouse wheel zooms around the cursor and a left drag pans the
     /// camera.
     /// </summary>
-    public class MiaoDraw2DPlane_View : FrameWorkBoxUpdateBase, IPointerUpHandler, IPointerDownHandler, IBeginDragHandler, IEndDragHandler, IDragHandler
+    public class GalbevelDraw2DPlane_View : FrameWorkBoxUpdateBase, IPointerUpHandler, IPointerDownHandler, IBeginDragHandler, IEndDragHandler, IDragHandler
     {
 
         private bool m_bDown = true;
         // Use this for initialization
-        public static MiaoDraw2DPlane_View s_instance;
-        public static MiaoDraw2DPlane_View instance
+        public static GalbevelDraw2DPlane_View s_instance;
+        public static GalbevelDraw2DPlane_View instance
         {
             get
             {
@@ -107,22 +107,22 @@ namespace PelteVio.DrawBlue
                 else if (scroll < -0.1)
                     scroll = -0.1f;
                 scroll *= 2f;
-                var oldcamerasize = MiaoDraw2DCameraManage.instance.GetSize();
+                var oldcamerasize = GalbevelDraw2DCameraManage.instance.GetSize();
                 // A wheel scroll up gives a positive scroll value, which lowers the size and zooms
                 // in. For example, size 5 with scroll 0.1 becomes 4.8.
                 var camerasize = oldcamerasize - scroll;
                 // The size is held between 0.8 and 12.
                 camerasize = Mathf.Clamp(camerasize, 0.8f, 12f);
-                var camerapos = MiaoDraw2DCameraManage.instance.GetPostion();
+                var camerapos = GalbevelDraw2DCameraManage.instance.GetPostion();
                 var mousepos = Input.mousePosition.SceenToCanvas();
                 // The camera offset from the mouse point is scaled by the size ratio, keeping the
                 // point under the cursor fixed. For example, camera (10,0), mouse (0,0), size 5 to
                 // 4 moves the camera to (8,0).
                 camerapos = mousepos + (camerapos - mousepos).normalized * (camerapos - mousepos).magnitude * camerasize / oldcamerasize;
-                MiaoDraw2DCameraManage.instance.SetSize(camerasize);
+                GalbevelDraw2DCameraManage.instance.SetSize(camerasize);
                 PelteVio.SendEvent(ConstEventName.CameraViewAdapt, null);
                 //执行镜头的缩放情况下，尽量保证缩放后的像素点位置和缩放前像素点的位置曾线性关系
-                MiaoDraw2DCameraManage.instance.SetPostion(camerapos);
+                GalbevelDraw2DCameraManage.instance.SetPostion(camerapos);
             }
         }
 
@@ -134,8 +134,8 @@ namespace PelteVio.DrawBlue
             PelteVio.SendEvent("ClosePopUIForm",null);
             if (eventData.pointerId == PointerInputModule.kMouseLeftId)
             {
-                m_vCameraOriginalPos = MiaoDraw2DCameraManage.instance.GetPostion();
-                m_vBeforeEventDataPos = eventData.ExSceenToCanvas(MiaoDraw2DCameraManage.instance.assistCamera);
+                m_vCameraOriginalPos = GalbevelDraw2DCameraManage.instance.GetPostion();
+                m_vBeforeEventDataPos = eventData.ExSceenToCanvas(GalbevelDraw2DCameraManage.instance.assistCamera);
             }
         }
         public void OnBeginDrag(PointerEventData eventData)
@@ -143,11 +143,11 @@ namespace PelteVio.DrawBlue
             if (!m_bDown) { return; }
             if (eventData.pointerId == PointerInputModule.kMouseLeftId)
             {
-                m_vNowEventDataPos = eventData.ExSceenToCanvas(MiaoDraw2DCameraManage.instance.assistCamera);
+                m_vNowEventDataPos = eventData.ExSceenToCanvas(GalbevelDraw2DCameraManage.instance.assistCamera);
                 // The camera offset is always measured from the press-time camera and point rather
                 // than from the previous frame, so small errors do not build up during a drag.
                 Vector2 pos = m_vCameraOriginalPos - (m_vNowEventDataPos - m_vBeforeEventDataPos);
-                MiaoDraw2DCameraManage.instance.SetPostion(pos);
+                GalbevelDraw2DCameraManage.instance.SetPostion(pos);
             }
         }
         public void OnDrag(PointerEventData eventData)
@@ -155,9 +155,9 @@ namespace PelteVio.DrawBlue
             if (!m_bDown) { return; }
             if (eventData.pointerId == PointerInputModule.kMouseLeftId)
             {
-                m_vNowEventDataPos = eventData.ExSceenToCanvas(MiaoDraw2DCameraManage.instance.assistCamera);
+                m_vNowEventDataPos = eventData.ExSceenToCanvas(GalbevelDraw2DCameraManage.instance.assistCamera);
                 Vector2 pos = m_vCameraOriginalPos - (m_vNowEventDataPos - m_vBeforeEventDataPos);
-                MiaoDraw2DCameraManage.instance.SetPostion(pos);
+                GalbevelDraw2DCameraManage.instance.SetPostion(pos);
             }
         }
         public void OnEndDrag(PointerEventData eventData)
@@ -165,9 +165,9 @@ namespace PelteVio.DrawBlue
             if (!m_bDown) { return; }
             if (eventData.pointerId == PointerInputModule.kMouseLeftId)
             {
-                m_vNowEventDataPos = eventData.ExSceenToCanvas(MiaoDraw2DCameraManage.instance.assistCamera);
+                m_vNowEventDataPos = eventData.ExSceenToCanvas(GalbevelDraw2DCameraManage.instance.assistCamera);
                 Vector2 pos = m_vCameraOriginalPos - (m_vNowEventDataPos - m_vBeforeEventDataPos);
-                MiaoDraw2DCameraManage.instance.SetPostion(pos);
+                GalbevelDraw2DCameraManage.instance.SetPostion(pos);
             }
         }
         public void OnPointerUp(PointerEventData eventData)

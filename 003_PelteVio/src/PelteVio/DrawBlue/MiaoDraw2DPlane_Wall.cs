@@ -47,17 +47,17 @@ namespace PelteVio.DrawBlue
             s_instance = this;
         }
 
-        private MiaoDraw2DWallPoint m_pStartPoint;
-        private MiaoDraw2DWallPoint m_pEndPoint;
-        private MiaoDraw2DWall m_pDrawLine;
+        private GalbevelDraw2DWallPoint m_pStartPoint;
+        private GalbevelDraw2DWallPoint m_pEndPoint;
+        private GalbevelDraw2DWall m_pDrawLine;
         public override void ManagedUpdate()
         {
-            if (MiaoDraw2DManage.modeDrawWall == ModeDrawWall.drawstart)
+            if (GalbevelDraw2DManage.modeDrawWall == ModeDrawWall.drawstart)
             {
-                MiaoDraw2DManage.modeDrawWall = ModeDrawWall.drawing;
+                GalbevelDraw2DManage.modeDrawWall = ModeDrawWall.drawing;
                 Drawing();
             }
-            else if (MiaoDraw2DManage.modeDrawWall == ModeDrawWall.drawing)
+            else if (GalbevelDraw2DManage.modeDrawWall == ModeDrawWall.drawing)
             {
                 Drawing();
             }
@@ -76,13 +76,13 @@ namespace PelteVio.DrawBlue
         {
             if (eventData.pointerId == PointerInputModule.kMouseLeftId)
             {
-                if (MiaoDraw2DManage.modeDrawWall == ModeDrawWall.no || MiaoDraw2DManage.modeDrawWall == ModeDrawWall.drawend)
+                if (GalbevelDraw2DManage.modeDrawWall == ModeDrawWall.no || GalbevelDraw2DManage.modeDrawWall == ModeDrawWall.drawend)
                 {
-                    MiaoDraw2DManage.modeDrawWall = ModeDrawWall.drawstart;
+                    GalbevelDraw2DManage.modeDrawWall = ModeDrawWall.drawstart;
                     var pos = eventData.ExSceenToCanvas();
-                    m_pStartPoint = MiaoDraw2DWallPoint.Create();
-                    m_pEndPoint = MiaoDraw2DWallPoint.Create();
-                    m_pDrawLine = MiaoDraw2DWall.Create();
+                    m_pStartPoint = GalbevelDraw2DWallPoint.Create();
+                    m_pEndPoint = GalbevelDraw2DWallPoint.Create();
+                    m_pDrawLine = GalbevelDraw2DWall.Create();
                     m_pDrawLine.SetLinkWithPoint(m_pStartPoint, m_pEndPoint);
                     m_pDrawLine.SetStateDraw();
                     // 设置当前点的位置是否吸附
@@ -108,7 +108,7 @@ namespace PelteVio.DrawBlue
                     // zero length until the mouse moves.
                     m_pEndPoint.SetPostion(pos, false);
                 }
-                else if (MiaoDraw2DManage.modeDrawWall == ModeDrawWall.drawing)
+                else if (GalbevelDraw2DManage.modeDrawWall == ModeDrawWall.drawing)
                 {
                     var pos = eventData.ExSceenToCanvas();
 
@@ -133,7 +133,7 @@ namespace PelteVio.DrawBlue
                     m_pDrawLine.SetStateDrawOk();
                     MiaoDraw2DWall_Point.CheckWallSegment(m_pDrawLine);
 
-                    MiaoDraw2DManage.modeDrawWall = ModeDrawWall.drawend;
+                    GalbevelDraw2DManage.modeDrawWall = ModeDrawWall.drawend;
 
                     // 保存当前墙体
                     HistoryManager.Instance.SaveCurrent();
@@ -141,8 +141,8 @@ namespace PelteVio.DrawBlue
                     // The finished end point becomes the next start point, so consecutive walls
                     // share a point instead of each having its own.
                     m_pStartPoint = m_pEndPoint;
-                    m_pEndPoint = MiaoDraw2DWallPoint.Create();
-                    m_pDrawLine = MiaoDraw2DWall.Create();
+                    m_pEndPoint = GalbevelDraw2DWallPoint.Create();
+                    m_pDrawLine = GalbevelDraw2DWall.Create();
                     m_pDrawLine.SetStateDraw();
                     m_pDrawLine.SetLinkWithPoint(m_pStartPoint, m_pEndPoint);
 
@@ -159,7 +159,7 @@ namespace PelteVio.DrawBlue
                     }
 
                     // Setting drawstart again resumes the per-frame dragging for the new segment.
-                    MiaoDraw2DManage.modeDrawWall = ModeDrawWall.drawstart;
+                    GalbevelDraw2DManage.modeDrawWall = ModeDrawWall.drawstart;
                     Debug.Log("Draw Line End!!");
                 }
             }
@@ -167,16 +167,16 @@ namespace PelteVio.DrawBlue
             {
                 // A right press while drawing cancels the segment that is not yet finished; walls
                 // already finished stay.
-                if (MiaoDraw2DManage.modeDrawWall == ModeDrawWall.drawing)
+                if (GalbevelDraw2DManage.modeDrawWall == ModeDrawWall.drawing)
                 {
-                    MiaoDraw2DManage.modeDrawWall = ModeDrawWall.no;
+                    GalbevelDraw2DManage.modeDrawWall = ModeDrawWall.no;
                     m_pDrawLine.Delete();
                     // Walls are refreshed after the in-progress segment is deleted.
-                    MiaoDraw2DManage.RefWall();
+                    GalbevelDraw2DManage.RefWall();
                 }
-                else if (MiaoDraw2DManage.modeDrawWall == ModeDrawWall.no)
+                else if (GalbevelDraw2DManage.modeDrawWall == ModeDrawWall.no)
                 {
-                    MiaoDraw2DManage.SetModeSum(ModeSum.editor);
+                    GalbevelDraw2DManage.SetModeSum(ModeSum.editor);
                 }
             }
         }

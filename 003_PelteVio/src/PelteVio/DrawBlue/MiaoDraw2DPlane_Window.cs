@@ -7,12 +7,12 @@ namespace PelteVio.DrawBlue
     /// <summary>
     /// Input plane for placing a window, using the same door and window mode as the door plane.
     /// </summary>
-    public class MiaoDraw2DPlane_Window : FrameWorkBoxUpdateBase, IPointerUpHandler, IPointerDownHandler
+    public class GalbevelDraw2DPlane_Window : FrameWorkBoxUpdateBase, IPointerUpHandler, IPointerDownHandler
     {
 
         // Use this for initialization
-        public static MiaoDraw2DPlane_Window s_instance;
-        public static MiaoDraw2DPlane_Window instance
+        public static GalbevelDraw2DPlane_Window s_instance;
+        public static GalbevelDraw2DPlane_Window instance
         {
             get
             {
@@ -33,17 +33,17 @@ namespace PelteVio.DrawBlue
 
         public override void ManagedUpdate()
         {
-            if (MiaoDraw2DManage.modeAddDrawDoorWin == ModeAddDoorWin.start)
+            if (GalbevelDraw2DManage.modeAddDrawDoorWin == ModeAddDoorWin.start)
             {
-                MiaoDraw2DManage.modeAddDrawDoorWin = ModeAddDoorWin.draping;
+                GalbevelDraw2DManage.modeAddDrawDoorWin = ModeAddDoorWin.draping;
                 // Points are grouped once on the first frame, before the window starts following
                 // the mouse.
-                MiaoDraw2DWindow.current.GroupPoint();
-                MiaoDraw2DWindow.current.SetPostion(Input.mousePosition.SceenToCanvas(), false);
+                GalbevelDraw2DWindow.current.GroupPoint();
+                GalbevelDraw2DWindow.current.SetPostion(Input.mousePosition.SceenToCanvas(), false);
             }
-            else if (MiaoDraw2DManage.modeAddDrawDoorWin == ModeAddDoorWin.draping)
+            else if (GalbevelDraw2DManage.modeAddDrawDoorWin == ModeAddDoorWin.draping)
             {
-                MiaoDraw2DWindow.current.SetPostion(Input.mousePosition.SceenToCanvas(), false);
+                GalbevelDraw2DWindow.current.SetPostion(Input.mousePosition.SceenToCanvas(), false);
             }
         }
 
@@ -51,25 +51,25 @@ namespace PelteVio.DrawBlue
         {
             if (eventData.pointerId == PointerInputModule.kMouseLeftId)
             {
-                if (MiaoDraw2DManage.modeAddDrawDoorWin == ModeAddDoorWin.no)
+                if (GalbevelDraw2DManage.modeAddDrawDoorWin == ModeAddDoorWin.no)
                 {
-                    MiaoDraw2DManage.modeAddDrawDoorWin = ModeAddDoorWin.start;
-                    MiaoDraw2DWindow.Create();
+                    GalbevelDraw2DManage.modeAddDrawDoorWin = ModeAddDoorWin.start;
+                    GalbevelDraw2DWindow.Create();
                 }
-                else if (MiaoDraw2DManage.modeAddDrawDoorWin == ModeAddDoorWin.editor)
+                else if (GalbevelDraw2DManage.modeAddDrawDoorWin == ModeAddDoorWin.editor)
                 {
-                    MiaoDraw2DManage.SetModeSum(ModeSum.editor);
+                    GalbevelDraw2DManage.SetModeSum(ModeSum.editor);
                 }
             }
         }
         public void OnPointerUp(PointerEventData eventData)
         {
-            if (MiaoDraw2DManage.modeAddDrawDoorWin == ModeAddDoorWin.draping)
+            if (GalbevelDraw2DManage.modeAddDrawDoorWin == ModeAddDoorWin.draping)
             {
-                MiaoDraw2DManage.modeAddDrawDoorWin = ModeAddDoorWin.editor;
+                GalbevelDraw2DManage.modeAddDrawDoorWin = ModeAddDoorWin.editor;
                 // Release sets the final position but leaves the overall mode unchanged, unlike
                 // the door plane.
-                MiaoDraw2DWindow.current.SetPostion(eventData.ExSceenToCanvas(),true);
+                GalbevelDraw2DWindow.current.SetPostion(eventData.ExSceenToCanvas(),true);
             }
         }
     }

@@ -2,10 +2,8 @@ using UnityEngine;
 using PelteVio.DrawBlue.Room.Info;
 using System.Collections.Generic;
 using PelteVio.Math;
-using PelteVio.DrawBlue.Data;
 using System.Linq;
 using PelteVio;
-using PelteVio.MiaoUnity.EditorExtension;
 
 namespace PelteVio.DrawBlue
 {
@@ -72,7 +70,7 @@ namespace PelteVio.DrawBlue
                 return null;
             }
             List<Vector2> szPoly = new List<Vector2>();
-            MiaoDraw2DWallPoint minPoint = this.m_szWall[0].m_pStartPoint;
+            GalbevelDraw2DWallPoint minPoint = this.m_szWall[0].m_pStartPoint;
             if ( minPoint == null )
             {
                 Debug.LogError( "error: 墙体数据错误" );
@@ -123,15 +121,15 @@ namespace PelteVio.DrawBlue
         /// Returns one corner per wall in ring order; the loop stops one short because the last
         /// wall leads back to the first corner already added.
         /// </summary>
-        public List<MiaoDraw2DWallPoint> GetListPoint()
+        public List<GalbevelDraw2DWallPoint> GetListPoint()
         {
             if ( this.m_szWall == null || this.m_szWall.Count == 0 )
             {
                 Debug.LogError( "error: 房间数据错误" );
                 return null;
             }
-            List<MiaoDraw2DWallPoint> szPolyPoint = new List<MiaoDraw2DWallPoint>();
-            MiaoDraw2DWallPoint minPoint = this.m_szWall[0].m_pStartPoint;
+            List<GalbevelDraw2DWallPoint> szPolyPoint = new List<GalbevelDraw2DWallPoint>();
+            GalbevelDraw2DWallPoint minPoint = this.m_szWall[0].m_pStartPoint;
             if ( minPoint == null )
             {
                 Debug.LogError( "error: 墙体数据错误" );
@@ -174,7 +172,7 @@ namespace PelteVio.DrawBlue
         /// Returns false on a duplicate; room tracing treats a repeated wall as a walk that went
         /// round a loop it had already covered.
         /// </summary>
-        public bool AddWall(MiaoDraw2DWall wall)
+        public bool AddWall(GalbevelDraw2DWall wall)
         {
             if (m_szWall.Contains(wall))
                 return false;
@@ -182,7 +180,7 @@ namespace PelteVio.DrawBlue
             return true;
         }
 
-        public void RemoveWall(MiaoDraw2DWall wall)
+        public void RemoveWall(GalbevelDraw2DWall wall)
         {
             m_szWall.Remove(wall);
         }
@@ -190,7 +188,7 @@ namespace PelteVio.DrawBlue
         public string m_sName;
         public DataFloor m_vFloorData;
         public MiaoDraw2DFloor m_pFloor = null;
-        public List<MiaoDraw2DWall> m_szWall = new List<MiaoDraw2DWall>();
+        public List<GalbevelDraw2DWall> m_szWall = new List<GalbevelDraw2DWall>();
         public MiaoDraw2DRoomInfo m_pRoomInfo = null;
     }
 
@@ -245,7 +243,7 @@ namespace PelteVio.DrawBlue
             // builds, and it becomes the current room.
             current = roomData.m_pFloor.gameObject.GetComponent<MiaoDraw2DRoom>();
             current.SetRoomData( roomData );
-            MiaoDraw2DManage.Add( current );
+            GalbevelDraw2DManage.Add( current );
             // The label is created last because it reads the room data and area through this
             // component, which must already be linked.
             roomData.m_pRoomInfo = MiaoDraw2DRoomInfo.Create( roomData.GetListPointPostion(),current );
@@ -341,7 +339,7 @@ namespace PelteVio.DrawBlue
         /// </summary>
         public void Delete()
         {
-            MiaoDraw2DManage.Remove( this );
+            GalbevelDraw2DManage.Remove( this );
             this.m_vRoomData.m_pRoomInfo.Delete();
             this.m_vRoomData.m_pRoomInfo = null;
             Destroy( this.gameObject );
@@ -358,8 +356,8 @@ namespace PelteVio.DrawBlue
     /// </summary>
     public static class MiaoDraw2DRoomCreate
     {
-        public static List<MiaoDraw2DWallPoint> s_szWallPoint = new List<MiaoDraw2DWallPoint>();
-        public static List<MiaoDraw2DWall> s_szWall = new List<MiaoDraw2DWall>();
+        public static List<GalbevelDraw2DWallPoint> s_szWallPoint = new List<GalbevelDraw2DWallPoint>();
+        public static List<GalbevelDraw2DWall> s_szWall = new List<GalbevelDraw2DWall>();
 
         /// <summary>
         /// 自动生成房间面板
@@ -370,10 +368,10 @@ namespace PelteVio.DrawBlue
             List<MiaoDraw2DRoomData> szRoomData = new List<MiaoDraw2DRoomData>();
 
             s_szWall.Clear();
-            s_szWall.AddRange( MiaoDraw2DManage.s_szMiaoDraw2DWall );
+            s_szWall.AddRange( GalbevelDraw2DManage.s_szGalbevelDraw2DWall );
 
             s_szWallPoint.Clear();
-            s_szWallPoint.AddRange( MiaoDraw2DManage.s_szMiaoDraw2DWallPoint );
+            s_szWallPoint.AddRange( GalbevelDraw2DManage.s_szGalbevelDraw2DWallPoint );
 
             MiaoDraw2DRoomData room = null;
 
@@ -382,8 +380,8 @@ namespace PelteVio.DrawBlue
             // closed room.
             ClearWall();
 
-            MiaoDraw2DWallPoint minPoint, nowPoint;
-            MiaoDraw2DWall clickWall, nowWall;
+            GalbevelDraw2DWallPoint minPoint, nowPoint;
+            GalbevelDraw2DWall clickWall, nowWall;
             // Caps the outer loop at about a thousand passes so malformed wall data cannot hang
             // the editor.
             int index = 1000;
@@ -508,12 +506,12 @@ namespace PelteVio.DrawBlue
         /// </summary>
         /// <param name="pt"></param>
         /// <returns></returns>
-        public static MiaoDraw2DWall GetCounterclockwise( MiaoDraw2DWallPoint pt, MiaoDraw2DWall wall )
+        public static GalbevelDraw2DWall GetCounterclockwise( GalbevelDraw2DWallPoint pt, GalbevelDraw2DWall wall )
         {
 
 
-            List<MiaoDraw2DWall> link = pt.GetLinkWall();
-            MiaoDraw2DWall low = null;
+            List<GalbevelDraw2DWall> link = pt.GetLinkWall();
+            GalbevelDraw2DWall low = null;
             float angle = 0, lowAngle = 0, mathAngle=0;
 
 
@@ -568,11 +566,11 @@ namespace PelteVio.DrawBlue
         /// </summary>
         /// <param name="minPoint"></param>
         /// <returns></returns>
-        public static MiaoDraw2DWall GetMinWall( MiaoDraw2DWallPoint minPoint )
+        public static GalbevelDraw2DWall GetMinWall( GalbevelDraw2DWallPoint minPoint )
         {
-            List<MiaoDraw2DWall> link = minPoint.GetLinkWall();
+            List<GalbevelDraw2DWall> link = minPoint.GetLinkWall();
             Vector2 v;
-            MiaoDraw2DWall minWall = null;
+            GalbevelDraw2DWall minWall = null;
             float minCos = -1;
             for ( int i = 0 ; i < link.Count ; i++ )
             {
@@ -603,11 +601,11 @@ namespace PelteVio.DrawBlue
         /// 获取y轴最小x轴最小的点
         /// </summary>
         /// <returns></returns>
-        private static MiaoDraw2DWallPoint GetMinPoint()
+        private static GalbevelDraw2DWallPoint GetMinPoint()
         {
             if ( s_szWallPoint == null || s_szWallPoint.Count == 0 )
                 return null;
-            MiaoDraw2DWallPoint minPoint = s_szWallPoint[0];
+            GalbevelDraw2DWallPoint minPoint = s_szWallPoint[0];
             for ( int i = 0 ; i < s_szWallPoint.Count ; i++ )
             {
                 if ( minPoint.GetPostion().y < s_szWallPoint[i].GetPostion().y )
@@ -660,12 +658,12 @@ namespace PelteVio.DrawBlue
         /// </summary>
         /// <param name="pt"></param>
         /// <returns>移除墙的数量</returns>
-        private static int RemoveLinkWallWithPoint( MiaoDraw2DWallPoint pt )
+        private static int RemoveLinkWallWithPoint( GalbevelDraw2DWallPoint pt )
         {
-            List<MiaoDraw2DWall> link = pt.GetLinkWall();
+            List<GalbevelDraw2DWall> link = pt.GetLinkWall();
 
-            MiaoDraw2DWall res;
-            MiaoDraw2DWallPoint other;
+            GalbevelDraw2DWall res;
+            GalbevelDraw2DWallPoint other;
             int count = 0;
             for ( int i = 0 ; i < link.Count ; i++ )
             {
@@ -688,9 +686,9 @@ namespace PelteVio.DrawBlue
         /// 移除与当前点有关的墙体
         /// </summary>
         /// <param name="pt"></param>
-        private static void RemoveWallWithPoint( MiaoDraw2DWallPoint pt )
+        private static void RemoveWallWithPoint( GalbevelDraw2DWallPoint pt )
         {
-            List<MiaoDraw2DWall> link = pt.GetLinkWall();
+            List<GalbevelDraw2DWall> link = pt.GetLinkWall();
             for ( int i = 0 ; i < link.Count ; i++ )
             {
                 if ( s_szWall.Contains( link[i] ) )
@@ -704,15 +702,15 @@ namespace PelteVio.DrawBlue
         /// 移除墙体
         /// </summary>
         /// <param name="wall"></param>
-        private static void RemoveWall( MiaoDraw2DWall wall )
+        private static void RemoveWall( GalbevelDraw2DWall wall )
         {
             if ( !s_szWall.Contains( wall ) )
             {
                 return;
             }
             s_szWall.Remove( wall );
-            MiaoDraw2DWallPoint pt = wall.m_pStartPoint;
-            List<MiaoDraw2DWall> link;
+            GalbevelDraw2DWallPoint pt = wall.m_pStartPoint;
+            List<GalbevelDraw2DWall> link;
             bool have;
             if ( s_szWallPoint.Contains( pt ) )
             {
@@ -756,9 +754,9 @@ namespace PelteVio.DrawBlue
         /// </summary>
         /// <param name="pt"></param>
         /// <returns></returns>
-        private static int EfficientPointCount( MiaoDraw2DWallPoint pt )
+        private static int EfficientPointCount( GalbevelDraw2DWallPoint pt )
         {
-            List<MiaoDraw2DWall> link = pt.GetLinkWall();
+            List<GalbevelDraw2DWall> link = pt.GetLinkWall();
             int count = 0;
             for ( int i = 0 ; i < link.Count ; i++ )
             {
@@ -770,7 +768,7 @@ namespace PelteVio.DrawBlue
             return count;
         }
 
-        private static bool IsEfficientWall( MiaoDraw2DWall wall )
+        private static bool IsEfficientWall( GalbevelDraw2DWall wall )
         {
             if ( s_szWall.Contains( wall ) )
             {

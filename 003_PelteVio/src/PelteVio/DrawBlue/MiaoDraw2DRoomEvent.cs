@@ -1,7 +1,5 @@
 using UnityEngine;
 using UnityEngine.EventSystems;
-using PelteVio.MiaoUnity.EditorExtension;
-using PelteVio.Draw.OperateCode;
 
 namespace PelteVio.DrawBlue
 {
@@ -24,7 +22,7 @@ namespace PelteVio.DrawBlue
 
             if ( m_pRoom != null )
             {
-                MiaoDrawEditorExtension.ShowEditorMenu( m_pRoom );
+                GalbevelDrawEditorExtension.ShowEditorMenu( m_pRoom );
             }
         }
     }

@@ -2,8 +2,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.EventSystems;        //事件系统
 using PelteVio.DrawBlue;
-using Debuger = PelteVio.Debuger;
-using PelteVio.DrawBlue.Data;
 
 namespace PelteVio.DrawBlue
 {

@@ -8,10 +8,10 @@ namespace PelteVio.DrawBlue
     /// <summary>
     /// 图块脚本  
     /// </summary>
-    public class MiaoDraw2DStructural : MonoBehaviour
+    public class GalbevelDraw2DStructural : MonoBehaviour
     {
-        private static MiaoDraw2DStructural s_current;
-        public static MiaoDraw2DStructural current
+        private static GalbevelDraw2DStructural s_current;
+        public static GalbevelDraw2DStructural current
         {
             get
             {
@@ -24,7 +24,7 @@ namespace PelteVio.DrawBlue
             }
             set
             {
-                MiaoDraw2DStructural.s_current = value;
+                GalbevelDraw2DStructural.s_current = value;
             }
         }
         #region Create And Delete
@@ -40,7 +40,7 @@ namespace PelteVio.DrawBlue
         /// <summary>
         /// Builds a new block with default sizes for the type chosen in s_sCreateWindowType.
         /// </summary>
-        public static MiaoDraw2DStructural Create()
+        public static GalbevelDraw2DStructural Create()
         {
             DataStructural ds = GetDefDataStructural(s_sCreateWindowType);
             GameObject MiaoDraw2DStructuralPreb = Resources.Load("Prefabs/2D/Structural_2D", typeof(GameObject)) as GameObject;
@@ -52,17 +52,17 @@ namespace PelteVio.DrawBlue
             MiaoDraw2DStructuralPreb = GameObject.Instantiate(MiaoDraw2DStructuralPreb);
 
             MiaoDraw2DStructuralPreb.name = "Structural_2D_" + s_nIndex;
-            current = MiaoDraw2DStructuralPreb.GetComponent<MiaoDraw2DStructural>();
-            MiaoDraw2DStructuralPreb.transform.SetParent(MiaoDraw2DStructuralPlane.instance.transform);
+            current = MiaoDraw2DStructuralPreb.GetComponent<GalbevelDraw2DStructural>();
+            MiaoDraw2DStructuralPreb.transform.SetParent(GalbevelDraw2DStructuralPlane.instance.transform);
             MiaoDraw2DStructuralPreb.transform.localScale = Vector3.one;
             current.SetData(ds, true);
 
-            MiaoDraw2DManage.Add(current);
+            GalbevelDraw2DManage.Add(current);
             s_nIndex++;
             return current;
         }
 
-        public static MiaoDraw2DStructural Create(DataStructural dataStructural)
+        public static GalbevelDraw2DStructural Create(DataStructural dataStructural)
         {
 
             GameObject MiaoDraw2DStructuralPreb = Resources.Load("Prefabs/2D/Structural_2D", typeof(GameObject)) as GameObject;
@@ -73,17 +73,17 @@ namespace PelteVio.DrawBlue
             }
             MiaoDraw2DStructuralPreb = GameObject.Instantiate(MiaoDraw2DStructuralPreb);
             MiaoDraw2DStructuralPreb.name = "Structural_2D_" + s_nIndex;
-            current = MiaoDraw2DStructuralPreb.GetComponent<MiaoDraw2DStructural>();
+            current = MiaoDraw2DStructuralPreb.GetComponent<GalbevelDraw2DStructural>();
             if (!current)
             {
                 Debug.LogError("error: bo find script");
             }
 
-            MiaoDraw2DStructuralPreb.transform.SetParent(MiaoDraw2DStructuralPlane.instance.transform);
+            MiaoDraw2DStructuralPreb.transform.SetParent(GalbevelDraw2DStructuralPlane.instance.transform);
             MiaoDraw2DStructuralPreb.transform.localScale = Vector3.one;
             current.SetData(dataStructural);
 
-            MiaoDraw2DManage.Add(current);
+            GalbevelDraw2DManage.Add(current);
             s_nIndex++;
 
             return current;
@@ -277,11 +277,11 @@ namespace PelteVio.DrawBlue
         {
             if (this != null)
             {
-                MiaoDraw2DManage.Remove(this);
+                GalbevelDraw2DManage.Remove(this);
             }
             else
             {
-                Debug.LogError("  MiaoDraw2DManage.Remove(this);");
+                Debug.LogError("  GalbevelDraw2DManage.Remove(this);");
             }
             if (gameObject != null)
             {

@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using UnityEngine.UI.Extensions;
 using PelteVio.Math;
 using UnityEngine.EventSystems;
 namespace PelteVio.DrawBlue
@@ -12,7 +11,7 @@ namespace PelteVio.DrawBlue
 	public class MiaoDraw2DWallEvent : MonoBehaviour ,IPointerUpHandler ,IPointerDownHandler ,IPointerClickHandler,IBeginDragHandler,IEndDragHandler,IDragHandler,IPointerEnterHandler
 	{
 		[SerializeField]
-		private MiaoDraw2DWall m_pWall;
+		private GalbevelDraw2DWall m_pWall;
 		#region IBeginDragHandler implementation
 		public void OnBeginDrag (PointerEventData eventData)
 		{
@@ -53,7 +52,7 @@ namespace PelteVio.DrawBlue
 		public void OnPointerClick (PointerEventData eventData)
 		{
 			// A click on the wall opens the edit menu for the serialized wall reference.
-			MiaoDrawEditorExtension.ShowEditorMenu(m_pWall);
+			GalbevelDrawEditorExtension.ShowEditorMenu(m_pWall);
 		}
 		#endregion
 

@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using UnityEngine.UI.Extensions;
 using System.Collections.Generic;
 using PelteVio.DrawBlue.WallPoint.Event;
 using PelteVio.DrawBlue.SaveJson;
@@ -12,13 +11,13 @@ namespace PelteVio.DrawBlue
 	/// A corner point of the plan; it owns the list of walls joined to it and redraws them whenever
 	/// it moves.
 	/// </summary>
-	public class MiaoDraw2DWallPoint : MiaoDraw2DBasePoint
+	public class GalbevelDraw2DWallPoint : GalbevelDraw2DBasePoint
 	{
 		/// <summary>
 		/// wallpoint's event.
 		/// </summary>
 		[SerializeField]
-		private MiaoDraw2DWallPointEvent			m_pEvent;
+		private GalbevelDraw2DWallPointEvent			m_pEvent;
 		[SerializeField]
 		private Button 								m_pButton;
 		/// <summary>
@@ -66,17 +65,17 @@ namespace PelteVio.DrawBlue
 		/// this wallpoint's link walls.
 		/// </summary>
 		[SerializeField]
-		private List<MiaoDraw2DWall>				m_szWall2D = new List<MiaoDraw2DWall>();
+		private List<GalbevelDraw2DWall>				m_szWall2D = new List<GalbevelDraw2DWall>();
 
 		/// <summary>
 		/// 当前目的物体  
 		/// </summary>
-		private static 	MiaoDraw2DWallPoint 		s_current = null;
+		private static 	GalbevelDraw2DWallPoint 		s_current = null;
 		/// <summary>
 		/// Reading logs an error and returns null when no point is current, so callers must
 		/// null-check.
 		/// </summary>
-		public static 	MiaoDraw2DWallPoint 		current
+		public static 	GalbevelDraw2DWallPoint 		current
 		{
 			get 
 			{ 
@@ -100,18 +99,18 @@ namespace PelteVio.DrawBlue
 		/// Loads the prefab, parents it to the point plane, names and indexes it with s_nIndex,
 		/// registers it, then advances the counter, so names are unique until ResetIndex.
 		/// </summary>
-		public static MiaoDraw2DWallPoint Create()
+		public static GalbevelDraw2DWallPoint Create()
 		{
 			GameObject 	o = Resources.Load("Prefabs/2D/Point_Button", typeof(GameObject)) as GameObject;
 			o 				= Instantiate(o);
 			o.name 			= "Point_2D_" + s_nIndex;
-			current 		= o.GetComponent<MiaoDraw2DWallPoint>();
-			o.transform.SetParent( MiaoDraw2DWallPointPlane.instance.transform);
+			current 		= o.GetComponent<GalbevelDraw2DWallPoint>();
+			o.transform.SetParent( GalbevelDraw2DWallPointPlane.instance.transform);
 			o.GetComponent<RectTransform>().sizeDelta = new Vector2 (MiaoDraw2DConfig.s_fpointRadius, MiaoDraw2DConfig.s_fpointRadius);
 			o.transform.localScale = Vector3.one;
 			current.SetName (s_nIndex.ToString ());
 			current.SetIndex (s_nIndex);
-			MiaoDraw2DManage.Add (current);
+			GalbevelDraw2DManage.Add (current);
 			s_nIndex++;
 			return current;
 		}
@@ -152,20 +151,20 @@ namespace PelteVio.DrawBlue
 		/// Moves this point with optional snapping, then, when JSON saving is on, corrects its
 		/// distance from pt before redrawing the linked walls.
 		/// </summary>
-		public void SetPostion(Vector2 pos, bool magnet, MiaoDraw2DWallPoint pt)
+		public void SetPostion(Vector2 pos, bool magnet, GalbevelDraw2DWallPoint pt)
 		{
 			if (magnet) {
 				// Walls already linked here and the wall being drawn are left out, so the point
 				// cannot snap onto its own walls.
-				List<MiaoDraw2DWall> walls = new List<MiaoDraw2DWall> ();
-				for (int i = 0; i < MiaoDraw2DManage.s_szMiaoDraw2DWall.Count; i++) {
-					if (m_szWall2D.Contains (MiaoDraw2DManage.s_szMiaoDraw2DWall [i]) || 
-					   MiaoDraw2DManage.s_szMiaoDraw2DWall [i] == MiaoDraw2DWall.current)
+				List<GalbevelDraw2DWall> walls = new List<GalbevelDraw2DWall> ();
+				for (int i = 0; i < GalbevelDraw2DManage.s_szGalbevelDraw2DWall.Count; i++) {
+					if (m_szWall2D.Contains (GalbevelDraw2DManage.s_szGalbevelDraw2DWall [i]) || 
+					   GalbevelDraw2DManage.s_szGalbevelDraw2DWall [i] == GalbevelDraw2DWall.current)
 						continue;
-					walls.Add (MiaoDraw2DManage.s_szMiaoDraw2DWall [i]);
+					walls.Add (GalbevelDraw2DManage.s_szGalbevelDraw2DWall [i]);
 				}
-				List<MiaoDraw2DWallPoint>  points = new List<MiaoDraw2DWallPoint> ();
-				points.AddRange (MiaoDraw2DManage.s_szMiaoDraw2DWallPoint);
+				List<GalbevelDraw2DWallPoint>  points = new List<GalbevelDraw2DWallPoint> ();
+				points.AddRange (GalbevelDraw2DManage.s_szGalbevelDraw2DWallPoint);
 				if (points.Contains (this))
 					points.Remove (this);
 				// The snap result goes into shared config state; every snapping mode takes its New
@@ -210,15 +209,15 @@ namespace PelteVio.DrawBlue
 		{
 			// Same snapping as the overload above, without the length correction.
 			if (magnet) {
-				List<MiaoDraw2DWall> walls = new List<MiaoDraw2DWall> ();
-				for (int i = 0; i < MiaoDraw2DManage.s_szMiaoDraw2DWall.Count; i++) {
-					if (m_szWall2D.Contains (MiaoDraw2DManage.s_szMiaoDraw2DWall [i]) || 
-						MiaoDraw2DManage.s_szMiaoDraw2DWall [i] == MiaoDraw2DWall.current)
+				List<GalbevelDraw2DWall> walls = new List<GalbevelDraw2DWall> ();
+				for (int i = 0; i < GalbevelDraw2DManage.s_szGalbevelDraw2DWall.Count; i++) {
+					if (m_szWall2D.Contains (GalbevelDraw2DManage.s_szGalbevelDraw2DWall [i]) || 
+						GalbevelDraw2DManage.s_szGalbevelDraw2DWall [i] == GalbevelDraw2DWall.current)
 						continue;
-					walls.Add (MiaoDraw2DManage.s_szMiaoDraw2DWall [i]);
+					walls.Add (GalbevelDraw2DManage.s_szGalbevelDraw2DWall [i]);
 				}
-				List<MiaoDraw2DWallPoint>  points = new List<MiaoDraw2DWallPoint> ();
-				points.AddRange (MiaoDraw2DManage.s_szMiaoDraw2DWallPoint);
+				List<GalbevelDraw2DWallPoint>  points = new List<GalbevelDraw2DWallPoint> ();
+				points.AddRange (GalbevelDraw2DManage.s_szGalbevelDraw2DWallPoint);
 				if (points.Contains (this))
 					points.Remove (this);
 				MiaoDraw2DConfig.s_mag = Magnet.GetMag (pos, this, walls, points);
@@ -256,14 +255,14 @@ namespace PelteVio.DrawBlue
 		/// <param name="pointLB">Point B.</param>
 		/// <param name="pointRT">Point R.</param>
 		/// <param name="pointRB">Point R.</param>
-		public void SetPostion(Vector2 pos, MiaoDraw2DWall wallT, MiaoDraw2DWall wallL, MiaoDraw2DWall wallB, MiaoDraw2DWall wallR,
-			MiaoDraw2DWallPoint pointLT, MiaoDraw2DWallPoint pointLB, MiaoDraw2DWallPoint pointRT, MiaoDraw2DWallPoint pointRB, bool magnet = false)
+		public void SetPostion(Vector2 pos, GalbevelDraw2DWall wallT, GalbevelDraw2DWall wallL, GalbevelDraw2DWall wallB, GalbevelDraw2DWall wallR,
+			GalbevelDraw2DWallPoint pointLT, GalbevelDraw2DWallPoint pointLB, GalbevelDraw2DWallPoint pointRT, GalbevelDraw2DWallPoint pointRB, bool magnet = false)
 		{
 			// Drags one corner of a rectangle; the four walls and four corners of that rectangle
 			// are excluded from snapping so it cannot snap onto itself.
 			if (magnet) {
-				List<MiaoDraw2DWall> walls = new List<MiaoDraw2DWall> ();
-				walls.AddRange (MiaoDraw2DManage.s_szMiaoDraw2DWall);
+				List<GalbevelDraw2DWall> walls = new List<GalbevelDraw2DWall> ();
+				walls.AddRange (GalbevelDraw2DManage.s_szGalbevelDraw2DWall);
 				if (walls.Contains (wallT))
 					walls.Remove (wallT);
 				if (walls.Contains (wallR))
@@ -274,8 +273,8 @@ namespace PelteVio.DrawBlue
 					walls.Remove (wallL);
 
 
-				List<MiaoDraw2DWallPoint> points = new List<MiaoDraw2DWallPoint> ();
-				points.AddRange (MiaoDraw2DManage.s_szMiaoDraw2DWallPoint);
+				List<GalbevelDraw2DWallPoint> points = new List<GalbevelDraw2DWallPoint> ();
+				points.AddRange (GalbevelDraw2DManage.s_szGalbevelDraw2DWallPoint);
 				if (points.Contains (pointLB))
 					points.Remove (pointLB);
 				if (points.Contains (pointLT))
@@ -334,7 +333,7 @@ namespace PelteVio.DrawBlue
 		/// Gets the link wall.
 		/// </summary>
 		/// <returns>The link wall.</returns>
-		public List<MiaoDraw2DWall> GetLinkWall()
+		public List<GalbevelDraw2DWall> GetLinkWall()
 		{
 			return m_szWall2D;
 		}
@@ -382,7 +381,7 @@ namespace PelteVio.DrawBlue
 			// Unit directions summing to exactly zero means the two walls run in opposite
 			// directions in a straight line; this is an exact float comparison.
 			if ((vector0 + vector1) == Vector2.zero) {
-				MiaoDraw2DWall.MergeWall (m_szWall2D [0], m_szWall2D [1], this);
+				GalbevelDraw2DWall.MergeWall (m_szWall2D [0], m_szWall2D [1], this);
 				return true;
 			}
 
@@ -392,7 +391,7 @@ namespace PelteVio.DrawBlue
 		/// 通过墙，得到自己连接的墙中，顺时针已某个墙为第一个的的下一个一概，如果只有这一个连接返回空
 		/// </summary>
 		/// <returns>The wall first counterclockwise.</returns>
-		public MiaoDraw2DWall GetWallFirstCounterclockwise(MiaoDraw2DWall wall)
+		public GalbevelDraw2DWall GetWallFirstCounterclockwise(GalbevelDraw2DWall wall)
 		{
 			// Returns the next wall after the given one in list order, wrapping to the first;
 			// SortWall should run first so the order is by angle.
@@ -403,7 +402,7 @@ namespace PelteVio.DrawBlue
 			if (m_szWall2D.Count == 1) {
 				return null;
 			}
-			int index = m_szWall2D.FindIndex (delegate(MiaoDraw2DWall p) {
+			int index = m_szWall2D.FindIndex (delegate(GalbevelDraw2DWall p) {
 				return p == wall; 
 			});
 			if (index < 0) {
@@ -420,7 +419,7 @@ namespace PelteVio.DrawBlue
 		/// 通过墙，得到自己连接的墙中，逆时针已某个墙为第一个的的下一个一概，如果只有这一个连接返回空
 		/// </summary>
 		/// <returns>The wall first counterclockwise.</returns>
-		public MiaoDraw2DWall GetWallEndCounterclockwise(MiaoDraw2DWall wall)
+		public GalbevelDraw2DWall GetWallEndCounterclockwise(GalbevelDraw2DWall wall)
 		{
 			if (!m_szWall2D.Contains (wall)) {
 				Debug.LogError ("error: 不存在这个墙");
@@ -429,7 +428,7 @@ namespace PelteVio.DrawBlue
 			if (m_szWall2D.Count == 1) {
 				return null;
 			}
-			int index = m_szWall2D.FindIndex (delegate(MiaoDraw2DWall p) {
+			int index = m_szWall2D.FindIndex (delegate(GalbevelDraw2DWall p) {
 				return p == wall; 
 			});
 			if (index < 0) {
@@ -447,7 +446,7 @@ namespace PelteVio.DrawBlue
 		/// 设置新的链接的墙
 		/// </summary>
 		/// <param name="wall">Wall.</param>
-		public void SetLinkWithWall(MiaoDraw2DWall wall)
+		public void SetLinkWithWall(GalbevelDraw2DWall wall)
 		{
 			// Ignores duplicates so each wall appears once.
 			if (m_szWall2D.Contains (wall))
@@ -463,7 +462,7 @@ namespace PelteVio.DrawBlue
 		/// <summary>
 		/// Orders walls by the angle of the direction from this point.
 		/// </summary>
-		private int SortWall(MiaoDraw2DWall wall0, MiaoDraw2DWall wall1)
+		private int SortWall(GalbevelDraw2DWall wall0, GalbevelDraw2DWall wall1)
 		{
 			if (GetAngleWithX (wall0) < GetAngleWithX (wall1))
 				return -1;
@@ -471,7 +470,7 @@ namespace PelteVio.DrawBlue
 				return 1;
 			return 0;
 		}
-		private float GetAngleWithX(MiaoDraw2DWall wall)
+		private float GetAngleWithX(GalbevelDraw2DWall wall)
 		{
 			Vector2 v = Vector2.zero;
 			// For a curved wall the direction uses GetSecondPos instead of the far end point, so
@@ -487,7 +486,7 @@ namespace PelteVio.DrawBlue
 		/// 删除线的话，移除和墙的连接
 		/// </summary>
 		/// <param name="wall">Wall.</param>
-		public void RemoveLinkWithWall(MiaoDraw2DWall wall)
+		public void RemoveLinkWithWall(GalbevelDraw2DWall wall)
 		{
 			if (!m_szWall2D.Contains (wall))
 				return;
@@ -503,16 +502,16 @@ namespace PelteVio.DrawBlue
 		/// 替换使用已经存在的点
 		/// </summary>
 		/// <param name="old">Old.</param>
-		public void ReplacePoint(MiaoDraw2DWallPoint old)
+		public void ReplacePoint(GalbevelDraw2DWallPoint old)
 		{
-			List<MiaoDraw2DWall> ws = old.GetLinkWall ();
+			List<GalbevelDraw2DWall> ws = old.GetLinkWall ();
 			// Loops until old has no walls; this relies on ChagLinkWithPoint removing the wall
 			// from old's list, otherwise it never ends.
 			while(ws.Count >= 1) {
 				ws[0].ChagLinkWithPoint(old, this);
 			}
 			try {
-				MiaoDraw2DManage.ClearWall ();
+				GalbevelDraw2DManage.ClearWall ();
 			} catch {
 				Debug.LogError ("error");
 			}
@@ -525,7 +524,7 @@ namespace PelteVio.DrawBlue
 			// Destroy is deferred to the end of the frame, so unregistering afterwards still
 			// works.
 			Destroy (gameObject);
-			MiaoDraw2DManage.Remove (this);
+			GalbevelDraw2DManage.Remove (this);
 		}
 
 		/// <summary>

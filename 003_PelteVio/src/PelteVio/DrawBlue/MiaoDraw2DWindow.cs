@@ -13,14 +13,14 @@ namespace PelteVio.DrawBlue
     /// A window placed on a wall, drawn as one of several icons and bounded by two end points that
     /// the wall keeps in its point list; one instance at a time is the static current one.
     /// </summary>
-    public class MiaoDraw2DWindow : MiaoDraw2DBaseWindDoor
+    public class GalbevelDraw2DWindow : GalbevelDraw2DBaseWindDoor
     {
-        static MiaoDraw2DWindow s_current;
+        static GalbevelDraw2DWindow s_current;
         /// <summary>
         /// Reading this logs an error and returns null when nothing has been set, so callers must
         /// check the result.
         /// </summary>
-        public static MiaoDraw2DWindow current
+        public static GalbevelDraw2DWindow current
         {
             get
             {
@@ -54,7 +54,7 @@ namespace PelteVio.DrawBlue
         [SerializeField]
         MiaoDraw2DWindowPoint m_pWindowPointRight;
 
-        MiaoDraw2DWall m_pWall;
+        GalbevelDraw2DWall m_pWall;
         DataWindow m_vWindow;
         Vector2 m_vPos;
         RawImage m_pCurrentShowIcon2;
@@ -71,7 +71,7 @@ namespace PelteVio.DrawBlue
         /// Builds a window from the default data for s_sCreateWindowType under the door/window
         /// plane, before it belongs to any wall; the new window becomes current.
         /// </summary>
-        public static MiaoDraw2DWindow Create()
+        public static GalbevelDraw2DWindow Create()
         {
             DataWindow wData = GetDefDataDoor(s_sCreateWindowType);
 
@@ -83,7 +83,7 @@ namespace PelteVio.DrawBlue
             }
             dataPrefab = GameObject.Instantiate(dataPrefab) as GameObject;
             dataPrefab.name = "Window_2D_" + s_nIndex;
-            current = dataPrefab.GetComponent<MiaoDraw2DWindow>();
+            current = dataPrefab.GetComponent<GalbevelDraw2DWindow>();
             dataPrefab.transform.SetParent(MiaoDraw2DDoorWindPlane.instance.transform);
             // With a local scale of 0.001, the 1000-units-per-metre sizing in SetSize shows at
             // metre scale under the plane.
@@ -96,7 +96,7 @@ namespace PelteVio.DrawBlue
         /// Rebuilds a window from saved data directly under its wall, then runs the placement check
         /// so an invalid saved window shows in the error colour.
         /// </summary>
-        public static MiaoDraw2DWindow Create(DataWindow DataWindow,MiaoDraw2DWall dataWall)
+        public static GalbevelDraw2DWindow Create(DataWindow DataWindow,GalbevelDraw2DWall dataWall)
         {
             GameObject dataPrefab = Resources.Load("Prefabs/2D/Window_2D", typeof(GameObject)) as GameObject;
             if (!dataPrefab)
@@ -108,7 +108,7 @@ namespace PelteVio.DrawBlue
             dataPrefab.name = "Window_2D_" + s_nIndex;
             dataPrefab.transform.SetParent(dataWall.transform);
             dataPrefab.transform.localScale = Vector3.one;
-            s_current = dataPrefab.GetComponent<MiaoDraw2DWindow>();
+            s_current = dataPrefab.GetComponent<GalbevelDraw2DWindow>();
             // When the component is missing this only logs, and the SetData call below then fails
             // on a null reference.
             if (!s_current)
@@ -163,7 +163,7 @@ namespace PelteVio.DrawBlue
             m_vWindow = data;
 
             float width = 0;
-            if (data.windowType == DataWindow.WindowType.generalWindow)
+            if (data.windowType == DataWindow.WindowType.general)
             {
                 width = 0.8f;
             }
@@ -179,7 +179,7 @@ namespace PelteVio.DrawBlue
             ReShow();
             return;
         }
-        public void SetData(DataWindow data, MiaoDraw2DWall wall)
+        public void SetData(DataWindow data, GalbevelDraw2DWall wall)
         {
             m_vWindow = data;
             m_pWall = wall;
@@ -207,7 +207,7 @@ namespace PelteVio.DrawBlue
         /// </summary>
         public void SetWidth(float width)
         {
-            if (m_vWindow.windowType == DataWindow.WindowType.generalWindow)
+            if (m_vWindow.windowType == DataWindow.WindowType.general)
             {
                 width = Mathf.Clamp(width, 0.1f, 10f);
             }
@@ -221,7 +221,7 @@ namespace PelteVio.DrawBlue
             }
             //检测门是否到点的边缘
             //1. 找到点所属的墙
-            List<MiaoDraw2DBasePoint> points = m_pWall.GetListPoint();
+            List<GalbevelDraw2DBasePoint> points = m_pWall.GetListPoint();
             // Both end points must be somewhere inside the wall's point list, never its first or
             // last entry, so index−1 and index+1 below always exist.
             int leftPointIndex = points.FindIndex(p => p == m_pWindowPointLeft);
@@ -261,7 +261,7 @@ namespace PelteVio.DrawBlue
             Vector2 size = new Vector2(width, m_pWall.GetThickness());
             // The thickness of the parent wall in the hierarchy takes priority over the stored
             // m_pWall.
-            var wall = GetComponentInParent<MiaoDraw2DWall>();
+            var wall = GetComponentInParent<GalbevelDraw2DWall>();
             if (wall)
             {
                 size.y = wall.GetThickness();
@@ -289,7 +289,7 @@ namespace PelteVio.DrawBlue
             // The wall's points together with the two window ends are sorted along the wall, and
             // the first four are passed as the dimension segments; the wall hides its own
             // dimensions while these are shown.
-            List<MiaoDraw2DBasePoint> points = new List<MiaoDraw2DBasePoint>();
+            List<GalbevelDraw2DBasePoint> points = new List<GalbevelDraw2DBasePoint>();
             if (!m_pWall)
             {
                 Debug.LogError("error: no find belong wall");
@@ -298,13 +298,13 @@ namespace PelteVio.DrawBlue
             points.AddRange(m_pWall.GetPointO());
             points.Add(m_pWindowPointLeft);
             points.Add(m_pWindowPointRight);
-            points.Sort(new MiaoDraw2DBasePoint.SortPoint());
-            MiaoDrawToolShowSize.instance.ShowSize(points[0].GetPostion(), points[1].GetPostion(), points[2].GetPostion(), points[3].GetPostion(), 0.2f);
+            points.Sort(new GalbevelDraw2DBasePoint.SortPoint());
+            GalbevelDrawToolShowSize.instance.ShowSize(points[0].GetPostion(), points[1].GetPostion(), points[2].GetPostion(), points[3].GetPostion(), 0.2f);
             m_pWall.HideSize();
         }
         public void HideSize()
         {
-            MiaoDrawToolShowSize.instance.HideUI(null);
+            GalbevelDrawToolShowSize.instance.HideUI(null);
             if (m_pWall)
                 m_pWall.ShowSize();
         }
@@ -384,7 +384,7 @@ namespace PelteVio.DrawBlue
             }
             if (m_pCurrentShowIcon.gameObject.activeInHierarchy)
             {
-                m_pCurrentShowIcon.GetComponent<DoorWind.Icon.UIMiaoDraw2DWinDoorBaseIocn>().
+                m_pCurrentShowIcon.GetComponent<DoorWind.Icon.UIGalbevelDraw2DWinDoorBaseIocn>().
                     SetIconSize((postionLeft - postionRight).magnitude * 1000, m_pWall.GetThickness() * 1000);
             }
         }
@@ -395,12 +395,12 @@ namespace PelteVio.DrawBlue
         public void SetPostion(Vector2 pos, bool putDown = false)
         {
 
-            MagMiaoDoor _mag = Magnet.GetMag(pos, this, MiaoDraw2DManage.s_szMiaoDraw2DWall);
+            MagGalbevelDoor _mag = Magnet.GetMag(pos, this, GalbevelDraw2DManage.s_szGalbevelDraw2DWall);
             if (putDown && _mag.mag.Mode == MagMode.P2P)
             {
                 //删除
                 Delete();
-                MiaoDraw2DManage.SetModeSum(ModeSum.editor);
+                GalbevelDraw2DManage.SetModeSum(ModeSum.editor);
                 return;
             }
             if (_mag.mag.Mode == MagMode.P2L)
@@ -423,7 +423,7 @@ namespace PelteVio.DrawBlue
                         if (m_vMode == ModeEditorWinDoor.error)
                         {
                             Delete();
-                            MiaoDraw2DManage.SetModeSum(ModeSum.editor);
+                            GalbevelDraw2DManage.SetModeSum(ModeSum.editor);
                             return;
                         }
 
@@ -495,7 +495,7 @@ namespace PelteVio.DrawBlue
             HistoryManager.Instance.SaveCurrent();
         }
 
-        public MiaoDraw2DWall GetBelongWall()
+        public GalbevelDraw2DWall GetBelongWall()
         {
             return m_pWall;
         }
@@ -557,11 +557,11 @@ namespace PelteVio.DrawBlue
             {
                 size = new Vector2(m_pRectTransfrom.sizeDelta.x, 100);
             }
-            if (m_vWindow.windowType == DataWindow.WindowType.generalWindow)
+            if (m_vWindow.windowType == DataWindow.WindowType.general)
             {
 
                 m_pGeneralWindow.gameObject.SetActive(true);
-                m_pGeneralWindow.GetComponent<DoorWind.Icon.UIMiaoDraw2DWinDoorBaseIocn>()
+                m_pGeneralWindow.GetComponent<DoorWind.Icon.UIGalbevelDraw2DWinDoorBaseIocn>()
                     .SetIconSize(size.x, size.y);
                 m_pCurrentShowIcon = m_pGeneralWindow;
                 return;
@@ -571,7 +571,7 @@ namespace PelteVio.DrawBlue
                 if (m_vWindow.m_vOpenType == DataWindow.OpenType.leftRotate)
                 {
                     m_pWaveLeftOpen.gameObject.SetActive(true);
-                    m_pWaveLeftOpen.GetComponent<DoorWind.Icon.UIMiaoDraw2DWinDoorBaseIocn>()
+                    m_pWaveLeftOpen.GetComponent<DoorWind.Icon.UIGalbevelDraw2DWinDoorBaseIocn>()
                         .SetIconSize(size.x, size.y);
 
                     m_pCurrentShowIcon = m_pWaveLeftOpen;
@@ -581,7 +581,7 @@ namespace PelteVio.DrawBlue
                 else if (m_vWindow.m_vOpenType == DataWindow.OpenType.rightRotate)
                 {
                     m_pWaveRightOpen.gameObject.SetActive(true);
-                    m_pWaveRightOpen.GetComponent<DoorWind.Icon.UIMiaoDraw2DWinDoorBaseIocn>()
+                    m_pWaveRightOpen.GetComponent<DoorWind.Icon.UIGalbevelDraw2DWinDoorBaseIocn>()
                         .SetIconSize(size.x, size.y);
 
                     m_pCurrentShowIcon = m_pWaveRightOpen;
@@ -594,12 +594,12 @@ namespace PelteVio.DrawBlue
                 m_pFrenchWindow.gameObject.SetActive(true);
                 m_pCurrentShowIcon = m_pFrenchWindow;
                 if (m_pWall)
-                    m_pFrenchWindow.GetComponent<DoorWind.Icon.UIMiaoDraw2DWinDoorBaseIocn>()
+                    m_pFrenchWindow.GetComponent<DoorWind.Icon.UIGalbevelDraw2DWinDoorBaseIocn>()
                         .SetIconSize(size.x, size.y);
                 else
                 {
                 //未关联墙大小应该是一倍
-                m_pFrenchWindow.GetComponent<DoorWind.Icon.UIMiaoDraw2DWinDoorBaseIocn>()
+                m_pFrenchWindow.GetComponent<DoorWind.Icon.UIGalbevelDraw2DWinDoorBaseIocn>()
                         .SetIconSize(size.x , size.y);
 
                 }
@@ -624,10 +624,10 @@ namespace PelteVio.DrawBlue
         /// The remaining wall points are read in pairs as segments; when both window ends lie on
         /// one segment the window gets the normal mode, otherwise the error mode.
         /// </summary>
-        void CheckError(MiaoDraw2DWall wall)
+        void CheckError(GalbevelDraw2DWall wall)
         {
 
-            List<MiaoDraw2DBasePoint> taegetPoints = wall.GetListPoint();
+            List<GalbevelDraw2DBasePoint> taegetPoints = wall.GetListPoint();
             if (taegetPoints.Contains(m_pWindowPointLeft))
             {
                 taegetPoints.Remove(m_pWindowPointLeft);
@@ -674,7 +674,7 @@ namespace PelteVio.DrawBlue
             {
                 return;
             }
-            var icon = m_pCurrentShowIcon.GetComponent<DoorWind.Icon.UIMiaoDraw2DWinDoorBaseIocn>();
+            var icon = m_pCurrentShowIcon.GetComponent<DoorWind.Icon.UIGalbevelDraw2DWinDoorBaseIocn>();
             if (!icon)
             {
                 Debug.LogError("error: no find icon");
@@ -688,7 +688,7 @@ namespace PelteVio.DrawBlue
             m_pWindowPointLeft.gameObject.SetActive(true);
             m_pWindowPointRight.gameObject.SetActive(true);
             ShowSize();
-            var icon = m_pCurrentShowIcon.GetComponent<DoorWind.Icon.UIMiaoDraw2DWinDoorBaseIocn>();
+            var icon = m_pCurrentShowIcon.GetComponent<DoorWind.Icon.UIGalbevelDraw2DWinDoorBaseIocn>();
             if (!icon)
             {
                 Debug.LogError("error: no find icon");
@@ -715,7 +715,7 @@ namespace PelteVio.DrawBlue
             m_pWindowPointLeft.gameObject.SetActive(false);
             m_pWindowPointRight.gameObject.SetActive(false);
             HideSize();
-            var icon = m_pCurrentShowIcon.GetComponent<DoorWind.Icon.UIMiaoDraw2DWinDoorBaseIocn>();
+            var icon = m_pCurrentShowIcon.GetComponent<DoorWind.Icon.UIGalbevelDraw2DWinDoorBaseIocn>();
             if (!icon)
             {
                 Debug.LogError("error: no find icon");

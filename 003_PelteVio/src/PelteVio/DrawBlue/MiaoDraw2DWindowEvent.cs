@@ -16,7 +16,7 @@ namespace PelteVio.DrawBlue
     
     
     [SerializeField]
-    MiaoDraw2DWindow m_pWindow;
+    GalbevelDraw2DWindow m_pWindow;
     Vector2 m_vOffest;
     bool m_bIsDrag = false;
 
@@ -31,7 +31,7 @@ namespace PelteVio.DrawBlue
         public void OnPointerDown(PointerEventData eventData)
         {
             m_bIsDrag = false;
-            MiaoDraw2DWindow.current = m_pWindow;
+            GalbevelDraw2DWindow.current = m_pWindow;
             // Keeping the offset between the window centre and the pointer stops the window
             // jumping to the cursor when a drag starts.
             m_vOffest = m_pWindow.GetPostion() - eventData.ExSceenToCanvas();
@@ -45,7 +45,7 @@ namespace PelteVio.DrawBlue
             transform.SetParent(MiaoDraw2DDoorWindPlane.instance.transform);
             m_pWindow.GroupPoint();
             m_pWindow.SetPostion(eventData.ExSceenToCanvas() + m_vOffest);
-            MiaoDrawEditorExtension.HideEditorMenu();
+            GalbevelDrawEditorExtension.HideEditorMenu();
         }
 
         public void OnDrag(PointerEventData eventData)
@@ -57,7 +57,7 @@ namespace PelteVio.DrawBlue
         {
             // A drop is only finished with putDown in editor mode; in other modes the window stays
             // wherever the last drag step left it.
-            if (MiaoDraw2DManage.modeSum.Equals(ModeSum.editor))
+            if (GalbevelDraw2DManage.modeSum.Equals(ModeSum.editor))
             {
                 m_pWindow.SetPostion(eventData.ExSceenToCanvas() + m_vOffest, true);
             }
@@ -69,13 +69,13 @@ namespace PelteVio.DrawBlue
             Debug.Log("MiaoDraw2DWindowEvent  OnPointerUp");
             // During the add-window drag, releasing the pointer places the current window and
             // moves to editor mode after a 0.1 s delay.
-            if (MiaoDraw2DManage.modeSum == ModeSum.addWindow)
+            if (GalbevelDraw2DManage.modeSum == ModeSum.addWindow)
             {
-                if (MiaoDraw2DManage.modeAddDrawDoorWin == ModeAddDoorWin.draping)//拖尾状态拖动
+                if (GalbevelDraw2DManage.modeAddDrawDoorWin == ModeAddDoorWin.draping)//拖尾状态拖动
                 {
-                    MiaoDraw2DManage.modeAddDrawDoorWin = ModeAddDoorWin.editor;
+                    GalbevelDraw2DManage.modeAddDrawDoorWin = ModeAddDoorWin.editor;
                     PelteVio.Instance.SendEventDelay(ConstEventName.ChangeStateToEditor, 0.1f);
-                    MiaoDraw2DWindow.current.SetPostion(eventData.ExSceenToCanvas() + m_vOffest, true);
+                    GalbevelDraw2DWindow.current.SetPostion(eventData.ExSceenToCanvas() + m_vOffest, true);
                 }
             }
         }
@@ -85,9 +85,9 @@ namespace PelteVio.DrawBlue
 
             // A click that ends a drag does not also open the menu.
             if (m_bIsDrag) return;
-            if (MiaoDraw2DManage.modeSum.Equals(ModeSum.editor))
+            if (GalbevelDraw2DManage.modeSum.Equals(ModeSum.editor))
             {
-                MiaoDrawEditorExtension.ShowEditorMenu(m_pWindow);
+                GalbevelDrawEditorExtension.ShowEditorMenu(m_pWindow);
                 m_pWindow.SetModeSelect();
             }
 

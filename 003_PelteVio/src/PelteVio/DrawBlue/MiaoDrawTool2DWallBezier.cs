@@ -16,7 +16,7 @@ namespace PelteVio.DrawBlue
         [SerializeField]
         private MiaoDrawToolLine m_pLineStrt,m_pLineEnd;
 
-        private MiaoDraw2DWall m_pEditorWall;
+        private GalbevelDraw2DWall m_pEditorWall;
 
         private Vector2 m_vBezier1Point;
         private Vector2 m_vStartPoint, m_vEndPoint;
@@ -76,7 +76,7 @@ namespace PelteVio.DrawBlue
         }
         
 
-        public void Init(MiaoDraw2DWall wall)
+        public void Init(GalbevelDraw2DWall wall)
         {
             gameObject.SetActive(true);
             m_pEditorWall = wall;

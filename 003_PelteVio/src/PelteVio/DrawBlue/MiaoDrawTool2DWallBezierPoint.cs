@@ -27,7 +27,7 @@ namespace PelteVio.DrawBlue
         {
             SetPostion(eventData.ExSceenToCanvas() + m_vOffest);
             // The room refreshes only once, at drag end; intermediate moves redraw just the curve.
-            MiaoDraw2DManage.RefRoom();
+            GalbevelDraw2DManage.RefRoom();
         }
 
         public void OnPointerDown(PointerEventData eventData)

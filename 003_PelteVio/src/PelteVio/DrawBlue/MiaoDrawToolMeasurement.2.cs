@@ -1,5 +1,4 @@
 using UnityEngine;
-using LansaTec;
 using Threading = System.Threading;
 using UnityEngine.UI;
 

@@ -71,12 +71,12 @@ namespace PelteVio.DrawBlue
         }
         public override void ManagedUpdate()
         {
-            if (MiaoDraw2DManage.modeMeasurement == ModeMeasurement.drawstart)
+            if (GalbevelDraw2DManage.modeMeasurement == ModeMeasurement.drawstart)
             {
-                MiaoDraw2DManage.modeMeasurement = ModeMeasurement.drawing;
+                GalbevelDraw2DManage.modeMeasurement = ModeMeasurement.drawing;
                 Drawing();
             }
-            else if (MiaoDraw2DManage.modeMeasurement == ModeMeasurement.drawing)
+            else if (GalbevelDraw2DManage.modeMeasurement == ModeMeasurement.drawing)
             {
                 Drawing();
             }
@@ -116,12 +116,12 @@ namespace PelteVio.DrawBlue
             {
                 // A new measurement can start from no or after a finished one, discarding the old
                 // result.
-                if (MiaoDraw2DManage.modeMeasurement == ModeMeasurement.no || MiaoDraw2DManage.modeMeasurement == ModeMeasurement.drawend)
+                if (GalbevelDraw2DManage.modeMeasurement == ModeMeasurement.no || GalbevelDraw2DManage.modeMeasurement == ModeMeasurement.drawend)
                 {
-                    MiaoDraw2DManage.modeMeasurement = ModeMeasurement.drawstart;
+                    GalbevelDraw2DManage.modeMeasurement = ModeMeasurement.drawstart;
                     m_vFromPoint = eventData.ExSceenToCanvas();
                 }
-                else if (MiaoDraw2DManage.modeMeasurement == ModeMeasurement.drawing)
+                else if (GalbevelDraw2DManage.modeMeasurement == ModeMeasurement.drawing)
                 {
                     m_vToPoint = ((Vector3)eventData.position).SceenToCanvas();
                     Mag _mag = Magnet.GetMag(m_vFromPoint, m_vToPoint);
@@ -134,7 +134,7 @@ namespace PelteVio.DrawBlue
                         m_vToPoint = _mag.New;
                     }
                     MiaoDrawToolMeasurement.instance.DrawLine(m_vFromPoint, m_vToPoint);
-                    MiaoDraw2DManage.modeMeasurement = ModeMeasurement.drawend;
+                    GalbevelDraw2DManage.modeMeasurement = ModeMeasurement.drawend;
 
                 }
             }
@@ -142,15 +142,15 @@ namespace PelteVio.DrawBlue
             {
                 // The first right click cancels an active drag. A second right click, when idle,
                 // exits the tool entirely.
-                if (MiaoDraw2DManage.modeMeasurement == ModeMeasurement.drawing)
+                if (GalbevelDraw2DManage.modeMeasurement == ModeMeasurement.drawing)
                 {
                     MiaoDrawToolMeasurement.instance.Hide();
-                    MiaoDraw2DManage.modeMeasurement = ModeMeasurement.no;
+                    GalbevelDraw2DManage.modeMeasurement = ModeMeasurement.no;
                 }
-                else if (MiaoDraw2DManage.modeMeasurement == ModeMeasurement.no || MiaoDraw2DManage.modeMeasurement == ModeMeasurement.drawend)
+                else if (GalbevelDraw2DManage.modeMeasurement == ModeMeasurement.no || GalbevelDraw2DManage.modeMeasurement == ModeMeasurement.drawend)
                 {
                     MiaoDrawToolMeasurement.instance.Hide();
-                    MiaoDraw2DManage.SetModeSum(ModeSum.editor);
+                    GalbevelDraw2DManage.SetModeSum(ModeSum.editor);
                 }
             }
             else if (eventData.pointerId == -3)

@@ -33,12 +33,12 @@ namespace PelteVio.DrawBlue
         {
             // startDraw lasts a single frame; the preview then follows the mouse every update
             // while in drawing.
-            if (MiaoDraw2DManage.modeRuler == ModeReuler.startDraw)
+            if (GalbevelDraw2DManage.modeRuler == ModeReuler.startDraw)
             {
-                MiaoDraw2DManage.modeRuler = ModeReuler.drawing;
+                GalbevelDraw2DManage.modeRuler = ModeReuler.drawing;
                 Drawing();
             }
-            else if (MiaoDraw2DManage.modeRuler == ModeReuler.drawing)
+            else if (GalbevelDraw2DManage.modeRuler == ModeReuler.drawing)
             {
                 Drawing();
             }
@@ -50,18 +50,18 @@ namespace PelteVio.DrawBlue
 
         public void OnPointerDown(PointerEventData eventData)
         {
-            Debug.Log("ruler plane down  "+ MiaoDraw2DManage.modeRuler);
+            Debug.Log("ruler plane down  "+ GalbevelDraw2DManage.modeRuler);
             // The EventSystems mouse pointer ids are -1 for left, -2 for right and -3 for middle.
             if (eventData.pointerId == -1)
             {
                 // Starting is allowed only from copyok or waiting, so clicks in other modes are
                 // ignored.
-                if (MiaoDraw2DManage.modeRuler == ModeReuler.copyok|| MiaoDraw2DManage.modeRuler == ModeReuler.waiting)
+                if (GalbevelDraw2DManage.modeRuler == ModeReuler.copyok|| GalbevelDraw2DManage.modeRuler == ModeReuler.waiting)
                 {
-                    MiaoDraw2DManage.modeRuler = ModeReuler.startDraw;
+                    GalbevelDraw2DManage.modeRuler = ModeReuler.startDraw;
                     m_vFromPoint = eventData.ExSceenToCanvas();
                 }
-                else if (MiaoDraw2DManage.modeRuler == ModeReuler.drawing)
+                else if (GalbevelDraw2DManage.modeRuler == ModeReuler.drawing)
                 {
                     // The end point snaps to the X or Y axis of the start point, the same way as
                     // the live preview, so the final line matches what was shown.
@@ -78,14 +78,14 @@ namespace PelteVio.DrawBlue
                     MiaoDrawToolRulerLine.instance.DrawLine(m_vFromPoint, m_vToPoint);
                     // Moving to setRuler stops ManagedUpdate from redrawing, which freezes the
                     // line.
-                    MiaoDraw2DManage.modeRuler = ModeReuler.setRuler;
+                    GalbevelDraw2DManage.modeRuler = ModeReuler.setRuler;
                 }
             }
             else if (eventData.pointerId == -2)
             {
-                if (MiaoDraw2DManage.modeRuler == ModeReuler.drawing)
+                if (GalbevelDraw2DManage.modeRuler == ModeReuler.drawing)
                 {
-                    MiaoDraw2DManage.modeRuler = ModeReuler.waiting;
+                    GalbevelDraw2DManage.modeRuler = ModeReuler.waiting;
                 }
             }
             else if (eventData.pointerId == -3)

@@ -12,15 +12,15 @@ namespace PelteVio.DrawBlue
         public static void SetRuler(float inputLen)
         {
             float _standardLine = MiaoDrawToolRulerLine.instance.GetLen();
-            float _standardImage = MiaoDrawToolRulerPicture.instance.GetScale().x;
+            float _standardImage = GalbevelDrawToolRulerPicture.instance.GetScale().x;
             float _scale = inputLen / _standardLine * _standardImage;
             
-            MiaoDrawToolRulerPicture.instance.SetScale(new Vector2(_scale, _scale));
+            GalbevelDrawToolRulerPicture.instance.SetScale(new Vector2(_scale, _scale));
 
-            float _standardCameraSize = MiaoDraw2DCameraManage.instance.GetSize();
+            float _standardCameraSize = GalbevelDraw2DCameraManage.instance.GetSize();
 
             float _cameraSize = _standardCameraSize * inputLen / _scale;
-            MiaoDraw2DCameraManage.instance.SetSize(_cameraSize);
+            GalbevelDraw2DCameraManage.instance.SetSize(_cameraSize);
         }
     }
 }

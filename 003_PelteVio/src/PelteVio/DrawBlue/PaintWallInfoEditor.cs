@@ -183,7 +183,7 @@ namespace PelteVio.DrawBlue
         {
             // The panel hides itself before the curve tool takes over the same wall.
             gameObject.SetActive(false);
-            GalbevelDrawTool2DWallBezier.instance.Init(galbevelDraw2DWall);
+            MiaoDrawTool2DWallBezier.instance.Init(galbevelDraw2DWall);
         }
     }
 }

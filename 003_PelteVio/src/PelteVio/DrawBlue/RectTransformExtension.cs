@@ -21,7 +21,7 @@ namespace PelteVio.DrawBlue
         /// Same as ExSetSize but leaves localScale unchanged, so the on-screen size grows with
         /// scale.
         /// </summary>
-        public static Vector2 ExSetSizeL(this RectTransform rectTransform, Vector2 size, float scale)
+        public static Vector2 ExSetSizeL(this RectTransform rectTransform, Vector2 size, float scale = 1f)
         {
             rectTransform.sizeDelta = size * scale;
 
@@ -93,7 +93,7 @@ namespace PelteVio.DrawBlue
         /// <summary>
         /// Takes a raw screen position, for callers that have no pointer event.
         /// </summary>
-        public static Vector2 SceenToCanvas(Vector3 screenPos)
+        public static Vector2 SceenToCanvas(this Vector3 screenPos)
         {
             try
             {
@@ -136,7 +136,7 @@ namespace PelteVio.DrawBlue
         /// <summary>
         /// 穿透物体获取下一个物体
         /// </summary>
-        public static void PassEventNext<T>(PointerEventData data, UnityEngine.EventSystems.ExecuteEvents.EventFunction<T> function)
+        public static void PassEventNext<T>(this PointerEventData data, UnityEngine.EventSystems.ExecuteEvents.EventFunction<T> function)
 where T : UnityEngine.EventSystems.IEventSystemHandler
         {
             var results = new System.Collections.Generic.List<RaycastResult>();

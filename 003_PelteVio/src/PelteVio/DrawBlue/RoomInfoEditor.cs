@@ -10,7 +10,7 @@ namespace PelteVio.DrawBlue
         [SerializeField]          Button m_pDelBtn;             //删除按钮
         [SerializeField]          DropdownSetting m_pRoomNameDropdown;             //房间名称选择
 
-        GalbevelDraw2DRoom galbevelDraw2DRoom;
+        MiaoDraw2DRoom galbevelDraw2DRoom;
 
         void Start()
         {
@@ -34,7 +34,7 @@ namespace PelteVio.DrawBlue
             m_pHideInfo.onClick.AddListener(HideRoomInfo);
         }
 
-        public void SetData(GalbevelDraw2DRoom _galbevelDraw2DRoom)
+        public void SetData(MiaoDraw2DRoom _galbevelDraw2DRoom)
         {
             galbevelDraw2DRoom = _galbevelDraw2DRoom;
 

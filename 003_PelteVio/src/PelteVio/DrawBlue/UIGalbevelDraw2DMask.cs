@@ -1,17 +1,16 @@
 using UnityEngine;
-using PelteVio.Manager.GalbevelUI;
 
 namespace PelteVio.DrawBlue
 {
     /// <summary>
     /// UI蒙版
     /// </summary>
-    public class UIGalbevelDraw2DMask : MonoBehaviour {
+    public class UIMiaoDraw2DMask : MonoBehaviour {
 
         [SerializeField]
         GameObject m_pMask;
 
-        public static UIGalbevelDraw2DMask instance;
+        public static UIMiaoDraw2DMask instance;
 
         /// <summary>
         /// The last instance to run Awake becomes the static instance, and the mask starts hidden.

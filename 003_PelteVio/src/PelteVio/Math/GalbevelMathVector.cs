@@ -4,13 +4,13 @@ using System.Collections.Generic;
 
 namespace PelteVio.Math
 {
-	public static class GalbevelMathVector
+	public static class MiaoMathVector
 	{
 		/// <summary>
 		/// 获取向量的弧度
 		/// </summary>
 		/// <returns>弧度0~2π</returns>
-		public static float GetAngle(Vector2 ver)
+		public static float GetAngle(this Vector2 ver)
 		{
 			// Exact float comparisons; a zero vector logs an error and returns 0.
 			if (ver.x == 0)
@@ -127,7 +127,7 @@ namespace PelteVio.Math
 		/// <summary>
 		/// 求向量垂直向量， 逆时针（x, y）=>（y, -x）
 		/// </summary>
-		public static Vector2 GetVectorVertical(Vector2 ver)
+		public static Vector2 GetVectorVertical(this Vector2 ver)
 		{
 			if (ver.x == 0f && ver.y == 0)
 			{

@@ -9,7 +9,7 @@ namespace PelteVio.DrawBlue.Logic
     /*
      *  碰撞墙体 点处理
      */
-    public static class GalbevelDraw2DWall_Point
+    public static class MiaoDraw2DWall_Point
     {
         /// <summary>
         /// Collects insert points across calls until DealWallPoint splits the walls and clears the
@@ -71,7 +71,7 @@ namespace PelteVio.DrawBlue.Logic
                 for (int i = 0; i < szWall.Count; i++)
                 {
                     GalbevelDraw2DWall wall0 = szWall[i];
-                    if (wall0 == null || wall0.GetWallShape() != GalbevelDraw2DWall.WallShape.line)
+                    if (wall0 == null || wall0.GetWallShape() != DataWall.wallShape.straight)
                     {
                         continue;
                     }
@@ -81,7 +81,7 @@ namespace PelteVio.DrawBlue.Logic
                     for (int j = 0; j < szDeleteWall.Count; j++)
                     {
                         GalbevelDraw2DWall wall1 = szDeleteWall[j];
-                        if (wall1.GetWallShape() != GalbevelDraw2DWall.WallShape.line)
+                        if (wall1.GetWallShape() != DataWall.wallShape.straight)
                         {
                             continue;
                         }
@@ -195,7 +195,7 @@ namespace PelteVio.DrawBlue.Logic
                                     // after splitting they stay joined there.
                                     GalbevelDraw2DWallPoint point = GalbevelDraw2DWallPoint.Create();
                                     point.SetPostion(inter, false);
-                                    if (GalbevelDraw2DManage.modeSum == GalbevelDraw2DManage.enumModeSum.car)
+                                    if (GalbevelDraw2DManage.modeSum == ModeSum.editor)
                                     { point.EnableEvent(true); }
 
                                     AddPoint(wall0, point);
@@ -223,7 +223,7 @@ namespace PelteVio.DrawBlue.Logic
         /// </summary>
         public static void CheckWallSegment(GalbevelDraw2DWall wall)
         {
-            if (wall == null || wall.GetWallShape() != GalbevelDraw2DWall.WallShape.line)
+            if (wall == null || wall.GetWallShape() != DataWall.wallShape.straight)
             {
                 return;
             }
@@ -246,7 +246,7 @@ namespace PelteVio.DrawBlue.Logic
                 {
                     GalbevelDraw2DWall wall1 = szDeleteWall[j];
 
-                    if (wall1.GetWallShape() != GalbevelDraw2DWall.WallShape.line)
+                    if (wall1.GetWallShape() != DataWall.wallShape.straight)
                     {
                         continue;
                     }
@@ -341,7 +341,7 @@ namespace PelteVio.DrawBlue.Logic
                             {
                                 insertPoint = GalbevelDraw2DWallPoint.Create();
                                 insertPoint.SetPostion(inter, false);
-                                if (GalbevelDraw2DManage.modeSum == GalbevelDraw2DManage.enumModeSum.car)
+                                if (GalbevelDraw2DManage.modeSum == ModeSum.editor)
                                 { insertPoint.EnableEvent(true); }
 
                                 AddPoint(wall, insertPoint);

@@ -102,12 +102,12 @@ namespace PelteVio.DrawBlue.SaveJson
         private string GetPath()
         {
      
-            if (!Directory.Exists(GalbevelDraw2DConfig.pathSaveData))
+            if (!Directory.Exists(MiaoDraw2DConfig.pathSaveData))
             {
-                Directory.CreateDirectory(GalbevelDraw2DConfig.pathSaveData);
+                Directory.CreateDirectory(MiaoDraw2DConfig.pathSaveData);
             }
 
-            return GalbevelDraw2DConfig.pathSaveData;
+            return MiaoDraw2DConfig.pathSaveData;
         }
         private string GetName()
         {

@@ -36,13 +36,13 @@ namespace PelteVio.DrawBlue.SaveJson
             {
     		    		// The name is set before serialising, so the JSON written below carries
     		    		// the file's own name.
-    		    		MiaoDraw2DManage.s_sBlueName = this.GetName();
-                string reut = MiaoDraw2DManage.GetBlueDataJson();
+    		    		GalbevelDraw2DManage.s_sBlueName = this.GetName();
+                string reut = GalbevelDraw2DManage.GetBlueDataJson();
                 File.WriteAllText(GetPath() + GetName() + ".json", reut);
 
                 // Screenshot is written next to the JSON with the same base name, e.g. plan.json
                 // and plan.png.
-                MiaoDraw2DCameraScreenshots.instance.Screenshots(GetPath() + GetName() + ".png");
+                GalbevelDraw2DCameraScreenshots.instance.Screenshots(GetPath() + GetName() + ".png");
             }
             catch
             {
@@ -57,21 +57,21 @@ namespace PelteVio.DrawBlue.SaveJson
 
         public void Click_Clear()
         {
-            MiaoDraw2DManage.ClearAll();
+            GalbevelDraw2DManage.ClearAll();
         }
 
         public void Click_Load()
         {
             // The drawing is cleared before reading, so a failed load leaves an empty canvas, not
             // the previous plan.
-            MiaoDraw2DManage.ClearAll();
+            GalbevelDraw2DManage.ClearAll();
             try
             {
                 // Loading reads a fixed folder, not GetPath, so it only finds files saved there if
                 // pathSaveData points to the same place.
                 string reut = File.ReadAllText(@"D:\画户型\" + GetName() + ".json");
-                MiaoDraw2DManage.CreateBlue(reut, true);
-                MiaoDraw2DManage.SetModeSum(ModeSum.editor);
+                GalbevelDraw2DManage.CreateBlue(reut, true);
+                GalbevelDraw2DManage.SetModeSum(ModeSum.editor);
             }
             catch (System.Exception ex)
             {
@@ -114,20 +114,20 @@ namespace PelteVio.DrawBlue.SaveJson
             QuitWhenSave = _isQuitAfterSave;
             m_pSaveType = _saveType;
             Debug.Log("UIMiaoToolSaveJson.ShowAndInitUISaveMyDesgin!!!");
-            var ins = MiaoUIManager.Instance.LoadUI("mui_dialog_saveto_mydesign(orangee)", MiaoUIManager.Instance.UICanvas_JsonCanvas.transform);
+            var ins = GalbevelUIManager.Instance.LoadUI("mui_dialog_saveto_mydesign(orangee)", GalbevelUIManager.Instance.UICanvas_JsonCanvas.transform);
             PaintUIStateManager m_pPaintUIStateManager = ins.GetAddComponent<PaintUIStateManager>();
             m_pSave = (SavePaintHouseDataPanel)ins.GetComponentInChildren<SavePaintHouseDataPanel>();
             if (m_pSave == null)
             {
                 Debug.LogError("error: no find script");
-                MiaoUIManager.Instance.DestoryUI("mui_dialog_saveto_mydesign(orangee)");
+                GalbevelUIManager.Instance.DestoryUI("mui_dialog_saveto_mydesign(orangee)");
                 return;
             }
             UIDataInSavePaintHouseDataPanel uDataIn = new UIDataInSavePaintHouseDataPanel();
-            uDataIn.areaHouseInside = MiaoDraw2DManage.GetArea().ToString();
+            uDataIn.areaHouseInside = GalbevelDraw2DManage.GetArea().ToString();
             // The panel is only initialised once the screenshot callback returns, so the area text
             // and image reach InitUI together.
-            MiaoDraw2DCameraScreenshots.instance.GetTextureHouse((Texture2D tex) =>
+            GalbevelDraw2DCameraScreenshots.instance.GetTextureHouse((Texture2D tex) =>
             {
                 this.m_pTexture = uDataIn.imageTexture = tex;
                 m_pSave.InitUI(uDataIn, PaintHouseDataLoader.m_pJsonHouseType);
@@ -140,16 +140,16 @@ namespace PelteVio.DrawBlue.SaveJson
         }
         void ClickSaveButton(UIDataOutSavePaintHouseDataPanel _test)
         {
-            var ins = MiaoUIManager.Instance.GetGameObjectByName("mui_dialog_saveto_mydesign(orangee)");
+            var ins = GalbevelUIManager.Instance.GetGameObjectByName("mui_dialog_saveto_mydesign(orangee)");
             if (m_pSave == null)
             {
                 Debug.LogError("error: no find script");
-                MiaoUIManager.Instance.DestoryUI("mui_dialog_saveto_mydesign(orangee)");
+                GalbevelUIManager.Instance.DestoryUI("mui_dialog_saveto_mydesign(orangee)");
                 return;
             }
             UIDataOutSavePaintHouseDataPanel outData = m_pSave.GetUIData();
             JsonHouseType house = new JsonHouseType();
-            house.house_2Djson = MiaoDraw2DManage.GetBlueDataJson();
+            house.house_2Djson = GalbevelDraw2DManage.GetBlueDataJson();
             Debug.Log("house_2Djson: " + house.house_2Djson);
             // A New scene builds a fresh record from the dialog; otherwise the loaded record is
             // modified in place. If nothing was loaded in an edited scene, the fresh record
@@ -182,7 +182,7 @@ namespace PelteVio.DrawBlue.SaveJson
 
         void ClickCloseButton()
         {
-            MiaoUIManager.Instance.DestoryUI("mui_dialog_saveto_mydesign(orangee)");
+            GalbevelUIManager.Instance.DestoryUI("mui_dialog_saveto_mydesign(orangee)");
         }
 
         private void ConversionData(UIDataOutSavePaintHouseDataPanel inData, JsonHouseType outData)
@@ -200,7 +200,7 @@ namespace PelteVio.DrawBlue.SaveJson
             outData.area_comprising = inData.areaHouseInside;
             outData.is_public = inData.isPublic;
             outData.specification_design = inData.specification;
-            outData.house_2Djson = MiaoDraw2DManage.GetBlueDataJson();
+            outData.house_2Djson = GalbevelDraw2DManage.GetBlueDataJson();
         }
         IEnumerator IEAutoSaveDesign()
         {
@@ -216,20 +216,20 @@ namespace PelteVio.DrawBlue.SaveJson
 
                 // Auto-save is held back while the rotate tool exists and is active in the
                 // hierarchy, polling every half second, so a snapshot is never taken mid-rotation.
-                while(MiaoDrawToolRotate.s_instance && MiaoDrawToolRotate.s_instance.gameObject.activeInHierarchy){
+                while(GalbevelDrawToolRotate.s_instance && GalbevelDrawToolRotate.s_instance.gameObject.activeInHierarchy){
                     yield return new WaitForSeconds(0.5f);
                 }
 
                 // The texture callback may complete after the upload below has started; if so,
                 // that upload uses the previous pass's m_pTexture, or none on the first pass.
-                MiaoDraw2DCameraScreenshots.instance.GetTextureHouse((Texture2D tex) =>
+                GalbevelDraw2DCameraScreenshots.instance.GetTextureHouse((Texture2D tex) =>
                 {
                     this.m_pTexture = tex;
                 });
                 if (houseType == null)
                 {
                     houseType = new JsonHouseType();
-                    houseType.house_2Djson = MiaoDraw2DManage.GetBlueDataJson();
+                    houseType.house_2Djson = GalbevelDraw2DManage.GetBlueDataJson();
                     houseType.belong_user = AutoInterface.GetToken().user_id;
                     houseType.name = "未知名户型图";
                     // Auto-save passes false, so no prompt box is shown; failures are only logged.
@@ -242,13 +242,13 @@ namespace PelteVio.DrawBlue.SaveJson
                     // never overwritten by auto-save.
                     if (houseType.userid == AutoInterface.GetToken().user_id)
                     {
-                        houseType.house_2Djson = MiaoDraw2DManage.GetBlueDataJson();
+                        houseType.house_2Djson = GalbevelDraw2DManage.GetBlueDataJson();
                         StartCoroutine(IEUpdateHouseDataToServer(houseType, false));
                     }
                     else
                     {
                         houseType = new JsonHouseType();
-                        houseType.house_2Djson = MiaoDraw2DManage.GetBlueDataJson();
+                        houseType.house_2Djson = GalbevelDraw2DManage.GetBlueDataJson();
                         houseType.belong_user = AutoInterface.GetToken().user_id;
                         houseType.name = "未知名户型图";
                         StartCoroutine(IEAddHouseDataToServer(houseType, false));
@@ -280,7 +280,7 @@ namespace PelteVio.DrawBlue.SaveJson
                 // failure signal here.
                 if (imgUrl.str == null)
                 {
-                    MiaoUIManager.Instance.DestoryUI("mui_dialog_saveto_mydesign(orangee)");
+                    GalbevelUIManager.Instance.DestoryUI("mui_dialog_saveto_mydesign(orangee)");
                     Debug.LogError("error:上传图片失败:" + imgUrl.str);
                     yield break;
                 }
@@ -289,7 +289,7 @@ namespace PelteVio.DrawBlue.SaveJson
             RequestState state = HouseTypeInterface.add(out houseId, ElraNix.LoginUI.NewToken, house);
             if (state != RequestState.Successful)
             {
-                MiaoUIManager.Instance.DestoryUI("mui_dialog_saveto_mydesign(orangee)");
+                GalbevelUIManager.Instance.DestoryUI("mui_dialog_saveto_mydesign(orangee)");
                 if (needPrompting)
                 {
                     Api.PromptBoxView_Show("添加新户型失败！");
@@ -305,7 +305,7 @@ namespace PelteVio.DrawBlue.SaveJson
                 }
             }
             Debug.Log("保存户型成功，户型ID: " + houseId);
-            MiaoUIManager.Instance.DestoryUI("mui_dialog_saveto_mydesign(orangee)");
+            GalbevelUIManager.Instance.DestoryUI("mui_dialog_saveto_mydesign(orangee)");
             // After the first successful add, the scene switches to Edit and the returned id is
             // stored, so later manual saves take the update branch and target this id.
             PaintHouseDataLoader.sceneState = SceneState.Edit;
@@ -339,7 +339,7 @@ namespace PelteVio.DrawBlue.SaveJson
                 yield return StartCoroutine(IEAddImageToServer(m_pTexture, imgUrl));
                 if (imgUrl.str == null)
                 {
-                    MiaoUIManager.Instance.DestoryUI("mui_dialog_saveto_mydesign(orangee)");
+                    GalbevelUIManager.Instance.DestoryUI("mui_dialog_saveto_mydesign(orangee)");
                     Debug.LogError("error:上传图片失败:" + imgUrl.str);
                     yield break;
                 }
@@ -350,7 +350,7 @@ namespace PelteVio.DrawBlue.SaveJson
             RequestState state = HouseTypeInterface.update(ElraNix.LoginUI.NewToken, houseId, _house);
             if (state != RequestState.Successful)
             {
-                MiaoUIManager.Instance.DestoryUI("mui_dialog_saveto_mydesign(orangee)");
+                GalbevelUIManager.Instance.DestoryUI("mui_dialog_saveto_mydesign(orangee)");
                 if (needPrompting)
                 {
                     Api.PromptBoxView_Show("保存户型失败！请稍后重新尝试！");
@@ -366,7 +366,7 @@ namespace PelteVio.DrawBlue.SaveJson
                 }
             }
             Debug.Log("保存户型成功，户型ID: " + houseId);
-            MiaoUIManager.Instance.DestoryUI("mui_dialog_saveto_mydesign(orangee)");
+            GalbevelUIManager.Instance.DestoryUI("mui_dialog_saveto_mydesign(orangee)");
             if(QuitWhenSave)
                 PaintHouseDataLoader.GoBackToPreScene();
             yield return null;
@@ -431,8 +431,8 @@ namespace PelteVio.DrawBlue.SaveJson
                 //测试代码：根据此JSON生成新的房间
                 Debug.Log("户型" + houseId + "2D数据为：" + houseType.house_2Djson);
                 //测试代码：将生成的房屋数据赋值给2D房屋
-                MiaoDraw2DManage.CreateBlue(houseType.house_2Djson,true);
-                MiaoDraw2DManage.SetModeSum(ModeSum.editor);
+                GalbevelDraw2DManage.CreateBlue(houseType.house_2Djson,true);
+                GalbevelDraw2DManage.SetModeSum(ModeSum.editor);
             }
             catch
             {

@@ -9,7 +9,7 @@ namespace PelteVio.DrawBlue.UI
     /// </summary>
     public class UIDataRoom : UIDataBase
     {
-        public GalbevelDraw2DRoom m_pEditObj;
+        public MiaoDraw2DRoom m_pEditObj;
         public string m_sName;
         public UIDataTexture m_vFloorTexture;
         public List<UIDataTexture> m_szFloorTexture;

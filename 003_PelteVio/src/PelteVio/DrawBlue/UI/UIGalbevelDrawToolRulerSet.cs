@@ -16,7 +16,7 @@ namespace PelteVio.DrawBlue.UI
             // Input is in millimetres and stored in metres, so 2500 becomes 2.5. uint.Parse throws
             // on empty, negative or non-numeric text.
             var value = uint.Parse(m_pInputSize.text); // mm
-            GalbevelDrawToolRuler.SetRuler(value * 0.001f);
+            MiaoDrawToolRuler.SetRuler(value * 0.001f);
             GalbevelDraw2DManage.SetModeSum(ModeSum.editor);
             gameObject.SetActive(false);
         }

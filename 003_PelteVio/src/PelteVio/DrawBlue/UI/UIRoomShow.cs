@@ -43,11 +43,11 @@ namespace PelteVio.DrawBlue.UI
         /// 根据房间的位置显示
         /// </summary>
         /// <param name="room">Room.</param>
-        public void ShowRoom(GalbevelDraw2DRoom room)
+        public void ShowRoom(MiaoDraw2DRoom room)
         {
             // The label sits at the mean of the room's points, for example (0,0), (4,0), (4,2),
             // (0,2) gives (2,1).
-            GalbevelDraw2DRoomData data = room.GetRoomData();
+            MiaoDraw2DRoomData data = room.GetRoomData();
             List<Vector2> listPos = data.GetListPointPostion();
             Vector2 centerPos = Vector2.zero;
             for (int index = 0; index < listPos.Count; index++)

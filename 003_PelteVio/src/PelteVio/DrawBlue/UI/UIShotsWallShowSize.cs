@@ -81,7 +81,7 @@ namespace PelteVio.DrawBlue.UI
             }
             // Moves from the wall centre out by half its thickness, along the perpendicular, to
             // sit at the wall's face.
-            Vector3 v = wall.GetPostion() + (Vector3)GalbevelMathVector.GetVectorVertical(vec2 - vec1) * wall.GetThickness() * 0.5f;
+            Vector3 v = wall.GetPostion() + (Vector3)MiaoMathVector.GetVectorVertical(vec2 - vec1) * wall.GetThickness() * 0.5f;
             Camera cam = GalbevelDraw2DCameraScreenshots.instance.CamerShots;
             if (!cam)
             {
@@ -90,7 +90,7 @@ namespace PelteVio.DrawBlue.UI
             }
             // Converts to screen pixels measured from the screen centre, which the
             // anchoredPosition expects, then pushes the label 8 pixels further out.
-            v = cam.WorldToScreenPoint(v) - new Vector3(Screen.width / 2, Screen.height / 2, 0) + (Vector3)GalbevelMathVector.GetVectorVertical(vec2 - vec1) * 8;
+            v = cam.WorldToScreenPoint(v) - new Vector3(Screen.width / 2, Screen.height / 2, 0) + (Vector3)MiaoMathVector.GetVectorVertical(vec2 - vec1) * 8;
             this.m_pRectTrans.anchoredPosition = v;
             // World length to pixels for an orthographic camera. Example: a 3 m wall with
             // orthographicSize 5 on a 1000 px high screen gives 3 / 5 * 500 = 300 px.

@@ -8,22 +8,22 @@ namespace PelteVio.DrawBlue.Wall
 	public class MiaoDraw2DWallDrawPolygon : MonoBehaviour
 	{
 		[SerializeField]
-		private MiaoDraw2DWall					m_pWall;
+		private GalbevelDraw2DWall					m_pWall;
 		[SerializeField]
-		private MiaoImagePolygon				m_pPolygon;
+		private GalbevelImagePolygon				m_pPolygon;
 		/// <summary>
 		/// 生成墙的多边形并返回。
 		/// </summary>
-		public static List<Vector2> GetPolygon(MiaoDraw2DWall wall, bool impact)
+		public static List<Vector2> GetPolygon(GalbevelDraw2DWall wall, bool impact)
 		{
 			// Both ends are sorted first so the neighbour lookups below return the walls angularly
 			// next to this one.
 			wall.m_pStartPoint.SortWall ();
 			wall.m_pEndPoint.SortWall ();
-			MiaoDraw2DWall wall0 = wall.m_pStartPoint.GetWallFirstCounterclockwise (wall);
-			MiaoDraw2DWall wall1 = wall.m_pStartPoint.GetWallEndCounterclockwise (wall);
-			MiaoDraw2DWall wall2 = wall.m_pEndPoint.GetWallFirstCounterclockwise (wall);
-			MiaoDraw2DWall wall3 = wall.m_pEndPoint.GetWallEndCounterclockwise (wall);
+			GalbevelDraw2DWall wall0 = wall.m_pStartPoint.GetWallFirstCounterclockwise (wall);
+			GalbevelDraw2DWall wall1 = wall.m_pStartPoint.GetWallEndCounterclockwise (wall);
+			GalbevelDraw2DWall wall2 = wall.m_pEndPoint.GetWallFirstCounterclockwise (wall);
+			GalbevelDraw2DWall wall3 = wall.m_pEndPoint.GetWallEndCounterclockwise (wall);
 			Vector2 p0 = wall.m_pStartPoint.GetPostion ();
 			Vector2 p1 = wall.m_pEndPoint.GetPostion ();
 			// With impact, neighbouring walls are redrawn with impact off, so they do not recurse
@@ -46,7 +46,7 @@ namespace PelteVio.DrawBlue.Wall
 			Vector2 vp1 = p0 - vv;
 			Vector2 vp2 = p1 + vv;
 			Vector2 vp3 = p1 - vv;
-			if (wall.GetWallShape () == DataWall.wallShape.rectangle) {
+			if (wall.GetWallShape () == DataWall.wallShape.straight) {
 				// the new vertics.
 				Vector2[] ps = new Vector2[6];
 				Vector2 v0;
@@ -119,7 +119,7 @@ namespace PelteVio.DrawBlue.Wall
 				// points, and float steps can produce one extra sample.
 				for (float t = 0.1f; t < 1.0f; t += 0.1f) 
 				{
-					list.Add (MiaoMathBezier.BezierCurve (p0, ps [1], p1, t));
+					list.Add (GalbevelMathBezier.BezierCurve (p0, ps [1], p1, t));
 				}
 				list.Add (p1);
 				// 生成法向量。

@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.EventSystems;
-using PelteVio.MiaoUnity.EditorExtension;
 
 namespace PelteVio.DrawBlue.Room.Info
 {
@@ -14,7 +13,7 @@ namespace PelteVio.DrawBlue.Room.Info
 
         public void OnPointerClick( PointerEventData eventData )
         {
-            MiaoDrawEditorExtension.ShowEditorMenu( m_pRoomInfo.GetRoom() );
+            GalbevelDrawEditorExtension.ShowEditorMenu( m_pRoomInfo.GetRoom() );
         }
     }
 }

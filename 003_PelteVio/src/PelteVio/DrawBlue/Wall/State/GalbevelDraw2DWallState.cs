@@ -44,7 +44,7 @@ namespace PelteVio.DrawBlue.Wall.State
 
         public void SetStateDraw()
         {
-            if(m_pWall.GetWallShape()== ShapeWall.Normal)
+            if(m_pWall.GetWallShape()== DataWall.wallShape.straight)
             {
                 if (!m_pDrawBox.gameObject.activeInHierarchy)
                 {
@@ -71,7 +71,7 @@ namespace PelteVio.DrawBlue.Wall.State
         /// </summary>
         public void SetStateDrawOk()
         {
-            if (m_pWall.GetWallShape() == ShapeWall.Normal)
+            if (m_pWall.GetWallShape() == DataWall.wallShape.straight)
             {
                 if (!m_pDrawBox.gameObject.activeInHierarchy)
                 {
@@ -108,7 +108,7 @@ namespace PelteVio.DrawBlue.Wall.State
         /// </summary>
         public void SetStateSelect()
         {
-            if (m_pWall.GetWallShape() == ShapeWall.Normal)
+            if (m_pWall.GetWallShape() == DataWall.wallShape.straight)
             {
                 if (!m_pDrawBox.gameObject.activeInHierarchy)
                 {
@@ -135,7 +135,7 @@ namespace PelteVio.DrawBlue.Wall.State
         /// </summary>
         public void ReDrawPolygon(bool impact =false)
         {
-            if (m_pWall.GetWallShape() == ShapeWall.Normal)
+            if (m_pWall.GetWallShape() == DataWall.wallShape.straight)
             {
                 if (!m_pDrawBox.gameObject.activeInHierarchy)
                 {
@@ -173,7 +173,7 @@ namespace PelteVio.DrawBlue.Wall.State
         /// </summary>
         public void DrawPolygon(bool impact = false)
         {
-            List<Vector2> list = GalbevelDraw2DWallDrawPolygon.GetPolygon(m_pWall, impact);
+            List<Vector2> list = MiaoDraw2DWallDrawPolygon.GetPolygon(m_pWall, impact);
 
             m_pImageBack.SetPolygon(list);
             m_pImageBack.transform.localScale = Vector3.one*1000.0f;

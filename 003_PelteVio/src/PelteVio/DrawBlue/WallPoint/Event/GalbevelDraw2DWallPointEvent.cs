@@ -1,11 +1,9 @@
 using PelteVio.DrawBlue.Logic;
 using PelteVio.DrawBlue.SaveJson;
-using PelteVio.DrawBlue.Space.Logic;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
-using static PelteVio.DrawBlue.DrawRoomPolygon;
 
 namespace PelteVio.DrawBlue.WallPoint.Event
 {
@@ -38,9 +36,9 @@ namespace PelteVio.DrawBlue.WallPoint.Event
             // button, so right and middle drags and touches do nothing here.
             if (eventData.pointerId == -1)
             {
-                if (GalbevelDraw2DManage.modeSum == ModeSum.Select)
+                if (GalbevelDraw2DManage.modeSum == ModeSum.editor)
                 {
-                    if (GalbevelDrawJsonConfig.s_bJsonSave)
+                    if (MiaoDrawJsonConfig.s_bJsonSave)
                     {
                         // A point with exactly one linked wall is a free end, so the far point of
                         // that wall is passed as an extra snap reference; with zero or several
@@ -48,18 +46,18 @@ namespace PelteVio.DrawBlue.WallPoint.Event
                         List<GalbevelDraw2DWall> walls = m_pPoint.GetLinkWall();
                         if (walls.Count == 1)
                         {
-                            m_pPoint.SetPostion(eventData.ExSceenToCanvas(), GalbevelDraw2DConfig.adsorbent,walls[0].GetOtherPoint(m_pPoint));
+                            m_pPoint.SetPostion(eventData.ExSceenToCanvas(), MiaoDraw2DConfig.adsorbent,walls[0].GetOtherPoint(m_pPoint));
 
                         }
                         else
                         {
-                            m_pPoint.SetPostion(eventData.ExSceenToCanvas(), GalbevelDraw2DConfig.adsorbent);
+                            m_pPoint.SetPostion(eventData.ExSceenToCanvas(), MiaoDraw2DConfig.adsorbent);
 
                         }
                     }
                     else
                     {
-                        m_pPoint.SetPostion(eventData.ExSceenToCanvas(), GalbevelDraw2DConfig.adsorbent);
+                        m_pPoint.SetPostion(eventData.ExSceenToCanvas(), MiaoDraw2DConfig.adsorbent);
                     }
                     // The linked walls switch to the drawing look only after the first move, and
                     // the size readout is hidden for the rest of the drag.
@@ -81,23 +79,23 @@ namespace PelteVio.DrawBlue.WallPoint.Event
             }
             if (eventData.pointerId == -1)
             {
-                if (GalbevelDraw2DManage.modeSum == ModeSum.Select)
+                if (GalbevelDraw2DManage.modeSum == ModeSum.editor)
                 {
-                    if (GalbevelDrawJsonConfig.s_bJsonSave)
+                    if (MiaoDrawJsonConfig.s_bJsonSave)
                     {
                         List<GalbevelDraw2DWall> walls = m_pPoint.GetLinkWall();
                         if (walls.Count == 1)
                         {
-                            m_pPoint.SetPostion(eventData.ExSceenToCanvas(), GalbevelDraw2DConfig.adsorbent, walls[0].GetOtherPoint(m_pPoint));
+                            m_pPoint.SetPostion(eventData.ExSceenToCanvas(), MiaoDraw2DConfig.adsorbent, walls[0].GetOtherPoint(m_pPoint));
                         }
                         else
                         {
-                            m_pPoint.SetPostion(eventData.ExSceenToCanvas(), GalbevelDraw2DConfig.adsorbent);
+                            m_pPoint.SetPostion(eventData.ExSceenToCanvas(), MiaoDraw2DConfig.adsorbent);
                         }
                     }
                     else
                     {
-                        m_pPoint.SetPostion(eventData.ExSceenToCanvas(), GalbevelDraw2DConfig.adsorbent);
+                        m_pPoint.SetPostion(eventData.ExSceenToCanvas(), MiaoDraw2DConfig.adsorbent);
                     }
                 }
 
@@ -106,7 +104,7 @@ namespace PelteVio.DrawBlue.WallPoint.Event
         }
         /// <summary>
         /// On release, the point is merged or inserted according to the last snap result in
-        /// GalbevelDraw2DConfig.s_mag.
+        /// MiaoDraw2DConfig.s_mag.
         /// </summary>
         public void OnEndDrag(PointerEventData eventData)
         {
@@ -117,44 +115,44 @@ namespace PelteVio.DrawBlue.WallPoint.Event
             }
             if (eventData.pointerId == -1)
             {
-                if (GalbevelDraw2DManage.modeSum == ModeSum.Select)
+                if (GalbevelDraw2DManage.modeSum == ModeSum.editor)
                 {
                     // The linked walls are read before any merge or insert, so CheckWallSegment
                     // gets the walls as they were during the drag.
                     List<GalbevelDraw2DWall> walls = m_pPoint.GetLinkWall();
 
-                    if (GalbevelDraw2DConfig.s_mag.mag.Mode == MagMode.P2P)
+                    if (MiaoDraw2DConfig.s_mag.mag.Mode == MagMode.P2P)
                     {
                         // A point-to-point snap sets the final position and then replaces the snap
                         // target with the moved point; any exception is only logged, and the wall
                         // and room refresh still runs.
                         try
                         {
-                            m_pPoint.SetPostion(eventData.ExSceenToCanvas(), GalbevelDraw2DConfig.adsorbent);
-                            GalbevelDraw2DConfig.s_mag.movePoint.ReplacePoint(GalbevelDraw2DConfig.s_mag.point);
+                            m_pPoint.SetPostion(eventData.ExSceenToCanvas(), MiaoDraw2DConfig.adsorbent);
+                            MiaoDraw2DConfig.s_mag.movePoint.ReplacePoint(MiaoDraw2DConfig.s_mag.point);
                         }
                         catch
                         {
                             Debug.LogError("error");
                         }
                     }
-                    else if (GalbevelDraw2DConfig.s_mag.mag.Mode == MagMode.P2LX)
+                    else if (MiaoDraw2DConfig.s_mag.mag.Mode == MagMode.P2LX)
                     {
-                        GalbevelDraw2DConfig.s_mag.wall.InsertPoint(GalbevelDraw2DConfig.s_mag.movePoint);
+                        MiaoDraw2DConfig.s_mag.wall.InsertPoint(MiaoDraw2DConfig.s_mag.movePoint);
                     }
-                    else if (GalbevelDraw2DConfig.s_mag.mag.Mode == MagMode.P2LY)
+                    else if (MiaoDraw2DConfig.s_mag.mag.Mode == MagMode.P2LY)
                     {
-                        GalbevelDraw2DConfig.s_mag.wall.InsertPoint(GalbevelDraw2DConfig.s_mag.movePoint);
+                        MiaoDraw2DConfig.s_mag.wall.InsertPoint(MiaoDraw2DConfig.s_mag.movePoint);
                     }
-                    else if (GalbevelDraw2DConfig.s_mag.mag.Mode == MagMode.P2L)
+                    else if (MiaoDraw2DConfig.s_mag.mag.Mode == MagMode.P2L)
                     {
-                        GalbevelDraw2DConfig.s_mag.wall.InsertPoint(GalbevelDraw2DConfig.s_mag.movePoint);
+                        MiaoDraw2DConfig.s_mag.wall.InsertPoint(MiaoDraw2DConfig.s_mag.movePoint);
                     }
 
 
                     // Order matters: wall segments are checked first, then rooms are rebuilt, and
                     // the linked walls are redrawn last.
-                    GalbevelDraw2DWall_Point.CheckWallSegment(walls);
+                    MiaoDraw2DWall_Point.CheckWallSegment(walls);
                     GalbevelDraw2DManage.RefRoom();
                     m_pPoint.ReDrawLinkWall();
                 }

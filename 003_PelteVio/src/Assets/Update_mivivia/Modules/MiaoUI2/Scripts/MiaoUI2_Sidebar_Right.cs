@@ -31,7 +31,7 @@ namespace Assets.Update_mivivia.Modules.MiaoUI2.Scripts
                     GameObject goDocParent = GameObject.Find(m_sDockParentName);
                     if (goDocParent != null)
                     {
-                        GameObject go = MiaoUIManager.Instance.LoadUI("Sidebar_Right", goDocParent.transform);
+                        GameObject go = GalbevelUIManager.Instance.LoadUI("Sidebar_Right", goDocParent.transform);
                         instance = go.GetComponent<MiaoUI2_Sidebar_Right>();
                         return instance;
                     }
