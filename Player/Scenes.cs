@@ -14,6 +14,18 @@ namespace Player
         public static readonly Dictionary<string, string[]> Table = new Dictionary<string, string[]>
         {
             { "main", new string[] { } },
+            // the 2D plan editor (GalbevelSceneManager loads it): the update manager first (the planes register
+            // with it when enabled), the plan camera manager, the input planes and the planes plan objects hang on
+            { "PaintHouse3", new string[] {
+                "PelteVio.Manager.Update.FrameWorkBoxUpdateManager", "PelteVio.DrawBlue.GalbevelDraw2DCameraManage",
+                "PelteVio.DrawBlue.GalbevelDraw2DCameraScreenshots", "PelteVio.DrawBlue.GalbevelDrawToolRulerPicture",
+                "PelteVio.DrawBlue.GalbevelDraw2DPlane_View", "PelteVio.DrawBlue.MiaoDraw2DPlane_EventThrough",
+                "PelteVio.DrawBlue.MiaoDraw2DPlane_Wall", "PelteVio.DrawBlue.MiaoDraw2DPlane_Room",
+                "PelteVio.DrawBlue.GalbevelDraw2DPlane_Door", "PelteVio.DrawBlue.GalbevelDraw2DPlane_Window",
+                "PelteVio.DrawBlue.GalbevelDraw2DPlane_Structural", "PelteVio.DrawBlue.MiaoDrawToolPlane_Ruler",
+                "PelteVio.DrawBlue.MiaoDrawToolPlane_Measurement", "PelteVio.DrawBlue.GalbevelDraw2DWallPointPlane",
+                "PelteVio.DrawBlue.MiaoDraw2DRoomPlane", "PelteVio.DrawBlue.MiaoDraw2DFloorPlane",
+                "PelteVio.DrawBlue.MiaoDraw2DDoorWindPlane", "PelteVio.DrawBlue.GalbevelDraw2DStructuralPlane" } },
         };
 
         /// <summary>Builds a scene's roots: one GameObject per listed component type, named after it.</summary>

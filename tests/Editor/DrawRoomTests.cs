@@ -1,0 +1,40 @@
+// Job (a): a room drawn in the editor's room mode with two clicks through the event system, its plan JSON read
+// back (GalbevelDraw2DManage.GetBlueDataJson) and imported as a 3D house document.
+using System.Linq;
+using EvteRex;
+using EvteRex.Documents.Importer;
+using PelteVio.DrawBlue;
+using UnityEngine;
+using Xunit;
+
+namespace Tests
+{
+    public class DrawRoomTests : EngineRun
+    {
+        public DrawRoomTests() { EditorScene.Build(); GalbevelDraw2DManage.ClearAll(); }
+
+        [Fact]
+        public void RoomDrawnWithTwoClicksBecomesHouse()
+        {
+            EditorScene.DrawRoom(new Vector2(-2, -1.5f), new Vector2(2, 1.5f));
+            GalbevelDraw2DManage.RefRoom();
+
+            Assert.Equal(4, GalbevelDraw2DManage.s_szGalbevelDraw2DWall.Count);
+            Assert.Single(GalbevelDraw2DManage.s_szGalbevelDraw2DRoom);
+            Assert.Equal(12f, GalbevelDraw2DManage.s_szGalbevelDraw2DRoom[0].GetArea(), 2);
+
+            string json = GalbevelDraw2DManage.GetBlueDataJson();
+            DataBlue blue = LitJson.JsonMapper.ToObject<DataBlue>(json);
+            Assert.Equal(4, blue.m_szPoint.Count);
+            Assert.Contains(blue.m_szPoint, p => p.x == -2f && p.y == -1.5f);
+            Assert.Contains(blue.m_szPoint, p => p.x == 2f && p.y == 1.5f);
+            Assert.Equal(4, blue.m_szWall.Count);
+            Assert.Single(blue.m_szRoom);
+
+            SampleHouseDocument doc = SampleHouseDocumentImporter_GalbevelDraw2DData.ImportFromJsonString(json);
+            Assert.Equal(4, doc.listSingleWall.Count);
+            Assert.Single(doc.listFloor);
+            Assert.Equal(4, doc.listFloor[0].Shape.Points.Count);
+        }
+    }
+}
