@@ -8,7 +8,7 @@ namespace PelteVio
     /// <summary>
     /// 实现 2D界面 3D界面返回功能
     /// </summary>
-    public class GalbevelUIReturnManager
+    public class MiaoUIReturnManager
     {
         /// <summary>
         /// Names of opened panels, newest on top; the same name may appear more than once.
@@ -67,4 +67,16 @@ namespace PelteVio
             return go;
         }
     }
+}
+/// <summary>
+/// Values must match tags defined in the Unity Tag Manager; assigning an undefined tag throws.
+/// </summary>
+public class ObjectTag
+{
+    public static string floor = "floor";
+    public static string furniture = "furniture";
+    public static string picture = "picture";
+    public static string wall = "wall";
+    public static string window = "window";
+    public static string PreSetFurniture = "PreSetFurniture";
 }
