@@ -82,6 +82,10 @@ namespace UnityEngine
 
     public static class Physics
     {
+        public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance = float.PositiveInfinity)
+        {
+            return Raycast(ray.origin, ray.direction, out hitInfo, maxDistance);
+        }
         public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float maxDistance = float.PositiveInfinity)
         {
             hitInfo = default(RaycastHit);
@@ -90,10 +94,6 @@ namespace UnityEngine
             foreach (Collider c in Object.FindObjectsOfType<Collider>())
                 if (c.Raycast(ray, out RaycastHit h, maxDistance) && (!any || h.distance < hitInfo.distance)) { hitInfo = h; any = true; }
             return any;
-        }
-        public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance = float.PositiveInfinity)
-        {
-            return Raycast(ray.origin, ray.direction, out hitInfo, maxDistance);
         }
         public static RaycastHit[] RaycastAll(Ray ray, float maxDistance = float.PositiveInfinity)
         {
