@@ -16,6 +16,11 @@ namespace MelviVex._jsonData
         public string value_name;
         public ValueType? value_type;
         public string value_id;
+        /// <summary>value_type under the name AutoInterface uses.</summary>
+        public ValueType? Value_Type { get { return value_type; } set { value_type = value; } }
+        /// <summary>The favourite product or sample house itself, as the list embeds it.</summary>
+        public JsonCommodity value_data_commodity;
+        public JsonSampleHouse value_data_simplehouse;
     }
 
     /// <summary>One page of favourites; allcount (a number in a string) is the total.</summary>

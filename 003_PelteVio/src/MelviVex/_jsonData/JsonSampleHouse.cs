@@ -16,6 +16,8 @@ namespace MelviVex._jsonData
         public string if_collect;
         public string belong_user;
         public string from_id;
+        /// <summary>The house type as some replies name it; AutoInterface copies it to an empty from_id.</summary>
+        public string house_id;
         public string from_id2;
         public string original_id;
         public string is_public;

@@ -1,0 +1,15 @@
+using ElraNix.DataNotConfuser;
+using UnityEngine;
+
+namespace ElraNix
+{
+    /// <summary>
+    /// The login screen (missing from the tree; written from its callers). Its sign-in reply is the session the
+    /// message centre and the screens' requests send: userData.data.user_id and .token.
+    /// </summary>
+    public class LoginUI : MonoBehaviour
+    {
+        /// <summary>The signed-in user's reply; null when no one is signed in.</summary>
+        public static LoginData userData;
+    }
+}
