@@ -10,8 +10,6 @@ using Dornelor.NetMessage;
 using GalbeZo;
 using PelteVio;
 using AssemblyCSharp.EventArg;
-using MiaoUILib;
-using MiaoUILib.Components;
 using TorlaDex;
 using TorlaDex.Components;
 

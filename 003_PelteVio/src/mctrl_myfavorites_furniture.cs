@@ -14,8 +14,6 @@ using GalbeZo;
 using GalbeZo.UIView;
 using PelteVio;
 using AssemblyCSharp.EventArg;
-using MiaoUILib;
-using MiaoUILib.Components;
 using TorlaDex;
 using TorlaDex.Components;
 

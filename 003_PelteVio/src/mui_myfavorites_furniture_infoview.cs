@@ -1,8 +1,4 @@
 using PelteVio;
-using PelteVio.Common;
-using PelteVio.IO;
-using TorsaNor.GalbevelAssets;
-using NorreVia.UGUI.Effect;
 using TorlaDex;
 using UnityEngine;
 using UnityEngine.EventSystems;

@@ -9,7 +9,6 @@ using TorsaNor;
 using TorsaNor.UI.collectionview;
 using TorsaNor.UI.itemview;
 using TorsaNor.UI.sidebar;
-using GalbevelUILib;
 using TorlaDex;
 using TorlaDex.Components;
 using ElraNix;

@@ -6,7 +6,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Threading;
 
-using AssemblyCSharp;
 
 using Debuger;
 using GalbeZo;
@@ -14,7 +13,6 @@ using ElraNix;
 using MaterialUI;
 using MelviVex;
 using MelviVex._jsonData;
-using MiaoUILib;
 using TorlaDex;
 
 using UnityEngine;

@@ -1,14 +1,11 @@
 #if UNITY_EDITOR || UNITY_STANDALONE_WIN
 using System.Media;
 
-using AssemblyCSharp;
 
 using Debuger;
 using GalbeZo;
 using ElraNix;
 using MelviVex._jsonData;
-using MiaoUILib;
-using MiaoUILib.Components;
 using TorlaDex;
 using TorlaDex.Components;
 using PelteVio;

@@ -1,4 +1,3 @@
-using elraNix.Scripts;
 using ElraNix.DataNotConfuser;
 using System.Collections;
 using System.Collections.Generic;

@@ -6,11 +6,9 @@ using UnityEngine;
 using MelviVex;
 using PelteVio;
 using MelviVex._jsonData;
-using GalbevelCollection;
 using PelteVio.DrawBlue;
 using GalbeZo;
 using ElraNix.Pack;
-using ElraNix.Global;
 using ElraNix.DataNotConfuser;
 using UnityEngine.SceneManagement;
 

@@ -1,4 +1,3 @@
-using elraNix.Scripts;
 using ElraNix.DataNotConfuser;
 using System.Collections.Generic;
 using UnityEngine;

@@ -1,3 +1,4 @@
+using System;
 using UnityEngine;
 
 namespace ElraNix
@@ -13,6 +14,30 @@ namespace ElraNix
         {
             Debug.LogWarning(message);
             LoginUI.userData = null;
+        }
+
+        /// <summary>A saved (x, y, z) as a vector; a missing array is the zero vector.</summary>
+        public static Vector3 convertArrayToVector3(double[] array)
+        {
+            if (array == null || array.Length < 3) return Vector3.zero;
+            return new Vector3((float)array[0], (float)array[1], (float)array[2]);
+        }
+
+        /// <summary>A saved (x, y, z, w) as a rotation; a missing array is no rotation.</summary>
+        public static Quaternion convertArrayToQuaternion(double[] array)
+        {
+            if (array == null || array.Length < 4) return Quaternion.identity;
+            return new Quaternion((float)array[0], (float)array[1], (float)array[2], (float)array[3]);
+        }
+
+        public static double[] convertVector3toArray(Vector3 v)
+        {
+            return new double[] { v.x, v.y, v.z };
+        }
+
+        public static double[] convertQuaterniontoArray(Quaternion q)
+        {
+            return new double[] { q.x, q.y, q.z, q.w };
         }
     }
 }

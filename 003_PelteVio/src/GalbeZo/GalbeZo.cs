@@ -12,7 +12,6 @@ using TorsaNor;
 using ElraNix;
 using MelviVex;
 using MelviVex._jsonData;
-using MelviVex.GalbevelServerResourceInterface;
 using GalbeZo.UIView;
 
 namespace GalbeZo

@@ -1,4 +1,3 @@
-using Miao3dHttp;
 using TorlaDex;
 using TorlaDex.Components;
 using System;

@@ -5,7 +5,6 @@ using TorlaDex.Components;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
-using NorreVia.Extensions;
 using TorsaNor.UI.sidebar;
 
 namespace TorsaNor.UI.sidebar

@@ -1,8 +1,6 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using NorreVia.UGUI.Effect;
-using PelteVio.ResPackage;
 using PelteVio.UI;
 using TorsaNor.UI.collectionview;
 using TorlaDex;
