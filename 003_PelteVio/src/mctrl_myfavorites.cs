@@ -6,10 +6,8 @@ using UnityEngine.EventSystems;
 using UnityEngine.SceneManagement;
 using MelviVex;
 using MelviVex._jsonData;
-using Dornelor.NetMessage;
 using GalbeZo;
 using PelteVio;
-using AssemblyCSharp.EventArg;
 using TorlaDex;
 using TorlaDex.Components;
 

@@ -9,11 +9,9 @@ using UnityEngine.EventSystems;
 using UnityEngine.SceneManagement;
 using MelviVex;
 using MelviVex._jsonData;
-using Dornelor.NetMessage;
 using GalbeZo;
 using GalbeZo.UIView;
 using PelteVio;
-using AssemblyCSharp.EventArg;
 using TorlaDex;
 using TorlaDex.Components;
 

@@ -1,15 +1,10 @@
-using DG.Tweening;
 using PelteVio;
-using PelteVio.Common;
-using PelteVio.Project;
 using PelteVio.UI;
 using TorlaDex;
 using TorlaDex.Components;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
-using PelteVio.Business.Config;
-using TorsaNor.GalbevelAssets;
 /// <summary>
 /// UIչʾ�������UIչʾ������Ѽ���ӵ���·������ҳ��
 /// </summary>

@@ -1,9 +1,6 @@
 using System;
 using System.Linq;
 using PelteVio;
-using PelteVio.Business.Config;
-using PelteVio.IO;
-using TorsaNor.GalbevelAssets;
 using TorlaDex;
 using UnityEngine;
 using UnityEngine.EventSystems;

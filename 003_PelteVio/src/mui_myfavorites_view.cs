@@ -2,7 +2,6 @@ using UnityEngine;
 using TorlaDex;
 using TorlaDex.Components;
 using UnityEngine.UI;
-using PelteVio.Common;
 using PelteVio;
 
 public class mui_myfavorites_view : GalbevelUIView

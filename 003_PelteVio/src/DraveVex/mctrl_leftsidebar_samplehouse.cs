@@ -7,7 +7,6 @@ using System.Collections.Generic;
 using System.Threading;
 
 
-using Debuger;
 using GalbeZo;
 using ElraNix;
 using MaterialUI;

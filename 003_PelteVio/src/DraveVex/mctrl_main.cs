@@ -2,7 +2,6 @@
 using System.Media;
 
 
-using Debuger;
 using GalbeZo;
 using ElraNix;
 using MelviVex._jsonData;
