@@ -37,7 +37,7 @@ namespace ElraNix
         public FullView m_FullView;
         public GameObject m_FullViewGameObject;
         public GameObject m_FullViewUI;
-        public VRImageIconList m_vrImageIconList;
+        public ImageIconList m_vrImageIconList;
         public GameObject m_FirstPersonPrefab;
         #endregion
         [SerializeField]
