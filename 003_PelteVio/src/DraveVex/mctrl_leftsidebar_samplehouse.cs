@@ -6,15 +6,12 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Threading;
 
-using AssemblyCSharp;
 
-using Debuger;
 using GalbeZo;
 using ElraNix;
 using MaterialUI;
 using MelviVex;
 using MelviVex._jsonData;
-using MiaoUILib;
 using TorlaDex;
 
 using UnityEngine;

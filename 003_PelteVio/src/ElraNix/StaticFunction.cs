@@ -1,0 +1,43 @@
+using System;
+using UnityEngine;
+
+namespace ElraNix
+{
+    /// <summary>The screens' shared helpers (missing from the tree; written from their callers).</summary>
+    public static class StaticFunction
+    {
+        /// <summary>
+        /// The server no longer knows the session (the account signed in elsewhere): tells the user why and ends
+        /// the session, so that the user signs in again.
+        /// </summary>
+        public static void ReLogIn(string message)
+        {
+            Debug.LogWarning(message);
+            LoginUI.userData = null;
+        }
+
+        /// <summary>A saved (x, y, z) as a vector; a missing array is the zero vector.</summary>
+        public static Vector3 convertArrayToVector3(double[] array)
+        {
+            if (array == null || array.Length < 3) return Vector3.zero;
+            return new Vector3((float)array[0], (float)array[1], (float)array[2]);
+        }
+
+        /// <summary>A saved (x, y, z, w) as a rotation; a missing array is no rotation.</summary>
+        public static Quaternion convertArrayToQuaternion(double[] array)
+        {
+            if (array == null || array.Length < 4) return Quaternion.identity;
+            return new Quaternion((float)array[0], (float)array[1], (float)array[2], (float)array[3]);
+        }
+
+        public static double[] convertVector3toArray(Vector3 v)
+        {
+            return new double[] { v.x, v.y, v.z };
+        }
+
+        public static double[] convertQuaterniontoArray(Quaternion q)
+        {
+            return new double[] { q.x, q.y, q.z, q.w };
+        }
+    }
+}
