@@ -1,5 +1,4 @@
 using UnityEngine;
-using Miao;
 using UnityEngine.UI;
 using System;
 using ElraNix;

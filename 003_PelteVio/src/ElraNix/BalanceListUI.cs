@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections;
-using Miao;
 using System.Collections.Generic;
 using System;
 using ElraNix.DataNotConfuser;

@@ -1,5 +1,4 @@
 using UnityEngine;
-using Miao;
 using System;
 using ElraNix.DataNotConfuser;
 using UnityEngine.UI;

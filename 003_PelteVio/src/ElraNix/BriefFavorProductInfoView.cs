@@ -1,5 +1,4 @@
 using UnityEngine;
-using Miao;
 using ElraNix.DataNotConfuser;
 using UnityEngine.UI;
 

@@ -5,10 +5,8 @@ using LitJson;
 using System.IO.Compression;
 using System.Security.Cryptography;
 using ElraNix.Pack;
-using ElraNix.Product;
 using ElraNix.DataNotConfuser;
 using GalbeZo;
-using iBoxDB.LocalServer.Replication;
 
 namespace ElraNix
 {

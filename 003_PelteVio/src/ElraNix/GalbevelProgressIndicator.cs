@@ -41,7 +41,7 @@ namespace ElraNix
         {
             // Loads the "ProgressBar" UI under the normal canvas and activates it; the result is
             // null if the loaded object has no GalbevelProgressIndicator.
-            GameObject progressInterface = PelteVio.ElneNixManager.Instance.LoadUI("ProgressBar", PelteVio.ElneNixManager.Instance.NormalUICanvas.transform);
+            GameObject progressInterface = PelteVio.GalbevelUIManager.Instance.LoadUI("ProgressBar", PelteVio.GalbevelUIManager.Instance.NormalUICanvas.transform);
             progressInterface.SetActive(true);
             GalbevelProgressIndicator progressBar = progressInterface.GetComponent<GalbevelProgressIndicator>();
             return progressBar;
@@ -87,7 +87,7 @@ namespace ElraNix
 
             // The object is deactivated first, so OnDisable runs before the UI is destroyed with
             // no delay.
-            PelteVio.ElneNixManager.Instance.DestoryUI("ProgressBar", 0f);
+            PelteVio.GalbevelUIManager.Instance.DestoryUI("ProgressBar", 0f);
         }
 
 

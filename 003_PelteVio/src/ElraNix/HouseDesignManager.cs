@@ -1072,10 +1072,10 @@ namespace ElraNix
             }
 
             //加载侧边栏
-			if(Assets.Update_mivivia.Modules.GalbevelUI2.Scripts.GalbevelUI2_Sidebar_Right.Instance!=null)
+			if(Assets.Update_mivivia.Modules.MiaoUI2.Scripts.MiaoUI2_Sidebar_Right.instance!=null)
             {
                 UnityEngine.Debug.Log("加载侧边栏！");
-                Assets.Update_mivivia.Modules.GalbevelUI2.Scripts.GalbevelUI2_Sidebar_Right.Instance.InitForSceneLoaded();
+                Assets.Update_mivivia.Modules.MiaoUI2.Scripts.MiaoUI2_Sidebar_Right.instance.InitForSceneLoaded();
             }else
             {
                 UnityEngine.Debug.LogError("侧边栏为空！");

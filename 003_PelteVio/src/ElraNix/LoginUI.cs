@@ -11,5 +11,13 @@ namespace ElraNix
     {
         /// <summary>The signed-in user's reply; null when no one is signed in.</summary>
         public static LoginData userData;
+
+        /// <summary>Raised when a user has signed in, with the sign-in reply.</summary>
+        public static event System.EventHandler<LoginArgs> OnAnyLoginEvent;
+
+        public class LoginArgs : System.EventArgs
+        {
+            public LoginData userData;
+        }
     }
 }

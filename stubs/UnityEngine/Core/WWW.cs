@@ -20,6 +20,12 @@ namespace UnityEngine
             m_task = Task.Run(() => Fetch(url));
         }
 
+        WWW(Task<byte[]> fetched, string url)
+        {
+            this.url = url;
+            m_task = fetched;
+        }
+
         public WWW(string url, WWWForm form)
         {
             this.url = url;
@@ -69,9 +75,24 @@ namespace UnityEngine
         {
             get { var t = new Texture2D(2, 2); t.LoadImage(bytes); return t; }
         }
-        /// <summary>Fetches an asset bundle; the engine's cache by version is not kept, each call fetches.</summary>
-        public static WWW LoadFromCacheOrDownload(string url, int version) { return new WWW(url); }
-        public AssetBundle assetBundle { get { return isDone && error == null ? new AssetBundle(bytes) : null; } }
+        /// <summary>Fetches an asset bundle, or takes it from the Caching stand-in where that url and version were fetched.</summary>
+        public static WWW LoadFromCacheOrDownload(string url, int version)
+        {
+            byte[] cached = Caching.Get(url, version);
+            WWW www = cached != null ? new WWW(Task.FromResult(cached), url) : new WWW(url);
+            www.m_cacheVersion = version;
+            return www;
+        }
+        int m_cacheVersion = -1;
+        public AssetBundle assetBundle
+        {
+            get
+            {
+                if (!isDone || error != null) return null;
+                if (m_cacheVersion >= 0) Caching.Put(url, m_cacheVersion, bytes);
+                return new AssetBundle(bytes);
+            }
+        }
         public void Dispose() { }
     }
 
@@ -98,6 +119,36 @@ namespace UnityEngine
         internal byte[] data { get; }
         public string[] GetAllScenePaths() { return new string[0]; }
         public string[] GetAllAssetNames() { return new string[0]; }
+        /// <summary>Loads the named asset of the bundle: bundles here hold blank placeholders, so a GameObject
+        /// asked for is a blank inactive object of that name.</summary>
+        public AssetBundleRequest LoadAssetAsync(string name, Type type)
+        {
+            Object asset = null;
+            if (type == typeof(GameObject)) { var go = new GameObject(name); go.SetActive(false); asset = go; }
+            return new AssetBundleRequest(asset);
+        }
         public void Unload(bool unloadAllLoadedObjects) { }
+    }
+
+    /// <summary>Stand-in for UnityEngine's AssetBundleRequest: the asset a bundle loaded; loading is done at once.</summary>
+    public class AssetBundleRequest : CustomYieldInstruction
+    {
+        internal AssetBundleRequest(Object asset) { this.asset = asset; }
+        public Object asset { get; }
+        public bool isDone { get { return true; } }
+        public override bool keepWaiting { get { return false; } }
+    }
+
+    /// <summary>Stand-in for UnityEngine's Caching: the asset bundles fetched with WWW.LoadFromCacheOrDownload,
+    /// kept in memory by url and version.</summary>
+    public static class Caching
+    {
+        static readonly System.Collections.Generic.Dictionary<string, byte[]> s_bundles = new System.Collections.Generic.Dictionary<string, byte[]>();
+        public static bool ready { get { return true; } }
+        public static long spaceOccupied { get { lock (s_bundles) { long n = 0; foreach (var b in s_bundles.Values) n += b.Length; return n; } } }
+        public static bool IsVersionCached(string url, int version) { lock (s_bundles) return s_bundles.ContainsKey(version + "|" + url); }
+        public static bool CleanCache() { lock (s_bundles) s_bundles.Clear(); return true; }
+        internal static byte[] Get(string url, int version) { lock (s_bundles) return s_bundles.TryGetValue(version + "|" + url, out byte[] b) ? b : null; }
+        internal static void Put(string url, int version, byte[] bytes) { lock (s_bundles) s_bundles[version + "|" + url] = bytes; }
     }
 }

@@ -1,5 +1,4 @@
 using PelteVio;
-using MiaoScene;
 using ElraNix;
 using UnityEngine;
 using UnityEngine.UI;
