@@ -136,6 +136,13 @@ namespace UnityEngine
     /// screen-space overlay canvas, where a screen point is a world point).</summary>
     public static class RectTransformUtility
     {
+        /// <summary>A world point on the screen; with no camera (an overlay canvas) the world position is the screen position.</summary>
+        public static Vector2 WorldToScreenPoint(Camera cam, Vector3 worldPoint)
+        {
+            if (cam == null) return new Vector2(worldPoint.x, worldPoint.y);
+            Vector3 p = cam.WorldToScreenPoint(worldPoint);
+            return new Vector2(p.x, p.y);
+        }
         public static bool ScreenPointToLocalPointInRectangle(RectTransform rect, Vector2 screenPoint, Camera cam, out Vector2 localPoint)
         {
             localPoint = Vector2.zero;

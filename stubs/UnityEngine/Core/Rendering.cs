@@ -121,6 +121,7 @@ namespace UnityEngine
         public Material(Material source) { shader = source.shader; name = source.name; m_props = new Dictionary<string, object>(source.m_props); }
         public Color color { get { return GetColor("_Color"); } set { SetColor("_Color", value); } }
         public Texture mainTexture { get { return GetTexture("_MainTex"); } set { SetTexture("_MainTex", value); } }
+        public Vector2 mainTextureScale { get { return m_props.TryGetValue("_MainTex_Scale", out object v) ? (Vector2)v : Vector2.one; } set { m_props["_MainTex_Scale"] = value; } }
         public int renderQueue { get; set; }
         public void SetColor(string name, Color value) { m_props[name] = value; }
         public Color GetColor(string name) { return m_props.TryGetValue(name, out object v) ? (Color)v : Color.white; }

@@ -31,11 +31,20 @@ namespace UnityEngine
 
     public enum LogType { Error, Assert, Warning, Log, Exception }
 
+    /// <summary>Stand-in for UnityEngine's Logger: logEnabled false silences Debug's output.</summary>
+    public class Logger
+    {
+        public bool logEnabled { get; set; } = true;
+    }
+
     public static class Debug
     {
         public static bool isDebugBuild { get { return true; } }
+        public static Logger unityLogger { get; } = new Logger();
+        public static Logger logger { get { return unityLogger; } }
         static void Write(string kind, object message, Object context)
         {
+            if (!unityLogger.logEnabled) return;
             Console.WriteLine(kind + (message == null ? "Null" : message.ToString()));
         }
         public static void Log(object message) { Write("", message, null); }
@@ -159,6 +168,8 @@ namespace UnityEngine.SceneManagement
         public static void LoadScene(string sceneName) { LoadScene(sceneName, LoadSceneMode.Single); }
         public static void LoadScene(string sceneName, LoadSceneMode mode) { Engine.s_pendingScene = sceneName; }
         public static void LoadScene(int sceneBuildIndex) { LoadScene(sceneBuildIndex.ToString()); }
+        /// <summary>Unloads an additively loaded scene; one scene is loaded at a time here, and the only scene can't be unloaded: false.</summary>
+        public static bool UnloadScene(string sceneName) { return false; }
         public static AsyncOperation LoadSceneAsync(string sceneName) { return LoadSceneAsync(sceneName, LoadSceneMode.Single); }
         public static AsyncOperation LoadSceneAsync(string sceneName, LoadSceneMode mode)
         {

@@ -73,10 +73,10 @@ namespace ElraNix.ImageList
                 {
                     // The large view is shown only while the home-details screen exists; otherwise
                     // the click does nothing.
-                    if (HomeDetailsUI.instance!=null)
+                    if (HouseDetailPanel2.instance!=null)
                     {
                         Debuger.Log("displayImage2");
-                        HomeDetailsUI.instance.setDisplayImage(( data as ImageData).imageUrl ,( data as ImageData).id);
+                        HouseDetailPanel2.instance.setDisplayImage(( data as ImageData).imageUrl ,( data as ImageData).id);
                     }
                 }
             }

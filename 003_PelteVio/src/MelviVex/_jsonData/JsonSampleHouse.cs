@@ -32,6 +32,8 @@ namespace MelviVex._jsonData
         public string commission_total;
         public string house_json;
         public string samplehouse_3DJson;
+        /// <summary>The effect pictures of the sample house (id, small and big image).</summary>
+        public ElraNix.DataNotConfuser.HouseEffectImage[] pictures_effect;
     }
 
     /// <summary>One page of sample houses; allcount (a number in a string) is the total.</summary>
