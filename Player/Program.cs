@@ -1,5 +1,5 @@
-// The start: does Unity's part and no more. It runs the [RuntimeInitializeOnLoadMethod] hooks, builds the
-// first scene from the scene table, and runs frames until Application.Quit() or the count given with -frames N.
+// The start: does Unity's part and no more. It registers the blank placeholders of the missing art and prefabs,
+// runs the [RuntimeInitializeOnLoadMethod] hooks, builds the first scene from the scene table, and runs frames until Application.Quit() or the count given with -frames N.
 using System;
 using System.Diagnostics;
 using System.Threading;
@@ -20,6 +20,7 @@ namespace Player
                 else if (args[i] == "-scene") scene = args[++i];
             }
             SceneManager.s_sceneBuilder = Scenes.Build;
+            Placeholders.Register();
             var code = System.Reflection.Assembly.Load("Assembly-CSharp");
             Engine.RunInitializeHooks(code, RuntimeInitializeLoadType.BeforeSceneLoad);
             SceneManager.DoLoad(scene);

@@ -20,7 +20,7 @@ namespace Tests
         /// <summary>Builds the document and runs frames until every element's refresh has finished.</summary>
         internal static SampleHouseDocumentBehaviour Build(SampleHouseDocument doc, List<float> progress = null)
         {
-            Placeholders.Register();
+            Player.Placeholders.Register();
             bool done = false;
             string error = null;
             var house = SampleHouseDocumentBehaviour.CreateNew(doc, p => progress?.Add(p), () => done = true, e => error = e);

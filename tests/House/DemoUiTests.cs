@@ -22,7 +22,7 @@ namespace Tests
 
         public DemoUiTests()
         {
-            Placeholders.Register();
+            Player.Placeholders.Register();
             Engine.RunInitializeHooks(typeof(demo_ui).Assembly, RuntimeInitializeLoadType.AfterSceneLoad);
             var cam = new GameObject("Main Camera") { tag = "MainCamera" };
             cam.AddComponent<Camera>();

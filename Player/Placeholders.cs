@@ -1,15 +1,15 @@
 // The project's Resources hold prefabs that are not in the tree: the local door, window and pillar models
-// (local_model/default v3_0, local_model/default v2_0/windows) and the LocalTextures_default asset. The tests
-// register blank placeholders in their place, as those Resources would hold them: each model is a LocalModel_*
-// of real size 1 x 1 x 1 with one child whose MeshFilter has an empty mesh; the textures are blank.
+// (local_model/default v3_0, local_model/default v2_0/windows) and the LocalTextures_default asset. The Player
+// (and the tests) register blank placeholders in their place, as those Resources would hold them: each model is a
+// LocalModel_* of real size 1 x 1 x 1 with one child whose MeshFilter has an empty mesh; the textures are blank.
 using System;
 using EvteRex.Elements.Hard;
 using TorsaNor.DAL.local;
 using UnityEngine;
 
-namespace Tests
+namespace Player
 {
-    static class Placeholders
+    public static class Placeholders
     {
         static bool s_done;
 
