@@ -39,5 +39,24 @@ namespace ElraNix
         {
             return new double[] { q.x, q.y, q.z, q.w };
         }
+
+        /// <summary>A placed object as a saved design keeps it: its name, world position and rotation, local scale.</summary>
+        public static DataNotConfuser.ProductInstanceInfo convertGameObjectToProductInstanceInfo(GameObject _obj)
+        {
+            return new DataNotConfuser.ProductInstanceInfo
+            {
+                name = _obj.name,
+                position = convertVector3toArray(_obj.transform.position),
+                rotation = convertQuaterniontoArray(_obj.transform.rotation),
+                scale = convertVector3toArray(_obj.transform.localScale)
+            };
+        }
+
+        /// <summary>Whether this client runs as a 32- or 64-bit program (the server's update check offers the build
+        /// of the same kind).</summary>
+        public static int GetWinBit()
+        {
+            return IntPtr.Size * 8;
+        }
     }
 }

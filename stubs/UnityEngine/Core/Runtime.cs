@@ -34,8 +34,12 @@ namespace UnityEngine
     public static class Debug
     {
         public static bool isDebugBuild { get { return true; } }
+        static readonly ILogger s_logger = new Logger();
+        /// <summary>The logger Debug writes through: with logEnabled false, nothing is written.</summary>
+        public static ILogger logger { get { return s_logger; } }
         static void Write(string kind, object message, Object context)
         {
+            if (!s_logger.logEnabled) return;
             Console.WriteLine(kind + (message == null ? "Null" : message.ToString()));
         }
         public static void Log(object message) { Write("", message, null); }
@@ -59,6 +63,17 @@ namespace UnityEngine
         public static void DrawRay(Vector3 start, Vector3 dir, Color color) { }
         public static void DrawRay(Vector3 start, Vector3 dir, Color color, float duration) { }
         public static void Break() { }
+    }
+
+    /// <summary>A log handler's switch: logEnabled (true by default) tells whether its messages are written.</summary>
+    public interface ILogger
+    {
+        bool logEnabled { get; set; }
+    }
+
+    public class Logger : ILogger
+    {
+        public bool logEnabled { get; set; } = true;
     }
 
     public enum RuntimePlatform { OSXEditor = 0, OSXPlayer = 1, WindowsPlayer = 2, WindowsEditor = 7, IPhonePlayer = 8, Android = 11, LinuxPlayer = 13, LinuxEditor = 16, WebGLPlayer = 17 }

@@ -19,6 +19,17 @@ namespace ElraNix.DataNotConfuser
         public List<ProductInstanceList> productinstancelist;
         public List<PreProductInfo> preProductInfoList;
 
+        /// <summary>Takes over everything another content holds (a design fetched and read elsewhere).</summary>
+        public void setHouseDesignContent(HouseDesignContent _content)
+        {
+            jsonHouseType = _content.jsonHouseType;
+            jsonSampleHouse = _content.jsonSampleHouse;
+            housemessage = _content.housemessage;
+            firstpersondata = _content.firstpersondata;
+            productinstancelist = _content.productinstancelist;
+            preProductInfoList = _content.preProductInfoList;
+        }
+
         /// <summary>
         /// The content of a floor plan and, if given, one of its designs: the design's saved JSON read (an empty
         /// content when it has none or it does not parse), then the plan, the design and the plan's house

@@ -59,5 +59,11 @@ namespace MelviVex._jsonData
         public string id;
         public string image_big;
         public string image_small;
+
+        /// <summary>The photo's id and images, for the log.</summary>
+        public string toString()
+        {
+            return "JsonImage{id=" + id + ", image_big=" + image_big + ", image_small=" + image_small + "}";
+        }
     }
 }
