@@ -31,20 +31,15 @@ namespace UnityEngine
 
     public enum LogType { Error, Assert, Warning, Log, Exception }
 
-    /// <summary>Stand-in for UnityEngine's Logger: logEnabled false silences Debug's output.</summary>
-    public class Logger
-    {
-        public bool logEnabled { get; set; } = true;
-    }
-
     public static class Debug
     {
         public static bool isDebugBuild { get { return true; } }
-        public static Logger unityLogger { get; } = new Logger();
-        public static Logger logger { get { return unityLogger; } }
+        static readonly ILogger s_logger = new Logger();
+        /// <summary>The logger Debug writes through: with logEnabled false, nothing is written.</summary>
+        public static ILogger logger { get { return s_logger; } }
         static void Write(string kind, object message, Object context)
         {
-            if (!unityLogger.logEnabled) return;
+            if (!s_logger.logEnabled) return;
             Console.WriteLine(kind + (message == null ? "Null" : message.ToString()));
         }
         public static void Log(object message) { Write("", message, null); }
@@ -68,6 +63,17 @@ namespace UnityEngine
         public static void DrawRay(Vector3 start, Vector3 dir, Color color) { }
         public static void DrawRay(Vector3 start, Vector3 dir, Color color, float duration) { }
         public static void Break() { }
+    }
+
+    /// <summary>A log handler's switch: logEnabled (true by default) tells whether its messages are written.</summary>
+    public interface ILogger
+    {
+        bool logEnabled { get; set; }
+    }
+
+    public class Logger : ILogger
+    {
+        public bool logEnabled { get; set; } = true;
     }
 
     public enum RuntimePlatform { OSXEditor = 0, OSXPlayer = 1, WindowsPlayer = 2, WindowsEditor = 7, IPhonePlayer = 8, Android = 11, LinuxPlayer = 13, LinuxEditor = 16, WebGLPlayer = 17 }
