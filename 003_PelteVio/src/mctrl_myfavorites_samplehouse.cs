@@ -1,4 +1,5 @@
 using GalbeZo;
+using MelviVex;
 using MelviVex._jsonData;
 using ElraNix;
 using ElraNix.DataNotConfuser;

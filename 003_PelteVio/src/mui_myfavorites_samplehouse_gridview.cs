@@ -31,7 +31,7 @@ public class mui_myfavorites_samplehouse_gridview : GalbevelUICollectionView<mui
 	/// <returns>���ؽ��</returns>
 	public override mui_myfavorites_samplehouse_itemview[] FindAllDisplayedItemView ()
 	{
-		var result = items.Where (v => v != null && v.DisplayStatus == DisplayStatus.Normal);
+		var result = items.Where (v => v != null && v.DisplayStatus == DisplayStatus.Show);
 		return result.ToArray ();
 	}
 

@@ -13,6 +13,7 @@ using MaterialUI;
 using MelviVex;
 using MelviVex._jsonData;
 using TorlaDex;
+using TorlaDex.Components;
 
 using UnityEngine;
 using UnityEngine.UI;
@@ -104,7 +105,7 @@ namespace DraveVex
                 }, System.Threading.ThreadPriority.BelowNormal);
                 if (housetype != null)
                 {
-                    DataNotConfuser.HouseMessage message = new DataNotConfuser.HouseMessage
+                    ElraNix.DataNotConfuser.HouseMessage message = new ElraNix.DataNotConfuser.HouseMessage
                     {
                         house_id = housetype.id,
                         name = housetype.name,
@@ -122,23 +123,23 @@ namespace DraveVex
                         update_time = housetype.update_time,
 
                     };
-                    DataNotConfuser.FirstPersonData firetpersondt = new DataNotConfuser.FirstPersonData();
+                    ElraNix.DataNotConfuser.FirstPersonData firetpersondt = new ElraNix.DataNotConfuser.FirstPersonData();
 
                     if (housetype.asset_win != null && housetype.asset_win != string.Empty)
                     {
                         if (housetype.asset_win.Contains("assetBundle"))
                         {
-                            DataNotConfuser.HouseDesignContent _content;
+                            ElraNix.DataNotConfuser.HouseDesignContent _content;
                             if (uidata.house_json == null)
                             {
-                                _content = new DataNotConfuser.HouseDesignContent();
+                                _content = new ElraNix.DataNotConfuser.HouseDesignContent();
                             }
                             else
                             {
                                 _content = HouseDesignManager.StaticGetHouseDesignContent(uidata.house_json);
                                 if (_content == null)
                                 {
-                                    _content = new DataNotConfuser.HouseDesignContent();
+                                    _content = new ElraNix.DataNotConfuser.HouseDesignContent();
                                 }
                             }
                             _content.jsonHouseType = housetype;
@@ -146,7 +147,7 @@ namespace DraveVex
                             _content.housemessage = message;
 
                             loder_old.gameObject.SetActive(true);
-                            loder_old.SetLoadingStateUI(DataNotConfuser.LoadingState.NotStart);
+                            loder_old.SetLoadingStateUI(ElraNix.DataNotConfuser.LoadingState.NotStart);
                             loder_old.SetDownloadData(_content, 3, uidata.id);
                         }
                     }

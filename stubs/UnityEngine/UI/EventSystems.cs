@@ -78,6 +78,10 @@ namespace UnityEngine.EventSystems
         public int index { get; set; }
         public int depth { get; set; }
         public Vector2 screenPosition { get; set; }
+        /// <summary>Where a 3D hit met its collider, and the surface normal there; a UI hit (overlay canvas, no
+        /// world ray) leaves the position zero and faces the normal back out of the graphic.</summary>
+        public Vector3 worldPosition { get; set; }
+        public Vector3 worldNormal { get; set; }
         public bool isValid { get { return gameObject != null; } }
     }
 
@@ -105,7 +109,7 @@ namespace UnityEngine.EventSystems
                 g.rectTransform.GetWorldCorners(corners);
                 Vector2 p = eventData.position;
                 if (p.x < corners[0].x || p.x > corners[2].x || p.y < corners[0].y || p.y > corners[2].y) continue;
-                raycastResults.Add(new RaycastResult { gameObject = g.gameObject, depth = depth, screenPosition = p });
+                raycastResults.Add(new RaycastResult { gameObject = g.gameObject, depth = depth, screenPosition = p, worldNormal = -g.transform.forward });
             }
             raycastResults.Sort((a, b) => b.depth.CompareTo(a.depth));
             foreach (PhysicsRaycaster pr in FindObjectsOfType<PhysicsRaycaster>())
@@ -115,7 +119,7 @@ namespace UnityEngine.EventSystems
                 var hits = Physics.RaycastAll(cam.ScreenPointToRay(eventData.position), cam.farClipPlane);
                 Array.Sort(hits, (x, y) => x.distance.CompareTo(y.distance));
                 foreach (RaycastHit h in hits)
-                    raycastResults.Add(new RaycastResult { gameObject = h.collider.gameObject, distance = h.distance, screenPosition = eventData.position });
+                    raycastResults.Add(new RaycastResult { gameObject = h.collider.gameObject, distance = h.distance, screenPosition = eventData.position, worldPosition = h.point, worldNormal = h.normal });
             }
             for (int i = 0; i < raycastResults.Count; i++) { RaycastResult r = raycastResults[i]; r.index = i; raycastResults[i] = r; }
         }

@@ -47,8 +47,15 @@ namespace UnityEngine.UI
 
     public class Image : MaskableGraphic
     {
+        /// <summary>How the sprite fills the rect (kept; nothing is drawn).</summary>
+        public enum Type { Simple, Sliced, Tiled, Filled }
         public Sprite sprite { get; set; }
         public float fillAmount { get; set; } = 1f;
+        public Type type { get; set; }
+        public bool preserveAspect { get; set; }
+        Sprite m_overrideSprite;
+        /// <summary>A sprite shown instead of sprite while set; reads as sprite when none is set.</summary>
+        public Sprite overrideSprite { get { return m_overrideSprite != null ? m_overrideSprite : sprite; } set { m_overrideSprite = value; } }
     }
 
     public class RawImage : MaskableGraphic

@@ -10,6 +10,9 @@ namespace ElraNix.DataNotConfuser
         Loaded,
         LoadWithError,
         NotLoadButCached,
-        ErrorDownloadData
+        ErrorDownloadData,
+        /// <summary>Queued for a download that has not begun (missing from the tree; written from its callers):
+        /// the mall's placement waits through it as through Loading.</summary>
+        Waiting
     }
 }

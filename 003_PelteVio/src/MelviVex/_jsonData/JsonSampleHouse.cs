@@ -32,6 +32,13 @@ namespace MelviVex._jsonData
         public string commission_total;
         public string house_json;
         public string samplehouse_3DJson;
+
+        /// <summary>if_collect ("1" when the user has it among the favourites) as a bool.</summary>
+        public bool If_Collect
+        {
+            get { return if_collect == "1"; }
+            set { if_collect = value ? "1" : "0"; }
+        }
     }
 
     /// <summary>One page of sample houses; allcount (a number in a string) is the total.</summary>
