@@ -34,6 +34,13 @@ namespace MelviVex._jsonData
         public string samplehouse_3DJson;
         /// <summary>The effect pictures of the sample house (id, small and big image).</summary>
         public ElraNix.DataNotConfuser.HouseEffectImage[] pictures_effect;
+
+        /// <summary>if_collect ("1" when the user has it among the favourites) as a bool.</summary>
+        public bool If_Collect
+        {
+            get { return if_collect == "1"; }
+            set { if_collect = value ? "1" : "0"; }
+        }
     }
 
     /// <summary>One page of sample houses; allcount (a number in a string) is the total.</summary>
