@@ -2,10 +2,14 @@
 // (local_model/default v3_0, local_model/default v2_0/windows) and the LocalTextures_default asset. The Player
 // (and the tests) register blank placeholders in their place, as those Resources would hold them: each model is a
 // LocalModel_* of real size 1 x 1 x 1 with one child whose MeshFilter has an empty mesh; the textures are blank.
+// The screens' prefabs under Resources/Prefabs are not in the tree either: the ones the program's own code loads
+// are built here with the parts their scripts have wired, as the prefab holds them, and nothing more.
 using System;
+using System.Reflection;
 using EvteRex.Elements.Hard;
 using TorsaNor.DAL.local;
 using UnityEngine;
+using UnityEngine.UI;
 
 namespace Player
 {
@@ -41,6 +45,45 @@ namespace Player
             foreach (var f in textures.GetFields())
                 if (f.FieldType == typeof(Texture)) f.SetValue(c, new Texture2D(2, 2) { name = f.Name });
             Resources.Register("LocalTextures_default", asset);
+
+            // the progress bar the 3D house build shows (GalbevelUIManager.LoadUI("ProgressBar"))
+            GameObject bar = Asset("ProgressBar");
+            var indicator = bar.AddComponent<ElraNix.GalbevelProgressIndicator>();
+            Wire(indicator, "m_ProgressImage", Part(bar, "ProgressImage").AddComponent<Image>());
+            Wire(indicator, "m_ProgressText", Part(bar, "ProgressText").AddComponent<Text>());
+            Wire(indicator, "m_DescText", Part(bar, "DescText").AddComponent<Text>());
+            Wire(indicator, "m_CircleProgressBar", Part(bar, "CircleProgressBar"));
+            Resources.Register("Prefabs/ProgressBar", bar);
+
+            // the control view beside selected furniture (ControlView_furniturePut.Show): its move/turn buttons and
+            // their selected twins, the back panel and the content panel
+            GameObject control = Asset("ControlView_furniturePut");
+            var view = control.AddComponent<GalbeZo.UIView.ControlView_furniturePut>();
+            foreach (string b in new[] { "btn_mov_x", "btn_mov_z", "btn_mov_xz", "btn_mov_y", "btn_rot_xz" })
+            {
+                Wire(view, b, Part(control, b).AddComponent<TorlaDex.Components.GalbevelUIButton>());
+                Wire(view, "s" + b, Part(control, "s" + b).AddComponent<TorlaDex.Components.GalbevelUIButton>());
+            }
+            view.backPanel = Part(control, "backPanel").AddComponent<Image>();
+            view.contentPanel = Part(control, "contentPanel");
+            view.contentPanel.AddComponent<RectTransform>();
+            Resources.Register("UIView/ControlView_furniturePut", control);
+
+            // the box drawn around selected furniture (BoundingBox.Show): blank art
+            Resources.Register("BoundingBox/BoundingBox", Asset("BoundingBox").AddComponent<BoundingBox>().gameObject);
+        }
+
+        static GameObject Part(GameObject parent, string name)
+        {
+            var go = new GameObject(name);
+            go.transform.SetParent(parent.transform, false);
+            return go;
+        }
+
+        /// <summary>Sets a script's serialized field, as the prefab has it wired.</summary>
+        static void Wire(Component script, string field, object value)
+        {
+            script.GetType().GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).SetValue(script, value);
         }
 
         static T Model<T>(string folder, string name) where T : LocalModel

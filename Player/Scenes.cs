@@ -1,6 +1,7 @@
 // The scene table: scenes are not written, so each scene name lists the root components that scene would hold
 // (the managers whose static instance is set in Awake and that nothing else creates). Each part of the program
-// joins the running program by adding its roots here.
+// joins the running program by adding its roots here. An entry is a component type (the root is named after it),
+// or "Name=Type,Type" for a root of that name holding those components (the code finds some roots by name).
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -9,11 +10,18 @@ namespace Player
 {
     public static class Scenes
     {
-        public const string First = "main";
+        /// <summary>The first scene: the main screen, in view mode, which is also the 3D design scene.</summary>
+        public const string First = "empty";
 
         public static readonly Dictionary<string, string[]> Table = new Dictionary<string, string[]>
         {
-            { "main", new string[] { } },
+            // the main screen and 3D design scene (GalbevelSceneManager loads it and sends CreateHouse3D): its root, the
+            // canvas the screens load into, the managers of the REST calls, models and house, the camera views and
+            // the house builder
+            { "empty", new string[] {
+                "UICanvas=UnityEngine.Canvas", "ElraNix.VRRoomMainUI2", "ElraNix.UIManager", "ElraNix.APIConnection",
+                "ModelManager=ElraNix.ModelManager,ElraNix.AssetBundleDownloader", "ElraNix.HouseDesignManager",
+                "ElraNix.SViewManage", "Create3DHouse" } },
             // the 2D plan editor (GalbevelSceneManager loads it): the update manager first (the planes register
             // with it when enabled), the plan camera manager, the input planes and the planes plan objects hang on
             { "PaintHouse3", new string[] {
@@ -33,10 +41,13 @@ namespace Player
         {
             if (!Table.TryGetValue(scene, out string[] roots)) { Debug.LogError("Scene '" + scene + "' is not in the scene table"); return; }
             var code = System.Reflection.Assembly.Load("Assembly-CSharp");
-            foreach (string typeName in roots)
+            foreach (string root in roots)
             {
-                Type type = code.GetType(typeName, true);
-                new GameObject(type.Name).AddComponent(type);
+                string[] parts = root.Split('=');
+                string[] typeNames = parts[parts.Length - 1].Split(',');
+                GameObject go = new GameObject(parts.Length > 1 ? parts[0] : typeNames[0].Substring(typeNames[0].LastIndexOf('.') + 1));
+                foreach (string typeName in typeNames)
+                    go.AddComponent(code.GetType(typeName) ?? typeof(GameObject).Assembly.GetType(typeName, true));
             }
         }
     }

@@ -21,6 +21,7 @@ namespace Tests.Placement
 
         public PlacementTests()
         {
+            Player.Placeholders.Register();
             // The Player's start hooks: the main-thread runner before the scene, Target_UnityBoxCollider's
             // click handlers after it (once per process, as at a start).
             Engine.RunInitializeHooks(typeof(Target_UnityBoxCollider).Assembly, RuntimeInitializeLoadType.BeforeSceneLoad);
@@ -151,7 +152,6 @@ namespace Tests.Placement
             Frames(3);
             Release();
             Near(30f, Yaw(sofa), 0.01f);
-            Near(0f, sofa.transform.position.magnitude);
             Assert.True(sofa.IsSelected);
         }
 

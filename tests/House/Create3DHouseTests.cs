@@ -1,0 +1,69 @@
+// Job 12 from the start: the Player's first scene ("empty") builds the 3D house when the scene manager hands it a
+// plan (GalbevelSceneManager.GotoLoad3DSceneLoadPaintJson) or a saved 3D JSON (GotoLoad3DScene): the scene is
+// loaded anew, Create3DHouse receives CreateHouse3D, imports and builds the house with the progress bar shown.
+using System.Linq;
+using System.Threading;
+using EvteRex;
+using PelteVio;
+using TorsaNor;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using Xunit;
+
+namespace Tests
+{
+    public class Create3DHouseTests : EngineRun
+    {
+        public Create3DHouseTests()
+        {
+            SceneManager.s_sceneBuilder = Player.Scenes.Build;
+            Player.Placeholders.Register();
+            SceneManager.DoLoad(Player.Scenes.First);
+            Frames(1);
+        }
+
+        static SampleHouseDocumentBehaviour RunUntilBuilt()
+        {
+            SampleHouseDocumentBehaviour house = null;
+            for (int i = 0; i < 3000; i++)
+            {
+                Frames(1);
+                Thread.Sleep(1);
+                house = SampleHouseDocumentBehaviour.GetLast();
+                Transform walls = house ? house.transform.Find("wallRoot") : null;
+                if (walls != null && walls.childCount > 0 && BuildTests.Finished(house)) return house;
+            }
+            Assert.Fail("house not built");
+            return null;
+        }
+
+        [Fact]
+        public void PlanHandedToTheDesignSceneBecomesTheHouse()
+        {
+            Assert.True(GalbevelSceneManager.GotoLoad3DSceneLoadPaintJson(House.PlanJson));
+            SampleHouseDocumentBehaviour house = RunUntilBuilt();
+
+            Assert.Equal("empty", SceneManager.GetActiveScene().name);
+            Assert.Equal(ElraNix.InterfaceMode.DesignMode, ElraNix.VRRoomMainUI2.instance.MInterfaceMode);
+            Assert.NotNull(Create3DHouse.instance.m_pHouseDocument);
+            Assert.Same(Create3DHouse.instance.m_pHouseDocument, house.SampleHouseDocument);
+            Assert.Equal(4, house.transform.Find("wallRoot").childCount);
+            // the progress bar was shown and is gone once the house stands
+            Frames(2);
+            Assert.False(GalbevelUIManager.Instance.UIDict.ContainsKey("ProgressBar"));
+            Assert.Null(GameObject.Find("ProgressBar(Clone)"));
+        }
+
+        [Fact]
+        public void Saved3DJsonHandedToTheDesignSceneBecomesTheHouseAgain()
+        {
+            string saved = House.Import().SaveToJsonString();
+            GalbevelSceneManager.GotoLoad3DScene(saved);
+            SampleHouseDocumentBehaviour house = RunUntilBuilt();
+
+            Assert.Null(Create3DHouse.blueJson);
+            Assert.Equal(saved, house.SampleHouseDocument.SaveToJsonString());
+            Assert.Single(SampleHouseDocumentBehaviour.GetAllSampleHouseDocumentBehaviour(), b => b);
+        }
+    }
+}
