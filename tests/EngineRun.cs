@@ -23,5 +23,17 @@ namespace Tests
             for (int i = 0; i < n; i++) Engine.Frame(dt);
         }
         protected static int Errors { get { return Engine.s_errorCount; } }
+
+        static bool s_startHooksRun;
+        /// <summary>Runs the program's [RuntimeInitializeOnLoadMethod] hooks of after the first scene's load once per
+        /// test run, as the Player runs them once at its start (several register static event handlers); false when
+        /// they had run before.</summary>
+        protected static bool RunStartHooks()
+        {
+            if (s_startHooksRun) return false;
+            s_startHooksRun = true;
+            Engine.RunInitializeHooks(typeof(Create3DHouse).Assembly, RuntimeInitializeLoadType.AfterSceneLoad);
+            return true;
+        }
     }
 }

@@ -23,7 +23,8 @@ namespace Tests
         public DemoUiTests()
         {
             Player.Placeholders.Register();
-            Engine.RunInitializeHooks(typeof(demo_ui).Assembly, RuntimeInitializeLoadType.AfterSceneLoad);
+            // after the first test the helper the start hook made is gone with that test's scene: made again as the hook does
+            if (!RunStartHooks()) GarlaRia.ReferenceLineHelper._init();
             var cam = new GameObject("Main Camera") { tag = "MainCamera" };
             cam.AddComponent<Camera>();
             cam.transform.position = new Vector3(2, 10, 1.5f);

@@ -15,7 +15,6 @@ namespace Tests.Placement
 {
     public class PlacementTests : EngineRun
     {
-        static bool s_started;
         readonly Camera m_cam;
         readonly List<string> m_events = new List<string>();
 
@@ -25,11 +24,7 @@ namespace Tests.Placement
             // The Player's start hooks: the main-thread runner before the scene, Target_UnityBoxCollider's
             // click handlers after it (once per process, as at a start).
             Engine.RunInitializeHooks(typeof(Target_UnityBoxCollider).Assembly, RuntimeInitializeLoadType.BeforeSceneLoad);
-            if (!s_started)
-            {
-                s_started = true;
-                Engine.RunInitializeHooks(typeof(Target_UnityBoxCollider).Assembly, RuntimeInitializeLoadType.AfterSceneLoad);
-            }
+            RunStartHooks();
             var cam = new GameObject("Main Camera") { tag = "MainCamera" };
             m_cam = cam.AddComponent<Camera>();
             cam.transform.position = new Vector3(0, 6, -6);
