@@ -3,7 +3,6 @@ using System.Collections;
 using MelviVex;
 using System;
 using MelviVex._jsonData;
-using MelviVex._jsonData.Extension;
 using MaterialUI;
 
 

@@ -5,9 +5,7 @@ using UnityEngine.EventSystems;
 using DestroyObject = UnityEngine.Object;
 using ElraNix;
 using ElraNix.DataNotConfuser;
-using Fixins;
 using MelviBex;
-using MelviBex.Serialize;
 
 public class MiaoUI2_MainPart_LeftPanel : MonoBehaviour, IEventSystemHandler, IPointerEnterHandler, IPointerExitHandler
 {

@@ -1,6 +1,5 @@
 using UnityEngine.UI;
 using UnityEngine;
-using MiaoJson;
 using NorreVia.EventSystems;
 using System;
 

@@ -2,8 +2,6 @@ using System.Collections;
 using System.Collections.Generic;
 using MaterialUI;
 using PelteVio;
-using GalbevelUILib.Complex;
-using GalbevelUILib.HousePlanner;
 using TorlaDex;
 using TorlaDex.Components.Complex;
 using ElraNix;

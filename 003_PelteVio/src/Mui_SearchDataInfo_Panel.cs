@@ -4,10 +4,8 @@ using UnityEngine.UI;
 
 using Newtonsoft.Json;
 using System;
-using GalbevelUILib;
 using PelteVio;
 using System.Collections.Generic;
-using GalbevelExtension;
 using TorlaDex.Components;
 
 /// <summary>

@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections;
 using MelviVex;
-using DataManager;
 using System.Diagnostics;
 using BestHTTP;
 using PelteVio;

@@ -1,5 +1,4 @@
 using MelviVex;
-using elraNix.Scripts;
 using ElraNix;
 using System.Collections.Generic;
 using UnityEngine;

@@ -1,4 +1,3 @@
-using FileRequest;
 using UnityEngine;
 
 public class Vroom_ImageRequest : MonoBehaviour

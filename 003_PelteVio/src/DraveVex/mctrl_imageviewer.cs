@@ -10,7 +10,6 @@ using MaterialUI;
 using ElraNix;
 using MelviVex;
 using MelviVex._jsonData;
-using MiaoUILib;
 using TorlaDex;
 using UnityEngine.Networking;
 #endif

@@ -12,7 +12,7 @@ namespace ElraNix
     /// <summary>
     /// 余额明细列表.
     /// </summary>
-    public class BalanceListUI : VirtualListUI<BalanceListData>
+    public class BalanceListUI : VirtualListUI2<BalanceListData>
     {
         /// <summary>
         /// Set in Awake, so only the most recently woken list is reachable through this field.

@@ -9,7 +9,7 @@ namespace ElraNix
     /// <summary>
     /// Paged list of the user's designs; only the source URL differs from the base list.
     /// </summary>
-    public class DesignListUI : VirtualListUI<HouseListData>
+    public class DesignListUI : VirtualListUI2<HouseListData>
     {
         public static DesignListUI instance;
 

@@ -1,5 +1,4 @@
 using UnityEngine;
-using elraNix.Scripts;
 using ElraNix;
 
 namespace ElraNix

@@ -7,7 +7,6 @@ using MelviVex._jsonData;
 using TorlaDex;
 using MaterialUI;
 using System;
-using MiaoMall;
 using TorlaDex.Components.Complex;
 using PelteVio.UI;
 using PelteVio.DrawBlue;

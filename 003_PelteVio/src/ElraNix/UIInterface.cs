@@ -6,7 +6,8 @@ namespace ElraNix
     /// <summary>
     /// Base of the screens' views that show one item of data (missing from the tree; written from its callers):
     /// a list hands each view its item through setUIData, or SetUIDataWithType with the list's kind; a screen
-    /// loads its data by id (loadDataById, with the kind of item) and shows it anew (resetUI, refreshUI). A view
+    /// loads its data by id (loadDataById, with the kind of item) or by page (loadData), sets itself up (InitUI)
+    /// and shows it anew (resetUI, refreshUI). A view
     /// overrides what it shows; by default the kind is ignored.
     /// </summary>
     public class UIInterface : MonoBehaviour
@@ -21,6 +22,14 @@ namespace ElraNix
         }
 
         public virtual void loadDataById(string _id, int _type)
+        {
+        }
+
+        public virtual void loadData(int _page = 0)
+        {
+        }
+
+        public virtual void InitUI()
         {
         }
 

@@ -1,6 +1,5 @@
 using System.Collections;
 using System.IO;
-using BaiduZhiXin.Util;
 using BestHTTP;
 using LitJson;
 using MaterialUI;

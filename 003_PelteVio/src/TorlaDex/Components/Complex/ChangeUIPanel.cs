@@ -1,5 +1,3 @@
-using MelviBex_Galbevel3d;
-using GalbevelU3DProtocol;
 using TorlaDex;
 using TorlaDex.Components;
 using TorlaDex.Components.Complex;

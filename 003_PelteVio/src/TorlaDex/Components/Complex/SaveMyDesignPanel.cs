@@ -10,7 +10,6 @@ using MelviVex;
 using UnityEngine.EventSystems;
 using TorlaDex.Components;
 using TorlaDex;
-using PelteVio.Api;
 namespace TorlaDex.Components.Complex
 {
     /// <summary>

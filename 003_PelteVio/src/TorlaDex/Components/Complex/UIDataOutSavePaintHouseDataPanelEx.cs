@@ -1,14 +1,8 @@
 using TorlaDex.Components.Complex;
 using TorlaDex;
-using MelviBex_Galbevel3d.Manager;
-using RalvoVik.Utility;
-using MelviBex_Galbevel3d.HouseUtility;
-using MelviBex_Galbevel3d;
 using PelteVio;
 using System.IO;
 using System;
-using TorlaDex.Utility;
-using GalbevelU3DProtocol.PacketData.Ralvovik;
 using MelviVex;
 using MelviVex._jsonData;
 using UnityEngine;

@@ -1,9 +1,7 @@
-using PelteVio.ResPackage;
 using PelteVio.UI;
 using TorsaNor.UI.collectionview;
 using TorlaDex;
 using TorlaDex.Components;
-using TorlaDex.Components.Collection;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;

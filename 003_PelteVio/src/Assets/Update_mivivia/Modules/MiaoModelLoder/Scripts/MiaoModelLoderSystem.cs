@@ -7,7 +7,6 @@ using UnityEngine.UI;
 using UnityEngine.EventSystems;
 using System;
 using MelviBex;
-using MiaoGUITools.GUITools;
 using MaterialUI;
 using PelteVio;
 using Assets.Plugins.GalbevelObjectPlacement.Scripts.Targets;
