@@ -65,5 +65,23 @@ namespace Tests
             Assert.Equal(saved, house.SampleHouseDocument.SaveToJsonString());
             Assert.Single(SampleHouseDocumentBehaviour.GetAllSampleHouseDocumentBehaviour(), b => b);
         }
+
+        [Fact]
+        public void NoPlanAndNoSaved3DJsonBuildNothing()
+        {
+            Assert.False(GalbevelSceneManager.GotoLoad3DSceneLoadPaintJson(null));
+            GalbevelSceneManager.GotoLoad3DScene(null);
+            Frames(30);
+            Assert.Null(SampleHouseDocumentBehaviour.GetLast());
+
+            // the event with neither JSON: logged, nothing built
+            Create3DHouse.blueJson = null;
+            Create3DHouse.HouseJson3D = null;
+            int errors = Errors;
+            PelteVio.PelteVio.SendEvent(ConstEventName.CreateHouse3D, 0);
+            Frames(30);
+            Assert.True(Errors >= errors + 2);
+            Assert.Null(SampleHouseDocumentBehaviour.GetLast());
+        }
     }
 }
