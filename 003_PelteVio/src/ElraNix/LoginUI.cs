@@ -12,6 +12,17 @@ namespace ElraNix
         /// <summary>The signed-in user's reply; null when no one is signed in.</summary>
         public static LoginData userData;
 
+        /// <summary>The signed-in session as the REST client's token: a new JsonToken with userData's user_id and
+        /// token at each call; null when no one is signed in.</summary>
+        public static MelviVex._jsonData.JsonToken NewToken
+        {
+            get
+            {
+                if (userData == null || userData.data == null) return null;
+                return new MelviVex._jsonData.JsonToken { user_id = userData.data.user_id, token = userData.data.token };
+            }
+        }
+
         /// <summary>Raised when a user has signed in, with the sign-in reply.</summary>
         public static event System.EventHandler<LoginArgs> OnAnyLoginEvent;
 

@@ -34,6 +34,10 @@ namespace MelviVex._jsonData
         public string specification_design;
         public string is_public;
         public string belong_user;
+        /// <summary>Inside (usable) area, as area is the built area.</summary>
+        public string area_comprising;
+        /// <summary>The id of the user the record belongs to, compared with the token's user_id.</summary>
+        public string userid;
 
         public bool IsPublic
         {

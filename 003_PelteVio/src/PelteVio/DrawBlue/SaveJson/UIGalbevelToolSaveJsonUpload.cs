@@ -338,7 +338,7 @@ namespace PelteVio.DrawBlue.SaveJson
             }
             
             // The add call is synchronous and blocks the frame until the server answers.
-            RequestState state = HouseTypeInterface.add(out houseId, LoginUIForUpload.NewToken, house);
+            RequestState state = HouseTypeInterface.add(out houseId, LoginUI.NewToken, house);
             if (state != RequestState.Successful)
             {
                 GalbevelUIManager.Instance.DestoryUI(@"mui_dialog_saveto_mydesign(orangee)");
@@ -394,7 +394,7 @@ namespace PelteVio.DrawBlue.SaveJson
                     _house.picture_front_cover = imgUrl.str;
                 }
             }
-            RequestState state = HouseTypeInterface.update(LoginUIForUpload.NewToken, houseId, _house);
+            RequestState state = HouseTypeInterface.update(LoginUI.NewToken, houseId, _house);
             if (state != RequestState.Successful)
             {
                 GalbevelUIManager.Instance.DestoryUI(@"mui_dialog_saveto_mydesign(orangee)");
@@ -440,7 +440,7 @@ namespace PelteVio.DrawBlue.SaveJson
             Debuger.Log("Add Image File result =》" + ret);
             try
             {
-                var jrju = JsonMapper.ToObject<JsonRequest<JsonUrl>>(ret);
+                var jrju = JsonMapper.ToObject<MelviVex.JsonRequest<JsonUrl>>(ret);
                 // A malformed body or a missing data node leaves _url.str null, and callers treat
                 // that as failure.
                 _url.str = jrju.data.url;

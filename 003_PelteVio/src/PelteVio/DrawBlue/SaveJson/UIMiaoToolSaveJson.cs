@@ -386,7 +386,7 @@ namespace PelteVio.DrawBlue.SaveJson
             Debuger.Log("Add Image File result =》" + ret);
             try
             {
-                JsonRequest<JsonUrl> jrju = JsonMapper.ToObject<JsonRequest<JsonUrl>>(ret);
+                MelviVex.JsonRequest<JsonUrl> jrju = JsonMapper.ToObject<MelviVex.JsonRequest<JsonUrl>>(ret);
                 // Expects a body shaped like { data: { url } }; any mismatch is caught and leaves
                 // str unchanged.
                 _url.str = jrju.data.url;

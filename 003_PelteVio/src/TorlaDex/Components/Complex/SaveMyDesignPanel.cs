@@ -10,6 +10,7 @@ using MelviVex;
 using UnityEngine.EventSystems;
 using TorlaDex.Components;
 using TorlaDex;
+using _jsonData = MelviVex._jsonData;
 namespace TorlaDex.Components.Complex
 {
     /// <summary>

@@ -85,7 +85,7 @@ namespace Assets.Update_mivivia.Modules.MiaoModelLoder.Scripts
                 state = ElraNix.ModelManager.instance.getDownloadState(model_name);
                 var progress = ElraNix.ModelManager.instance.getDownloadProgress(productData.model_name);
                 UpdateProgress(progress);
-            } while (state == ElraNix.DataNotConfuser.LoadingState.Loading || state == ElraNix.DataNotConfuser.LoadingState.NotLoaded || state == ElraNix.DataNotConfuser.LoadingState.NotLoadButCached);
+            } while (state == ElraNix.DataNotConfuser.LoadingState.Loading || state == ElraNix.DataNotConfuser.LoadingState.NotStart || state == ElraNix.DataNotConfuser.LoadingState.NotLoadButCached);
 
             switch (state)
             {
