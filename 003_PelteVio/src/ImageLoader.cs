@@ -5,11 +5,13 @@ using UnityEngine.UI;
 /// <summary>
 /// Downloads a picture into the Image (or RawImage) it is on (missing from the tree; written from its callers):
 /// loadImage(url) fetches the url and shows it when it arrives; an empty url, or a failed download, leaves the
-/// picture as it is. A newer call replaces one still loading.
+/// picture as it is. A newer call replaces one still loading. loadState tells how the last download went.
 /// </summary>
 public class ImageLoader : MonoBehaviour
 {
     Coroutine loading;
+
+    public ElraNix.DataNotConfuser.LoadingState loadState = ElraNix.DataNotConfuser.LoadingState.NotStart;
 
     public void loadImage(string url)
     {
@@ -21,6 +23,7 @@ public class ImageLoader : MonoBehaviour
         {
             StopCoroutine(loading);
         }
+        loadState = ElraNix.DataNotConfuser.LoadingState.Loading;
         loading = StartCoroutine(Load(url));
     }
 
@@ -32,8 +35,10 @@ public class ImageLoader : MonoBehaviour
         if (www.error != null)
         {
             Debug.Log("ImageLoader: " + url + ": " + www.error);
+            loadState = ElraNix.DataNotConfuser.LoadingState.LoadWithError;
             yield break;
         }
+        loadState = ElraNix.DataNotConfuser.LoadingState.Loaded;
         Texture2D tex = www.texture;
         var image = GetComponent<Image>();
         if (image != null)

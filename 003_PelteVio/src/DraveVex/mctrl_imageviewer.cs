@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 #if UNITY_EDITOR || UNITY_STANDALONE_WIN
-using Debuger;
 using GalbeZo;
 using MaterialUI;
 using ElraNix;
@@ -96,7 +95,7 @@ namespace DraveVex
             this.house = house;
             this.samplehouse = samplehouse;
 
-            DataNotConfuser.HouseDesignContent content = DataNotConfuser.HouseDesignContent.GetHouseDesignContent(house, samplehouse);
+            ElraNix.DataNotConfuser.HouseDesignContent content = ElraNix.DataNotConfuser.HouseDesignContent.GetHouseDesignContent(house, samplehouse);
             m_pMCtrlDownloadScene.setDownloadData(content,true);
         }
 

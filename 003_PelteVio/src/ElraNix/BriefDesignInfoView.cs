@@ -92,7 +92,7 @@ namespace ElraNix
                     isfavor = true;
                 }
 
-                favorButton.GetComponent<FavorStateSetting2>().setFavorState(isfavor);
+                favorButton.GetComponent<FavorStateSetting>().setFavorState(isfavor);
 
                 // The area and its ㎡ unit are appended only when an area is present, so an empty
                 // area gives no stray unit.
@@ -146,8 +146,8 @@ namespace ElraNix
         /// </summary>
         private void setFavorState()
         {
-            favorButton.GetComponent<FavorStateSetting2>().setFavorState();
-            APIConnection.instance.changeFavorState(3,basedata.house_id, favorButton.GetComponent<FavorStateSetting2>().isFavor);
+            favorButton.GetComponent<FavorStateSetting>().setFavorState();
+            APIConnection.instance.changeFavorState(3,basedata.house_id, favorButton.GetComponent<FavorStateSetting>().isFavor);
         }
 
         /// <summary>
@@ -166,7 +166,7 @@ namespace ElraNix
         private void openHouseDetails()
         {
             Debuger.Log("o!!");
-            Miao.MiaoSceneManager.GotoLoad3DSceneLoadPaintJson(basedata.paint2djson);
+            GalbevelSceneManager.GotoLoad3DSceneLoadPaintJson(basedata.paint2djson);
         }
     }
 

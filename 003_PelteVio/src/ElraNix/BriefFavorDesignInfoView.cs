@@ -93,12 +93,12 @@ namespace ElraNix
             if (isSelected)
             {
                 selectButton.GetComponent<Image>().color = selectedColor;
-                FavorDesignListUI2.instance.addToSelectedGameObjects(this.gameObject);
+                MyFavorDesignListUI2.instance.addToSelectedGameObjects(this.gameObject);
             }
             else
             {
                 selectButton.GetComponent<Image>().color = unselectedColor;
-                FavorDesignListUI2.instance.removeFromSelectedGameObjects(this.gameObject);
+                MyFavorDesignListUI2.instance.removeFromSelectedGameObjects(this.gameObject);
             }
         }
 
@@ -111,7 +111,7 @@ namespace ElraNix
         {
             Debuger.Log("click!! openHouseDetails!");
             // Opens house details with type 3.
-            VRRoomMainUI.instance.m_HomeDetailsUI.loadDataById(basedata.house_id, 3);
+            VRRoomMainUI2.instance.m_HomeDetailsUI.loadDataById(basedata.house_id, 3);
         }
     }
 

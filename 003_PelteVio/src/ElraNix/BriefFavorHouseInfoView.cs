@@ -84,12 +84,12 @@ namespace ElraNix
             if (isSelected)
             {
                 selectButton.GetComponent<Image>().color = selectedColor;
-                FavorHouseListUI2.instance.addToSelectedGameObjects(this.gameObject);
+                MyFavorHouseListUI2.instance.addToSelectedGameObjects(this.gameObject);
             }
             else
             {
                 selectButton.GetComponent<Image>().color = unselectedColor;
-                FavorHouseListUI2.instance.removeFromSelectedGameObjects(this.gameObject);
+                MyFavorHouseListUI2.instance.removeFromSelectedGameObjects(this.gameObject);
             }
         }
 
@@ -102,7 +102,7 @@ namespace ElraNix
         {
             Debuger.Log("click!! openHouseDetails!");
             // Opens house details with type 1.
-            VRRoomMainUI.instance.m_HomeDetailsUI.loadDataById(basedata.house_id, 1);
+            VRRoomMainUI2.instance.m_HomeDetailsUI.loadDataById(basedata.house_id, 1);
         }
     }
 

@@ -59,11 +59,11 @@ namespace ElraNix
         /// </summary>
         void CancelFavorState()
         {
-            if (FavorProductListUI2.instance != null && basedata.goods_id!=null)
+            if (MyFavorProductListUI2.instance != null && basedata.goods_id!=null)
             {
                 // The list removes the item and reloads, so this card may be given new data right
                 // after.
-                FavorProductListUI2.instance.RemoveSingleProductAndRefresh(basedata.goods_id);
+                MyFavorProductListUI2.instance.RemoveSingleProductAndRefresh(basedata.goods_id);
             }
         }
 
@@ -100,12 +100,12 @@ namespace ElraNix
             if (isSelected)
             {
                 selectButton.GetComponent<Image>().color = selectedColor;
-                FavorProductListUI2.instance.addToSelectedGameObjects(this.gameObject);
+                MyFavorProductListUI2.instance.addToSelectedGameObjects(this.gameObject);
             }
             else
             {
                 selectButton.GetComponent<Image>().color = unselectedColor;
-                FavorProductListUI2.instance.removeFromSelectedGameObjects(this.gameObject);
+                MyFavorProductListUI2.instance.removeFromSelectedGameObjects(this.gameObject);
             }
         }
 
@@ -117,7 +117,7 @@ namespace ElraNix
         {
             Debuger.Log("click!!");
             // Opens product details with type 2.
-            VRRoomMainUI.instance.m_ProductDetailsUI.loadDataById(basedata.goods_id, 2);
+            VRRoomMainUI2.instance.m_ProductDetailsUI.loadDataById(basedata.goods_id, 2);
         }
     }
 

@@ -78,7 +78,7 @@ namespace ElraNix
         {
             Debuger.Log("click!!");
             // Opens house details with type 1.
-            VRRoomMainUI.instance.m_HomeDetailsUI.loadDataById(basedata.house_id, 1);
+            VRRoomMainUI2.instance.m_HomeDetailsUI.loadDataById(basedata.house_id, 1);
         }
     }
 

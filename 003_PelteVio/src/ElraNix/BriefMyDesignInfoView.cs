@@ -85,12 +85,12 @@ namespace ElraNix
             if (isSelected)
             {
                 selectButton.GetComponent<Image>().color = selectedColor;
-                MyDesignListUI.instance.addToSelectedGameObjects(this.gameObject);
+                MyDesignListUI2.instance.addToSelectedGameObjects(this.gameObject);
             }
             else
             {
                 selectButton.GetComponent<Image>().color = unselectedColor;
-                MyDesignListUI.instance.removeFromSelectedGameObjects (this.gameObject);
+                MyDesignListUI2.instance.removeFromSelectedGameObjects (this.gameObject);
             }
         }
 
@@ -102,7 +102,7 @@ namespace ElraNix
         void openHouseDetails()
         {
             Debuger.Log("click!!");
-            VRRoomMainUI.instance.m_HomeDetailsUI.loadDataById(basedata.house_id, 6);
+            VRRoomMainUI2.instance.m_HomeDetailsUI.loadDataById(basedata.house_id, 6);
         }
     }
 

@@ -87,12 +87,12 @@ namespace ElraNix
             if (isSelected)
             {
                 selectButton.GetComponent<Image>().color = selectedColor;
-                WorkListUI.instance.addToSelectedGameObjects(this.gameObject);
+                MyWorkListUI2.instance.addToSelectedGameObjects(this.gameObject);
             }
             else
             {
                 selectButton.GetComponent<Image>().color = unselectedColor;
-                WorkListUI.instance.removeFromSelectedGameObjects(this.gameObject);
+                MyWorkListUI2.instance.removeFromSelectedGameObjects(this.gameObject);
             }
         }
 
@@ -108,7 +108,7 @@ namespace ElraNix
         private void openHouseDetails()
         {
             Debuger.Log("click!!");
-            VRRoomMainUI.instance.m_HomeDetailsUI.loadDataById(basedata.house_id , BriefInfoType.MyDesign);
+            VRRoomMainUI2.instance.m_HomeDetailsUI.loadDataById(basedata.house_id , BriefInfoType.MyDesign);
         }
     }
 }

@@ -25,7 +25,7 @@ namespace ElraNix
 		/// Only a Loading or failed state triggers a reload on enable; the first load is started in
 		/// Start.
 		/// </summary>
-		public LoadingState loadState= LoadingState.NotLoad;
+		public LoadingState loadState= LoadingState.NotStart;
 
 		public static CityDropdownList Instance = null;
 
@@ -45,7 +45,7 @@ namespace ElraNix
 		void OnEnable ()
 		{
 			// 状态不是完全加载的
-			if (loadState != LoadingState.NotLoad &&
+			if (loadState != LoadingState.NotStart &&
 				loadState != LoadingState.Loaded) {
 				LoadCityFunc ();
 			}

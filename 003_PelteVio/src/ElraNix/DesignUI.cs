@@ -260,7 +260,7 @@ public class DesignUI : UIInterface
         else
         {
             String user_id = HouseDesignManager.instance.CurrentHouseDesignContent.jsonSampleHouse.belong_user;
-            LoginToken token = MelviVex.AutoInterface.GetToken();
+            MelviVex._jsonData.JsonToken token = MelviVex.AutoInterface.GetToken();
             // Throws if no one is logged in and the token or its user_id is null.
             if (token.user_id.Equals(user_id))
             {

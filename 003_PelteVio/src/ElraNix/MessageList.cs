@@ -27,7 +27,7 @@ namespace ElraNix
 		private const int m_nPageMsgNum = 15;
 
 		[SerializeField] private List<MyMessage> m_szpMyMessage = new List<MyMessage> ();	//消息列表中的消息项目
-		[SerializeField] private UITurnPage m_pTurnPage;
+		[SerializeField] private UITurnPage2 m_pTurnPage;
 		[SerializeField] protected ScrollRect m_ScrollRect;
 
 		/// <summary>

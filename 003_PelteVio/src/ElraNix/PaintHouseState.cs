@@ -7,6 +7,9 @@ namespace ElraNix
     {
         PaintNewHouse,
         ModifyOwnHouse,
-        ModifyOthersHouse
+        ModifyOthersHouse,
+        /// <summary>The state PaintUIStateManager's static state starts with (missing from the tree; written from
+        /// its one caller, which only sets it).</summary>
+        Store
     }
 }

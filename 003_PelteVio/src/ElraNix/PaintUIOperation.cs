@@ -303,7 +303,7 @@ namespace ElraNix
                 string _noticeText = "已经清除缓存" + _clearMbate.ToString("F2") + "M";
                 GameObject obj = GalbevelUIManager.Instance.LoadUI("NoticePrefab", transParent);
                 obj.SetActive(true);
-                MiaoNotice _notice = obj.GetComponent<MiaoNotice>();
+                GalbevelNotice _notice = obj.GetComponent<GalbevelNotice>();
                 if (_notice == null)
                 {
                     obj.SetActive(false);
@@ -323,7 +323,7 @@ namespace ElraNix
             }
             else if (this.m_ConfigDropDown.currentlySelected == 7)
             {  // 退出登陆
-                MiaoSceneManager.GoBackToViewSceneFromPaint();
+                GalbevelSceneManager.GoBackToViewSceneFromPaint();
                 // VRRoomMainUI2.instance must exist here, or this throws.
                 VRRoomMainUI2.instance.QuitLogin();
             }

@@ -15,7 +15,7 @@ namespace ElraNix
 
 		private Dropdown dropDown 	= null;
 
-		public LoadingState loadState = LoadingState.NotLoad;
+		public LoadingState loadState = LoadingState.NotStart;
 
 		public ProvinceCityDropdownListLoader ()
 		{

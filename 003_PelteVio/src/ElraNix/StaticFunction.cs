@@ -58,5 +58,17 @@ namespace ElraNix
         {
             return IntPtr.Size * 8;
         }
+
+        /// <summary>A time the server sends as Unix seconds, as local date and time ("yyyy-MM-dd HH:mm"); text
+        /// that is no such number is given back as it is.</summary>
+        public static string GetStringDayTime(string _unixSeconds)
+        {
+            long seconds;
+            if (!long.TryParse(_unixSeconds, out seconds))
+            {
+                return _unixSeconds;
+            }
+            return DateTimeOffset.FromUnixTimeSeconds(seconds).ToLocalTime().ToString("yyyy-MM-dd HH:mm");
+        }
     }
 }

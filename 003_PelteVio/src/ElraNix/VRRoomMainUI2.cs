@@ -8,7 +8,7 @@ namespace ElraNix
     /// sets the mode around scene loads and the plan editor's scene reads it, so the main screen outlives scene
     /// loads: the first one stays, a later copy (the first scene loaded again) removes itself.
     /// </summary>
-    public class VRRoomMainUI2 : MonoBehaviour
+    public partial class VRRoomMainUI2 : MonoBehaviour
     {
         public static VRRoomMainUI2 instance;
 

@@ -68,7 +68,7 @@ namespace ElraNix
 		protected int							page_num			=  20;
 
 		//加载过的状态
-		protected LoadingState					loadingState	= LoadingState.NotLoad;
+		protected LoadingState					loadingState	= LoadingState.NotStart;
 
 		//当前是哪一页
 		protected int 							currentPage 	= 0;
@@ -110,7 +110,7 @@ namespace ElraNix
 					if (uis.Count != 0) {
 						refreshUI ();
 					}
-				} else if (loadingState != LoadingState.NotLoad) {
+				} else if (loadingState != LoadingState.NotStart) {
 					// uis.Count == 0 表示是第一次进入
 					// 其他的表示是使用而已，使用的页面都需要刷新
 					if ( this is MyWorkListUI2 ||

@@ -14,6 +14,7 @@ namespace EnhancedUI
         public int Count { get { return items.Count; } }
         public T this[int i] { get { return items[i]; } set { items[i] = value; } }
         public void Add(T item) { items.Add(item); }
+        public void Remove(T item) { items.Remove(item); }
         public void Clear() { items.Clear(); }
     }
 }

@@ -16,6 +16,8 @@ namespace UnityEngine.UI
         /// <summary>Makes this the event system's selected object.</summary>
         public virtual void Select() { if (EventSystem.current != null) EventSystem.current.SetSelectedGameObject(gameObject); }
         public Graphic targetGraphic { get; set; }
+        /// <summary>targetGraphic as an Image (null when it is none).</summary>
+        public Image image { get { return targetGraphic as Image; } set { targetGraphic = value; } }
         /// <summary>Interactable, and no CanvasGroup above it says otherwise.</summary>
         public virtual bool IsInteractable()
         {

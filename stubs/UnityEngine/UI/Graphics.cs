@@ -49,8 +49,13 @@ namespace UnityEngine.UI
     {
         /// <summary>How the sprite fills the rect (kept; nothing is drawn).</summary>
         public enum Type { Simple, Sliced, Tiled, Filled }
+        /// <summary>How a Filled image fills (kept; nothing is drawn).</summary>
+        public enum FillMethod { Horizontal, Vertical, Radial90, Radial180, Radial360 }
         public Sprite sprite { get; set; }
         public float fillAmount { get; set; } = 1f;
+        public FillMethod fillMethod { get; set; } = FillMethod.Radial360;
+        /// <summary>The side or corner the fill starts from (kept).</summary>
+        public int fillOrigin { get; set; }
         public Type type { get; set; }
         public bool preserveAspect { get; set; }
         Sprite m_overrideSprite;

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using Assets.Plugins.GalbevelUI.GalbevelUIComponents;
+using Assets.Update_mivivia.Modules.GalbevelMinMap.Scripts;
 using EnhancedUI;
 using EnhancedUI.EnhancedScroller;
 using UnityEngine;
