@@ -27,5 +27,12 @@ namespace ElraNix
 		public override string getLoadUrl(){
 			return UrlManager.GetDesignListUrl ();
 		}
+
+		/// <summary>
+		/// Hides the list (missing from the tree; written from its caller, the mall list, which shows in its place).
+		/// </summary>
+		public void CloseUI(){
+			gameObject.SetActive (false);
+		}
 	}
 }

@@ -41,6 +41,22 @@ namespace MelviVex._jsonData
             get { return if_collect == "1"; }
             set { if_collect = value ? "1" : "0"; }
         }
+
+        /// <summary>is_public ("1" when the design is published) as a bool (missing from the tree; written from its
+        /// callers).</summary>
+        public bool IsPublic
+        {
+            get { return is_public == "1"; }
+            set { is_public = value ? "1" : "0"; }
+        }
+
+        /// <summary>is_buy ("1" for a design the user bought) as a bool (missing from the tree; written from its
+        /// callers).</summary>
+        public bool IsBuy
+        {
+            get { return is_buy == "1"; }
+            set { is_buy = value ? "1" : "0"; }
+        }
     }
 
     /// <summary>One page of sample houses; allcount (a number in a string) is the total.</summary>
