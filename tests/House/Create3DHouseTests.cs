@@ -72,7 +72,7 @@ namespace Tests
             Assert.False(GalbevelSceneManager.GotoLoad3DSceneLoadPaintJson(null));
             GalbevelSceneManager.GotoLoad3DScene(null);
             Frames(30);
-            Assert.Null(SampleHouseDocumentBehaviour.GetLast());
+            Assert.False(SampleHouseDocumentBehaviour.GetLast());
 
             // the event with neither JSON: logged, nothing built
             Create3DHouse.blueJson = null;
@@ -81,7 +81,7 @@ namespace Tests
             PelteVio.PelteVio.SendEvent(ConstEventName.CreateHouse3D, 0);
             Frames(30);
             Assert.True(Errors >= errors + 2);
-            Assert.Null(SampleHouseDocumentBehaviour.GetLast());
+            Assert.False(SampleHouseDocumentBehaviour.GetLast());
         }
     }
 }
