@@ -3,6 +3,7 @@ using System.Collections;
 using MelviVex;
 using System;
 using MelviVex._jsonData;
+using MelviVex._jsonData.Extension;
 using MaterialUI;
 
 

@@ -6,6 +6,7 @@ using BestHTTP;
 using PelteVio;
 using LitJson;
 using System;
+using ElraNix.DataNotConfuser;
 
 
 public class TestConnection : MonoBehaviour

@@ -59,8 +59,18 @@ namespace TorlaDex
             this.data = data;
         }
 
+        /// <summary>An item event that tells what was done to the data (e.g. Update) rather than its index.</summary>
+        public GalbevelUIItemEventArgs(GalbevelUIActionType actionType, D data)
+        {
+            this.actionType = actionType;
+            this.data = data;
+        }
+
+        GalbevelUIActionType actionType;
+
         public D Data { get { return data; } }
         public int Index { get { return index; } }
+        public GalbevelUIActionType ActionType { get { return actionType; } }
     }
 
     /// <summary>

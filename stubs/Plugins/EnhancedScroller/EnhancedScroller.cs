@@ -34,6 +34,8 @@ namespace EnhancedUI.EnhancedScroller
         public int dataIndex;
         public int cellIndex;
         internal EnhancedScrollerCellView prefab;
+        /// <summary>Redraws the view from its data; the plugin leaves it to the cell views that override it.</summary>
+        public virtual void RefreshCellView() { }
     }
 
     public class EnhancedScroller : MonoBehaviour

@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine.UI's controls: Selectable, Button, Toggle/ToggleGroup, Slider, Scrollbar,
+// Stand-in for UnityEngine.UI's controls: Selectable (with its navigation to neighbours), Button, Toggle/ToggleGroup, Slider, Scrollbar,
 // InputField, Dropdown and ScrollRect. Each keeps its state; setting a value from a script or a click (a
 // pointer event delivered by ExecuteEvents) changes it and fires the control's UnityEvent, as the engine
 // documents. Values are clamped to their range; a disabled or non-interactable control ignores clicks.
@@ -34,6 +34,52 @@ namespace UnityEngine.UI
         public virtual void OnPointerEnter(PointerEventData eventData) { }
         public virtual void OnPointerExit(PointerEventData eventData) { }
         protected bool Clickable(PointerEventData e) { return e.button == PointerEventData.InputButton.Left && IsActive() && IsInteractable(); }
+
+        /// <summary>The selectables that are active and enabled.</summary>
+        public static List<Selectable> allSelectables { get { return FindObjectsOfType<Selectable>().Where(s => s.isActiveAndEnabled).ToList(); } }
+        public Navigation navigation { get; set; } = Navigation.defaultNavigation;
+        public Selectable FindSelectableOnLeft() { return Find(navigation.selectOnLeft, Navigation.Mode.Horizontal, Vector3.left); }
+        public Selectable FindSelectableOnRight() { return Find(navigation.selectOnRight, Navigation.Mode.Horizontal, Vector3.right); }
+        public Selectable FindSelectableOnUp() { return Find(navigation.selectOnUp, Navigation.Mode.Vertical, Vector3.up); }
+        public Selectable FindSelectableOnDown() { return Find(navigation.selectOnDown, Navigation.Mode.Vertical, Vector3.down); }
+        /// <summary>Explicit navigation gives the set neighbour; a mode with this axis gives the nearest interactable
+        /// selectable whose centre lies that way (most in line and closest); otherwise none.</summary>
+        Selectable Find(Selectable explicitOne, Navigation.Mode axis, Vector3 dir)
+        {
+            if (navigation.mode == Navigation.Mode.Explicit) return explicitOne;
+            if ((navigation.mode & axis) == 0) return null;
+            dir = transform.rotation * dir;
+            Vector3 from = Centre(this);
+            Selectable best = null;
+            float bestScore = float.NegativeInfinity;
+            foreach (Selectable s in allSelectables)
+            {
+                if (s == this || !s.IsInteractable() || s.navigation.mode == Navigation.Mode.None) continue;
+                Vector3 v = Centre(s) - from;
+                float along = Vector3.Dot(dir, v);
+                if (along <= 0) continue;
+                float score = along / v.sqrMagnitude;
+                if (score > bestScore) { bestScore = score; best = s; }
+            }
+            return best;
+        }
+        static Vector3 Centre(Selectable s)
+        {
+            var rt = s.transform as RectTransform;
+            return s.transform.TransformPoint(rt != null ? (Vector3)rt.rect.center : Vector3.zero);
+        }
+    }
+
+    /// <summary>How a selectable finds its neighbours: none, along one axis or both by position, or the ones set.</summary>
+    public struct Navigation
+    {
+        [Flags] public enum Mode { None = 0, Horizontal = 1, Vertical = 2, Automatic = 3, Explicit = 4 }
+        public Mode mode { get; set; }
+        public Selectable selectOnUp { get; set; }
+        public Selectable selectOnDown { get; set; }
+        public Selectable selectOnLeft { get; set; }
+        public Selectable selectOnRight { get; set; }
+        public static Navigation defaultNavigation { get { return new Navigation { mode = Mode.Automatic }; } }
     }
 
     public class Button : Selectable, IPointerClickHandler
@@ -150,6 +196,8 @@ namespace UnityEngine.UI
                 onValueChanged.Invoke(v);
             }
         }
+        /// <summary>Starts editing: the field becomes the selected object, which gets the keys.</summary>
+        public void ActivateInputField() { Select(); }
         /// <summary>Ends editing, as leaving the field does: fires onEndEdit with the text.</summary>
         public void DeactivateInputField() { onEndEdit.Invoke(m_text); }
     }

@@ -94,11 +94,21 @@ namespace UnityEngine.UI
     }
 
     [RequireComponent(typeof(RectTransform))]
-    public abstract class LayoutGroup : UIBehaviour { }
+    public abstract class LayoutGroup : UIBehaviour
+    {
+        /// <summary>The layout system's passes; children are not laid out here (nothing is drawn).</summary>
+        public virtual void CalculateLayoutInputHorizontal() { }
+        public abstract void CalculateLayoutInputVertical();
+        public abstract void SetLayoutHorizontal();
+        public abstract void SetLayoutVertical();
+    }
 
     public abstract class HorizontalOrVerticalLayoutGroup : LayoutGroup
     {
         public float spacing { get; set; }
+        public override void CalculateLayoutInputVertical() { }
+        public override void SetLayoutHorizontal() { }
+        public override void SetLayoutVertical() { }
     }
     public class HorizontalLayoutGroup : HorizontalOrVerticalLayoutGroup { }
     public class VerticalLayoutGroup : HorizontalOrVerticalLayoutGroup { }
@@ -107,5 +117,8 @@ namespace UnityEngine.UI
     {
         public Vector2 cellSize { get; set; } = new Vector2(100, 100);
         public Vector2 spacing { get; set; }
+        public override void CalculateLayoutInputVertical() { }
+        public override void SetLayoutHorizontal() { }
+        public override void SetLayoutVertical() { }
     }
 }
