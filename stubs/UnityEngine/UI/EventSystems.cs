@@ -1,9 +1,10 @@
-// Stand-in for UnityEngine.EventSystems: EventSystem (current, RaycastAll over the UI graphics under the
-// pointer), the pointer data, the handler interfaces, ExecuteEvents (delivers an event to the enabled handlers
-// on an object, or the first object up the hierarchy that has one) and StandaloneInputModule (turns Input's
-// mouse into enter/exit, down/up/click, drag (begin/drag/end, then drop) and scroll events). Canvases are taken as
-// screen-space overlay: a graphic's world rect is its screen rect. A PhysicsRaycaster on a camera adds the 3D
-// colliders under the pointer (nearest first) after the UI graphics, as an overlay canvas sorts before the scene.
+// Stand-in for UnityEngine.EventSystems: EventSystem (current, the selected object (selecting one sends it OnSelect
+// and the one before OnDeselect), RaycastAll over the UI graphics under the pointer), the pointer data, the handler
+// interfaces, ExecuteEvents (delivers an event to the enabled handlers on an object, or the first object up the
+// hierarchy that has one) and StandaloneInputModule (turns Input's mouse into enter/exit, down/up/click, drag
+// (begin/drag/end, then drop) and scroll events). Canvases are taken as screen-space overlay: a graphic's world
+// rect is its screen rect. A PhysicsRaycaster on a camera adds the 3D colliders under the pointer (nearest first)
+// after the UI graphics, as an overlay canvas sorts before the scene.
 using System;
 using System.Collections.Generic;
 using System.Linq;
