@@ -4,15 +4,13 @@ namespace MelviVex._jsonData
 {
     /// <summary>A house type (a floor plan, "产品安装" in the comments): its 2D plan (house_2Djson), the scene bundle
     /// per platform (asset_*, *_name), where it is (region_*, housing_estate), its rooms (pattern_*) and owner.
-    /// is_public is "1" for a public plan; IsPublic reads and sets it as a bool. area_comprising is the inside area;
-    /// if_collect is "1" when the user has the plan among the favourites, and If_Collect reads it as a bool.</summary>
+    /// is_public is "1" for a public plan; IsPublic reads and sets it as a bool.</summary>
     public class JsonHouseType
     {
         public string id;
         public string name;
         public string content;
         public string area;
-        public string area_comprising;
         public string style;
         public string outline;
         public string house_json;
@@ -36,18 +34,24 @@ namespace MelviVex._jsonData
         public string specification_design;
         public string is_public;
         public string belong_user;
+        /// <summary>Inside (usable) area, as area is the built area.</summary>
+        public string area_comprising;
+        /// <summary>The id of the user the record belongs to, compared with the token's user_id.</summary>
+        public string userid;
+
+        public bool IsPublic
+        {
+            get { return is_public == "1"; }
+            set { is_public = value ? "1" : "0"; }
+        }
+
+        /// <summary>"1" when the user has the plan among the favourites; If_Collect reads and sets it as a bool.</summary>
         public string if_collect;
 
         public bool If_Collect
         {
             get { return if_collect == "1"; }
             set { if_collect = value ? "1" : "0"; }
-        }
-
-        public bool IsPublic
-        {
-            get { return is_public == "1"; }
-            set { is_public = value ? "1" : "0"; }
         }
 
         /// <summary>The fields that are set, for the log.</summary>
