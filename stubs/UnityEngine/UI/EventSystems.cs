@@ -1,9 +1,10 @@
-// Stand-in for UnityEngine.EventSystems: EventSystem (current, RaycastAll over the UI graphics under the
-// pointer), the pointer data, the handler interfaces, ExecuteEvents (delivers an event to the enabled handlers
-// on an object, or the first object up the hierarchy that has one) and StandaloneInputModule (turns Input's
-// mouse into enter/exit, down/up/click, drag (begin/drag/end, then drop) and scroll events). Canvases are taken as
-// screen-space overlay: a graphic's world rect is its screen rect. A PhysicsRaycaster on a camera adds the 3D
-// colliders under the pointer (nearest first) after the UI graphics, as an overlay canvas sorts before the scene.
+// Stand-in for UnityEngine.EventSystems: EventSystem (current, the selected object (selecting one sends it OnSelect
+// and the one before OnDeselect), RaycastAll over the UI graphics under the pointer), the pointer data, the handler
+// interfaces, ExecuteEvents (delivers an event to the enabled handlers on an object, or the first object up the
+// hierarchy that has one) and StandaloneInputModule (turns Input's mouse into enter/exit, down/up/click, drag
+// (begin/drag/end, then drop) and scroll events). Canvases are taken as screen-space overlay: a graphic's world
+// rect is its screen rect. A PhysicsRaycaster on a camera adds the 3D colliders under the pointer (nearest first)
+// after the UI graphics, as an overlay canvas sorts before the scene.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -22,6 +23,8 @@ namespace UnityEngine.EventSystems
     public interface IBeginDragHandler : IEventSystemHandler { void OnBeginDrag(PointerEventData eventData); }
     public interface IDragHandler : IEventSystemHandler { void OnDrag(PointerEventData eventData); }
     public interface IEndDragHandler : IEventSystemHandler { void OnEndDrag(PointerEventData eventData); }
+    public interface ISelectHandler : IEventSystemHandler { void OnSelect(BaseEventData eventData); }
+    public interface IDeselectHandler : IEventSystemHandler { void OnDeselect(BaseEventData eventData); }
 
     public abstract class UIBehaviour : MonoBehaviour
     {
@@ -90,7 +93,15 @@ namespace UnityEngine.EventSystems
         public static EventSystem current { get; set; }
         /// <summary>The selected object (a Selectable's Select sets it).</summary>
         public GameObject currentSelectedGameObject { get; private set; }
-        public void SetSelectedGameObject(GameObject selected) { currentSelectedGameObject = selected; }
+        /// <summary>Selects an object: the one selected before gets OnDeselect, the new one OnSelect.</summary>
+        public void SetSelectedGameObject(GameObject selected)
+        {
+            if (selected == currentSelectedGameObject) return;
+            var data = new BaseEventData(this);
+            ExecuteEvents.Execute(currentSelectedGameObject, data, ExecuteEvents.deselectHandler);
+            currentSelectedGameObject = selected;
+            ExecuteEvents.Execute(selected, data, ExecuteEvents.selectHandler);
+        }
         protected virtual void OnEnable() { if (current == null) current = this; }
         protected virtual void OnDisable() { if (current == this) current = null; }
         protected virtual void Update() { if (current == this) GetComponent<BaseInputModule>()?.Process(); }
@@ -267,6 +278,8 @@ namespace UnityEngine.EventSystems
         public static EventFunction<IEndDragHandler> endDragHandler { get; } = (h, d) => h.OnEndDrag(ValidateEventData<PointerEventData>(d));
         public static EventFunction<IDropHandler> dropHandler { get; } = (h, d) => h.OnDrop(ValidateEventData<PointerEventData>(d));
         public static EventFunction<IMoveHandler> moveHandler { get; } = (h, d) => h.OnMove(ValidateEventData<AxisEventData>(d));
+        public static EventFunction<ISelectHandler> selectHandler { get; } = (h, d) => h.OnSelect(d);
+        public static EventFunction<IDeselectHandler> deselectHandler { get; } = (h, d) => h.OnDeselect(d);
 
         static List<T> Handlers<T>(GameObject target) where T : IEventSystemHandler
         {

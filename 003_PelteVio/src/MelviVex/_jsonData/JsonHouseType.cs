@@ -45,6 +45,15 @@ namespace MelviVex._jsonData
             set { is_public = value ? "1" : "0"; }
         }
 
+        /// <summary>"1" when the user has the plan among the favourites; If_Collect reads and sets it as a bool.</summary>
+        public string if_collect;
+
+        public bool If_Collect
+        {
+            get { return if_collect == "1"; }
+            set { if_collect = value ? "1" : "0"; }
+        }
+
         /// <summary>The fields that are set, for the log.</summary>
         public string toString()
         {
