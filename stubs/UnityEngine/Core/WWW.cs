@@ -75,11 +75,14 @@ namespace UnityEngine
         {
             get { var t = new Texture2D(2, 2); t.LoadImage(bytes); return t; }
         }
-        /// <summary>Fetches an asset bundle, or takes it from the Caching stand-in where that url and version were fetched.</summary>
+        /// <summary>Fetches an asset bundle and keeps it in the Caching stand-in, or takes it from there where that url and
+        /// version were fetched.</summary>
         public static WWW LoadFromCacheOrDownload(string url, int version)
         {
             byte[] cached = Caching.Get(url, version);
-            WWW www = cached != null ? new WWW(Task.FromResult(cached), url) : new WWW(url);
+            // as in the engine, a bundle downloaded here is stored in the cache once the download has succeeded
+            WWW www = cached != null ? new WWW(Task.FromResult(cached), url)
+                : new WWW(Task.Run(async () => { byte[] b = await Fetch(url); Caching.Put(url, version, b); return b; }), url);
             www.m_cacheVersion = version;
             return www;
         }

@@ -1,0 +1,97 @@
+// ElraNix 1.1: the city list the search's drop-downs share (CityDropdownList, ProvinceCityDropdownListLoader) and
+// the house detail side panel (HouseDetailPanel2) with its scene download state (HouseDesignDownloadState, 1.2).
+using ElraNix;
+using ElraNix.DataNotConfuser;
+using PelteVio;
+using Tests.UI;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+namespace Tests
+{
+    public class CityAndDetailsTests : ElraNixRun
+    {
+        [Fact]
+        public void CityDropdownFillsWithTheServersCitiesAndShanghai()
+        {
+            SignIn();
+            // the search bar's loader starts first and waits for the shared list's loaded event
+            GameObject bar = Ui.Root("SearchBar");
+            var loader = bar.AddComponent<ProvinceCityDropdownListLoader>();
+            Dropdown drop = Add<Dropdown>("Dropdown", bar.transform);
+            bar.SetActive(true);
+            Frames(1);
+            Assert.Empty(drop.options);
+
+            new GameObject("CityDropdownList").AddComponent<CityDropdownList>();
+            RunUntil(() => loader.loadState == LoadingState.Loaded, "city list");
+
+            Assert.Equal(new[] { "全国", "北京", "上海", "广州" }, drop.options.ConvertAll(o => o.text));
+            Assert.Equal(2, drop.value);
+            Assert.Equal("310100", CityDropdownList.mCityStrDict["上海"]);
+            Assert.Equal(string.Empty, CityDropdownList.mCityStrDict["全国"]);
+        }
+
+        /// <summary>The detail panel as its prefab holds it: texts, display image with its loader, close and
+        /// background buttons, the slide tween, and the download state with its buttons and progress image.</summary>
+        static HouseDetailPanel2 DetailPanel(out HouseDesignDownloadState download)
+        {
+            GameObject root = Ui.Root("HouseDetailPanel2");
+            var panel = root.AddComponent<HouseDetailPanel2>();
+            panel.displayImage = Add<Image>("DisplayImage", root.transform);
+            panel.displayImage.gameObject.AddComponent<ImageLoader>();
+            panel.mDescriptionText = Add<Text>("Description", root.transform);
+            panel.mCloseButton = Btn("Close", root.transform);
+            panel.mBGImage = Btn("BG", root.transform);
+            Wire(panel, "mDoTweenAnimation", root.AddComponent<DG.Tweening.DOTweenAnimation>());
+            download = Add<HouseDesignDownloadState>("DownloadState", root.transform);
+            download.m_DownloadButton = Btn("Download", download.transform).gameObject;
+            download.mDownloadContainter = Btn("Downloaded", download.transform).gameObject;
+            download.m_DesignButton = Btn("Design", download.transform).gameObject;
+            download.mDownloadProgressImage = Add<Image>("Progress", download.transform);
+            download.m_DownloadProgressObj = download.mDownloadProgressImage.gameObject;
+            Wire(panel, "mHouseDesignDownloadState", download);
+            return panel;
+        }
+
+        [Fact]
+        public void DetailPanelShowsTheHouseAndItsFirstEffectImage()
+        {
+            SignIn();
+            HouseDetailPanel2 panel = DetailPanel(out _);
+            panel.loadDataById("101", 1);
+            RunUntil(() => panel.m_DisplayImageId != null, "house details");
+
+            Assert.True(panel.gameObject.activeSelf);
+            Assert.Equal("86㎡ 2室1厅1卫,现代两室", panel.mDescriptionText.text);
+            Assert.Equal("701", panel.m_DisplayImageId);
+            Assert.Equal(BaseUrl + "placeholder/effect_701.png", Get<string>(panel, "m_DisplayImageUrl"));
+            RunUntil(() => panel.displayImage.sprite != null, "display image");
+            Assert.Equal(HouseInfoType.House, panel.m_HouseInfoType);
+        }
+
+        [Fact]
+        public void DetailPanelsSceneBundleDownloadsThenOffersTheDesign()
+        {
+            SignIn();
+            new GameObject("ModelManager").AddComponent<ModelManager>().downloader = new GameObject("Downloader").AddComponent<AssetBundleDownloader>();
+            new GameObject("HouseDesignManager").AddComponent<HouseDesignManager>();
+            HouseDetailPanel2 panel = DetailPanel(out HouseDesignDownloadState download);
+            panel.loadDataById("11", 1);
+            RunUntil(() => !string.IsNullOrEmpty(panel.mDescriptionText.text), "house details");
+            Assert.True(download.m_DownloadButton.activeSelf);
+            Assert.False(download.m_DesignButton.activeSelf);
+
+            Click(download.m_DownloadButton.GetComponent<Button>());
+            RunUntil(() => download.m_IsLoadScene, "scene bundle download");
+
+            Assert.True(download.m_DesignButton.activeSelf);
+            Assert.False(download.m_DownloadButton.activeSelf);
+            Assert.Equal(1f, download.mDownloadProgressImage.fillAmount);
+            string bundle = BaseUrl + "placeholder/plan_11.assetBundle";
+            Assert.Equal(LoadingState.Loaded, HouseDesignManager.instance.IsSceneBundleAvaible(bundle));
+            Assert.True(Caching.IsVersionCached(bundle, 0));
+        }
+    }
+}

@@ -1,0 +1,156 @@
+// ElraNix 1.1: the floor-plan search (HouseSearchResultManager over AutoInterface's house-type search), its area
+// and bedroom filter buttons (HouseSearchComplementPara) and the "no result: draw a plan" add-on
+// (HouseSearchResultPlusFunction). The screen is built as its prefab holds it: city and keyword texts, the search
+// input and button, the city drop-down, the page bar and a pool of result cards.
+using System.Collections.Generic;
+using System.Linq;
+using ElraNix;
+using ElraNix.DataNotConfuser;
+using Tests.UI;
+using TorlaDex.Components;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+namespace Tests
+{
+    public class HouseSearchTests : ElraNixRun
+    {
+        GameObject root;
+        HouseSearchResultManager search;
+        List<BriefDesignInfoView> cards = new List<BriefDesignInfoView>();
+
+        public HouseSearchTests()
+        {
+            SignIn();
+            root = Ui.Root("SearchResult");
+            search = root.AddComponent<HouseSearchResultManager>();
+            foreach (string t in new[] { "mCityText", "mKeywordText", "mSearchResultNoticesText" })
+                Wire(search, t, Add<Text>(t, root.transform));
+            Wire(search, "mInputSearchField", Add<InputField>("Input", root.transform));
+            Wire(search, "mSearchButton", Btn("Search", root.transform));
+            Wire(search, "m_pCityListDropdown", Add<Dropdown>("City", root.transform));
+            Wire(search, "galbevelUIPaginationView", PageBar(root.transform));
+            for (int i = 0; i < 3; i++)
+            {
+                var card = Add<BriefDesignInfoView>("Card" + i, root.transform);
+                card.designImage = Add<Image>("Image", card.transform);
+                card.designImage.gameObject.AddComponent<Button>();
+                card.favorButton = Btn("Favor", card.transform);
+                card.favorButton.gameObject.AddComponent<FavorStateSetting>();
+                card.namesizeText = Add<Text>("NameSize", card.transform);
+                card.briefinfoText = Add<Text>("Brief", card.transform);
+                cards.Add(card);
+            }
+            Wire(search, "uis", cards.Cast<UIInterface>().ToList());
+        }
+
+        public override void Dispose()
+        {
+            HouseSearchResultManager.search_area_id = HouseSearchResultManager.search_area_name = string.Empty;
+            HouseSearchComplementPara.Instance = null;
+            foreach (var f in typeof(HouseSearchComplementPara).GetFields().Where(f => f.IsStatic && f.FieldType == typeof(string)))
+                f.SetValue(null, string.Empty);
+            base.Dispose();
+        }
+
+        string[] Shown() { return cards.Where(c => c.gameObject.activeSelf).Select(c => c.namesizeText.text).ToArray(); }
+
+        /// <summary>Does what starts a search and runs frames until its results are shown.</summary>
+        void Await(System.Action start)
+        {
+            Wire(search, "listData", (HouseListData)null);
+            start();
+            RunUntil(() => { var d = Get<HouseListData>(search, "listData"); return d != null && d.data.count != null; }, "search");
+        }
+
+        // as the search screen hands a city and keyword over (HouseSearchUIManager.ChangeSearchKeyword)
+        void Search(string city, string keyword) { Await(() => search.LoadSearchResultUI(city, keyword, "")); }
+
+        [Fact]
+        public void SearchByCityAndKeywordFillsTheCardsAndThePageBar()
+        {
+            root.SetActive(true);
+            Frames(1);
+            Search("全国", "");
+            Assert.Equal(new[] { "阳光花园 两室一厅 86㎡", "滨江一号 三室两厅 120㎡" }, Shown());
+            Assert.Equal(new[] { "北京", "上海" }, cards.Take(2).Select(c => c.briefinfoText.text));
+            Assert.False(cards[2].gameObject.activeSelf);
+            Assert.Equal(1, Get<GalbevelUIPaginationView>(search, "galbevelUIPaginationView").MaxPageNumber);
+
+            // the search button searches the typed keyword in the city shown
+            Get<Text>(search, "mKeywordText").text = "滨江";
+            Await(() => Click(Get<Button>(search, "mSearchButton")));
+            Assert.Equal(new[] { "滨江一号 三室两厅 120㎡" }, Shown());
+
+            // a city without the plan finds nothing
+            Search("广州", "滨江");
+            Assert.Empty(Shown());
+        }
+
+        [Fact]
+        public void BedroomAndAreaButtonsFilterUntilTheNextSearch()
+        {
+            var para = Add<HouseSearchComplementPara>("Filters", root.transform);
+            Wire(para, "mSearchResultManager", search);
+            Button allArea = Btn("AllArea", para.transform), bigArea = Btn("100+", para.transform);
+            Button allRooms = Btn("AllRooms", para.transform), threeRooms = Btn("3Rooms", para.transform);
+            Wire(para, "mAreaButtonList", new List<Button> { allArea, bigArea });
+            Wire(para, "mAreaParaList", new List<string> { "", "100以上" });
+            Wire(para, "mAreaParaList_min", new List<string> { "", "100" });
+            Wire(para, "mAreaParaList_max", new List<string> { "", "" });
+            Wire(para, "mShiButtonList", new List<Button> { allRooms, threeRooms });
+            Wire(para, "mShiParaList", new List<string> { "", "3" });
+            Wire(para, "mShiParaList_min", new List<string> { "", "3" });
+            Wire(para, "mShiParaList_max", new List<string> { "", "3" });
+            root.SetActive(true);
+            Frames(1);
+            Search("全国", "");
+            Assert.Equal(2, Shown().Length);
+
+            Await(() => Click(threeRooms));
+            Assert.Equal(new[] { "滨江一号 三室两厅 120㎡" }, Shown());
+            Await(() => Click(allRooms));
+            Assert.Equal(2, Shown().Length);
+            Await(() => Click(bigArea));
+            Assert.Equal(new[] { "滨江一号 三室两厅 120㎡" }, Shown());
+
+            // a new search starts without the filters
+            Search("全国", "");
+            Assert.Equal(2, Shown().Length);
+            Assert.Equal(string.Empty, HouseSearchComplementPara.mSearchArea_min);
+        }
+
+        [Fact]
+        public void ResultCountShowsTheBannerOrTheDrawAPlanButton()
+        {
+            var plus = Add<HouseSearchResultPlusFunction>("Plus", root.transform);
+            Button paint = Wire(plus, "m_pPaintNewHouseButton", Btn("Paint", plus.transform));
+            Button paint2 = Wire(plus, "m_pPaintNewHouseButton2", Btn("Paint2", plus.transform));
+            Text banner = Wire(plus, "m_pSearchResultText", Add<Text>("Banner", plus.transform));
+            Text none = Wire(plus, "m_pNoSearchResultText", Add<Text>("None", plus.transform));
+            root.SetActive(true);
+            Frames(1);
+
+            Search("全国", "");
+            Assert.True(banner.gameObject.activeSelf);
+            Assert.Equal("为您找到<color=#f10d0d>2</color>张符合要求的户型图", banner.text);
+            Assert.False(paint2.gameObject.activeSelf);
+            Assert.False(none.gameObject.activeSelf);
+
+            Search("广州", "");
+            Assert.True(none.gameObject.activeSelf);
+            Assert.True(paint2.gameObject.activeSelf);
+            Assert.False(banner.gameObject.activeSelf);
+            Assert.False(paint.gameObject.activeSelf);
+
+            // drawing a new plan opens the plan editor on an empty plan
+            PaintHouseDataLoader.PaintHouseData = "{\"old\":1}";
+            Click(paint2);
+            Frames(1);
+            Assert.Null(PaintHouseDataLoader.PaintHouseData);
+            Assert.Equal(SceneState.New, PaintHouseDataLoader.sceneState);
+            Assert.Equal("PaintHouse3", UnityEngine.SceneManagement.SceneManager.GetActiveScene().name);
+        }
+    }
+}
