@@ -1,0 +1,240 @@
+// ElraNix 1.4, the "My" area: a card's favourite star (APIConnection.changeFavorState), the favourites panel's tabs
+// (FavorPanelManager over the VirtualListUI2 lists), the balance list (BalanceListUI), the message centre
+// (MessageList with its MyMessage rows), the about page (MyInfoUI) and the version label (SetVersionOnStart).
+// Each screen is built as its prefab holds it.
+using System.Collections.Generic;
+using System.Linq;
+using DataNotConfuser;
+using ElraNix;
+using ElraNix.DataNotConfuser;
+using ElraNix.UI;
+using LitJson;
+using PelteVio;
+using Tests.UI;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+namespace Tests
+{
+    public class MyAreaTests : ElraNixRun
+    {
+        public MyAreaTests() { SignIn(); }
+
+        /// <summary>The app1 list of the signed-in user's sample rooms, as the server has it now.</summary>
+        HouseListData MyRooms()
+        {
+            var r = new BestHTTP.HTTPRequest(new System.Uri(UrlManager.GetDesignListUrl()), BestHTTP.HTTPMethods.Post);
+            r.AddField("user_id", LoginUI.userData.data.user_id);
+            r.AddField("token", LoginUI.userData.data.token);
+            r.Send();
+            RunUntil(() => r.State >= BestHTTP.HTTPRequestStates.Finished, "room list");
+            return JsonMapper.ToObject<HouseListData>(r.Response.DataAsText);
+        }
+
+        [Fact]
+        public void HouseCardsStarAddsAndRemovesTheFavourite()
+        {
+            GameObject root = Ui.Root("HouseCard");
+            var card = root.AddComponent<BriefHouseInfoView>();
+            card.houseImage = Add<Image>("Image", root.transform);
+            card.houseImage.gameObject.AddComponent<Button>();
+            card.loader = card.houseImage.gameObject.AddComponent<ImageLoader>();
+            card.favorButton = Btn("Favor", root.transform);
+            var star = card.favorButton.gameObject.AddComponent<FavorStateSetting>();
+            card.namesizeText = Add<Text>("NameSize", root.transform);
+            card.briefinfoText = Add<Text>("Brief", root.transform);
+            root.SetActive(true);
+            card.setUIData(MyRooms().data.list.Single(h => h.house_id == "101"));
+            Assert.False(star.isFavor);
+
+            Click(card.favorButton);
+            Assert.True(star.isFavor);
+            RunUntil(() => MyRooms().data.list[0].if_collect == "1", "favourite added");
+            Click(card.favorButton);
+            Assert.False(star.isFavor);
+            RunUntil(() => MyRooms().data.list[0].if_collect == "0", "favourite removed");
+        }
+
+        /// <summary>A favourites list as its prefab holds it: a pool of cards, the pager.</summary>
+        static L FavorList<L, C>(string name, Transform parent, int cards, System.Action<C> wire) where L : UIInterface where C : UIInterface
+        {
+            var list = Add<L>(name, parent);
+            var pool = new List<UIInterface>();
+            for (int i = 0; i < cards; i++)
+            {
+                var card = Add<C>(name + "Card" + i, list.transform);
+                wire(card);
+                pool.Add(card);
+            }
+            Wire(list, "uis", pool);
+            Wire(list, "m_UITurnPage", Add<UITurnPage2>("Pager", list.transform));
+            return list;
+        }
+
+        [Fact]
+        public void FavouritesPanelListsTheUsersHousesAndProducts()
+        {
+            APIConnection.instance.changeFavorState(3, "101", true);
+            APIConnection.instance.changeFavorState(2, "502", true);
+            RunUntil(() => MyRooms().data.list[0].if_collect == "1", "favourites");
+            RunFor(0.5f);
+
+            GameObject root = Ui.Root("mui_myfavorites");
+            var panel = root.AddComponent<FavorPanelManager>();
+            foreach (string b in new[] { "mReturnButton", "mDesignButton", "mHouseButton", "mProductButton" })
+                Wire(panel, b, Btn(b, root.transform));
+            foreach (string s in new[] { "mDesignButtonState", "mHouseButtonState", "mProductButtonState" })
+            {
+                var state = Wire(panel, s, Add<SelectedButtonState>(s, root.transform));
+                Wire(state, "m_TextList", new List<Text> { Add<Text>("Label", state.transform) });
+                Wire(state, "m_ImageList", new List<Image>());
+            }
+            foreach (string l in new[] { "mDesignLine", "mHouseLine", "mProductLine" })
+                Wire(panel, l, Add<Image>(l, root.transform).gameObject);
+            Transform houses = Wire(panel, "mHouseDesignGrid", Ui.Node("HouseDesignGrid", root.transform)).transform;
+            Transform products = Wire(panel, "mProductGrid", Ui.Node("ProductGrid", root.transform)).transform;
+            Wire(panel, "views", new List<BriefDesignInfoView2>());
+            var designs = Wire(panel, "mMyFavorDesignListUI2", FavorList<MyFavorDesignListUI2, BriefFavorDesignInfoView>("Designs", houses, 2, c =>
+            {
+                c.designImage = Add<Image>("Image", c.transform); c.designImage.gameObject.AddComponent<Button>(); c.loader = c.designImage.gameObject.AddComponent<ImageLoader>();
+                c.favorButton = Btn("Favor", c.transform); c.selectButton = Btn("Select", c.transform);
+                c.namesizeText = Add<Text>("Name", c.transform); c.briefinfoText = Add<Text>("Brief", c.transform);
+            }));
+            Wire(panel, "mMyFavorHouseListUI2", FavorList<MyFavorHouseListUI2, BriefFavorHouseInfoView>("Houses", houses, 2, c =>
+            {
+                c.houseImage = Add<Image>("Image", c.transform); c.loader = c.houseImage.gameObject.AddComponent<ImageLoader>();
+                c.favorButton = Btn("Favor", c.transform); c.selectButton = Btn("Select", c.transform);
+                c.namesizeText = Add<Text>("Name", c.transform); c.briefinfoText = Add<Text>("Brief", c.transform);
+            }));
+            var goods = Wire(panel, "mMyFavorProductListUI2", FavorList<MyFavorProductListUI2, BriefFavorProductInfoView>("Products", products, 2, c =>
+            {
+                c.productImage = Add<Image>("Image", c.transform); c.productImage.gameObject.AddComponent<Button>();
+                c.loader = c.productImage.gameObject.AddComponent<ImageLoader>();
+                c.favorButton = Btn("Favor", c.transform); c.selectButton = Btn("Select", c.transform);
+                c.productNameText = Add<Text>("Name", c.transform); c.brandText = Add<Text>("Brand", c.transform);
+            }));
+            GalbevelUIManager.Instance.UIDict["mui_myfavorites"] = root;
+            root.SetActive(true);   // opening the panel shows the designs tab
+            var designCards = Get<List<UIInterface>>(designs, "uis").Cast<BriefFavorDesignInfoView>().ToList();
+            RunUntil(() => designs.listData != null, "favourite designs");
+            Assert.Equal("现代两室 86", designCards[0].namesizeText.text);
+            Assert.False(designCards[1].gameObject.activeSelf);
+
+            Click(Get<Button>(panel, "mProductButton"));
+            RunUntil(() => goods.listData != null, "favourite products");
+            Assert.False(houses.gameObject.activeSelf);
+            var productCards = Get<List<UIInterface>>(goods, "uis").Cast<BriefFavorProductInfoView>().ToList();
+            Assert.Equal(("布艺三人沙发", "尺寸：230*95*85"), (productCards[0].productNameText.text, productCards[0].brandText.text));
+            Assert.False(productCards[1].gameObject.activeSelf);
+
+            // the product's star takes it out of the favourites and the list reloads without it
+            Click(productCards[0].favorButton);
+            RunUntil(() => !productCards[0].gameObject.activeSelf, "product unfavoured");
+
+            Click(Get<Button>(panel, "mReturnButton"));
+            Frames(1);
+            Assert.False(root);
+        }
+
+        [Fact]
+        public void BalanceListShowsTheBalanceAndTheSpendingRows()
+        {
+            GameObject root = Ui.Root("BalanceList");
+            var balance = root.AddComponent<BalanceListUI>();
+            Text text = Wire(balance, "m_BalanceText", Add<Text>("Balance", root.transform));
+            var rows = new List<UIInterface>();
+            for (int i = 0; i < 3; i++)
+            {
+                var row = Add<BriefBalanceView>("Row" + i, root.transform);
+                foreach (string t in new[] { "m_ConIdText", "m_MoneyText", "m_CostTypeText", "m_CostDescText", "m_CostTimeText" })
+                    Wire(row, t, Add<Text>(t, row.transform));
+                rows.Add(row);
+            }
+            Wire(balance, "uis", rows);
+            var pager = Wire(balance, "m_UITurnPage", Add<UITurnPage2>("Pager", root.transform));
+            root.SetActive(true);
+
+            balance.loadData(0);
+            RunUntil(() => balance.listData != null, "balance");
+            Assert.Equal("余额: <color=#ff5d5d> <size=24><b>80.00</b></size></color> 元", text.text);
+            Assert.Equal(new[] { "801", "802" }, rows.Take(2).Select(r => Get<Text>(r, "m_ConIdText").text));
+            Assert.Equal("高清效果图 现代两室", Get<Text>(rows[0], "m_CostDescText").text);
+            Assert.False(rows[2].gameObject.activeSelf);
+            Assert.Equal(1, Get<int>(pager, "m_nPagNum"));
+        }
+
+        static MyMessage Row(int i, Transform parent)
+        {
+            var row = Add<MyMessage>("Message" + i, parent);
+            foreach (string t in new[] { "m_TitleText", "m_ContentText", "m_TimeText" })
+                Wire(row, t, Add<Text>(t, row.transform));
+            Wire(row, "m_NotReadMark", Add<Image>("NotRead", row.transform).gameObject);
+            Wire(row, "m_DeleteButton", Btn("Delete", row.transform));
+            return row;
+        }
+
+        [Fact]
+        public void MessageCentreReadsAllThenDeletesTheReadOnes()
+        {
+            new GameObject("UIManager").AddComponent<UIManager>().m_pMainCanvas = Ui.Node("MainCanvas");
+            GameObject dialog = Prefab("TwoCallBackDialog", typeof(TwoCallBacksDialog));
+            foreach (string b in new[] { "m_pConffirmButton", "m_pCancelButton" })
+                Wire(dialog.GetComponent<TwoCallBacksDialog>(), b, Btn(b, dialog.transform));
+            Wire(dialog.GetComponent<TwoCallBacksDialog>(), "m_pAlertMsgText", Add<Text>("Alert", dialog.transform));
+
+            GameObject root = Ui.Root("MessageList");
+            var list = root.AddComponent<MessageList>();
+            var rows = Enumerable.Range(0, 3).Select(i => Row(i, root.transform)).ToList();
+            Wire(list, "m_szpMyMessage", rows);
+            Wire(list, "m_pTurnPage", Add<UITurnPage2>("Pager", root.transform));
+            Wire(list, "m_ScrollRect", Add<ScrollRect>("Scroll", root.transform));
+            Button readAll = Wire(list, "m_OneKeyReadAllButton", Btn("ReadAll", root.transform));
+            Button deleteRead = Wire(list, "m_pRemoveAllReadMsgsBtn", Btn("DeleteRead", root.transform));
+            GameObject unread = Get<GameObject>(rows[0], "m_NotReadMark");
+            root.SetActive(true);
+            RunUntil(() => Get<Text>(rows[1], "m_TitleText").text == "设计已保存", "messages");
+            Assert.Equal("欢迎", Get<Text>(rows[0], "m_TitleText").text);
+            Assert.True(unread.activeSelf);
+            Assert.False(rows[2].gameObject.activeSelf);
+
+            Click(readAll);
+            RunUntil(() => !unread.activeSelf, "all read");
+
+            Click(deleteRead);
+            var confirm = GalbevelUIManager.Instance.GetGameObjectByName("TwoCallBackDialog").GetComponent<TwoCallBacksDialog>();
+            Assert.Equal("是否删除所有已读消息？", Get<Text>(confirm, "m_pAlertMsgText").text);
+            Click(Get<Button>(confirm, "m_pConffirmButton"));
+            RunUntil(() => !rows[0].gameObject.activeSelf, "read messages deleted");
+            Assert.False(rows[1].gameObject.activeSelf);
+        }
+
+        [Fact]
+        public void AboutPageShowsTheVersionAndCloses()
+        {
+            GameObject root = Ui.Root("mui_myinfo");
+            var info = root.AddComponent<MyInfoUI>();
+            Text version = Wire(info, "m_pVersionText", Add<Text>("Version", root.transform));
+            Button close = Wire(info, "m_CloseButton", Btn("Close", root.transform));
+            Wire(info, "m_MaskButton", Btn("Mask", root.transform));
+            GalbevelUIManager.Instance.UIDict["mui_myinfo"] = root;
+            root.SetActive(true);
+            Frames(1);
+            Assert.Equal("优选VR客户端版本号：V" + UpdateVersionUI.m_CurVerNum, version.text);
+
+            Click(close);
+            Frames(1);
+            Assert.False(root);
+        }
+
+        [Fact]
+        public void VersionLabelShowsTheClientsVersion()
+        {
+            GameObject root = Ui.Root("VersionLabel");
+            Text label = Wire(root.AddComponent<SetVersionOnStart>(), "m_pVersionText", Add<Text>("Text", root.transform));
+            root.SetActive(true);
+            Frames(1);
+            Assert.Equal("星图VR客户端：V" + UpdateVersionUI.m_CurVerNum, label.text);
+        }
+    }
+}
