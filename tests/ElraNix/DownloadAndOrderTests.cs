@@ -1,0 +1,137 @@
+// ElraNix 1.1/1.2/1.5: the product detail panel's picture strip (ProductDetailsUI2 with ImageIconList), the
+// decoration button's download control (MCtrlDownloadScene: which source a design opens from) and the one-key
+// order of a design's products (APIConnection.OneKeyOrderWithProductInstanceList), which stays unpaid.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using ElraNix;
+using ElraNix.DataNotConfuser;
+using ElraNix.ImageList;
+using EnhancedUI.EnhancedScroller;
+using MelviVex;
+using MelviVex._jsonData;
+using Tests.UI;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+namespace Tests
+{
+    public class DownloadAndOrderTests : ElraNixRun
+    {
+        public DownloadAndOrderTests() { SignIn(); }
+
+        [Fact]
+        public void ProductDetailsShowTheProductsPicturesInTheStrip()
+        {
+            // the picture cell prefab: its picture (with loader), its button and the hover delete button
+            var cellAsset = new GameObject("ImageView", typeof(RectTransform));
+            Engine.Unroot(cellAsset);
+            var cell = cellAsset.AddComponent<ImageView>();
+            cell.loader = cellAsset.AddComponent<ImageLoader>();
+            cellAsset.AddComponent<Image>();
+            cell.iconButton = Btn("Icon", cellAsset.transform);
+            cell.m_OnHoverDeleteButton = Btn("Delete", cellAsset.transform);
+
+            GameObject root = Ui.Root("ProductDetails");
+            var details = root.AddComponent<ProductDetailsUI2>();
+            details.m_NameText = Add<Text>("Name", root.transform);
+            details.m_PriceText = Add<Text>("Price", root.transform);
+            details.m_ImageIconList = Add<ImageIconList>("Pictures", root.transform);
+            details.m_ImageIconList.scroller = details.m_ImageIconList.gameObject.AddComponent<EnhancedScroller>();
+            details.m_ImageIconList.ImageViewPrefab = cell;
+            root.SetActive(true);
+            Frames(1);
+
+            details.loadDataById("502", 2);   // as the product card's details button asks
+            RunUntil(() => details.m_NameText.text == "布艺三人沙发", "product details");
+            Assert.Equal("￥ ￥5999.00", details.m_PriceText.text);
+            ImageView shown = details.m_ImageIconList.GetComponentsInChildren<ImageView>().Single();
+            RunUntil(() => shown.loader.loadState == LoadingState.Loaded, "picture");
+            Assert.NotNull(shown.GetComponent<Image>().sprite);
+            Assert.False(shown.m_OnHoverDeleteButton.gameObject.activeSelf);
+        }
+
+        /// <summary>The decoration button as the search-from-plan panel sets it up: its progress bar and the
+        /// download control.</summary>
+        static (MCtrlDownloadScene, Text, Button) DecorationButton()
+        {
+            GameObject root = Ui.Root("DecorationButton");
+            root.AddComponent<Image>();
+            var bar = root.AddComponent<DownloadProgressBar>();
+            bar.m_pStartDownloadBtn = bar.m_pFinishDownloadBtn = root.AddComponent<Button>();
+            Text label = Wire(bar, "m_pText", Add<Text>("Text", root.transform));
+            Wire(bar, "m_pProgressImage", Add<Image>("Progress", root.transform));
+            var down = root.AddComponent<MCtrlDownloadScene>();
+            root.SetActive(true);
+            Frames(1);
+            return (down, label, bar.m_pStartDownloadBtn);
+        }
+
+        [Fact]
+        public void DecorationButtonOpensFromThe3DJsonThePlanOrItsBundle()
+        {
+            new GameObject("ModelManager").AddComponent<ModelManager>().downloader = new GameObject("Downloader").AddComponent<AssetBundleDownloader>();
+            new GameObject("HouseDesignManager").AddComponent<HouseDesignManager>();
+            var (down, label, button) = DecorationButton();
+
+            down.setDownloadData(HouseDesignContent.GetHouseDesignContent(null), true);
+            Assert.Equal("数据错误", label.text);
+            down.setDownloadData(HouseDesignContent.GetHouseDesignContent(null, new JsonSampleHouse { id = "9", samplehouse_3DJson = "{}" }), true);
+            Assert.Equal("3D装修", label.text);
+
+            // a design without its 3D JSON opens from its plan's 2D JSON, fetched by the plan id
+            string plan = AutoInterface.AddHouseType(new JsonHouseType { name = "绿城 一室", house_2Djson = "{\"walls\":[]}" });
+            var content = HouseDesignContent.GetHouseDesignContent(null, new JsonSampleHouse { id = "9", from_id = plan });
+            down.setDownloadData(content, true);
+            Assert.Equal("3D装修", label.text);
+            Assert.Equal("{\"walls\":[]}", content.jsonHouseType.house_2Djson);
+
+            // a plan with neither opens from its scene bundle once downloaded; an address that is no bundle is an error
+            down.setDownloadData(HouseDesignContent.GetHouseDesignContent(new JsonHouseType { id = "11", asset_win = BaseUrl + "placeholder/plan_11.txt" }), true);
+            Assert.Equal("数据错误", label.text);
+            down.setDownloadData(HouseDesignContent.GetHouseDesignContent(new JsonHouseType { id = "11", asset_win = BaseUrl + "placeholder/plan_11.assetBundle" }), true);
+            Assert.Equal("下载", label.text);
+            Click(button);
+            RunUntil(() => label.text == "3D装修", "bundle download");
+            Assert.True(Caching.IsVersionCached(BaseUrl + "placeholder/plan_11.assetBundle", 0));
+        }
+
+        [Fact]
+        public void OneKeyOrderOfADesignsProductsIsHandedToTheMallUnpaid()
+        {
+            new GameObject("HouseDesignManager").AddComponent<HouseDesignManager>();   // the main scene's
+            var products = new List<ProductInstanceList> { new ProductInstanceList { datatype = 1, modelname = "sofa_502", productid = "502",
+                objinstance = new List<ProductInstanceInfo> { new ProductInstanceInfo(), new ProductInstanceInfo() } } };
+            var log = new StringWriter();
+            TextWriter console = Console.Out;
+            bool logging = Debug.logger.logEnabled;
+            Console.SetOut(log);
+            Debug.logger.logEnabled = true;
+            try
+            {
+                bool done = false;
+                APIConnection.instance.StartCoroutine(Then(APIConnection.instance.OneKeyOrderWithProductInstanceList(products, "101"), () => done = true));
+                RunUntil(() => done, "one-key order");
+            }
+            finally
+            {
+                Console.SetOut(console);
+                Debug.logger.logEnabled = logging;
+            }
+            // the order check passes, the mall takes the order unpaid and the user is sent to the mall's sign-in
+            string text = log.ToString();
+            Assert.Contains("OneKeyOrder resutl =》{\"code\":\"1003\",\"message\":\"订单未支付，请在商城登录后支付\"", text);
+            Assert.Contains("OpenURL: " + BaseUrl + "vroom_autologin.php?url_code=", text);
+            Assert.DoesNotContain("\"paid\"", text);
+            Assert.NotNull(LoginUI.userData);
+        }
+
+        static System.Collections.IEnumerator Then(System.Collections.IEnumerator first, Action then)
+        {
+            yield return first;
+            then();
+        }
+    }
+}
