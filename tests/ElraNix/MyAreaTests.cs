@@ -22,15 +22,7 @@ namespace Tests
         public MyAreaTests() { SignIn(); }
 
         /// <summary>The app1 list of the signed-in user's sample rooms, as the server has it now.</summary>
-        HouseListData MyRooms()
-        {
-            var r = new BestHTTP.HTTPRequest(new System.Uri(UrlManager.GetDesignListUrl()), BestHTTP.HTTPMethods.Post);
-            r.AddField("user_id", LoginUI.userData.data.user_id);
-            r.AddField("token", LoginUI.userData.data.token);
-            r.Send();
-            RunUntil(() => r.State >= BestHTTP.HTTPRequestStates.Finished, "room list");
-            return JsonMapper.ToObject<HouseListData>(r.Response.DataAsText);
-        }
+        HouseListData MyRooms() { return App1<HouseListData>(UrlManager.GetDesignListUrl()); }
 
         [Fact]
         public void HouseCardsStarAddsAndRemovesTheFavourite()

@@ -1,0 +1,168 @@
+// ElraNix 1.2, the design mode: the design screen (DesignUI: save over the user's own design or as a new one,
+// the camera views, exit to the main page) and the snapshot panel (SaveImagePanelManager: an effect image of the
+// view uploaded to the design). The scene holds what the code looks up: the UI canvas, the main camera, the design
+// manager with the model manager, the view manager, the main screen's root and the UI manager; the floor plan
+// being designed is the one the plan editor handed over (PaintHouseDataLoader).
+using System.Linq;
+using ElraNix;
+using ElraNix.DataNotConfuser;
+using MelviVex;
+using MelviVex._jsonData;
+using PelteVio;
+using Tests.UI;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+namespace Tests
+{
+    public class DesignScreenTests : ElraNixRun
+    {
+        readonly DesignUI design;
+
+        public DesignScreenTests()
+        {
+            SignIn();
+            RegisterPopUps();
+            new GameObject("UICanvas", typeof(RectTransform)).AddComponent<Canvas>();
+            var cam = new GameObject("Main Camera").AddComponent<Camera>();
+            cam.tag = "MainCamera";
+            new GameObject("ModelManager").AddComponent<ModelManager>().downloader = new GameObject("Downloader").AddComponent<AssetBundleDownloader>();
+            Wire(new GameObject("HouseDesignManager").AddComponent<HouseDesignManager>(), "root", new GameObject("Root"));
+            var views = new GameObject("SViewManage").AddComponent<SViewManage>();
+            Wire(views, "m_D3Camera", cam);
+            Wire(views, "m_BirdViewCamera", new GameObject("BirdCamera").AddComponent<Camera>());
+            new GameObject("VRRoomMainUI2").AddComponent<VRRoomMainUI2>().MInterfaceMode = InterfaceMode.DesignMode;
+            var ui = new GameObject("UIManager").AddComponent<UIManager>();
+            ui.LogInPage = new GameObject("LogInPage");
+            ui.m_EasyTouch = new GameObject("EasyTouch");
+            PaintHouseDataLoader.m_pJsonHouseType = AutoInterface.GetHouseTypeInfo("11");
+
+            GameObject root = Ui.Root("DesignUI");
+            design = root.AddComponent<DesignUI>();
+            foreach (string b in new[] { "m_SaveWorkDesignButton", "m_SaveSceneButton", "m_SaveAsNewButton", "m_OverwriteSaveButton",
+                "m_ExitDesignButton", "m_ShopButton", "m_pSnapShotBtn", "mTopViewButton", "m3DViewButton" })
+                Wire(design, b, Btn(b, root.transform));
+            foreach (string s in new[] { "mTopViewState", "m3DViewState" })
+            {
+                var state = Wire(design, s, Add<SelectedButtonState>(s, root.transform));
+                Wire(state, "m_TextList", new System.Collections.Generic.List<Text>());
+                Wire(state, "m_ImageList", new System.Collections.Generic.List<Image> { state.gameObject.AddComponent<Image>() });
+            }
+            root.SetActive(true);
+            Frames(1);
+        }
+
+        public override void Dispose()
+        {
+            PaintHouseDataLoader.m_pJsonHouseType = null;
+            SelectedSaveImageType.m_SelectedSaveImageType = null;
+            base.Dispose();
+        }
+
+        void ClickDesign(string button) { Click(Get<Button>(design, button)); }
+
+        [Fact]
+        public void SaveOverwritesTheUsersOwnDesignElseSavesAsNewAndExitGoesToTheMainPage()
+        {
+            Prefab("NoticePanelPrefab");
+            Prefab("mui_dialog_saveto_mydesign(green)");
+            // without an effect image the save asks for one first
+            ClickDesign("m_SaveSceneButton");
+            Assert.NotNull(GalbevelUIManager.Instance.GetGameObjectByName("NoticePanelPrefab"));
+            Assert.Null(GalbevelUIManager.Instance.GetGameObjectByName("mui_dialog_saveto_mydesign(green)"));
+
+            // the design as the snapshot leaves it: made the user's on the server, with an effect image
+            HouseDesignManager manager = HouseDesignManager.instance;
+            manager.CheckHouseDesignContent();
+            manager.JsonImageList.Add(new JsonImage { id = "1", image_small = "placeholder/s.png", image_big = "placeholder/b.png" });
+            ClickDesign("m_SaveSceneButton");
+            var dialog = GalbevelUIManager.Instance.GetGameObjectByName("mui_dialog_saveto_mydesign(green)").GetComponent<MCtrlSaveDesign>();
+            Assert.Equal(SaveType.OverwriteSaveHouseDesign, Get<SaveType>(dialog, "m_SaveType"));
+            Assert.True(dialog.isQuitWhenSave);
+            Assert.Same(manager.CurrentHouseDesignContent.jsonSampleHouse, Get<JsonSampleHouse>(dialog, "m_SampleHouse"));
+
+            // another user's design (as one opened from the show flats carries its owner) is saved as a new one
+            manager.CurrentHouseDesignContent.jsonSampleHouse.belong_user = "2";
+            ClickDesign("m_SaveSceneButton");
+            Assert.Equal(SaveType.SavaAsNewHouseDesign, Get<SaveType>(dialog, "m_SaveType"));
+
+            // bird's-eye and back to 3D
+            ClickDesign("mTopViewButton");
+            Assert.Equal(SViewManage.view.BridView, SViewManage.instance.GetViewMode());
+            ClickDesign("m3DViewButton");
+            Assert.Equal(SViewManage.view.D3, SViewManage.instance.GetViewMode());
+
+            // exit asks first; on OK the design is dropped and the main page loads
+            ClickDesign("m_ExitDesignButton");
+            var box = Object.FindObjectsOfType<GalbeZo.UIView.MessageBoxView>().Single();
+            Assert.Equal("亲，确定直接退出设计，不进行保存么？", box.txtMessage.text);
+            Assert.NotNull(manager.CurrentHouseDesignContent);
+            Click(box.btnOK);
+            Assert.Null(manager.CurrentHouseDesignContent);
+            Assert.Empty(manager.JsonImageList);
+            Assert.Equal(InterfaceMode.ViewMode, VRRoomMainUI2.instance.MInterfaceMode);
+            Frames(1);
+            Assert.Equal("empty", UnityEngine.SceneManagement.SceneManager.GetActiveScene().name);
+        }
+
+        /// <summary>The snapshot panel as its prefab holds it: the effect/panorama switch (with their gradients), the
+        /// title, the preview, save, cancel and mask buttons, and one image size option.</summary>
+        static GameObject SaveImagePanel()
+        {
+            GameObject panel = Prefab("SaveImagePanel");
+            var save = panel.AddComponent<SaveImagePanelManager>();
+            foreach (string b in new[] { "m_SaveEffectImageButton", "m_SaveVRImageButton" })
+                Wire(save, b, Btn(b, panel.transform)).gameObject.AddComponent<UiEffect.GradientColor>();
+            foreach (string b in new[] { "m_SaveButton", "m_CancelButton", "m_MaskImageButton" })
+                Wire(save, b, Btn(b, panel.transform));
+            foreach (string t in new[] { "m_EffectText", "m_VRImageText", "m_TitleText" })
+                Wire(save, t, Add<Text>(t, panel.transform));
+            Wire(save, "m_DisplayCaptureResult", Add<Image>("Preview", panel.transform));
+            Wire(save, "m_EffectImageExternalObject", Ui.Node("EffectOptions", panel.transform));
+            Wire(save, "m_VRImageExternalObject", Ui.Node("VROptions", panel.transform));
+            Wire(save, "m_PreviewSize", new Vector2(160, 120));
+            var size = Add<SelectedSaveImageType>("Size800x600", panel.transform);
+            Wire(size, "m_ThisButton", size.gameObject.AddComponent<Button>());
+            Wire(size, "m_Outline", size.gameObject.AddComponent<Outline>());
+            Wire(size, "m_ResolutionText", Add<Text>("Resolution", size.transform));
+            Wire(size, "m_PayTypeText", Add<Text>("PayType", size.transform));
+            return panel;
+        }
+
+        [Fact]
+        public void SnapshotUploadsTheEffectImageToTheDesign()
+        {
+            SaveImagePanel();
+            ClickDesign("m_pSnapShotBtn");
+            GameObject shown = GalbevelUIManager.Instance.GetGameObjectByName("SaveImagePanel");
+            var save = shown.GetComponent<SaveImagePanelManager>();
+            Frames(2);
+            Assert.Equal("效果图", Get<Text>(save, "m_TitleText").text);
+            Assert.NotNull(Get<Image>(save, "m_DisplayCaptureResult").sprite);
+
+            // no size chosen: nothing is saved
+            Click(Get<Button>(save, "m_SaveButton"));
+            Frames(5);
+            Assert.Null(HouseDesignManager.instance.CurrentHouseDesignContent);
+
+            Click(shown.GetComponentInChildren<SelectedSaveImageType>().GetComponent<Button>());
+            Click(Get<Button>(save, "m_SaveButton"));
+            RunUntil(() => HouseDesignManager.instance.JsonImageList.Count == 1, "effect image saved");
+
+            // the design was made the user's on the server, and the image is in its album
+            JsonSampleHouse room = HouseDesignManager.instance.CurrentHouseDesignContent.jsonSampleHouse;
+            Assert.Equal("1", room.belong_user);
+            Assert.Equal("11", room.from_id);
+            JsonImage image = HouseDesignManager.instance.JsonImageList[0];
+            var detail = App1<HouseDetailsJson>(UrlManager.GetHouseDetailsUrl(), "house_id", room.id).data;
+            Assert.Equal(image.image_big, detail.house_img_effect.Single().effect_img_big);
+            var big = new WWW(image.image_big);
+            RunUntil(() => big.isDone, "big image");
+            Assert.Null(big.error);
+            Assert.NotEqual(image.image_small, image.image_big);
+            Frames(1);
+            Assert.False(shown);
+        }
+    }
+}
