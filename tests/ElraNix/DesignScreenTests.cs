@@ -6,6 +6,7 @@
 using System.Linq;
 using ElraNix;
 using ElraNix.DataNotConfuser;
+using ElraNix.ImageList;
 using MelviVex;
 using MelviVex._jsonData;
 using PelteVio;
@@ -163,6 +164,61 @@ namespace Tests
             Assert.NotEqual(image.image_small, image.image_big);
             Frames(1);
             Assert.False(shown);
+        }
+
+        [Fact]
+        public void SidebarListsTheEffectImagesSetsTheCoverAndDeletes()
+        {
+            // the design with one effect image uploaded, as the snapshot leaves it
+            HouseDesignManager manager = HouseDesignManager.instance;
+            manager.CheckHouseDesignContent();
+            string room = manager.CurrentHouseDesignContent.jsonSampleHouse.id;
+            Assert.True(AutoInterface.AddSampleHousePhoto(room, out JsonImage image, BaseUrl + "placeholder/s.png", BaseUrl + "placeholder/b.png"));
+            manager.JsonImageList.Add(image);
+            new GameObject("HouseDesignImageManager").AddComponent<HouseDesignImageManager>();
+
+            // the sidebar as its prefab holds it: the list view (cells 130 high, 8 apart) over a cell of the
+            // picture with its hover buttons, the page and open/close buttons, the layout and slide tween
+            GameObject root = Ui.Root("ImageList");
+            root.transform.SetParent(Object.FindObjectOfType<Canvas>().transform, false);
+            var list = root.AddComponent<ElraNix.ImageList.ImageList>();
+            var view = list.listview = root.AddComponent<Assets.Plugins.GalbevelUI.GalbevelUIComponents.GalbevelUIListview_Vertical>();
+            view.itemHeight = 130;
+            view.spacing = 8;
+            ((RectTransform)root.transform).anchorMin = ((RectTransform)root.transform).anchorMax = Vector2.zero;
+            view.content = Ui.Node("Content", root.transform).GetComponent<RectTransform>();
+            view.cache = Ui.Node("Cache", root.transform).GetComponent<RectTransform>();
+            view.ItemPrefab = Ui.Node("Item", root.transform).GetComponent<RectTransform>();
+            var cell = Add<RightImageView>("Cell", view.ItemPrefab);
+            cell.gameObject.AddComponent<Image>();
+            Wire(cell, "mImageLoader", cell.gameObject.AddComponent<ImageLoader>());
+            Wire(cell, "mOutLine", cell.gameObject.AddComponent<Outline>());
+            Wire(cell, "mSetAsCoverImageButton", Btn("Cover", cell.transform));
+            Wire(cell, "mDeleteButton", Btn("Delete", cell.transform));
+            foreach (string b in new[] { "mOpenButton", "mCloseButton", "mMaskButton", "m_NextPageButton", "m_PreviousPageButton" })
+                Wire(list, b, Btn(b, root.transform));
+            Wire(list, "mAnimation", root.AddComponent<DG.Tweening.DOTweenAnimation>());
+            list.buttonRoom = Ui.Node("ButtonRoom", root.transform).GetComponent<RectTransform>();
+            list.rootLayout = root.AddComponent<LayoutElement>();
+            root.SetActive(true);
+            Frames(1);
+
+            RightImageView shown = view.content.GetComponentsInChildren<RightImageView>().Single();
+            RunUntil(() => Get<ImageLoader>(shown, "mImageLoader").loadState == LoadingState.Loaded, "sidebar picture");
+            Assert.Equal(169f, list.rootLayout.preferredHeight);
+            Assert.False(list.buttonRoom.gameObject.activeSelf);
+
+            // hovering shows the cover and delete buttons; the cover becomes the design's picture
+            shown.OnPointerEnter();
+            Click(Get<Button>(shown, "mSetAsCoverImageButton"));
+            RunUntil(() => App1<HouseListData>(UrlManager.GetDesignListUrl()).data.list.Single(h => h.house_id == room).img_house == image.image_big, "cover set");
+
+            // deleting takes it out of the design and its album, and the sidebar empties
+            Click(Get<Button>(shown, "mDeleteButton"));
+            RunUntil(() => App1<HouseDetailsJson>(UrlManager.GetHouseDetailsUrl(), "house_id", room).data.house_img_effect.Count == 0, "image deleted");
+            Assert.Empty(manager.JsonImageList);
+            RunFor(0.2f);
+            Assert.Empty(view.content.GetComponentsInChildren<RightImageView>());
         }
     }
 }
