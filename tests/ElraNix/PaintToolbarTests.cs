@@ -1,0 +1,132 @@
+// ElraNix 1.3: the plan editor's toolbar (PaintUIOperation) over the plan editor's scene (EditorScene): save
+// offers the choices the plan's state allows, overwrite stores the drawn plan on the server, back asks first,
+// and the settings menu clears the bundle cache or signs out.
+using System.Linq;
+using ElraNix;
+using MaterialUI;
+using MelviVex;
+using MelviVex._jsonData;
+using PelteVio;
+using PelteVio.DrawBlue;
+using PelteVio.DrawBlue.SaveJson;
+using Tests.UI;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+namespace Tests
+{
+    public class PaintToolbarTests : ElraNixRun
+    {
+        PaintUIOperation toolbar;
+
+        public PaintToolbarTests()
+        {
+            SignIn();
+            RegisterPopUps();
+            EditorScene.Build();
+            GalbevelDraw2DManage.ClearAll();
+        }
+
+        public override void Dispose()
+        {
+            GalbevelDraw2DManage.ClearAll();
+            PaintHouseDataLoader.sceneState = SceneState.New;
+            PaintHouseDataLoader.m_pJsonHouseType = null;
+            PaintHouseDataLoader.PaintHouseData = null;
+            base.Dispose();
+        }
+
+        /// <summary>The toolbar as the editor scene holds it: its buttons (the two save choices hidden) and the
+        /// settings drop-down, under the editor's UI.</summary>
+        void Toolbar(SceneState state)
+        {
+            PaintHouseDataLoader.sceneState = state;   // as the scene manager opened the editor
+            GameObject ui = Ui.Node("PaintUI");
+            GameObject root = Ui.Root("PaintUIOperation");
+            root.transform.SetParent(ui.transform, false);
+            toolbar = root.AddComponent<PaintUIOperation>();
+            foreach (string b in new[] { "SaveButton", "CompleteButton", "ReturnButton", "OverwriteSaveButton", "SaveAsNewButton" })
+                Wire(toolbar, b, Btn(b, root.transform)).gameObject.SetActive(!b.EndsWith("SaveButton") || b == "SaveButton");
+            Wire(toolbar, "m_ConfigDropDown", root.AddComponent<MaterialDropdown>());
+            root.SetActive(true);
+            Frames(1);
+        }
+
+        Button B(string name) { return Get<Button>(toolbar, name); }
+
+        [Fact]
+        public void SaveOffersTheStatesChoicesAndOverwriteStoresTheDrawnPlan()
+        {
+            Prefab("mui_dialog_saveto_mydesign(orangee)");
+            new GameObject("UICanvas_Json", typeof(RectTransform)).AddComponent<Canvas>();
+            Toolbar(SceneState.New);
+            // a new plan goes straight to the save-as-new dialog
+            Click(B("SaveButton"));
+            UIMiaoToolSaveJson dialog = toolbar.GetComponent<UIMiaoToolSaveJson>();
+            Assert.Equal(SaveType.SavaAsNewHouseDesign, Get<SaveType>(dialog, "m_pSaveType"));
+            Assert.False(B("OverwriteSaveButton").gameObject.activeSelf);
+            Object.Destroy(toolbar.gameObject);
+
+            // the user's own plan opened for editing
+            string id = AutoInterface.AddHouseType(new JsonHouseType { name = "我的户型", house_2Djson = "{}" });
+            PaintHouseDataLoader.m_pJsonHouseType = AutoInterface.GetHouseTypeInfo(id);
+            GalbevelDraw2DManage.CreateBlue(House.PlanJson);
+            Toolbar(SceneState.Edit);
+            Assert.True(B("CompleteButton").gameObject.activeSelf);
+            Click(B("SaveButton"));
+            Assert.True(B("OverwriteSaveButton").gameObject.activeSelf);
+            Assert.True(B("SaveAsNewButton").gameObject.activeSelf);
+
+            Click(B("OverwriteSaveButton"));
+            string saved = AutoInterface.GetHouseTypeInfo(id).house_2Djson;
+            Assert.Equal(GalbevelDraw2DManage.GetBlueDataJson(), saved);
+            Assert.Equal(4, GalbevelDraw2DManage.GetBlueData().m_szWall.Count);
+            Assert.Contains("m_szWall", saved);
+            Assert.Equal("覆盖保存成功！", Object.FindObjectsOfType<GalbeZo.UIView.PromptBoxView>().Last().txtMessage.text);
+        }
+
+        [Fact]
+        public void BackFromANewPlanAsksThenLeavesWithoutSaving()
+        {
+            Toolbar(SceneState.New);
+            GalbevelDraw2DManage.CreateBlue(House.PlanJson);
+            AutoInterface.GetHouseTypeInfoByKeyword(out int before, 0, 100, "");
+            Click(B("ReturnButton"));
+            var box = Object.FindObjectsOfType<GalbeZo.UIView.MessageBoxView>().Single();
+            Assert.Equal("退出之前保存户型数据吗？", box.txtMessage.text);
+
+            Click(box.btnCancel);
+            Frames(1);
+            Assert.Equal("empty", UnityEngine.SceneManagement.SceneManager.GetActiveScene().name);
+            AutoInterface.GetHouseTypeInfoByKeyword(out int after, 0, 100, "");
+            Assert.Equal(before, after);
+        }
+
+        [Fact]
+        public void SettingsClearTheCacheAndSignOut()
+        {
+            new GameObject("VRRoomMainUI2").AddComponent<VRRoomMainUI2>();
+            GameObject notice = Prefab("NoticePrefab", typeof(GalbevelNotice));
+            Wire(notice.GetComponent<GalbevelNotice>(), "m_pNoticeText", Add<Text>("Text", notice.transform));
+            var cached = WWW.LoadFromCacheOrDownload(BaseUrl + "placeholder/plan_11.assetBundle", 0);
+            RunUntil(() => cached.isDone, "a cached bundle");
+            Assert.True(Caching.spaceOccupied > 0);
+            Toolbar(SceneState.Edit);
+            var menu = Get<MaterialDropdown>(toolbar, "m_ConfigDropDown");
+
+            menu.currentlySelected = 6;   // clear the cache
+            toolbar.OnSelectConfigButton(6);
+            Assert.Equal(0, Caching.spaceOccupied);
+            GalbevelNotice shown = Object.FindObjectsOfType<GalbevelNotice>().Single();   // shown for a second
+            Assert.StartsWith("已经清除缓存", Get<Text>(shown, "m_pNoticeText").text);
+            Assert.Equal(-1, menu.currentlySelected);
+
+            menu.currentlySelected = 7;   // sign out
+            toolbar.OnSelectConfigButton(7);
+            Assert.Null(LoginUI.userData);
+            Frames(1);
+            Assert.Equal("empty", UnityEngine.SceneManagement.SceneManager.GetActiveScene().name);
+        }
+    }
+}
