@@ -220,5 +220,36 @@ namespace Tests
             RunFor(0.2f);
             Assert.Empty(view.content.GetComponentsInChildren<RightImageView>());
         }
+
+        /// <summary>A model placed as the mall places it: its box collider and placement target, its product, and
+        /// saved in the design.</summary>
+        static GameObject Placed(ProductBaseData product)
+        {
+            var model = new GameObject(product.model_name);
+            model.AddComponent<BoxCollider>();
+            model.AddComponent<Assets.Plugins.GalbevelObjectPlacement.Scripts.Targets.Target_UnityBoxCollider>();
+            model.AddComponent<ProductBaseDataBehaviour>().setData(product);
+            HouseDesignManager.instance.saveGameObject2Dict(product, model);
+            return model;
+        }
+
+        [Fact]
+        public void DeleteKeyTakesTheSelectedFurnitureOutOfTheDesign()
+        {
+            new GameObject("MiaoHoseManager").AddComponent<MiaoHoseManager>();
+            // two copies of one sofa, each placement with its own product record: both kept under the first
+            var first = new ProductBaseData { goods_id = "502", model_name = "sofa_502" };
+            GameObject a = Placed(first), b = Placed(new ProductBaseData { goods_id = "502", model_name = "sofa_502" });
+            Frames(1);
+            var placed = HouseDesignManager.instance.data_obj_list_dict;
+            Assert.Equal(new[] { a, b }, placed[first]);
+
+            b.GetComponent<Assets.Plugins.GalbevelObjectPlacement.Scripts.Targets.Target_UnityBoxCollider>().IsSelected = true;
+            Ui.Tap(KeyCode.Delete);
+            Frames(1);
+            Assert.False(b);
+            Assert.True(a);
+            Assert.Equal(new[] { a }, placed[first]);
+        }
     }
 }

@@ -34,6 +34,7 @@ namespace Tests
             PaintHouseDataLoader.sceneState = SceneState.New;
             PaintHouseDataLoader.m_pJsonHouseType = null;
             PaintHouseDataLoader.PaintHouseData = null;
+            Create3DHouse.blueJson = Create3DHouse.HouseJson3D = null;
             base.Dispose();
         }
 
@@ -125,6 +126,40 @@ namespace Tests
             menu.currentlySelected = 7;   // sign out
             toolbar.OnSelectConfigButton(7);
             Assert.Null(LoginUI.userData);
+            Frames(1);
+            Assert.Equal("empty", UnityEngine.SceneManagement.SceneManager.GetActiveScene().name);
+        }
+
+        [Fact]
+        public void DecorationSavesTheUsersPlanThenOpensItIn3D()
+        {
+            new GameObject("ModelManager").AddComponent<ModelManager>().downloader = new GameObject("Downloader").AddComponent<AssetBundleDownloader>();
+            Wire(new GameObject("HouseDesignManager").AddComponent<HouseDesignManager>(), "root", new GameObject("Root"));
+            new GameObject("VRRoomMainUI2").AddComponent<VRRoomMainUI2>();
+            string id = AutoInterface.AddHouseType(new JsonHouseType { name = "我的户型", house_2Djson = "{}" });
+            PaintHouseDataLoader.m_pJsonHouseType = AutoInterface.GetHouseTypeInfo(id);
+            GalbevelDraw2DManage.CreateBlue(House.PlanJson);
+
+            // the editor's decoration button, enabled once the plan has rooms
+            GameObject root = Ui.Root("DecorationButton");
+            var decoration = root.AddComponent<DecorationButtonState>();
+            Button button = Wire(decoration, "m_pDecorationBtn", root.AddComponent<Button>());
+            Wire(decoration, "m_pImage", root.AddComponent<Image>());
+            root.SetActive(true);
+            Frames(1);
+            PelteVio.PelteVio.SendEvent(ConstEventName.CanDecoration, true);
+            Click(button);
+            var box = Object.FindObjectsOfType<GalbeZo.UIView.MessageBoxView>().Single();
+            Assert.Equal("进入3D装修之前，保存修改的户型数据么？", box.txtMessage.text);
+
+            string drawn = GalbevelDraw2DManage.GetBlueDataJson();
+            Click(box.btnOK);   // save first (HouseDesignManager.OverwriteSaveBeforeDecroration)
+            RunUntil(() => HouseDesignManager.instance.house_id == id, "decoration");
+            string saved = AutoInterface.GetHouseTypeInfo(id).house_2Djson;
+            Assert.Equal(drawn, saved);
+            Assert.Equal(saved, Create3DHouse.blueJson);
+            Assert.Equal(id, HouseDesignManager.instance.house_id);
+            Assert.Equal(id, HouseDesignManager.instance.CurrentHouseDesignContent.jsonSampleHouse.from_id);
             Frames(1);
             Assert.Equal("empty", UnityEngine.SceneManagement.SceneManager.GetActiveScene().name);
         }
