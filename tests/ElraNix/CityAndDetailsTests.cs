@@ -93,5 +93,35 @@ namespace Tests
             Assert.Equal(LoadingState.Loaded, HouseDesignManager.instance.IsSceneBundleAvaible(bundle));
             Assert.True(Caching.IsVersionCached(bundle, 0));
         }
+
+        [Fact]
+        public void MyDesignCardOpensTheDetailsAsADesign()
+        {
+            SignIn();
+            var main = new GameObject("VRRoomMainUI2").AddComponent<VRRoomMainUI2>();
+            main.m_HomeDetailsUI = DetailPanel(out _);
+            // the my-designs list with its one card
+            GameObject root = Ui.Root("MyDesignList");
+            var list = root.AddComponent<MyDesignListUI2>();
+            var card = Add<BriefMyDesignInfoView>("Card", root.transform);
+            card.designImage = Add<Image>("Image", card.transform);
+            card.designImage.gameObject.AddComponent<Button>();
+            card.loader = card.designImage.gameObject.AddComponent<ImageLoader>();
+            card.favorButton = Btn("Favor", card.transform);
+            card.selectButton = Btn("Select", card.transform);
+            card.namesizeText = Add<Text>("Name", card.transform);
+            card.briefinfoText = Add<Text>("Brief", card.transform);
+            Wire(list, "uis", new System.Collections.Generic.List<UIInterface> { card });
+            root.SetActive(true);
+            Frames(1);
+            card.setUIData(App1<HouseListData>(UrlManager.GetDesignListUrl()).data.list[0]);
+            Assert.Equal("现代两室 86", card.namesizeText.text);
+
+            Click(card.designImage.GetComponent<Button>());
+            RunUntil(() => main.m_HomeDetailsUI.m_DisplayImageId != null, "details");
+            Assert.Equal("101", main.m_HomeDetailsUI.m_HouseID);
+            Assert.Equal(HouseInfoType.Design, main.m_HomeDetailsUI.m_HouseInfoType);
+            Assert.Equal("86㎡ 2室1厅1卫,现代两室", main.m_HomeDetailsUI.mDescriptionText.text);
+        }
     }
 }

@@ -228,5 +228,41 @@ namespace Tests
             Frames(1);
             Assert.Equal("星图VR客户端：V" + UpdateVersionUI.m_CurVerNum, label.text);
         }
+
+        [Fact]
+        public void MyDesignCardCopiesAndDeletesItsSampleRoom()
+        {
+            RegisterPopUps();
+            // the card as the my-designs list's prefab holds it: picture, name, hover and open buttons, the
+            // download progress and the operation panel with its four buttons
+            GameObject root = Ui.Root("MyDesignCard");
+            var view = root.AddComponent<MyDesignPrefabView>();
+            var card = root.AddComponent<MyDesignPrefabControl>();
+            view.houseImage = Add<Image>("Image", root.transform);
+            view.openPanelButton = Btn("Open", root.transform);
+            view.onHoverButton = Btn("Hover", root.transform);
+            Text name = Wire(view, "nameText", Add<Text>("Name", root.transform));
+            Wire(view, "downloadProgress", Ui.Node("Progress", root.transform));
+            view.operationPanel = Add<SampleHousePanelManager>("Operations", root.transform);
+            foreach (string b in new[] { "DeleteButton", "CopyHouseButton", "CopySampleHouseButton", "ViewInfoButton" })
+                Wire(view.operationPanel, b, Btn(b, view.operationPanel.transform));
+            root.SetActive(true);
+            Frames(1);
+
+            card.SetSampleHouseId("101");   // as the list binds its cards
+            RunUntil(() => name.text == "现代两室", "sample room");
+            Click(view.openPanelButton);
+            Assert.True(view.operationPanel.gameObject.activeSelf);
+
+            Click(Get<Button>(view.operationPanel, "CopySampleHouseButton"));
+            RunUntil(() => MyRooms().data.list.Count(h => h.name == "现代两室") == 2, "copy");
+
+            Click(Get<Button>(view.operationPanel, "DeleteButton"));
+            var box = Object.FindObjectsOfType<GalbeZo.UIView.MessageBoxView>().Single();
+            Assert.Equal("确定要删除此户型图吗？", box.txtMessage.text);
+            Click(box.btnOK);
+            RunUntil(() => MyRooms().data.list.All(h => h.house_id != "101"), "delete");
+            Assert.Single(MyRooms().data.list, h => h.name == "现代两室");
+        }
     }
 }
