@@ -22,6 +22,12 @@ namespace Tests
             Frames(1);
         }
 
+        public override void Dispose()
+        {
+            SceneManager.s_sceneBuilder = null;
+            base.Dispose();
+        }
+
         static SampleHouseDocumentBehaviour RunUntilBuilt()
         {
             SampleHouseDocumentBehaviour house = null;
