@@ -1,0 +1,139 @@
+// The prefabs the root folder's screens load (GalbevelUIManager.LoadUI "Prefabs/<name>", GalbeZo's "UIView/..."),
+// which are not in the tree: each is registered as an object with its script and the parts that script looks up
+// or has wired (serialized fields set as the prefab holds them), and nothing more.
+using System;
+using System.Reflection;
+using GalbeZo.UIView;
+using MaterialUI;
+using UnityEngine;
+using UnityEngine.UI;
+
+namespace Tests
+{
+    static class RootPrefabs
+    {
+        static bool s_done;
+        static GameObject s_assets;
+
+        public static void Register()
+        {
+            if (s_done) return;
+            s_done = true;
+            Resources.Register("Prefabs/" + PelteVio.PathConst.MainUI, Asset(PelteVio.PathConst.MainUI));
+            Resources.Register("Prefabs/" + PelteVio.PathConst.SearchSampleHouseByIdPrefab, FamilySearchPanel());
+
+            // GalbeZo's prompt and modal message box
+            GameObject prompt = Asset("PromptBoxView");
+            var pv = prompt.AddComponent<PromptBoxView>();
+            pv.txtMessage = Node<Text>("txtMessage", prompt);
+            pv.contentPanel = Node("contentPanel", prompt);
+            Resources.Register("UIView/PromptBoxView", prompt);
+            GameObject box = Asset("MessageBoxViewModal");
+            var mb = box.AddComponent<MessageBoxView>();
+            mb.txtTitle = Node<Text>("txtTitle", box);
+            mb.txtMessage = Node<Text>("txtMessage", box);
+            mb.btnOK = Node<Button>("btnOK", box);
+            mb.btnCancel = Node<Button>("btnCancel", box);
+            mb.contentPanel = Node("contentPanel", box);
+            Resources.Register("UIView/MessageBoxViewModal", box);
+
+            // the first-use guides: the shared parent with its skip button, and the steps the screens point at
+            GameObject parent = Asset("UserGuideParent_ViewUI");
+            parent.AddComponent<UserGuide_ExitGuide>().exitButton = Node<Button>("exitButton", parent);
+            Resources.Register("Prefabs/UserGuideParent_ViewUI", parent);
+            GameObject decorate = Asset("PaintedHouse3D7");
+            decorate.AddComponent<Image>();
+            decorate.AddComponent<Button>();
+            decorate.AddComponent<UserGuide_PaintHouse3D>();
+            Resources.Register("Prefabs/PaintedHouse3D7", decorate);
+            GameObject paint = Asset("GoToPaintHouseType6");
+            paint.AddComponent<UserGuide_GoToPaintHouseType>().GotoPaintHouseButton = Node<Button>("GotoPaintHouseButton", paint);
+            Resources.Register("Prefabs/GoToPaintHouseType6", paint);
+            GameObject paintCanvas = Asset("UserGuidePaintUI_Canvas");
+            paintCanvas.AddComponent<Canvas>();
+            Resources.Register("Prefabs/UserGuidePaintUI_Canvas", paintCanvas);
+        }
+
+        /// <summary>The panel of a floor plan and the sample rooms made from it: Mui_FamilySearch with its details
+        /// panel (breadcrumb buttons, texts, the price row, the buy, draw and decoration buttons) and the row list
+        /// (a scroll list whose row is a card: picture, default picture, outline and the favourite button with its
+        /// two icons).</summary>
+        static GameObject FamilySearchPanel()
+        {
+            GameObject root = Asset(PelteVio.PathConst.SearchSampleHouseByIdPrefab);
+            var search = root.AddComponent<Mui_FamilySearch>();
+
+            GameObject info = Node("Mui_SearchDataInfo_Panel", root);
+            var d = info.AddComponent<Mui_SearchDataInfo_Panel>();
+            search.datas = d;
+            d.searchHouseButton = LabelledButton("searchHouseButton", info);
+            d.familyTypeNameButton = LabelledButton("familyTypeNameButton", info);
+            d.styleNameButton = LabelledButton("styleNameButton", info);
+            d.TitleButtons = Node("TitleButtons", info);
+            d.softdecoration_totalpricePanel = Node("softdecoration_totalpricePanel", info);
+            Node<Text>("BuildingareaText", d.softdecoration_totalpricePanel);
+            d.buyButton = LabelledButton("buyButton", info);
+            d.imageBg = Node<Image>("imageBg", info);
+            foreach (string f in new[] { "styleTitle", "region", "aress", "bedRoom", "buildingArea", "insideSpace", "descriptionOfDesign" })
+                typeof(Mui_SearchDataInfo_Panel).GetField(f).SetValue(d, Node<Text>(f, info));
+            d.style = Node<Text>("style", Node("StyleRow", info));
+            d.drawingHouseTypeButton = LabelledButton("drawingHouseTypeButton", info);
+            d.DecorationButton = LabelledButton("DecorationButton", info);
+            d.DecorationButton.gameObject.AddComponent<Image>();
+            // the decoration button is also the download button of the plan's scene (SetDecorationButton)
+            var bar = d.DecorationButton.gameObject.AddComponent<DownloadProgressBar>();
+            bar.m_pStartDownloadBtn = d.DecorationButton;
+            bar.m_pFinishDownloadBtn = Node<Button>("FinishDownloadButton", d.DecorationButton.gameObject);
+            EditorScene.Set(bar, "m_pProgressImage", Node<Image>("ProgressImage", d.DecorationButton.gameObject));
+            EditorScene.Set(bar, "m_pText", d.DecorationButton.transform.Find("Text").GetComponent<Text>());
+
+            GameObject list = Node("List", root);
+            var scroll = list.AddComponent<ScrollRect>();
+            scroll.viewport = (RectTransform)list.transform;
+            ((RectTransform)list.transform).sizeDelta = new Vector2(300, 400);
+            scroll.content = (RectTransform)Node("Content", list).transform;
+            var rows = list.AddComponent<mui_sidebar_left_mall_Valrilix>();
+            rows.scrollRect = scroll;
+            GameObject card = Node("Card", list);
+            card.SetActive(false);
+            card.AddComponent<Image>();
+            card.AddComponent<Outline>().enabled = false;
+            var item = card.AddComponent<ScrollrectItem>();
+            item.defaultimage = Node<Image>("DefaultImage", card);
+            GameObject collect = Node("CollectButton", card);
+            collect.AddComponent<Image>();
+            item.collectButton = collect.AddComponent<Button>();
+            item.cancleCollectImage = Node<VectorImage>("CancleCollect", collect);
+            item.collectImage = Node<VectorImage>("CollectImage", collect);
+            item.collectImage.gameObject.SetActive(false);
+            rows.itemTemplate = (RectTransform)card.transform;
+            search.controlitemMove = rows;
+            return root;
+        }
+
+        static Button LabelledButton(string name, GameObject parent)
+        {
+            GameObject go = Node(name, parent);
+            Node<Text>("Text", go);
+            return go.AddComponent<Button>();
+        }
+
+        public static GameObject Node(string name, GameObject parent)
+        {
+            var go = new GameObject(name, typeof(RectTransform));
+            go.transform.SetParent(parent.transform, false);
+            return go;
+        }
+        public static T Node<T>(string name, GameObject parent) where T : Component { return Node(name, parent).AddComponent<T>(); }
+
+        /// <summary>A prefab asset: a UI object under an inactive holder out of the scene, so its scripts don't run
+        /// until it is instantiated.</summary>
+        static GameObject Asset(string name)
+        {
+            if (s_assets == null) { s_assets = new GameObject("RootPrefabAssets"); s_assets.SetActive(false); Engine.Unroot(s_assets); }
+            var go = new GameObject(name, typeof(RectTransform));
+            go.transform.SetParent(s_assets.transform, false);
+            return go;
+        }
+    }
+}

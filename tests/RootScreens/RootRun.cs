@@ -1,0 +1,86 @@
+// Test helpers for the root folder's screens: a fresh backend stand-in (RestRun), the Player's scene table for the
+// main scene "empty" and, for the plan editor's scene "PaintHouse3", the editor's wired objects (EditorScene) with
+// the table's own roots of that scene that are not editor planes (the root folder's scripts, which have no
+// namespace); the user signed in through the program's own paths (APIConnection's sign-in sets LoginUI.userData,
+// AutoInterface.Login the REST client's session); the main screen's prefab holder loaded as the main screen
+// loads it. The first-use guides' PlayerPrefs are kept off (guide seen in this version) unless a test asks, and
+// restored afterwards, since PlayerPrefs outlive the run.
+using System;
+using System.Linq;
+using System.Threading;
+using ElraNix;
+using MelviVex;
+using PelteVio;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using Xunit;
+
+namespace Tests
+{
+    public abstract class RootRun : RestRun
+    {
+        public const string User = "13000000001", Password = "house-one";
+        static readonly string[] GuideKeys = { "UseGuide_ViewUI", "UseGuide_DesignUI", "UseGuide_PaintUI" };
+        readonly string[] savedGuides;
+
+        protected RootRun()
+        {
+            savedGuides = GuideKeys.Select(k => PlayerPrefs.HasKey(k) ? PlayerPrefs.GetString(k) : null).ToArray();
+            foreach (string k in GuideKeys) PlayerPrefs.SetString(k, UpdateVersionUI.m_CurVerNum);
+            SceneManager.s_sceneBuilder = BuildScene;
+            Player.Placeholders.Register();
+            RootPrefabs.Register();
+
+            AutoInterface.token = null;     // a fresh program: nothing claimed from an earlier server
+            AutoInterface.user = null;
+            LoginUI.userData = null;
+            Assert.True(AutoInterface.Login(User, Password));
+            SceneManager.DoLoad(Player.Scenes.First);
+            Frames(1);
+            Debug.logger.logEnabled = true;     // HouseDesignManager turns the log off
+            APIConnection.instance.ReLogin(User, Password);
+            Until(() => LoginUI.userData != null);
+            // the main screen's holder of the panels it opens (PathConst.MainUI)
+            GalbevelUIManager.Instance.LoadUI(PathConst.MainUI, CanvasType.normalUICanvas);
+        }
+
+        public override void Dispose()
+        {
+            for (int i = 0; i < GuideKeys.Length; i++)
+                if (savedGuides[i] == null) PlayerPrefs.DeleteKey(GuideKeys[i]); else PlayerPrefs.SetString(GuideKeys[i], savedGuides[i]);
+            LoginUI.userData = null;
+            AutoInterface.Logout();
+            AutoInterface.token = null;
+            PaintHouseDataLoader.PaintHouseData = null;
+            PaintHouseDataLoader.m_pJsonHouseType = null;
+            PaintHouseDataLoader.sceneState = SceneState.New;
+            Create3DHouse.blueJson = null;
+            Create3DHouse.HouseJson3D = null;
+            PelteVio.DrawBlue.GalbevelDraw2DManage.ClearAll();
+            PelteVio.DrawBlue.HistoryManager.Instance.ClearAll();
+            base.Dispose();
+        }
+
+        /// <summary>Clears a first-use guide's record, so the guide shows as on a first run of this version.</summary>
+        protected static void GuideNotSeen(string key) { PlayerPrefs.DeleteKey(key); }
+
+        static void BuildScene(string scene)
+        {
+            if (scene != "PaintHouse3") { Player.Scenes.Build(scene); return; }
+            EditorScene.Build();
+            var code = typeof(PaintHouseDataLoader).Assembly;
+            foreach (string root in Player.Scenes.Table[scene])
+            {
+                Type t = code.GetType(root);
+                if (t != null && t.Namespace == null) new GameObject(t.Name).AddComponent(t);
+            }
+        }
+
+        /// <summary>Runs frames (the worker threads and the stand-in answer meanwhile) until the condition holds.</summary>
+        protected static void Until(Func<bool> done, int frames = 1500)
+        {
+            for (int i = 0; i < frames && !done(); i++) { Frames(1); Thread.Sleep(2); }
+            Assert.True(done(), "not reached in " + frames + " frames");
+        }
+    }
+}
