@@ -17,13 +17,14 @@ namespace Player
         {
             // the main screen and 3D design scene (GalbevelSceneManager loads it and sends CreateHouse3D): its root, the
             // canvas the screens load into, the managers of the REST calls, models and house, the camera views and
-            // the house builder
+            // the house builder; the first-use guide's manager
             { "empty", new string[] {
                 "UICanvas=UnityEngine.Canvas", "ElraNix.VRRoomMainUI2", "ElraNix.UIManager", "ElraNix.APIConnection",
                 "ModelManager=ElraNix.ModelManager,ElraNix.AssetBundleDownloader", "ElraNix.HouseDesignManager",
-                "ElraNix.SViewManage", "Create3DHouse" } },
+                "ElraNix.SViewManage", "Create3DHouse", "UserGuideManager" } },
             // the 2D plan editor (GalbevelSceneManager loads it): the update manager first (the planes register
-            // with it when enabled), the plan camera manager, the input planes and the planes plan objects hang on
+            // with it when enabled), the plan camera manager, the input planes and the planes plan objects hang on;
+            // the loader of the plan handed to the scene and the first-use guide's manager
             { "PaintHouse3", new string[] {
                 "PelteVio.Manager.Update.FrameWorkBoxUpdateManager", "PelteVio.DrawBlue.GalbevelDraw2DCameraManage",
                 "PelteVio.DrawBlue.GalbevelDraw2DCameraScreenshots", "PelteVio.DrawBlue.GalbevelDrawToolRulerPicture",
@@ -33,7 +34,8 @@ namespace Player
                 "PelteVio.DrawBlue.GalbevelDraw2DPlane_Structural", "PelteVio.DrawBlue.MiaoDrawToolPlane_Ruler",
                 "PelteVio.DrawBlue.MiaoDrawToolPlane_Measurement", "PelteVio.DrawBlue.GalbevelDraw2DWallPointPlane",
                 "PelteVio.DrawBlue.MiaoDraw2DRoomPlane", "PelteVio.DrawBlue.MiaoDraw2DFloorPlane",
-                "PelteVio.DrawBlue.MiaoDraw2DDoorWindPlane", "PelteVio.DrawBlue.GalbevelDraw2DStructuralPlane" } },
+                "PelteVio.DrawBlue.MiaoDraw2DDoorWindPlane", "PelteVio.DrawBlue.GalbevelDraw2DStructuralPlane",
+                "PaintHouseDataLoader", "UserGuideManager" } },
         };
 
         /// <summary>Builds a scene's roots: one GameObject per listed component type, named after it.</summary>

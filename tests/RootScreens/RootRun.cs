@@ -34,6 +34,7 @@ namespace Tests
             AutoInterface.token = null;     // a fresh program: nothing claimed from an earlier server
             AutoInterface.user = null;
             LoginUI.userData = null;
+            PelteVio.DrawBlue.HistoryManager.Instance.ClearAll();   // nor an earlier plan's undo steps
             Assert.True(AutoInterface.Login(User, Password));
             SceneManager.DoLoad(Player.Scenes.First);
             Frames(1);
