@@ -17,11 +17,11 @@ namespace Player
         {
             // the main screen and 3D design scene (GalbevelSceneManager loads it and sends CreateHouse3D): its root, the
             // canvas the screens load into, the managers of the REST calls, models and house, the camera views and
-            // the house builder; the first-use guide's manager
+            // the house builder; the first-use guide's manager and the deleter of the design's effect pictures
             { "empty", new string[] {
                 "UICanvas=UnityEngine.Canvas", "ElraNix.VRRoomMainUI2", "ElraNix.UIManager", "ElraNix.APIConnection",
                 "ModelManager=ElraNix.ModelManager,ElraNix.AssetBundleDownloader", "ElraNix.HouseDesignManager",
-                "ElraNix.SViewManage", "Create3DHouse", "UserGuideManager" } },
+                "ElraNix.SViewManage", "Create3DHouse", "UserGuideManager", "HouseDesignImageManager" } },
             // the 2D plan editor (GalbevelSceneManager loads it): the update manager first (the planes register
             // with it when enabled), the plan camera manager, the input planes and the planes plan objects hang on;
             // the loader of the plan handed to the scene and the first-use guide's manager

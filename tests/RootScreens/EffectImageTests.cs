@@ -1,0 +1,50 @@
+// Job 20: an effect picture removed from the design screen's picture list (ImageList sends RemoveEffectImage with
+// the picture's id) is taken out of the loaded design (HouseDesignManager.JsonImageList) and deleted from the
+// sample room's album on the server by HouseDesignImageManager, which tells the user "删除成功！"; an id that is not
+// one of the design's pictures deletes nothing.
+using System.Linq;
+using ElraNix;
+using ElraNix.DataNotConfuser;
+using GalbeZo.UIView;
+using MelviVex;
+using MelviVex._jsonData;
+using PelteVio;
+using UnityEngine;
+using Xunit;
+
+namespace Tests
+{
+    public class EffectImageTests : RootRun
+    {
+        static string[] Prompts() { return Object.FindObjectsOfType<PromptBoxView>().Select(p => p.txtMessage.text).ToArray(); }
+        static bool InAlbum(string id)
+        {
+            JsonImage image;
+            SampleHouseInterface.PhotoAlbum.query(out image, AutoInterface.GetToken(), id);
+            return image != null && image.id == id;     // the client reads "no such item" as a null image
+        }
+
+        [Fact]
+        public void RemovedPictureLeavesTheDesignAndTheAlbum()
+        {
+            JsonImage shot, other;
+            Assert.True(AutoInterface.AddSampleHousePhoto("101", out shot, "placeholder/shot_s.png", "placeholder/shot.png"));
+            Assert.True(AutoInterface.AddSampleHousePhoto("102", out other, "placeholder/other_s.png", "placeholder/other.png"));
+            // the design opened as the favourites' "download" opens it, in the scene's holder of the house
+            EditorScene.Set(HouseDesignManager.instance, "root", new GameObject("root"));
+            HouseDesignManager.instance.LoadScene(HouseDesignContent.GetHouseDesignContent(AutoInterface.GetHouseTypeInfo("11"), AutoInterface.GetSampleHouseInfo("101")), 3);
+            Assert.Equal(new[] { "701", shot.id }, HouseDesignManager.instance.JsonImageList.Select(i => i.id));
+
+            PelteVio.PelteVio.SendEvent(ConstEventName.RemoveEffectImage, shot.id);
+            Until(() => Prompts().Contains("删除成功！"));
+            Assert.False(InAlbum(shot.id));
+            Assert.Equal(new[] { "701" }, HouseDesignManager.instance.JsonImageList.Select(i => i.id));
+
+            // another room's picture is not the design's: nothing deleted
+            PelteVio.PelteVio.SendEvent(ConstEventName.RemoveEffectImage, other.id);
+            Frames(20);
+            Assert.True(InAlbum(other.id));
+            Assert.True(InAlbum("701"));
+        }
+    }
+}
