@@ -107,7 +107,7 @@ public class CategorySystem
             {
                 foreach (var _thirdlayeritem in item.cat_id)
                 {
-                    items.Add(item);
+                    items.Add(_thirdlayeritem);
                 }
             }
         }

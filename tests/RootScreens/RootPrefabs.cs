@@ -128,7 +128,7 @@ namespace Tests
 
         /// <summary>A prefab asset: a UI object under an inactive holder out of the scene, so its scripts don't run
         /// until it is instantiated.</summary>
-        static GameObject Asset(string name)
+        public static GameObject Asset(string name)
         {
             if (s_assets == null) { s_assets = new GameObject("RootPrefabAssets"); s_assets.SetActive(false); Engine.Unroot(s_assets); }
             var go = new GameObject(name, typeof(RectTransform));

@@ -1,0 +1,51 @@
+// Job 26: the furniture categories. The design screen's category part (ProductCategoryUI.LoadCatagoryData) has
+// CategorySystem fetch the signed-in user's category tree (app1/furniture/category) on a worker thread; the
+// first-layer view (CategoryView_layer1) sees the new data and shows a button per top category; a button's click
+// selects its category, whose third-layer categories become the ones shown (CategorySystem.s_ShowingProducts).
+using System.Linq;
+using ElraNix;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+namespace Tests
+{
+    public class CategoryTests : RootRun
+    {
+        public override void Dispose()
+        {
+            CategorySystem.s_categorys = null;
+            CategorySystem.s_sourcedata_changed = false;
+            CategorySystem.s_user_id = CategorySystem.s_token = string.Empty;
+            CategorySystem.s_ShowingProducts = new System.Collections.Generic.List<CategoryItem>();
+            CategorySystem.s_ShowingProducts_changed = false;
+            base.Dispose();
+        }
+
+        [Fact]
+        public void TopCategoriesShowAsButtonsAndAClickShowsTheirThirdLayer()
+        {
+            // the first-layer view as the mall panel holds it: a holder of the buttons and the button prefab
+            var view = new GameObject("CategoryView_layer1").AddComponent<CategoryView_layer1>();
+            view.CategoryRootUI = new GameObject("Buttons", typeof(RectTransform)).transform;
+            GameObject prefab = RootPrefabs.Asset("CategoryButton");
+            var b = prefab.AddComponent<CategoryView_layer1_Button>();
+            b.button = prefab.AddComponent<Button>();
+            b.nameText = RootPrefabs.Node<Text>("Text", prefab);
+            view.CategoryRootPrfab = b;
+            Frames(1);
+            Assert.Equal(0, view.CategoryRootUI.childCount);
+
+            new GameObject("ProductCategoryUI").AddComponent<ProductCategoryUI>().LoadCatagoryData();
+            Until(() => view.CategoryRootUI.childCount == 2);
+            var buttons = view.CategoryRootUI.GetComponentsInChildren<CategoryView_layer1_Button>(true);
+            Assert.Equal(new[] { "家具城", "灯具" }, buttons.Select(x => x.nameText.text));
+
+            SearchSampleRoomsTests.Click(buttons[0].button);
+            Assert.True(CategorySystem.s_ShowingProducts_changed);
+            Assert.Equal(new[] { "床", "沙发" }, CategorySystem.s_ShowingProducts.Select(c => c.name));
+            SearchSampleRoomsTests.Click(buttons[1].button);
+            Assert.Equal(new[] { "吊灯" }, CategorySystem.s_ShowingProducts.Select(c => c.name));
+        }
+    }
+}
