@@ -22,6 +22,10 @@ namespace Tests
             Resources.Register("Prefabs/" + PelteVio.PathConst.MainUI, Asset(PelteVio.PathConst.MainUI));
             Resources.Register("Prefabs/" + PelteVio.PathConst.SearchSampleHouseByIdPrefab, FamilySearchPanel());
 
+            Resources.Register("Prefabs/" + PelteVio.PathConst.MyDesignPrefab, DesignCard());
+            foreach (string notice in new[] { PelteVio.PathConst.DesignList_NoDesignData, PelteVio.PathConst.DesignList_NoPublicData, PelteVio.PathConst.DesignList_NoBuyData })
+                Resources.Register("Prefabs/" + notice, Asset(notice));
+
             // GalbeZo's prompt and modal message box
             GameObject prompt = Asset("PromptBoxView");
             var pv = prompt.AddComponent<PromptBoxView>();
@@ -109,6 +113,28 @@ namespace Tests
             rows.itemTemplate = (RectTransform)card.transform;
             search.controlitemMove = rows;
             return root;
+        }
+
+        /// <summary>A card of the "my designs" list: its control and view (cover, name, the button that opens the
+        /// operation panel, the hover button, the download progress) and the operation panel, a direct child, with
+        /// its four buttons.</summary>
+        static GameObject DesignCard()
+        {
+            GameObject card = Asset(PelteVio.PathConst.MyDesignPrefab);
+            var view = card.AddComponent<MyDesignPrefabView>();
+            var control = card.AddComponent<ElraNix.MyDesignPrefabControl>();
+            EditorScene.Set(control, "view", view);
+            view.houseImage = Node<Image>("houseImage", card);
+            view.openPanelButton = Node<Button>("openPanelButton", card);
+            view.openPanelButton.gameObject.AddComponent<Image>();
+            view.onHoverButton = Node<Button>("onHoverButton", card);
+            EditorScene.Set(view, "nameText", Node<Text>("nameText", card));
+            EditorScene.Set(view, "downloadProgress", Node("downloadProgress", card));
+            GameObject ops = Node("operationPanel", card);
+            view.operationPanel = ops.AddComponent<SampleHousePanelManager>();
+            foreach (string b in new[] { "DeleteButton", "CopyHouseButton", "CopySampleHouseButton", "ViewInfoButton" })
+                EditorScene.Set(view.operationPanel, b, Node<Button>(b, ops));
+            return card;
         }
 
         static Button LabelledButton(string name, GameObject parent)

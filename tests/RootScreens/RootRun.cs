@@ -78,10 +78,10 @@ namespace Tests
         }
 
         /// <summary>Runs frames (the worker threads and the stand-in answer meanwhile) until the condition holds.</summary>
-        protected static void Until(Func<bool> done, int frames = 1500)
+        protected static void Until(Func<bool> done, Func<string> state = null, int frames = 1500)
         {
             for (int i = 0; i < frames && !done(); i++) { Frames(1); Thread.Sleep(2); }
-            Assert.True(done(), "not reached in " + frames + " frames");
+            Assert.True(done(), "not reached in " + frames + " frames" + (state == null ? "" : ": " + state()));
         }
     }
 }

@@ -1,0 +1,94 @@
+// Job 35: the "my designs" list (MyDesignListManager with its tabs MyDesignListView, cards MyDesignPrefab and the
+// card's operation panel SampleHousePanelManager). The list shows the signed-in user's designs three to a page
+// (v1705/search/design), the pager counts the pages and turns them; a card's delete asks for confirmation, deletes
+// the design on the server and reloads the page; the "bought" tab lists the bought sample rooms.
+using System.Collections.Generic;
+using System.Linq;
+using ElraNix;
+using MelviVex;
+using MelviVex._jsonData;
+using TorlaDex.Components;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+namespace Tests
+{
+    public class MyDesignListTests : RootRun
+    {
+        public override void Dispose() { MyDesignListManager.m_pType = DisplayListType.DisplayMyDesign; base.Dispose(); }
+
+        class Panel { public MyDesignListManager list; public Button design, publish, shop; public GalbevelUIPaginationView pager; public GameObject container; }
+
+        /// <summary>The list as the main screen holds it: the manager and its tab view, the three tab buttons with
+        /// their selected states, the pager and the cards' container (its parent holds the "no data" notices).</summary>
+        static Panel Build()
+        {
+            var p = new Panel();
+            GameObject root = UI.Ui.Root("MyDesignList");
+            p.list = root.AddComponent<MyDesignListManager>();
+            var tabs = root.AddComponent<MyDesignListView>();
+            p.design = RootPrefabs.Node<Button>("MyDesignButton", root);
+            p.publish = RootPrefabs.Node<Button>("MyPublishButton", root);
+            p.shop = RootPrefabs.Node<Button>("MyShopButton", root);
+            foreach (var (field, button) in new[] { ("MyDesignButtonState", p.design), ("MyUploadButtonState", p.publish), ("MyShopButtonState", p.shop) })
+            {
+                var state = button.gameObject.AddComponent<SelectedButtonState>();
+                EditorScene.Set(state, "m_TextList", new List<Text>());
+                EditorScene.Set(state, "m_ImageList", new List<Image>());
+                EditorScene.Set(tabs, field, state);
+            }
+            EditorScene.Set(p.list, "MyDesignButton", p.design);
+            EditorScene.Set(p.list, "MyPublishButton", p.publish);
+            EditorScene.Set(p.list, "MyShopButton", p.shop);
+            p.container = RootPrefabs.Node("List", root);
+            EditorScene.Set(p.list, "m_pListContainer", p.container);
+            GameObject bar = RootPrefabs.Node("Pagination", root);
+            p.pager = bar.AddComponent<GalbevelUIPaginationView>();
+            foreach (string b in new[] { "button_ll", "button_l_", "button_l2", "button_l1", "button_c", "button_r1", "button_r2", "button_r_", "button_rr" })
+                typeof(GalbevelUIPaginationView).GetField(b).SetValue(p.pager, UI.Ui.Button(b, bar.transform));
+            p.list.miaoUIPaginationView = p.pager;
+            root.SetActive(true);
+            return p;
+        }
+
+        static string[] Shown(Panel p)
+        {
+            return p.container.GetComponentsInChildren<MyDesignPrefabView>(true).Where(v => v.gameObject.activeSelf)
+                .Select(v => ((Text)typeof(MyDesignPrefabView).GetField("nameText", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(v)).text).ToArray();
+        }
+        static void UntilShown(Panel p, params string[] names) { Until(() => Shown(p).SequenceEqual(names), () => string.Join(",", Shown(p))); }
+
+        [Fact]
+        public void DesignsShowThreeToAPageTurnAndDeleteFromTheirCard()
+        {
+            foreach (string n in new[] { "设计A", "设计B", "设计C", "设计D" })
+                Assert.NotNull(AutoInterface.AddSampleHouseType(new JsonSampleHouse { name = n, from_id = "11" }));
+            Panel p = Build();
+            UntilShown(p, "现代两室", "设计A", "设计B");
+            Assert.Equal((1, 2, 1), (p.pager.minPageNumber, p.pager.maxPageNumber, p.pager.CurrentPageNumber));
+
+            Frames(5);     // the first load ends (one card a frame), then the tabs and the pager are listened to
+            UI.Ui.Click(p.pager.button_r1);
+            UntilShown(p, "设计C", "设计D");
+
+            // the last card's operation panel: delete, confirmed in the message box
+            MyDesignPrefabView card = p.container.GetComponentsInChildren<MyDesignPrefabView>(true).Where(v => v.gameObject.activeSelf).Last();
+            SearchSampleRoomsTests.Click(card.openPanelButton);
+            Assert.True(card.operationPanel.gameObject.activeSelf);
+            SearchSampleRoomsTests.Click((Button)typeof(SampleHousePanelManager).GetField("DeleteButton", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(card.operationPanel));
+            var box = Object.FindObjectsOfType<GalbeZo.UIView.MessageBoxView>().Single();
+            Assert.Equal("确定要删除此户型图吗？", box.txtMessage.text);
+            SearchSampleRoomsTests.Click(box.btnOK);
+            UntilShown(p, "设计C");
+            int all;
+            Assert.DoesNotContain("设计D", AutoInterface.GetSampleHouseInfoByKeyword(out all, 0, 20, "设计").Select(h => h.name));
+
+            // the bought tab: the bought sample room only, on one page
+            SearchSampleRoomsTests.Click(p.shop);
+            UntilShown(p, "北欧三室");
+            Assert.Equal(DisplayListType.DisplayMyShop, MyDesignListManager.m_pType);
+            Assert.Equal(1, p.pager.maxPageNumber);
+        }
+    }
+}
