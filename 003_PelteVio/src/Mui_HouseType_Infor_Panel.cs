@@ -723,7 +723,7 @@ public class Mui_HouseType_Infor_Panel : MonoBehaviour {
         uiData.designer_name = modifyHouseTypeDesigner.text;
 
         // 软装费用
-        uiData.softdecoration_totalprice = modifyTotalPrice.text;
+        uiData.softdecoration_totalprice = tempSampleHouse.softdecoration_totalprice;
 
         /// 佣金费用
         uiData.commission_total = commissionTotalPrice.text;

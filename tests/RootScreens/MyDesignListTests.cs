@@ -18,11 +18,11 @@ namespace Tests
     {
         public override void Dispose() { MyDesignListManager.m_pType = DisplayListType.DisplayMyDesign; base.Dispose(); }
 
-        class Panel { public MyDesignListManager list; public Button design, publish, shop; public GalbevelUIPaginationView pager; public GameObject container; }
+        internal class Panel { public MyDesignListManager list; public Button design, publish, shop; public GalbevelUIPaginationView pager; public GameObject container; }
 
         /// <summary>The list as the main screen holds it: the manager and its tab view, the three tab buttons with
         /// their selected states, the pager and the cards' container (its parent holds the "no data" notices).</summary>
-        static Panel Build()
+        internal static Panel Build()
         {
             var p = new Panel();
             GameObject root = UI.Ui.Root("MyDesignList");
@@ -52,12 +52,12 @@ namespace Tests
             return p;
         }
 
-        static string[] Shown(Panel p)
+        internal static string[] Shown(Panel p)
         {
             return p.container.GetComponentsInChildren<MyDesignPrefabView>(true).Where(v => v.gameObject.activeSelf)
                 .Select(v => ((Text)typeof(MyDesignPrefabView).GetField("nameText", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(v)).text).ToArray();
         }
-        static void UntilShown(Panel p, params string[] names) { Until(() => Shown(p).SequenceEqual(names), () => string.Join(",", Shown(p))); }
+        internal static void UntilShown(Panel p, params string[] names) { Until(() => Shown(p).SequenceEqual(names), () => string.Join(",", Shown(p))); }
 
         [Fact]
         public void DesignsShowThreeToAPageTurnAndDeleteFromTheirCard()

@@ -23,6 +23,7 @@ namespace Tests
             Resources.Register("Prefabs/" + PelteVio.PathConst.SearchSampleHouseByIdPrefab, FamilySearchPanel());
 
             Resources.Register("Prefabs/" + PelteVio.PathConst.MyDesignPrefab, DesignCard());
+            Resources.Register("Prefabs/" + PelteVio.PathConst.HouseTypeOrSampleHouseDetails, InfoPanel());
             foreach (string notice in new[] { PelteVio.PathConst.DesignList_NoDesignData, PelteVio.PathConst.DesignList_NoPublicData, PelteVio.PathConst.DesignList_NoBuyData })
                 Resources.Register("Prefabs/" + notice, Asset(notice));
 
@@ -135,6 +136,65 @@ namespace Tests
             foreach (string b in new[] { "DeleteButton", "CopyHouseButton", "CopySampleHouseButton", "ViewInfoButton" })
                 EditorScene.Set(view.operationPanel, b, Node<Button>(b, ops));
             return card;
+        }
+
+        /// <summary>The details panel of a design, Mui_HouseType_Infor_Panel: the details view and the edit view with
+        /// their texts and inputs, the property toggles, the address picker and the style check list, the buttons
+        /// (the edit-or-buy one with its label), the rows it shows or hides and the tip with its text.</summary>
+        static GameObject InfoPanel()
+        {
+            GameObject root = Asset(PelteVio.PathConst.HouseTypeOrSampleHouseDetails);
+            var p = root.AddComponent<Mui_HouseType_Infor_Panel>();
+            GameObject details = Node("HouseTypeData_Panel", root), edit = Node("ModifyHouseTypeData_Panel", root);
+            edit.SetActive(false);
+            p.HouseTypeData_Panel = details;
+            p.ModifyHouseTypeData_Panel = edit;
+            GameObject tips = Node("tips", root);
+            tips.AddComponent<CanvasGroup>();
+            Node<Text>("Text", tips);
+            p.tips = tips.transform;
+            foreach (FieldInfo f in typeof(Mui_HouseType_Infor_Panel).GetFields(BindingFlags.Instance | BindingFlags.Public))
+            {
+                if (f.GetValue(p) != null) continue;
+                GameObject holder = f.Name.StartsWith("modify", StringComparison.OrdinalIgnoreCase) || f.Name.StartsWith("m_") ? edit : details;
+                if (f.FieldType == typeof(GameObject)) f.SetValue(p, Node(f.Name, holder));
+                else if (f.FieldType == typeof(Text) || f.FieldType == typeof(InputField) || f.FieldType == typeof(Toggle) || f.FieldType == typeof(Image))
+                    f.SetValue(p, Node(f.Name, holder).AddComponent(f.FieldType));
+                else if (f.FieldType == typeof(Button)) f.SetValue(p, LabelledButton(f.Name, holder));
+            }
+            foreach (string input in new[] { "houseTypeNameInputField", "housingestateInputField", "bedRoom", "livingRoom", "kitchen", "toilet", "buildingAreaInputField" })
+                ((Component)typeof(Mui_HouseType_Infor_Panel).GetField(input).GetValue(p)).transform.SetParent(edit.transform, false);
+            Node<Text>("EditorOrBuyText", p.EditorOrBuy.gameObject);
+
+            GameObject styles = Node("checkBox", edit);
+            p.checkBox = styles.AddComponent<DropdownCheckbox>();
+            p.checkBox.content = (RectTransform)Node("content", styles).transform;
+            p.checkBox.template = (RectTransform)Node("template", styles).transform;
+            p.checkBox.scrollRectView = (RectTransform)Node("scrollRectView", styles).transform;
+            p.checkBox.laberText = Node<Text>("laberText", styles);
+            p.checkBox.onclickButton = Node<Button>("onclickButton", styles);
+
+            // the address picker, as its prefab holds it
+            GameObject address = Node("addressInfo", edit);
+            var a = address.AddComponent<TorlaDex.Components.Complex.GalbevelUIAddressInputField_china>();
+            a.template_itembutton = UI.Ui.Button("itembutton", address.transform);
+            a.template_itembutton.gameObject.SetActive(false);
+            a.label_text = UI.Ui.Add<TorlaDex.Components.GalbevelUILabel>("label", address.transform);
+            a.label_text.textView = UI.Ui.Add<Text>("Text", a.label_text.transform);
+            a.button_arrow = UI.Ui.Button("arrow", address.transform);
+            a.panel_dropdown_view = UI.Ui.Panel("dropdown", address.transform);
+            a.panel_dropdown_view.DisplayStatus = TorlaDex.Components.PanelDisplayStatus.Hidden;
+            Transform dd = a.panel_dropdown_view.transform;
+            a.button_province = UI.Ui.Button("tab_province", dd, "省");
+            a.button_city = UI.Ui.Button("tab_city", dd, "市");
+            a.button_country = UI.Ui.Button("tab_county", dd, "区");
+            a.panel_province_content = UI.Ui.Panel("provinces", dd);
+            a.panel_city_content_ScrollView = UI.Ui.Node("cities_scroll", dd);
+            a.panel_city_content = UI.Ui.Panel("cities", a.panel_city_content_ScrollView.transform);
+            a.panel_county_content_ScrollView = UI.Ui.Node("counties_scroll", dd);
+            a.panel_county_content = UI.Ui.Panel("counties", a.panel_county_content_ScrollView.transform);
+            p.addressInfo = a;
+            return root;
         }
 
         static Button LabelledButton(string name, GameObject parent)

@@ -1,0 +1,75 @@
+// Job 36: the details panel of one of the user's designs (Mui_HouseType_Infor_Panel, opened by the card's details
+// button through MyDesignPrefabControl.ViewDetails and MCtrlHouseplusInfo). A sample room of "my designs" shows its
+// plan's region and rooms, its price in 万元 and its commission, and can be edited: the edit view's "complete" hands
+// the edited room on (UpdateHouseInfoFromHouseTypeInfoPanel) with its price as the number it is. A bought room
+// offers "购买" instead and shows no commission.
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using ElraNix;
+using MelviVex;
+using MelviVex._jsonData;
+using PelteVio;
+using TorlaDex;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+namespace Tests
+{
+    public class DesignDetailsTests : RootRun
+    {
+        readonly List<UIDataSampleHouse> updates = new List<UIDataSampleHouse>();
+        void OnUpdate(object e) { updates.Add(((GalbevelUIItemEventArgs<UIDataSampleHouse>)e).Data); }
+        public DesignDetailsTests() { PelteVio.PelteVio.RegisterEvent(ConstEventName.UpdateHouseInfoFromHouseTypeInfoPanel, OnUpdate); }
+        public override void Dispose()
+        {
+            PelteVio.PelteVio.UnregisterEvent(ConstEventName.UpdateHouseInfoFromHouseTypeInfoPanel, OnUpdate);
+            MyDesignListManager.m_pType = DisplayListType.DisplayMyDesign;
+            base.Dispose();
+        }
+
+        static Mui_HouseType_Infor_Panel Details(MyDesignListTests.Panel list, string room)
+        {
+            MyDesignPrefabView card = list.container.GetComponentsInChildren<MyDesignPrefabView>(true).Single(v => v.gameObject.activeSelf);
+            SearchSampleRoomsTests.Click(card.openPanelButton);
+            SearchSampleRoomsTests.Click((Button)typeof(SampleHousePanelManager).GetField("ViewInfoButton", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(card.operationPanel));
+            var panel = GalbevelUIManager.Instance.GetGameObjectByName(PathConst.HouseTypeOrSampleHouseDetails).GetComponent<Mui_HouseType_Infor_Panel>();
+            Until(() => panel.houseTypeNameText.text == room);
+            return panel;
+        }
+        static string Label(Button b) { return b.transform.Find("EditorOrBuyText").GetComponent<Text>().text; }
+
+        [Fact]
+        public void SampleRoomDetailsShowEditAndHandOnTheRoomWithItsPrice()
+        {
+            AutoInterface.UpdateJsonSampleHouse("101", new JsonSampleHouse { softdecoration_totalprice = "12500", commission_total = "300" });
+            var list = MyDesignListTests.Build();
+            MyDesignListTests.UntilShown(list, "现代两室");
+            Frames(5);
+            Mui_HouseType_Infor_Panel p = Details(list, "现代两室");
+            Assert.Equal(("北京北京", "二室一厅一厨一卫", "阳光花园", "86"), (p.regionInfoText.text, p.bedroomDataText.text, p.laberText.text, p.buildingAreaText.text));
+            Assert.Equal(("发布", "1.25万元", "简洁明亮"), (p.propery.text, p.softDecorationTotalPrice.text, p.descriptionOfDesign.text));
+            Assert.True(p.HouseTypeCommissionTotalPrice.activeSelf);
+            Assert.Equal("300", p.commissionTotalPrice.text);
+            Assert.Equal("编辑", Label(p.EditorOrBuy));
+
+            SearchSampleRoomsTests.Click(p.EditorOrBuy);
+            Assert.True(p.ModifyHouseTypeData_Panel.activeSelf);
+            Assert.Equal(("现代两室", "1.25万元", "北京/北京/"), (p.houseTypeNameInputField.text, p.modifyTotalPrice.text, p.m_regionInfoText.text));
+            p.houseTypeNameInputField.text = "现代两室 改";
+            SearchSampleRoomsTests.Click(p.modify_completeButton);
+            UIDataSampleHouse edited = Assert.Single(updates);
+            Assert.Equal(("现代两室 改", "12500", "300", "1"), (edited.name, edited.softdecoration_totalprice, edited.commission_total, edited.is_public));
+            Assert.True(p.HouseTypeData_Panel.activeSelf);
+            Assert.Equal("现代两室 改", p.houseTypeNameText.text);
+
+            // a bought room: buy instead of edit, no commission
+            SearchSampleRoomsTests.Click(list.shop);
+            MyDesignListTests.UntilShown(list, "北欧三室");
+            p = Details(list, "北欧三室");
+            Assert.Equal("购买", Label(p.EditorOrBuy));
+            Assert.False(p.HouseTypeCommissionTotalPrice.activeSelf);
+        }
+    }
+}
