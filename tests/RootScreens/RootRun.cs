@@ -57,6 +57,7 @@ namespace Tests
             PaintHouseDataLoader.sceneState = SceneState.New;
             Create3DHouse.blueJson = null;
             Create3DHouse.HouseJson3D = null;
+            PaintScreen = null;
             PelteVio.DrawBlue.GalbevelDraw2DManage.ClearAll();
             PelteVio.DrawBlue.HistoryManager.Instance.ClearAll();
             base.Dispose();
@@ -65,10 +66,15 @@ namespace Tests
         /// <summary>Clears a first-use guide's record, so the guide shows as on a first run of this version.</summary>
         protected static void GuideNotSeen(string key) { PlayerPrefs.DeleteKey(key); }
 
+        /// <summary>Builds the plan editor's screen parts a test works with, as that scene holds them (before
+        /// the scene's loader starts).</summary>
+        protected static Action PaintScreen;
+
         static void BuildScene(string scene)
         {
             if (scene != "PaintHouse3") { Player.Scenes.Build(scene); return; }
             EditorScene.Build();
+            if (PaintScreen != null) PaintScreen();
             var code = typeof(PaintHouseDataLoader).Assembly;
             foreach (string root in Player.Scenes.Table[scene])
             {
