@@ -1,0 +1,105 @@
+// Jobs 2, 3 and 5: the plan editor's toolbar parts of the root folder, in the editor's scene (EditorScene): the
+// redo button (NextHistoryButton), the clear-canvas button with its confirmation (CleanCanvasButton) and the length
+// unit menu (UnitDropDownUI).
+using MaterialUI;
+using PelteVio.DrawBlue;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+namespace Tests
+{
+    public class PaintToolbarTests : EngineRun
+    {
+        public PaintToolbarTests()
+        {
+            RootPrefabs.Register();
+            EditorScene.Build();
+            GalbevelDraw2DManage.ClearAll();
+            HistoryManager.Instance.ClearAll();
+        }
+        public override void Dispose()
+        {
+            GalbevelDraw2DManage.s_lengthUnit = GalbevelDraw2DManage.LengthUnit.Meter;
+            base.Dispose();
+        }
+
+        /// <summary>A toolbar button as the toolbar holds it: a Button with its label and icon, and the script.</summary>
+        static Button ToolbarButton<T>() where T : Component
+        {
+            var go = new GameObject(typeof(T).Name, typeof(RectTransform));
+            go.AddComponent<Image>();
+            Button button = go.AddComponent<Button>();
+            RootPrefabs.Node<Text>("Text", go);
+            RootPrefabs.Node<VectorImage>("Icon", go);
+            go.AddComponent<T>();
+            Frames(1);
+            return button;
+        }
+        static GalbeZo.UIView.MessageBoxView Box() { return Object.FindObjectOfType<GalbeZo.UIView.MessageBoxView>(); }
+
+        [Fact]
+        public void RedoButtonTurnsOnAfterAnUndoAndRedoes()
+        {
+            Button redo = ToolbarButton<NextHistoryButton>();
+            EditorScene.DrawRoom(new Vector2(-3, -1), new Vector2(-1, 1));
+            EditorScene.DrawRoom(new Vector2(1, -1), new Vector2(4, 1));
+            Assert.False(redo.enabled);                 // nothing undone
+            GalbevelDraw2DManage.UndoBlue();
+            Assert.True(redo.enabled);
+            SearchSampleRoomsTests.Click(redo);
+            Assert.Equal(8, GalbevelDraw2DManage.s_szGalbevelDraw2DWall.Count);
+            Assert.False(redo.enabled);                 // nothing left to redo
+        }
+
+        [Fact]
+        public void ClearCanvasAsksFirstAndClearsAsOneUndoStep()
+        {
+            Button clear = ToolbarButton<CleanCanvasButton>();
+            Assert.False(clear.enabled);
+            EditorScene.DrawRoom(new Vector2(-3, -1), new Vector2(-1, 1));
+            Assert.True(clear.enabled);
+
+            SearchSampleRoomsTests.Click(clear);
+            Assert.Equal("清空画布会删除全部组件，确认清空吗？", Box().txtMessage.text);
+            SearchSampleRoomsTests.Click(Box().btnCancel);
+            Assert.Equal(4, GalbevelDraw2DManage.s_szGalbevelDraw2DWall.Count);
+
+            SearchSampleRoomsTests.Click(clear);
+            SearchSampleRoomsTests.Click(Box().btnOK);
+            Assert.Empty(GalbevelDraw2DManage.s_szGalbevelDraw2DWall);
+            Assert.Empty(GalbevelDraw2DManage.s_szGalbevelDraw2DRoom);
+            Assert.False(clear.enabled);
+            GalbevelDraw2DManage.UndoBlue();            // the room comes back in one step
+            Assert.Equal(4, GalbevelDraw2DManage.s_szGalbevelDraw2DWall.Count);
+        }
+
+        [Fact]
+        public void UnitMenuChoosesMetresOrMillimetres()
+        {
+            GameObject menu = UI.Ui.Root("UnitDropDown");
+            var unit = menu.AddComponent<UnitDropDownUI>();
+            Button open = RootPrefabs.Node<Button>("Open", menu), metre = RootPrefabs.Node<Button>("Meter", menu), mm = RootPrefabs.Node<Button>("MiliMeter", menu);
+            GameObject panel = RootPrefabs.Node("SelectPanel", menu);
+            Text label = RootPrefabs.Node<Text>("Label", menu);
+            EditorScene.Set(unit, "m_pOpenSelectPanelBtn", open);
+            EditorScene.Set(unit, "m_pUseMeterBtn", metre);
+            EditorScene.Set(unit, "m_pUseMilimeterBtn", mm);
+            EditorScene.Set(unit, "m_pSelectPanel", panel);
+            EditorScene.Set(unit, "m_pDisplayText", label);
+            menu.SetActive(true);
+            EditorScene.DrawRoom(new Vector2(0, 0), new Vector2(4, 3));
+            Frames(1);
+            Assert.False(panel.activeSelf);
+
+            SearchSampleRoomsTests.Click(open);
+            Assert.True(panel.activeSelf);
+            SearchSampleRoomsTests.Click(mm);
+            Assert.False(panel.activeSelf);
+            Assert.Equal(("单位：mm", GalbevelDraw2DManage.LengthUnit.MiliMeter), (label.text, GalbevelDraw2DManage.s_lengthUnit));
+            SearchSampleRoomsTests.Click(open);
+            SearchSampleRoomsTests.Click(metre);
+            Assert.Equal(("单位：m", GalbevelDraw2DManage.LengthUnit.Meter), (label.text, GalbevelDraw2DManage.s_lengthUnit));
+        }
+    }
+}
