@@ -1,6 +1,7 @@
-// Jobs 2, 3 and 5: the plan editor's toolbar parts of the root folder, in the editor's scene (EditorScene): the
-// redo button (NextHistoryButton), the clear-canvas button with its confirmation (CleanCanvasButton) and the length
-// unit menu (UnitDropDownUI).
+// Jobs 2, 3, 5 and 18: the plan editor's toolbar parts of the root folder, in the editor's scene (EditorScene): the
+// redo button (NextHistoryButton), the clear-canvas button with its confirmation (CleanCanvasButton), the length
+// unit menu (UnitDropDownUI); and the panels over the editor that hold its wheel zoom (CtrlPaintUIKeyOperation) or
+// its pan (PaintHouseScrollerController) while they show.
 using MaterialUI;
 using PelteVio.DrawBlue;
 using UnityEngine;
@@ -100,6 +101,44 @@ namespace Tests
             SearchSampleRoomsTests.Click(open);
             SearchSampleRoomsTests.Click(metre);
             Assert.Equal(("单位：m", GalbevelDraw2DManage.LengthUnit.Meter), (label.text, GalbevelDraw2DManage.s_lengthUnit));
+        }
+    
+        static void Wheel()
+        {
+            GalbevelDraw2DCameraManage.instance.SetSize(3);
+            Input.mousePosition = EditorScene.ScreenOf(Vector2.zero);
+            Input.SetAxis("Mouse ScrollWheel", 0.1f);
+            Frames(1);
+            Input.SetAxis("Mouse ScrollWheel", 0);
+        }
+        static void Drag()
+        {
+            GalbevelDraw2DCameraManage.instance.SetSize(3);
+            GalbevelDraw2DCameraManage.instance.SetPostion(Vector2.zero);
+            Input.mousePosition = EditorScene.ScreenOf(new Vector2(1, 0));
+            Frames(1);
+            Input.SetKey(KeyCode.Mouse0, true); Frames(1);
+            for (int i = 1; i <= 4; i++) { Input.mousePosition = EditorScene.ScreenOf(new Vector2(1 + i * 0.25f, 0)); Frames(1); }
+            Input.SetKey(KeyCode.Mouse0, false); Frames(1);
+        }
+
+        [Fact]
+        public void PanelsOverTheEditorHoldItsWheelAndPanWhileShown()
+        {
+            GalbevelDraw2DManage.SetModeSum(ModeSum.editor);
+            var keys = new GameObject("SaveDialog").AddComponent<CtrlPaintUIKeyOperation>();
+            Wheel();
+            Assert.Equal(3f, GalbevelDraw2DCameraManage.instance.GetSize(), 3);
+            keys.gameObject.SetActive(false);
+            Wheel();
+            Assert.Equal(2.8f, GalbevelDraw2DCameraManage.instance.GetSize(), 3);
+
+            var scroller = new GameObject("ScrollList").AddComponent<PaintHouseScrollerController>();
+            Drag();
+            Assert.Equal(0f, GalbevelDraw2DCameraManage.instance.GetPostion().x, 3);
+            scroller.gameObject.SetActive(false);
+            Drag();
+            Assert.Equal(-1f, GalbevelDraw2DCameraManage.instance.GetPostion().x, 3);
         }
     }
 }
