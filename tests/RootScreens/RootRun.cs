@@ -38,7 +38,6 @@ namespace Tests
             Assert.True(AutoInterface.Login(User, Password));
             SceneManager.DoLoad(Player.Scenes.First);
             Frames(1);
-            Debug.logger.logEnabled = true;     // HouseDesignManager turns the log off
             APIConnection.instance.ReLogin(User, Password);
             Until(() => LoginUI.userData != null);
             // the main screen's holder of the panels it opens (PathConst.MainUI)
