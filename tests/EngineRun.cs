@@ -9,9 +9,18 @@ namespace Tests
 {
     public abstract class EngineRun : IDisposable
     {
+        /// <summary>Each test run keeps the player's data (PlayerPrefs, caches) in a folder of its own, as a fresh install.</summary>
+        static EngineRun()
+        {
+            if (Environment.GetEnvironmentVariable("UNITY_DATA_PATH") == null)
+                Environment.SetEnvironmentVariable("UNITY_DATA_PATH", System.IO.Path.Combine(System.IO.Path.GetTempPath(), "house-tests-" + Environment.ProcessId));
+        }
+
         protected EngineRun()
         {
             Engine.UnloadScene(false);
+            UnityEngine.SceneManagement.SceneManager.s_sceneBuilder = null;
+            Debug.logger.logEnabled = true;
             Engine.s_errorCount = 0;
             Engine.s_quitRequested = false;
         }

@@ -22,12 +22,6 @@ namespace Tests
             Frames(1);
         }
 
-        public override void Dispose()
-        {
-            SceneManager.s_sceneBuilder = null;
-            base.Dispose();
-        }
-
         static SampleHouseDocumentBehaviour RunUntilBuilt()
         {
             SampleHouseDocumentBehaviour house = null;

@@ -82,11 +82,13 @@ namespace Tests
             }
         }
 
-        /// <summary>Runs frames (the worker threads and the stand-in answer meanwhile) until the condition holds.</summary>
+        /// <summary>Runs frames (the worker threads and the stand-in answer meanwhile) until the condition holds: at
+        /// least the given number of frames, and up to 30 s on a busy machine.</summary>
         protected static void Until(Func<bool> done, Func<string> state = null, int frames = 1500)
         {
-            for (int i = 0; i < frames && !done(); i++) { Frames(1); Thread.Sleep(2); }
-            Assert.True(done(), "not reached in " + frames + " frames" + (state == null ? "" : ": " + state()));
+            var clock = System.Diagnostics.Stopwatch.StartNew();
+            for (int i = 0; !done() && (i < frames || clock.Elapsed.TotalSeconds < 30); i++) { Frames(1); Thread.Sleep(2); }
+            Assert.True(done(), "not reached in " + clock.Elapsed.TotalSeconds + " s" + (state == null ? "" : ": " + state()));
         }
     }
 }

@@ -10,9 +10,9 @@ using Xunit;
 
 namespace Tests
 {
-    public class PaintToolbarTests : EngineRun
+    public class EditorToolbarTests : EngineRun
     {
-        public PaintToolbarTests()
+        public EditorToolbarTests()
         {
             RootPrefabs.Register();
             EditorScene.Build();
