@@ -208,7 +208,7 @@ namespace DraveVex
                 // new one opens.
                 if (furinfoview_last != null)
                 {
-                    GameObject.Destroy(furinfoview_last);
+                    GameObject.Destroy(furinfoview_last.gameObject);
                     furinfoview_last = null;
                 }
                 Vector2 pos = view.infoButton.rectTransform().GetGlobalPosition();

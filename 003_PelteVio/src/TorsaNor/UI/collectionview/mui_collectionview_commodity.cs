@@ -48,7 +48,9 @@ namespace TorsaNor.UI.collectionview
         /// <summary>Shows every slot again, from the first, so each loads its item anew.</summary>
         public void Reset()
         {
-            RefushUI();
+            UpdateLayout();
+            UpdateUI();
+            for (int i = 0; i < items.Length; i++) OnItemDisplayed(i, items[i]);
         }
     }
 }

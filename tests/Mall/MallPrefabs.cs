@@ -1,0 +1,85 @@
+// The prefabs under Resources that the facade's pop-ups and the model loader load, not in the tree: built as
+// the prefab holds them, with the parts their scripts have wired, and registered once per run (as
+// Player/Placeholders does for the design scene's).
+using Assets.Update_mivivia.Modules.MiaoModelLoder.Scripts;
+using GalbeZo.UIView;
+using UnityEngine;
+using UnityEngine.UI;
+
+namespace Tests.Mall
+{
+    static class MallPrefabs
+    {
+        static bool s_done;
+
+        public static void Register()
+        {
+            if (s_done) return;
+            s_done = true;
+            // the message box, modal or not: title, message, OK / cancel / close, the back panel and the content
+            foreach (string name in new[] { "MessageBoxView", "MessageBoxViewModal" })
+            {
+                GameObject box = Asset(name);
+                var view = box.AddComponent<MessageBoxView>();
+                view.txtTitle = Part(box, "title").AddComponent<Text>();
+                view.txtMessage = Part(box, "message").AddComponent<Text>();
+                view.btnOK = Part(box, "ok").AddComponent<Button>();
+                view.btnCancel = Part(box, "cancel").AddComponent<Button>();
+                view.btnClose = Part(box, "close").AddComponent<Button>();
+                view.backPanel = Part(box, "backPanel").AddComponent<Image>();
+                view.contentPanel = Part(box, "contentPanel");
+                Resources.Register("UIView/" + name, box);
+            }
+
+            // the timed prompt: its message on a content panel
+            GameObject prompt = Asset("PromptBoxView");
+            var promptView = prompt.AddComponent<PromptBoxView>();
+            promptView.txtMessage = Part(prompt, "message").AddComponent<Text>();
+            promptView.backPanel = Part(prompt, "backPanel").AddComponent<Image>();
+            promptView.contentPanel = Part(prompt, "contentPanel");
+            Resources.Register("UIView/PromptBoxView", prompt);
+
+            // the product pop-up at each corner: the favourites' info view as its content
+            foreach (string corner in new[] { "left_down", "right_down", "right_up" })
+            {
+                GameObject info = Asset("furniture_info_view_" + corner);
+                var view = info.AddComponent<mui_furniture_infoview>();
+                GameObject content = Part(info, "content");
+                var c = content.AddComponent<mui_myfavorites_furniture_infoview>();
+                c.backMaskButton = Part(content, "backMask").AddComponent<Button>();
+                c.ProductImage = Part(content, "ProductImage").AddComponent<Image>();
+                c.GoodsTitle = Part(content, "GoodsTitle").AddComponent<Text>();
+                c.InventoryNo = Part(content, "InventoryNo").AddComponent<Text>();
+                c.BrandName = Part(content, "BrandName").AddComponent<Text>();
+                c.ItemNoName = Part(content, "ItemNoName").AddComponent<Text>();
+                c.DescriptionInfo = Part(content, "DescriptionInfo").AddComponent<Text>();
+                view.content = c;
+                Resources.Register("UIView/furniture_info_view_" + corner, info);
+            }
+
+            // the model loader's placeholder box: an outer box and an inner one that grows with the download
+            GameObject agent = Asset("MiaoModelLoderAgent", false);
+            var a = agent.AddComponent<MiaoModelLoderAgent>();
+            a.cube_in = Part(agent, "cube_in", false);
+            a.cube_out = Part(agent, "cube_out", false);
+            Resources.Register("MiaoModelLoderAgent", agent);
+        }
+
+        static GameObject Part(GameObject parent, string name, bool ui = true)
+        {
+            var go = new GameObject(name);
+            if (ui) go.AddComponent<RectTransform>();
+            go.transform.SetParent(parent.transform, false);
+            return go;
+        }
+
+        /// <summary>An object kept out of the scene, as a prefab asset is.</summary>
+        static GameObject Asset(string name, bool ui = true)
+        {
+            var go = new GameObject(name);
+            if (ui) go.AddComponent<RectTransform>();
+            Engine.Unroot(go);
+            return go;
+        }
+    }
+}

@@ -1,0 +1,123 @@
+// Test helpers for the design screen's sidebar, mall, show-flats, messages, favourites and the model loader: a fresh
+// backend stand-in (stubs/Server) for each test, on the shipped data plus the mall's material products (wallpaper,
+// floor boards, skirting) and a product without a model; the session signed in through the program's own calls
+// (AutoInterface.Login for the v1705 client, APIConnection's login for LoginUI); and frames run until a condition
+// holds, as the worker threads of the screens' calls take their time.
+using System;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Threading;
+using ElraNix;
+using MelviVex;
+using Microsoft.AspNetCore.Builder;
+using Newtonsoft.Json.Linq;
+using UnityEngine;
+using UnityEngine.EventSystems;
+using Xunit;
+
+namespace Tests.Mall
+{
+    public abstract class MallRun : EngineRun
+    {
+        readonly WebApplication server;
+        protected readonly string BaseUrl;
+
+        protected MallRun()
+        {
+            Player.Placeholders.Register();
+            MallPrefabs.Register();
+            server = Server.Backend.Start("http://" + IPAddress.Loopback + ":0", DataFile).GetAwaiter().GetResult();
+            BaseUrl = server.Urls.First() + "/";
+            GalbevelRoomConfig.runurl_domainName_vroom = BaseUrl;
+            GalbevelRoomConfig.runurl_domainName_mall = BaseUrl;
+            AutoInterface.token = null; // a fresh program: no token or user of an earlier server
+            AutoInterface.user = null;
+            Assert.True(AutoInterface.Login("13000000001", "house-one"));
+        }
+
+        public override void Dispose()
+        {
+            AutoInterface.Logout();
+            AutoInterface.token = null;
+            LoginUI.userData = null;
+            Input.mousePosition = Vector3.zero;
+            foreach (KeyCode k in new[] { KeyCode.Mouse0, KeyCode.Mouse1 }) Input.SetKey(k, false);
+            base.Dispose();
+            server.StopAsync().GetAwaiter().GetResult();
+        }
+
+        /// <summary>Signs in to the app1 session (LoginUI.userData) through APIConnection's login, as the app does.</summary>
+        protected void SignInApp1()
+        {
+            var api = new GameObject("APIConnection").AddComponent<APIConnection>();
+            api.StartCoroutine(api.ReLoginThread("13000000001", "house-one"));
+            Until(() => LoginUI.userData != null);
+        }
+
+        /// <summary>Runs frames (letting the worker threads of the screens' calls run) until the condition holds.</summary>
+        protected static void Until(Func<bool> done, string what = null)
+        {
+            for (int i = 0; i < 3000; i++)
+            {
+                if (done()) return;
+                Frames(1);
+                Thread.Sleep(1);
+            }
+            Assert.Fail("timed out" + (what == null ? "" : ": " + what));
+        }
+
+        /// <summary>Runs frames for about the given seconds of game time, letting worker threads finish.</summary>
+        protected static void Seconds(float s)
+        {
+            for (float t = 0; t < s; t += 1f / 60) { Frames(1); Thread.Sleep(1); }
+        }
+
+        /// <summary>An event system with the mouse input module, as the design scene holds it.</summary>
+        protected static EventSystem Events()
+        {
+            var es = new GameObject("EventSystem");
+            es.AddComponent<StandaloneInputModule>();
+            return es.AddComponent<EventSystem>();
+        }
+
+        /// <summary>The screen-space canvas the screens are on.</summary>
+        protected static Canvas Canvas()
+        {
+            var go = new GameObject("UICanvas");
+            go.AddComponent<RectTransform>();
+            return go.AddComponent<Canvas>();
+        }
+
+        /// <summary>The data file of the stand-in: data.json and the mall's material products.</summary>
+        static string DataFile
+        {
+            get
+            {
+                string file = Path.Combine(AppContext.BaseDirectory, "mall-data.json");
+                if (File.Exists(file)) return file;
+                JObject db = JObject.Parse(File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "data.json")));
+                var products = (JArray)db["commodities"];
+                products.Add(Product("505", "米色无纺布墙纸", "墙纸-墙纸-无纺布", ""));
+                products.Add(Product("506", "橡木复合地板", "地面-地面-地板", ""));
+                products.Add(Product("507", "实木踢脚线", "踢脚线-踢脚线-实木", ""));
+                products.Add(Product("508", "圆形茶几", "家具城-客厅-茶几", ""));
+                string tmp = file + "." + Guid.NewGuid().ToString("N");
+                File.WriteAllText(tmp, db.ToString());
+                try { File.Move(tmp, file); } catch (IOException) { File.Delete(tmp); }
+                return file;
+            }
+        }
+
+        static JObject Product(string id, string name, string catalog, string model)
+        {
+            return new JObject
+            {
+                ["id"] = id, ["name"] = name, ["catalog"] = catalog, ["brand"] = "自营", ["price_region"] = "0-1000",
+                ["goods_id"] = id, ["goods_name"] = name, ["goods_thumb"] = "placeholder/goods_" + id + ".png", ["goods_number"] = "1",
+                ["model_name"] = model, ["shop_price"] = "￥99.00", ["specifications"] = "尺寸：100*100*10",
+                ["texture_img"] = "placeholder/texture_" + id + ".png", ["bump_img"] = "placeholder/bump_" + id + ".png"
+            };
+        }
+    }
+}
