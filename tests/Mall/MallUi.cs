@@ -76,7 +76,8 @@ namespace Tests.Mall
             Colours(mall.button_favorites.gameObject, mall.button_favorites.imageView);
             mall.galbevelUITreeView_catalog = Tree(mall.transform);
             var grid = mall.mui_collectionview_commodity = Ui.Add<mui_collectionview_commodity>("collectionview", mall.transform);
-            for (int i = 0; i < tiles; i++) Tile(grid.transform, i);
+            grid.LocalPosition = new Vector2(-700, 0); // at the screen's left, clear of the rest
+            for (int i = 0; i < tiles; i++) Tile(grid.transform, i).LocalPosition = new Vector2(0, 65 * (tiles - 1) - 130 * i);
             mall.galbevelUIPaginationView = T3Pager(mall.transform); // its pages count from 1, as the mall's offsets do
             mall.searchButton = Ui.Button("searchButton", mall.transform, "搜索");
             mall.inputSearchInfo = Ui.Add<InputField>("inputSearchInfo", mall.transform);
@@ -100,8 +101,19 @@ namespace Tests.Mall
             tile.iconview = Ui.Add<Image>("icon", tile.transform);
             tile.favoriteButton = Ui.Node("favoriteButton", tile.transform, typeof(Image)).AddComponent<Button>();
             tile.infoButton = Ui.Node("infoButton", tile.transform, typeof(Image)).AddComponent<Button>();
+            tile.favoriteButton.image = tile.favoriteButton.GetComponent<Image>();
+            tile.favoriteButton.image.rectTransform.anchoredPosition = new Vector2(40, 40);
+            tile.favoriteButton.image.rectTransform.sizeDelta = new Vector2(20, 20);
+            tile.infoButton.GetComponent<Image>().rectTransform.anchoredPosition = new Vector2(40, -40);
+            tile.infoButton.GetComponent<Image>().rectTransform.sizeDelta = new Vector2(20, 20);
             tile.icon_isfaved = Ui.Add<VectorImage>("icon_isfaved", tile.favoriteButton.transform);
             tile.icon_nofaved = Ui.Add<VectorImage>("icon_nofaved", tile.favoriteButton.transform);
+            foreach (Graphic icon in new Graphic[] { tile.icon_isfaved, tile.icon_nofaved })
+            {
+                icon.rectTransform.anchorMin = Vector2.zero;
+                icon.rectTransform.anchorMax = Vector2.one;
+                icon.rectTransform.sizeDelta = Vector2.zero;
+            }
             return tile;
         }
 

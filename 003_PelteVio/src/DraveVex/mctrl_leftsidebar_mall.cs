@@ -1215,6 +1215,7 @@ namespace DraveVex
                     shop_price = jsoncommodity.shop_price,
                     specifications = jsoncommodity.specifications
                 };
+                model.AddComponent<ProductBaseDataBehaviour>().setData(pbd);
                 model.transform.localScale = new Vector3(0.001f, 0.001f, 0.001f);
 
                 BoxCollider _collicer = model.GetComponent<BoxCollider>();
@@ -1396,8 +1397,8 @@ namespace DraveVex
                     Debug.Log("SkirtingLine-SkirtingLine e");
                 }
                 // Dropping skirting on a bare wall or on wallpaper creates the skirting line for
-                // the side facing the normal, or reuses it. It is then added to the document so it
-                // gets built.
+                // the side facing the normal, or reuses it. A new one is then added to the document
+                // so it gets built.
                 if (_eb.Element is EvteRex.Elements.Hard.SingleWall)
                 {
                     EvteRex.Elements.Hard.SingleWall _wall =
@@ -1406,7 +1407,7 @@ namespace DraveVex
                         EvteRex.Elements.Hard.WallTooklit.GetOrCreateSkirtingline(_wall, normal);
                     _skirting_line.SetMaterial_DiffusMapUrl(
                         new EvteRex.URL(_data.goods_thumb, EvteRex.UrlType.NetworkFile));
-                    _wall.RootDocument.Add(_skirting_line);
+                    if (!_wall.RootDocument.listSkirtingLine.Contains(_skirting_line)) _wall.RootDocument.Add(_skirting_line);
                 }
                 if (_eb.Element is EvteRex.Elements.Hard.Wallpaper)
                 {
@@ -1418,7 +1419,7 @@ namespace DraveVex
                         EvteRex.Elements.Hard.WallTooklit.GetOrCreateSkirtingline(_wall, normal);
                     _skirting_line.SetMaterial_DiffusMapUrl(
                         new EvteRex.URL(_data.goods_thumb, EvteRex.UrlType.NetworkFile));
-                    _wall.RootDocument.Add(_skirting_line);
+                    if (!_wall.RootDocument.listSkirtingLine.Contains(_skirting_line)) _wall.RootDocument.Add(_skirting_line);
                 }
             }
             //墙纸
