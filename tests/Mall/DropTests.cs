@@ -18,6 +18,7 @@ using TorsaNor;
 using TorsaNor.UI.itemview;
 using UnityEngine;
 using UnityEngine.UI;
+using UnityEngine.EventSystems;
 using Xunit;
 
 namespace Tests.Mall
@@ -65,17 +66,23 @@ namespace Tests.Mall
             return holds;
         }
 
-        /// <summary>A screen point (away from the sidebar) whose ray first meets the given kind of element.</summary>
-        Vector3 PointOn<T>() where T : Element
+        /// <summary>A screen point (not over the sidebar) whose ray first meets the given kind of element.</summary>
+        Vector3 PointOn<T>() where T : Element { return PointOn(e => e is T); }
+        /// <summary>... that is the given element, on its face of the given normal if one is given.</summary>
+        Vector3 PointOn(Func<Element, bool> what, Vector3? facing = null)
         {
             for (int y = 1000; y > 0; y -= 60)
                 for (int x = 900; x < 1900; x += 60)
                 {
                     var p = new Vector3(x, y, 0);
+                    var under = new System.Collections.Generic.List<RaycastResult>();
+                    EventSystem.current.RaycastAll(new PointerEventData(EventSystem.current) { position = p }, under);
+                    if (under.Count > 0 && under[0].gameObject.GetComponent<Collider>() == null) continue; // the sidebar
                     if (Physics.Raycast(cam.ScreenPointToRay(p), out RaycastHit hit, 100f)
-                        && hit.collider.GetComponent<ElementBehaviour>()?.Element is T) return p;
+                        && hit.collider.GetComponent<ElementBehaviour>() is ElementBehaviour b && what(b.Element)
+                        && (facing == null || Vector3.Dot(hit.normal, facing.Value) > 0.99f)) return p;
                 }
-            throw new InvalidOperationException("no " + typeof(T).Name + " in view");
+            throw new InvalidOperationException("nothing such in view");
         }
 
         /// <summary>Presses the tile's icon, drags it out of the sidebar to the point and releases it there; whileOver
@@ -143,6 +150,39 @@ namespace Tests.Mall
         }
 
         [Fact]
+        public void APictureHangsOnTheWallFacingTheRoomAndACurtainOnTheWallHangsAtItsWindow()
+        {
+            Cache("picture_509");
+            Cache("curtain_510");
+            List("装饰类", "抽象装饰画");
+            Vector3 point = PointOn<SingleWall>();
+            Physics.Raycast(cam.ScreenPointToRay(point), out RaycastHit wall, 100f);
+            Drag(s.Tiles[0], point);
+            Until(() => HouseDesignManager.instance.data_obj_list_dict.Count == 1, "the picture placed");
+            GameObject picture = HouseDesignManager.instance.data_obj_list_dict.Values.Single().Single();
+            Assert.Equal(wall.point + new Vector3(0, 0.01f, 0), picture.transform.position);
+            // flat on the wall: its up axis out of the wall along the wall's normal, its forward upright
+            Assert.True(Vector3.Distance(wall.normal, picture.transform.up) < 1e-3f, picture.transform.up.ToString());
+            Assert.True(Vector3.Distance(Vector3.up, picture.transform.forward) < 1e-3f, picture.transform.forward.ToString());
+            Assert.Equal("509", picture.GetComponent<ProductBaseDataBehaviour>().productBaseData.goods_id);
+
+            // a curtain dropped on the far wall's wallpaper goes to the wall's window: on the floor under it, 1.2 times its
+            // width, as high as the wall less 0.1, facing into the room
+            List("窗帘", "棉麻窗帘");
+            Drag(s.Tiles[0], PointOn(FarFace, Vector3.back));
+            Until(() => HouseDesignManager.instance.data_obj_list_dict.Count == 2, "the curtain placed");
+            GameObject curtain = HouseDesignManager.instance.data_obj_list_dict.Values.Select(l => l.Single()).Single(g => g != picture);
+            Window window = doc.listWindow.Single();
+            Vector3 under = ElementBehaviour.FindElementBehaviour(window).transform.position;
+            Assert.Equal(under.x, curtain.transform.position.x, 3);
+            Assert.Equal(0.01f, curtain.transform.position.y, 3);
+            float box = curtain.GetComponent<BoxCollider>().size.x;
+            Assert.Equal((float)window.Width * 1.2f / box, curtain.transform.localScale.x, 3);
+            Assert.Equal((float)doc.listSingleWall[2].Height - 0.1f, curtain.transform.localScale.y * curtain.GetComponent<BoxCollider>().size.y, 3);
+            Assert.Equal(1f, Mathf.Abs(Vector3.Dot(curtain.transform.forward, Vector3.forward)), 3);
+        }
+
+        [Fact]
         public void AProductWithoutAModelShowsRedAndPlacesNothing()
         {
             Ui.Click(((TorlaDex.Views.GalbevelUIPaginationView_t3_f14)s.Mall.galbevelUIPaginationView).page_next.GetComponent<Button>());
@@ -155,19 +195,29 @@ namespace Tests.Mall
             Assert.Empty(ModelManager.instance.modelManagerDict);
         }
 
+        /// <summary>The far wall's face into the room (the import covers it with wallpaper and skirting).</summary>
+        bool FarFace(Element e)
+        {
+            var on = e as Wallpaper;
+            return on != null && SampleHouseDocumentToolkit.FindSingleWall(doc, on.WallLeft, on.WallRight) == doc.listSingleWall[2];
+        }
+
+        static SkirtingLine[] LinesOf(SampleHouseDocument doc, SingleWall wall)
+        {
+            return doc.listSkirtingLine.Where(k => SampleHouseDocumentToolkit.FindSingleWall(doc, k.WallLeft, k.WallRight) == wall).ToArray();
+        }
+
         [Fact]
         public void WallpaperFloorBoardsAndSkirtingDroppedOnTheHouseSetItsMaterials()
         {
-            SingleWall farWall = doc.listSingleWall[2];
-            int papers = doc.listWallpaper.Count;
+            int papers = doc.listWallpaper.Count, lines = doc.listSkirtingLine.Count;
 
+            // on the room's faces: the wallpaper, the floor and the skirting line there take the product's pictures
             List("墙纸", "米色无纺布墙纸");
             Color over = Color.clear;
-            Drag(s.Tiles[0], PointOn<SingleWall>(), icon => over = Outline(icon));
+            Drag(s.Tiles[0], PointOn(FarFace, Vector3.back), icon => over = Outline(icon));
             Assert.Equal(Color.green, over);
-            Assert.Equal(papers + 1, doc.listWallpaper.Count);
-            Wallpaper paper = doc.listWallpaper.Last();
-            Assert.Same(farWall, SampleHouseDocumentToolkit.FindSingleWall(doc, paper.WallLeft, paper.WallRight));
+            Wallpaper paper = doc.listWallpaper.Single(FarFace);
             Assert.Equal((BaseUrl + "placeholder/texture_505.png", UrlType.NetworkFile), (paper.Material.DiffuseMap.UrlString, paper.Material.DiffuseMap.Type));
             Assert.Equal(BaseUrl + "placeholder/bump_505.png", paper.Material.NormalMap.UrlString);
 
@@ -175,19 +225,28 @@ namespace Tests.Mall
             Drag(s.Tiles[0], PointOn<Floor>());
             Assert.Equal(BaseUrl + "placeholder/goods_506.png", doc.listFloor.Single().Material.DiffuseMap.UrlString);
 
-            // skirting dropped on the wallpaper and on a bare wall: the skirting line of each face (the house has one
-            // on each face already), once in the document and once in the scene
             List("踢脚线", "实木踢脚线");
-            Until(() => ElementBehaviour.FindElementBehaviour(paper)?.GetComponent<MeshCollider>() != null, "the wallpaper built");
-            Drag(s.Tiles[0], PointOn<Wallpaper>());
-            Drag(s.Tiles[0], PointOn<SingleWall>());
+            Drag(s.Tiles[0], PointOn(FarFace, Vector3.back));
             string wood = BaseUrl + "placeholder/goods_507.png";
-            Assert.Equal(2, doc.listSkirtingLine.Count(k => k.Material.DiffuseMap.UrlString == wood));
-            Assert.Contains(doc.listSkirtingLine, k => k.Material.DiffuseMap.UrlString == wood
-                && SampleHouseDocumentToolkit.FindSingleWall(doc, k.WallLeft, k.WallRight) == farWall);
-            Assert.Equal(doc.listSkirtingLine.Count, doc.listSkirtingLine.Distinct().Count());
+            Assert.Equal(wood, LinesOf(doc, doc.listSingleWall[2]).Single().Material.DiffuseMap.UrlString);
+            Assert.Equal((papers, lines), (doc.listWallpaper.Count, doc.listSkirtingLine.Count));
+
+            // on the bare outer face of the door's wall (seen from outside): skirting twice, then wallpaper, make the
+            // face's skirting line and wallpaper, each once in the document and once in the scene
+            cam.transform.position = new Vector3(2.5f, 1.2f, -3f);
+            cam.transform.rotation = Quaternion.Euler(15, 0, 0);
+            SingleWall doorWall = doc.listSingleWall[0];
+            Drag(s.Tiles[0], PointOn(e => e == doorWall, Vector3.back));
+            Drag(s.Tiles[0], PointOn(e => e == doorWall, Vector3.back));
+            SkirtingLine outer = LinesOf(doc, doorWall).Single(k => k.Material.DiffuseMap.UrlString == wood);
+            Assert.Equal(lines + 1, doc.listSkirtingLine.Count);
+            List("墙纸", "米色无纺布墙纸");
+            Drag(s.Tiles[0], PointOn(e => e == doorWall, Vector3.back));
+            Assert.Equal(papers + 1, doc.listWallpaper.Count);
+            Assert.Equal(BaseUrl + "placeholder/texture_505.png", doc.listWallpaper.Last().Material.DiffuseMap.UrlString);
             Frames(2);
             Assert.Equal(doc.listSkirtingLine.Count, UnityEngine.Object.FindObjectsOfType<ElementBehaviour>().Count(b => b.Element is SkirtingLine));
+            Assert.Equal(doc.listWallpaper.Count, UnityEngine.Object.FindObjectsOfType<ElementBehaviour>().Count(b => b.Element is Wallpaper));
         }
     }
 }

@@ -1,6 +1,6 @@
 // Test helpers for the design screen's sidebar, mall, show-flats, messages, favourites and the model loader: a fresh
 // backend stand-in (stubs/Server) for each test, on the shipped data plus the mall's material products (wallpaper,
-// floor boards, skirting) and a product without a model; the session signed in through the program's own calls
+// floor boards, skirting), a wall picture, a curtain and a product without a model; the session signed in through the program's own calls
 // (AutoInterface.Login for the v1705 client, APIConnection's login for LoginUI); and frames run until a condition
 // holds, as the worker threads of the screens' calls take their time.
 using System;
@@ -90,21 +90,22 @@ namespace Tests.Mall
         }
 
         /// <summary>The data file of the stand-in: data.json and the mall's material products.</summary>
+        static string s_dataFile;
         static string DataFile
         {
             get
             {
-                string file = Path.Combine(AppContext.BaseDirectory, "mall-data.json");
-                if (File.Exists(file)) return file;
+                if (s_dataFile != null) return s_dataFile;
+                string file = s_dataFile = Path.Combine(Path.GetTempPath(), "mall-data-" + Guid.NewGuid().ToString("N") + ".json");
                 JObject db = JObject.Parse(File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "data.json")));
                 var products = (JArray)db["commodities"];
                 products.Add(Product("505", "米色无纺布墙纸", "墙纸-墙纸-无纺布", ""));
                 products.Add(Product("506", "橡木复合地板", "地面-地面-地板", ""));
                 products.Add(Product("507", "实木踢脚线", "踢脚线-踢脚线-实木", ""));
                 products.Add(Product("508", "圆形茶几", "家具城-客厅-茶几", ""));
-                string tmp = file + "." + Guid.NewGuid().ToString("N");
-                File.WriteAllText(tmp, db.ToString());
-                try { File.Move(tmp, file); } catch (IOException) { File.Delete(tmp); }
+                products.Add(Product("509", "抽象装饰画", "装饰类-挂件-挂画", "picture_509"));
+                products.Add(Product("510", "棉麻窗帘", "窗帘-窗帘-布艺", "curtain_510"));
+                File.WriteAllText(file, db.ToString());
                 return file;
             }
         }

@@ -59,7 +59,7 @@ namespace Tests.Mall
 
             // the catalogue tree from the server, its top level with the category icons
             var tree = s.Mall.galbevelUITreeView_catalog;
-            Assert.Equal(new[] { "家具城", "灯具", "墙纸", "地面", "踢脚线" }, tree.RootNode.children.Select(n => n.text));
+            Assert.Equal(new[] { "家具城", "灯具", "墙纸", "地面", "踢脚线", "装饰类", "窗帘" }, tree.RootNode.children.Select(n => n.text));
             Assert.Same(MallUi.IconFurniture, s.TreeRow("家具城").icon_close);
             Assert.Same(MallUi.IconLamp, s.TreeRow("灯具").icon_open);
             Assert.Same(MallUi.IconAdd, s.TreeRow("家具城-客厅").icon_close);
