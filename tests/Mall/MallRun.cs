@@ -1,8 +1,9 @@
 // Test helpers for the design screen's sidebar, mall, show-flats, messages, favourites and the model loader: a fresh
 // backend stand-in (stubs/Server) for each test, on the shipped data plus the mall's material products (wallpaper,
-// floor boards, skirting), a wall picture, a curtain and a product without a model; the session signed in through the program's own calls
-// (AutoInterface.Login for the v1705 client, APIConnection's login for LoginUI); and frames run until a condition
-// holds, as the worker threads of the screens' calls take their time.
+// floor boards, skirting), a wall picture, a curtain, a product without a model and three more messages; the
+// session signed in through the program's own calls (AutoInterface.Login for the v1705 client, APIConnection's
+// login for LoginUI); and frames run until a condition holds, as the worker threads of the screens' calls take
+// their time.
 using System;
 using System.IO;
 using System.Linq;
@@ -105,6 +106,13 @@ namespace Tests.Mall
                 products.Add(Product("508", "圆形茶几", "家具城-客厅-茶几", ""));
                 products.Add(Product("509", "抽象装饰画", "装饰类-挂件-挂画", "picture_509"));
                 products.Add(Product("510", "棉麻窗帘", "窗帘-窗帘-布艺", "curtain_510"));
+                var messages = (JArray)db["messages"];
+                for (int i = 3; i <= 5; i++)
+                    messages.Add(new JObject
+                    {
+                        ["message_id"] = "90" + i, ["user_id"] = "1", ["message_type"] = "user", ["msgTitle"] = "订单" + i,
+                        ["content"] = "第" + i + "条消息", ["is_read"] = "0", ["add_time"] = "2026-12-0" + i + " 10:00:00"
+                    });
                 File.WriteAllText(file, db.ToString());
                 return file;
             }

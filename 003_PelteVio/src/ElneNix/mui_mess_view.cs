@@ -129,8 +129,8 @@ namespace ElneNix
         /// </summary>
         public void SetUIData(string title,string message,bool isreaded= false,bool isopened= false)
         {
-            title_open.text = message;
-            title_close.text = message;
+            title_open.text = title;
+            title_close.text = title;
             content.text = null;
 
 

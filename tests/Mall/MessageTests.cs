@@ -1,0 +1,103 @@
+// Job 33: the message centre (mctrl_message over ElneNix's mui_message_rootview): a page of the signed-in user's
+// messages in the list's slots (title, read or unread), the page bar over all of them; a click opens a message and
+// loads its text (the server then counts it read); a slot's delete button asks first, then deletes; "mark all
+// read" and "delete all read". The user has five messages; the list has two slots, so three pages.
+using System.Linq;
+using ElneNix;
+using GalbeZo.UIView;
+using DraveVex;
+using MaterialUI;
+using Tests.UI;
+using TorlaDex.Components;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+namespace Tests.Mall
+{
+    public class MessageTests : MallRun
+    {
+        readonly mui_message_rootview root;
+
+        public MessageTests()
+        {
+            SignInApp1();
+            Events();
+            GameObject go = Ui.Root("mui_message_rootview");
+            go.transform.SetParent(Canvas().transform, false);
+            root = go.AddComponent<mui_message_rootview>();
+            root.btn_mark_all_as_readed = Ui.Node("mark_all_read", go.transform, typeof(Image)).AddComponent<Button>();
+            root.btn_delete_all_readed = Ui.Node("delete_all_read", go.transform, typeof(Image)).AddComponent<Button>();
+            root.mui_listview = Ui.Add<mui_message_listview>("listview", go.transform);
+            for (int i = 0; i < 2; i++) Slot(root.mui_listview.transform, i);
+            root.mui_paginationview = MallUi.Pager(go.transform);
+            go.AddComponent<mctrl_message>().rootview = root;
+            go.SetActive(true);
+        }
+
+        /// <summary>A message slot: its title in the open and closed layouts, its text, delete button, read icons.</summary>
+        static void Slot(Transform list, int i)
+        {
+            var v = Ui.Add<mui_message_view>("message" + i, list);
+            v.obj_open = Ui.Node("open", v.transform);
+            v.obj_close = Ui.Node("close", v.transform);
+            v.title_open = Ui.Add<Text>("title", v.obj_open.transform);
+            v.content = Ui.Add<Text>("content", v.obj_open.transform);
+            v.title_close = Ui.Add<Text>("title", v.obj_close.transform);
+            v.btn_delete = Ui.Node("delete", v.transform, typeof(Image)).AddComponent<Button>();
+            v.icon_readed = Ui.Add<VectorImage>("readed", v.transform).gameObject;
+            v.icon_noreaded = Ui.Add<VectorImage>("noreaded", v.transform).gameObject;
+            v.color_selected = Color.green;
+            v.color_noselected = Color.black;
+        }
+
+        mui_message_view[] Slots { get { return root.mui_listview.FindAllDisplayedItemView(); } }
+        string[] Titles() { return Slots.Where(v => v.DisplayStatus == TorlaDex.DisplayStatus.Show).Select(v => v.title_close.text).ToArray(); }
+
+        [Fact]
+        public void APageOfMessagesIsListedAndAClickOpensOneWithItsText()
+        {
+            Until(() => Titles().SequenceEqual(new[] { "欢迎", "设计已保存" }), "the first page");
+            Assert.Equal((0, 2), (root.mui_paginationview.MinPageNumber, root.mui_paginationview.MaxPageNumber));
+            Assert.True(Slots[0].icon_noreaded.activeSelf);
+            Assert.True(Slots[1].icon_readed.activeSelf);
+
+            Ui.Click(Slots[0]);
+            Until(() => Slots[0].content.text == "欢迎使用", "the message's text");
+            Assert.True(Slots[0].IsOpened && Slots[0].IsSelected && !Slots[1].IsSelected);
+            Assert.True(Slots[0].obj_open.activeSelf);
+
+            // the page bar's next page: the third and fourth messages; the next: the fifth alone
+            Ui.Click(root.mui_paginationview.button_r1);
+            Until(() => Titles().SequenceEqual(new[] { "订单3", "订单4" }), "the second page");
+            Ui.Click(root.mui_paginationview.button_r1);
+            Until(() => Titles().SequenceEqual(new[] { "订单5" }), "the last page");
+            // two pages back: the first message is read now that it was opened
+            Ui.Click(root.mui_paginationview.button_l2);
+            Until(() => Titles().Length == 2 && Slots[0].icon_readed.activeSelf, "the first page, read");
+        }
+
+        [Fact]
+        public void DeleteAsksFirstAndTheAllReadButtonsMarkAndClear()
+        {
+            Until(() => Titles().SequenceEqual(new[] { "欢迎", "设计已保存" }), "the first page");
+            Ui.Click(Slots[1].btn_delete);
+            MessageBoxView ask = Object.FindObjectsOfType<MessageBoxView>().Single();
+            Assert.Equal(("提示", "确定要删除这条信息吗？"), (ask.txtTitle.text, ask.txtMessage.text));
+            Ui.Click(ask.btnCancel);
+            Seconds(0.3f);
+            Assert.Equal(new[] { "欢迎", "设计已保存" }, Titles());
+
+            Ui.Click(Slots[1].btn_delete);
+            Ui.Click(Object.FindObjectsOfType<MessageBoxView>().Single().btnOK);
+            Until(() => Titles().SequenceEqual(new[] { "欢迎", "订单3" }), "the second message deleted");
+            Assert.Equal(1, root.mui_paginationview.MaxPageNumber);
+
+            Ui.Click(root.btn_mark_all_as_readed);
+            Until(() => Slots.All(v => v.icon_readed.activeSelf), "all read");
+            Ui.Click(root.btn_delete_all_readed);
+            Until(() => root.mui_paginationview.MaxPageNumber == -1, "all read messages deleted: no pages");
+            Assert.Empty(Titles());
+        }
+    }
+}
