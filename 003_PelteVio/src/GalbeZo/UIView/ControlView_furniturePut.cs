@@ -274,7 +274,7 @@ namespace GalbeZo.UIView
                     if (t.y % 5f <= 0.01)
                     {
                         Debug.Log("222223333: ");
-                        t.y = 5* Mathf.CeilToInt(t.y / 5) + 5;
+                        t.y = 5* Mathf.FloorToInt(t.y / 5) + 5;
                     }
                     else if (5f - t.y % 5f < 0.01)
                     {
