@@ -63,7 +63,7 @@ public class mctrl_myfavorites_furniture : MonoBehaviour {
                 Debug.Log("GlobalPosition=" + view.btn_info.rectTransform().GetGlobalPosition());
                 if (furinfoview_last != null)
                 {
-                    Destroy(furinfoview_last);
+                    Destroy(furinfoview_last.gameObject);
                     furinfoview_last = null;
                 }
                 Vector2 desphere = view.btn_info.rectTransform().GetGlobalPosition();
@@ -190,7 +190,7 @@ public class mctrl_myfavorites_furniture : MonoBehaviour {
     {
         if (furinfoview_last != null)
         {
-            Destroy(furinfoview_last);
+            Destroy(furinfoview_last.gameObject);
             furinfoview_last = null;
         }
     }

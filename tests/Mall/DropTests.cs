@@ -46,24 +46,14 @@ namespace Tests.Mall
             s = MallUi.Build(Canvas().transform);
             Frames(2);
             Ui.Click(s.View.galbevel_mallButton);
-            Until(() => Holds(s.Tiles[0], "实木双人床") && s.Mall.galbevelUITreeView_catalog.content.transform.childCount > 0, "mall opened");
+            Until(() => MallUi.Holds(s.Tiles[0], "实木双人床") && s.Mall.galbevelUITreeView_catalog.content.transform.childCount > 0, "mall opened");
         }
 
         /// <summary>Lists a catalogue of the tree (a top-level row) and waits until the first tile holds its product.</summary>
         void List(string catalogue, string product)
         {
             Ui.Click(s.TreeRow(catalogue));
-            Until(() => Holds(s.Tiles[0], product), catalogue + " listed");
-        }
-
-        static bool Holds(mui_itemview_commodity tile, string product)
-        {
-            Ui.Click(tile.infoButton);
-            var pop = UnityEngine.Object.FindObjectsOfType<GalbeZo.UIView.mui_furniture_infoview>().LastOrDefault();
-            bool holds = pop != null && pop.content.GoodsTitle.text == product;
-            if (pop != null) Ui.Click(pop.content.backMaskButton);
-            Frames(1);
-            return holds;
+            Until(() => MallUi.Holds(s.Tiles[0], product), catalogue + " listed");
         }
 
         /// <summary>A screen point (not over the sidebar) whose ray first meets the given kind of element.</summary>
@@ -186,7 +176,7 @@ namespace Tests.Mall
         public void AProductWithoutAModelShowsRedAndPlacesNothing()
         {
             Ui.Click(((TorlaDex.Views.GalbevelUIPaginationView_t3_f14)s.Mall.galbevelUIPaginationView).page_next.GetComponent<Button>());
-            Until(() => Holds(s.Tiles[1], "圆形茶几"), "the second page");
+            Until(() => MallUi.Holds(s.Tiles[1], "圆形茶几"), "the second page");
             Color over = Color.clear;
             Drag(s.Tiles[1], PointOn<Floor>(), icon => over = Outline(icon));
             Assert.Equal(Color.red, over);

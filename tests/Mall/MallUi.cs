@@ -45,6 +45,17 @@ namespace Tests.Mall
     {
         public static readonly Sprite IconAdd = Icon("add"), IconSub = Icon("sub"), IconFurniture = Icon("jiajv"), IconLamp = Icon("dengjv");
 
+        /// <summary>Whether a mall tile holds the product: read from its info pop-up, which is closed again.</summary>
+        public static bool Holds(mui_itemview_commodity tile, string product)
+        {
+            Ui.Click(tile.infoButton);
+            var pop = Object.FindObjectsOfType<GalbeZo.UIView.mui_furniture_infoview>().LastOrDefault();
+            bool holds = pop != null && pop.content.GoodsTitle.text == product;
+            if (pop != null) Ui.Click(pop.content.backMaskButton);
+            Engine.Frame(1f / 60);
+            return holds;
+        }
+
         /// <summary>The whole sidebar (mui_leftsidebar with mctrl_leftsidebar), its mall and show-flat panels, under the
         /// canvas; left inactive when wake is false.</summary>
         public static Sidebar Build(Transform canvas, int tiles = 2, bool wake = true)

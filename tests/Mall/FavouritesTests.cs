@@ -1,0 +1,167 @@
+// The favourites screen (mctrl_myfavorites with mctrl_myfavorites_samplehouse and _furniture over
+// mui_myfavorites_view): it opens on the favourite sample houses, a page at a time with the previous and next
+// buttons enabled where there is a page, each tile offering its floor plan's scene bundle; the furniture tab lists
+// the favourite products, each with its info pop-up and a delete button; the mall's favourite buttons refresh it
+// (Api.Refresh_UI_myfavorites). The user marks two sample houses and three products first, through the client.
+using System.Collections.Generic;
+using System.Linq;
+using ElraNix;
+using GalbeZo.UIView;
+using MelviVex;
+using Tests.UI;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+namespace Tests.Mall
+{
+    public class FavouritesTests : MallRun
+    {
+        readonly GameObject screen;
+        readonly mui_myfavorites_view view;
+
+        public FavouritesTests()
+        {
+            var managers = new GameObject("ModelManager");
+            managers.AddComponent<ModelManager>();
+            managers.AddComponent<AssetBundleDownloader>();
+            new GameObject("HouseDesignManager").AddComponent<HouseDesignManager>();
+            foreach (string id in new[] { "101", "102" }) AutoInterface.SetSampleHouseFavoriteState(id, true);
+            foreach (string product in new[] { "501", "502", "503" }) AutoInterface.SetCommodityFavoriteState(product, true);
+            Events();
+
+            screen = Ui.Root("mui_myfavorites");
+            screen.transform.SetParent(Canvas().transform, false);
+            view = screen.AddComponent<mui_myfavorites_view>();
+            view.btn_mysamplehouse = Labelled("btn_mysamplehouse");
+            view.btn_myfurniture = Labelled("btn_myfurniture");
+            view.line_mysamplehouse = Ui.Add<Image>("line_mysamplehouse", screen.transform);
+            view.line_myfurniture = Ui.Add<Image>("line_myfurniture", screen.transform);
+            view.btn_previous = Labelled("btn_previous");
+            view.btn_next = Labelled("btn_next");
+            view.mui_samplehouse_gridview = Ui.Add<mui_myfavorites_samplehouse_gridview>("samplehouse_grid", screen.transform);
+            var house = Ui.Add<mui_myfavorites_samplehouse_itemview>("house", view.mui_samplehouse_gridview.transform);
+            house.img_display = Ui.Add<Image>("img", house.transform);
+            house.btn_del = Ui.Node("del", house.transform, typeof(Image)).AddComponent<Button>();
+            house.btn_download_now = Ui.Node("download_now", house.transform, typeof(Image)).AddComponent<Button>();
+            house.btn_download_old = Ui.Node("download_old", house.transform).transform;
+            var state = house.btn_download_old.gameObject.AddComponent<HouseDesignDownloadState>();
+            state.m_DownloadButton = Ui.Node("download", house.btn_download_old, typeof(Image), typeof(Button));
+            state.mDownloadContainter = Ui.Node("loaded", house.btn_download_old, typeof(Image), typeof(Button));
+            state.m_DownloadProgressObj = Ui.Node("progress", house.btn_download_old);
+            state.mDownloadProgressImage = state.m_DownloadProgressObj.AddComponent<Image>();
+            state.m_DesignButton = Ui.Node("design", house.btn_download_old);
+            view.mui_furniture_gridview = Ui.Add<mui_myfavorites_furniture_gridview>("furniture_grid", screen.transform);
+            for (int i = 0; i < 2; i++)
+            {
+                var item = Ui.Add<mui_myfavorites_furniture_itemview>("furniture" + i, view.mui_furniture_gridview.transform);
+                item.img_display = Ui.Add<Image>("img", item.transform);
+                item.btn_delete = Ui.Node("delete", item.transform, typeof(Image)).AddComponent<Button>();
+                item.btn_info = Ui.Node("info", item.transform, typeof(Image)).AddComponent<Button>();
+            }
+            var samplehouses = screen.AddComponent<mctrl_myfavorites_samplehouse>();
+            samplehouses.mui_myfavorites = view;
+            var furniture = screen.AddComponent<mctrl_myfavorites_furniture>();
+            furniture.mui_myfavorites = view;
+            var control = screen.AddComponent<mctrl_myfavorites>();
+            control.mui_myfavorites = view;
+            control.mctrl_samplehouse = samplehouses;
+            control.mctr_myfurniture = furniture;
+            screen.SetActive(true);
+            Frames(1);
+        }
+
+        Button Labelled(string name)
+        {
+            var b = Ui.Node(name, screen.transform, typeof(Image)).AddComponent<Button>();
+            Ui.Add<Text>("Text", b.transform);
+            return b;
+        }
+
+        HouseDesignDownloadState HouseTile { get { return view.mui_samplehouse_gridview.FindItemView(0).btn_download_old.GetComponent<HouseDesignDownloadState>(); } }
+
+        /// <summary>The floor plan whose scene bundle the shown house tile's download button fetches.</summary>
+        string PlanOfTheHouseShown()
+        {
+            Ui.Click(HouseTile.m_DownloadButton.GetComponent<Button>());
+            string plan = ModelManager.instance.modelManagerDict.Keys.SingleOrDefault();
+            ModelManager.instance.modelManagerDict.Clear();
+            return plan;
+        }
+
+        /// <summary>The products the shown furniture tiles hold, read from their info pop-ups.</summary>
+        string[] Products()
+        {
+            var names = new List<string>();
+            foreach (var item in view.mui_furniture_gridview.FindAllDisplayedItemView())
+            {
+                Ui.Click(item.btn_info);
+                mui_furniture_infoview pop = Object.FindObjectsOfType<mui_furniture_infoview>().LastOrDefault();
+                names.Add(pop == null ? null : pop.content.GoodsTitle.text);
+                if (pop != null) Ui.Click(pop.content.backMaskButton);
+                Frames(1);
+            }
+            return names.ToArray();
+        }
+
+        [Fact]
+        public void ItOpensOnTheSampleHousesAPageAtATimeAndTheFurnitureTabListsTheProducts()
+        {
+            Until(() => !view.btn_previous.interactable && view.btn_next.interactable && HouseTile.gameObject.activeSelf, "the first sample house");
+            Assert.True(view.line_mysamplehouse.gameObject.activeSelf);
+            Assert.False(view.line_myfurniture.gameObject.activeSelf);
+            Assert.False(view.btn_previous.interactable);
+            Until(() => PlanOfTheHouseShown() == "placeholder/plan_11.assetBundle", "its floor plan offered");
+
+            Ui.Click(view.btn_next);
+            Until(() => view.btn_previous.interactable && !view.btn_next.interactable, "the second page");
+            Until(() => PlanOfTheHouseShown() == "placeholder/plan_12.assetBundle", "the second house's floor plan offered");
+
+            Ui.Click(view.btn_myfurniture);
+            Assert.True(view.line_myfurniture.gameObject.activeSelf);
+            Assert.False(view.mui_samplehouse_gridview.gameObject.activeSelf);
+            Until(() => Products().SequenceEqual(new[] { "实木双人床", "布艺三人沙发" }), "the favourite products");
+            Ui.Click(view.btn_next);
+            Until(() => Products().SequenceEqual(new[] { "皮质单人沙发" }), "the last product");
+            Assert.False(view.btn_next.interactable);
+        }
+
+        [Fact]
+        public void DeletingAProductTakesItOffAndTheMallsFavouriteButtonRefreshesTheList()
+        {
+            Ui.Click(view.btn_myfurniture);
+            Until(() => Products().SequenceEqual(new[] { "实木双人床", "布艺三人沙发" }), "the favourite products");
+            Ui.Click(view.mui_furniture_gridview.FindItemView(0).btn_delete);
+            Until(() => Products().SequenceEqual(new[] { "布艺三人沙发", "皮质单人沙发" }), "the bed taken off");
+            Assert.False(AutoInterface.GetCommodityFavoriteState("501"));
+
+            // the bed marked again in the mall: the favourites list follows
+            Sidebar s = MallUi.Build(Canvas().transform);
+            Frames(2);
+            Ui.Click(s.View.galbevel_mallButton);
+            Until(() => MallUi.Holds(s.Tiles[0], "实木双人床"), "the mall listed");
+            Ui.Click(s.Tiles[0].favoriteButton);
+            Until(() => s.Tiles[0].icon_isfaved.gameObject.activeSelf, "marked in the mall");
+            Until(() => view.btn_next.interactable, "the favourites refreshed: a second page");
+            Ui.Click(view.btn_next);
+            Until(() => Products().SequenceEqual(new[] { "实木双人床" }), "the bed back in the favourites, the latest last");
+        }
+
+        [Fact]
+        public void TheInfoButtonShowsOnePopUpThatGoesWithTheScreen()
+        {
+            Ui.Click(view.btn_myfurniture);
+            Until(() => Products().SequenceEqual(new[] { "实木双人床", "布艺三人沙发" }), "the favourite products");
+            Input.mousePosition = new Vector3(Screen.width - 100, 500, 0);
+            Ui.Click(view.mui_furniture_gridview.FindItemView(1).btn_info);
+            Ui.Click(view.mui_furniture_gridview.FindItemView(1).btn_info);
+            Frames(1);
+            Assert.Equal("furniture_info_view_left_down(Clone)", Object.FindObjectsOfType<mui_furniture_infoview>().Single().name);
+            Assert.Single(Object.FindObjectsOfType<mui_myfavorites_furniture_infoview>());
+
+            Object.Destroy(screen); // the screen closed with its pop-up open
+            Frames(2);
+            Assert.Empty(Object.FindObjectsOfType<mui_myfavorites_furniture_infoview>());
+        }
+    }
+}
