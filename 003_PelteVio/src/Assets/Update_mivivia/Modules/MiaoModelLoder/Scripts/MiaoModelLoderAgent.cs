@@ -187,10 +187,10 @@ namespace Assets.Update_mivivia.Modules.MiaoModelLoder.Scripts
                         targetHit = hit;
                     }
                 }
-                // Leaving here skips the flag, so the model never detaches from the placeholder.
+                // Nothing under the pointer: the box stays where it is until the pointer is over something again.
                 if (targetHit == null)
                 {
-                    yield break;
+                    continue;
                 }
                 // Nudged along the surface normal so the box sits just off the surface it hit.
                 this.transform.position = targetHit.Value.point + targetHit.Value.normal * .0001f;

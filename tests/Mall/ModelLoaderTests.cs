@@ -1,0 +1,123 @@
+// The model loader (Assets/Update_mivivia/Modules/MiaoModelLoder, started by its [RuntimeInitializeOnLoadMethod]
+// hook): a product card (BriefProductInfoView2) pressed in the main screen's left panel and dragged out of it over
+// the room becomes a placeholder box of the product's size (parsed from its specifications, centimetres) that
+// follows the pointer over the surfaces under it while the button is held; its model downloads meanwhile
+// (ModelManager, from Unity's cache, where an earlier session left the bundle: the bundles' host is not served
+// here), and once the button is released the model stands where the box was and joins the design
+// (HouseDesignManager). The room: a camera over a 6 x 6 floor. The mouse is moved through Input.
+using System.Reflection;
+using Assets.Plugins.GalbevelObjectPlacement.Scripts.Targets;
+using Assets.Update_mivivia.Modules.MiaoModelLoder.Scripts;
+using ElraNix;
+using ElraNix.DataNotConfuser;
+using Tests.UI;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+namespace Tests.Mall
+{
+    public class ModelLoaderTests : EngineRun
+    {
+        readonly Camera cam;
+        readonly BriefProductInfoView2 card;
+
+        public ModelLoaderTests()
+        {
+            MallPrefabs.Register();
+            var managers = new GameObject("ModelManager");
+            managers.AddComponent<ModelManager>();
+            managers.AddComponent<AssetBundleDownloader>();
+            new GameObject("HouseDesignManager").AddComponent<HouseDesignManager>();
+            LoaderRunning();
+            var camera = new GameObject("Main Camera") { tag = "MainCamera" };
+            cam = camera.AddComponent<Camera>();
+            camera.transform.position = new Vector3(0, 6, -6);
+            camera.transform.rotation = Quaternion.Euler(45, 0, 0);
+            var floor = new GameObject("floor");
+            floor.transform.position = new Vector3(0, -0.05f, 0);
+            floor.AddComponent<BoxCollider>().size = new Vector3(6, 0.1f, 6);
+
+            var es = new GameObject("EventSystem");
+            es.AddComponent<UnityEngine.EventSystems.StandaloneInputModule>();
+            es.AddComponent<UnityEngine.EventSystems.EventSystem>();
+            var canvas = new GameObject("UICanvas", typeof(RectTransform), typeof(Canvas));
+            GameObject panel = Ui.Node("MainPart_LeftPanel", canvas.transform, typeof(Image), typeof(MiaoUI2_MainPart_LeftPanel));
+            panel.GetComponent<RectTransform>().anchoredPosition = new Vector2(-760, 0); // the screen's left 400 px
+            panel.GetComponent<RectTransform>().sizeDelta = new Vector2(400, 1080);
+            card = Ui.Node("product", panel.transform, typeof(Image)).AddComponent<BriefProductInfoView2>();
+            card.m_ProductBaseData = new ProductBaseData { goods_id = "502", goods_name = "布艺三人沙发", model_name = "sofa_502", specifications = "尺寸：230*95*85" };
+            Caching.Put(UrlManager.getAbURLForAssetBundle("sofa_502"), 0, new byte[] { 1 });
+            Frames(1);
+        }
+
+        public override void Dispose()
+        {
+            Input.SetKey(KeyCode.Mouse0, false);
+            Input.mousePosition = Vector3.zero;
+            base.Dispose();
+        }
+
+        /// <summary>The loader's hidden object lives for the whole run in the program; the tests unload every object
+        /// between tests, so when its start hook ran in an earlier test, its object is put back as the hook makes it
+        /// (the hook's event handlers are static and stay).</summary>
+        static void LoaderRunning()
+        {
+            if (RunStartHooks()) return;
+            FieldInfo f = typeof(MiaoModelLoderSystem).GetField("instence", BindingFlags.NonPublic | BindingFlags.Static);
+            if ((MiaoModelLoderSystem)f.GetValue(null) == null)
+                f.SetValue(null, new GameObject("MiaoModelLoderSystem").AddComponent<MiaoModelLoderSystem>());
+        }
+
+        Vector3 Screen(Vector3 world) { Vector3 s = cam.WorldToScreenPoint(world); return new Vector3(s.x, s.y, 0); }
+        static void MoveTo(Vector3 to) { Vector3 from = Input.mousePosition; for (int i = 1; i <= 4; i++) { Input.mousePosition = from + (to - from) * (i / 4f); Frames(3); } }
+
+        [Fact]
+        public void ACardDraggedIntoTheRoomBecomesABoxOfItsSizeThenItsModelWhereItWasLeft()
+        {
+            Input.mousePosition = card.GetComponent<RectTransform>().position;
+            Input.SetKey(KeyCode.Mouse0, true);
+            Frames(2);
+            MoveTo(Screen(new Vector3(1, 0, 1)));
+            Frames(5);
+            MiaoModelLoderAgent box = Object.FindObjectOfType<MiaoModelLoderAgent>();
+            Assert.NotNull(box);
+            Assert.Equal(new Vector3(0.23f, 0.085f, 0.095f), box.GetComponent<BoxCollider>().size);
+            Assert.True(Vector3.Distance(new Vector3(1, 0, 1), box.transform.position) < 0.01f, box.transform.position.ToString());
+
+            // on over the room, across a gap the pointer sees nothing through, and on to where it is left
+            MoveTo(Screen(new Vector3(-1, 0, 0)));
+            MoveTo(new Vector3(1900, 1060, 0));
+            MoveTo(Screen(new Vector3(2, 0, -1)));
+            Frames(5);
+            Input.SetKey(KeyCode.Mouse0, false);
+            Frames(30);
+
+            Assert.True(box == null);
+            Assert.Single(HouseDesignManager.instance.data_obj_list_dict);
+            foreach (var placed in HouseDesignManager.instance.data_obj_list_dict)
+            {
+                GameObject sofa = placed.Value[0];
+                Assert.Equal("502", ((ProductBaseData)placed.Key).goods_id);
+                Assert.Null(sofa.transform.parent);
+                Assert.True(Vector3.Distance(new Vector3(2, 0.001f, -1), sofa.transform.position) < 0.01f, sofa.transform.position.ToString());
+                Assert.Same(placed.Key, sofa.GetComponent<ProductBaseDataBehaviour>().productBaseData);
+                Assert.NotNull(sofa.GetComponent<Target_UnityBoxCollider>());
+            }
+        }
+
+        [Fact]
+        public void AReleaseStillOverThePanelMakesNothing()
+        {
+            Input.mousePosition = card.GetComponent<RectTransform>().position;
+            Input.SetKey(KeyCode.Mouse0, true);
+            Frames(2);
+            Input.mousePosition += new Vector3(50, 0, 0);
+            Frames(5);
+            Input.SetKey(KeyCode.Mouse0, false);
+            Frames(30);
+            Assert.Null(Object.FindObjectOfType<MiaoModelLoderAgent>());
+            Assert.Empty(HouseDesignManager.instance.data_obj_list_dict);
+        }
+    }
+}
