@@ -1,8 +1,9 @@
 // The favourites screen (mctrl_myfavorites with mctrl_myfavorites_samplehouse and _furniture over
 // mui_myfavorites_view): it opens on the favourite sample houses, a page at a time with the previous and next
 // buttons enabled where there is a page, each tile offering its floor plan's scene bundle; the furniture tab lists
-// the favourite products, each with its info pop-up and a delete button; the mall's favourite buttons refresh it
-// (Api.Refresh_UI_myfavorites). The user marks two sample houses and three products first, through the client.
+// the favourite products, each with its info pop-up and a delete button; a delete refreshes the sidebar's mall
+// (Api.Refresh_UI_leftsidebar) and the mall's favourite buttons refresh the list (Api.Refresh_UI_myfavorites). The
+// user marks two sample houses and three products first, through the client.
 using System.Collections.Generic;
 using System.Linq;
 using ElraNix;
@@ -127,24 +128,27 @@ namespace Tests.Mall
         }
 
         [Fact]
-        public void DeletingAProductTakesItOffAndTheMallsFavouriteButtonRefreshesTheList()
+        public void DeletingAProductTakesItOffAndTheMallBesideItAndTheMallsMarksComeBack()
         {
+            // the sidebar's mall open beside the favourites, its first tile the bed, marked
+            Sidebar s = MallUi.Build(Canvas().transform);
+            Frames(2);
+            Ui.Click(s.View.galbevel_mallButton);
+            Until(() => MallUi.Holds(s.Tiles[0], "实木双人床") && s.Tiles[0].icon_isfaved.gameObject.activeSelf, "the mall listed");
+
             Ui.Click(view.btn_myfurniture);
             Until(() => Products().SequenceEqual(new[] { "实木双人床", "布艺三人沙发" }), "the favourite products");
             Ui.Click(view.mui_furniture_gridview.FindItemView(0).btn_delete);
             Until(() => Products().SequenceEqual(new[] { "布艺三人沙发", "皮质单人沙发" }), "the bed taken off");
             Assert.False(AutoInterface.GetCommodityFavoriteState("501"));
+            Until(() => s.Tiles[0].icon_nofaved.gameObject.activeSelf, "the mall's tile unmarked too");
 
-            // the bed marked again in the mall: the favourites list follows
-            Sidebar s = MallUi.Build(Canvas().transform);
-            Frames(2);
-            Ui.Click(s.View.galbevel_mallButton);
-            Until(() => MallUi.Holds(s.Tiles[0], "实木双人床"), "the mall listed");
+            // the bed marked again in the mall: the favourites list follows, the latest last
             Ui.Click(s.Tiles[0].favoriteButton);
             Until(() => s.Tiles[0].icon_isfaved.gameObject.activeSelf, "marked in the mall");
             Until(() => view.btn_next.interactable, "the favourites refreshed: a second page");
             Ui.Click(view.btn_next);
-            Until(() => Products().SequenceEqual(new[] { "实木双人床" }), "the bed back in the favourites, the latest last");
+            Until(() => Products().SequenceEqual(new[] { "实木双人床" }), "the bed back in the favourites");
         }
 
         [Fact]

@@ -42,6 +42,8 @@ namespace Tests.Mall
             AutoInterface.Logout();
             AutoInterface.token = null;
             LoginUI.userData = null;
+            Debug.logger.logEnabled = true; // the design scene's HouseDesignManager turns the log off
+            Caching.CleanCache();
             Input.mousePosition = Vector3.zero;
             foreach (KeyCode k in new[] { KeyCode.Mouse0, KeyCode.Mouse1 }) Input.SetKey(k, false);
             base.Dispose();

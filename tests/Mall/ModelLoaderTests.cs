@@ -55,6 +55,8 @@ namespace Tests.Mall
         {
             Input.SetKey(KeyCode.Mouse0, false);
             Input.mousePosition = Vector3.zero;
+            Debug.logger.logEnabled = true; // HouseDesignManager turns the log off
+            Caching.CleanCache();
             base.Dispose();
         }
 
