@@ -99,7 +99,7 @@ namespace Tests.Mall
             get
             {
                 if (s_dataFile != null) return s_dataFile;
-                string file = s_dataFile = Path.Combine(Path.GetTempPath(), "mall-data-" + Guid.NewGuid().ToString("N") + ".json");
+                string file = s_dataFile = Path.Combine(AppContext.BaseDirectory, "mall-data.json"); // written anew once a run
                 JObject db = JObject.Parse(File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "data.json")));
                 var products = (JArray)db["commodities"];
                 products.Add(Product("505", "米色无纺布墙纸", "墙纸-墙纸-无纺布", ""));
