@@ -69,13 +69,37 @@ namespace Player
             view.contentPanel.AddComponent<RectTransform>();
             Resources.Register("UIView/ControlView_furniturePut", control);
 
+            // the facade's message box, modal or not (title, message, OK / cancel / close, back and content panels) and its
+            // timed prompt (GalbeZo.Api.MessageBox_Show*, PromptBoxView_Show)
+            foreach (string name in new[] { "MessageBoxView", "MessageBoxViewModal" })
+            {
+                GameObject box = Asset(name);
+                box.AddComponent<RectTransform>();
+                var boxView = box.AddComponent<GalbeZo.UIView.MessageBoxView>();
+                boxView.txtTitle = Part(box, "title").AddComponent<Text>();
+                boxView.txtMessage = Part(box, "message").AddComponent<Text>();
+                boxView.btnOK = Part(box, "ok").AddComponent<Button>();
+                boxView.btnCancel = Part(box, "cancel").AddComponent<Button>();
+                boxView.btnClose = Part(box, "close").AddComponent<Button>();
+                boxView.backPanel = Part(box, "backPanel").AddComponent<Image>();
+                boxView.contentPanel = Part(box, "contentPanel");
+                Resources.Register("UIView/" + name, box);
+            }
+            GameObject prompt = Asset("PromptBoxView");
+            prompt.AddComponent<RectTransform>();
+            var promptView = prompt.AddComponent<GalbeZo.UIView.PromptBoxView>();
+            promptView.txtMessage = Part(prompt, "message").AddComponent<Text>();
+            promptView.backPanel = Part(prompt, "backPanel").AddComponent<Image>();
+            promptView.contentPanel = Part(prompt, "contentPanel");
+            Resources.Register("UIView/PromptBoxView", prompt);
+
             // the box drawn around selected furniture (BoundingBox.Show): blank art
             Resources.Register("BoundingBox/BoundingBox", Asset("BoundingBox").AddComponent<BoundingBox>().gameObject);
         }
 
         static GameObject Part(GameObject parent, string name)
         {
-            var go = new GameObject(name);
+            var go = new GameObject(name, typeof(RectTransform));
             go.transform.SetParent(parent.transform, false);
             return go;
         }

@@ -27,20 +27,7 @@ namespace Tests
             foreach (string notice in new[] { PelteVio.PathConst.DesignList_NoDesignData, PelteVio.PathConst.DesignList_NoPublicData, PelteVio.PathConst.DesignList_NoBuyData })
                 Resources.Register("Prefabs/" + notice, Asset(notice));
 
-            // GalbeZo's prompt and modal message box
-            GameObject prompt = Asset("PromptBoxView");
-            var pv = prompt.AddComponent<PromptBoxView>();
-            pv.txtMessage = Node<Text>("txtMessage", prompt);
-            pv.contentPanel = Node("contentPanel", prompt);
-            Resources.Register("UIView/PromptBoxView", prompt);
-            GameObject box = Asset("MessageBoxViewModal");
-            var mb = box.AddComponent<MessageBoxView>();
-            mb.txtTitle = Node<Text>("txtTitle", box);
-            mb.txtMessage = Node<Text>("txtMessage", box);
-            mb.btnOK = Node<Button>("btnOK", box);
-            mb.btnCancel = Node<Button>("btnCancel", box);
-            mb.contentPanel = Node("contentPanel", box);
-            Resources.Register("UIView/MessageBoxViewModal", box);
+            Player.Placeholders.Register();   // GalbeZo's prompt and message boxes
 
             // the first-use guides: the shared parent with its skip button, and the steps the screens point at
             GameObject parent = Asset("UserGuideParent_ViewUI");
