@@ -13,7 +13,7 @@ using UnityEngine.UI;
 
 namespace Player
 {
-    public static class Placeholders
+    public static partial class Placeholders
     {
         static bool s_done;
 
@@ -95,7 +95,11 @@ namespace Player
 
             // the box drawn around selected furniture (BoundingBox.Show): blank art
             Resources.Register("BoundingBox/BoundingBox", Asset("BoundingBox").AddComponent<BoundingBox>().gameObject);
+            RegisterEditor();
         }
+
+        // the plan editor's prefabs, in a file of their own
+        static partial void RegisterEditor();
 
         static GameObject Part(GameObject parent, string name)
         {

@@ -8,7 +8,7 @@ using UnityEngine;
 
 namespace Player
 {
-    public static class Scenes
+    public static partial class Scenes
     {
         /// <summary>The first scene: the main screen, in view mode, which is also the 3D design scene.</summary>
         public const string First = "empty";
@@ -51,6 +51,14 @@ namespace Player
                 foreach (string typeName in typeNames)
                     go.AddComponent(code.GetType(typeName) ?? typeof(GameObject).Assembly.GetType(typeName, true));
             }
+            if (scene == "empty") { WireMain(); WireLogin(); }
+            else if (scene == "PaintHouse3") WireEditor();
         }
+
+        // What each scene's layout wires beyond its roots (cameras, panels, the references a manager reads), each part
+        // in a file of its own.
+        static partial void WireMain();
+        static partial void WireLogin();
+        static partial void WireEditor();
     }
 }
