@@ -7,13 +7,18 @@ namespace ElraNix
     public static class StaticFunction
     {
         /// <summary>
-        /// The server no longer knows the session (the account signed in elsewhere): tells the user why and ends
-        /// the session, so that the user signs in again.
+        /// The server no longer knows the session (the account signed in elsewhere): ends the session and opens the
+        /// login page again with the message, so that the user signs in again.
         /// </summary>
         public static void ReLogIn(string message)
         {
             Debug.LogWarning(message);
             LoginUI.userData = null;
+            if (UIManager.instance != null && UIManager.instance.LogInPage != null)
+            {
+                UIManager.instance.LogInPage.SetActive(true);
+                UIManager.instance.LogInPage.GetComponent<LoginUI>().ShowMessage(message);
+            }
         }
 
         /// <summary>A saved (x, y, z) as a vector; a missing array is the zero vector.</summary>

@@ -31,8 +31,7 @@ namespace MelviVex
             {
                 Debug.Log("无法申请令牌   请先登录");
             }
-            // The token is requested at most once and then cached. Nothing in this class clears
-            // it, not even Logout, so later calls keep reusing the first one.
+            // The token is requested at most once and then cached, until Logout clears it.
             if (token == null)
             {
                 AccountInterface.ClaimToken(out token, username, password);
@@ -80,6 +79,7 @@ namespace MelviVex
         /// </summary>
         public static void Logout()
         {
+            token = null;
             user = null;
             username = null;
             password = null;

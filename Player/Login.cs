@@ -1,0 +1,55 @@
+// The login page of the first scene and the update screen's prefab: the page (UIManager.LogInPage) under the
+// scene's canvas, holding its script (LoginUI) with the user-name and password fields, the sign-in button and the
+// message text it has wired, shown while no one is signed in; and "UpdateBG" (UpdateVersionUI), the screen the
+// version check loads for an old client into UIManager's main canvas.
+using ElraNix;
+using UnityEngine;
+using UnityEngine.UI;
+
+namespace Player
+{
+    public static partial class Scenes
+    {
+        static partial void WireLogin()
+        {
+            Placeholders.RegisterLogin();
+            UIManager ui = Object.FindObjectOfType<UIManager>();
+            GameObject canvas = GameObject.Find("UICanvas");
+            if (ui.m_pMainCanvas == null) ui.m_pMainCanvas = canvas;
+            var page = new GameObject("LogInPage", typeof(RectTransform));
+            page.transform.SetParent(canvas.transform, false);
+            page.SetActive(LoginUI.userData == null);
+            LoginUI login = page.AddComponent<LoginUI>();
+            login.m_UserNameInput = Part<InputField>(page, "UserName");
+            login.m_PasswordInput = Part<InputField>(page, "Password");
+            login.m_LoginButton = Part<Button>(page, "LoginButton");
+            login.m_LoginButton.gameObject.AddComponent<Image>();
+            login.m_MessageText = Part<Text>(page, "Message");
+            ui.LogInPage = page;
+        }
+
+        static T Part<T>(GameObject parent, string name) where T : Component
+        {
+            var go = new GameObject(name, typeof(RectTransform));
+            go.transform.SetParent(parent.transform, false);
+            return go.AddComponent<T>();
+        }
+    }
+
+    public static partial class Placeholders
+    {
+        static bool s_loginDone;
+
+        /// <summary>The update screen (GalbevelUIManager.LoadUI("UpdateBG")): its script, which reads the client's
+        /// version only.</summary>
+        public static void RegisterLogin()
+        {
+            if (s_loginDone) return;
+            s_loginDone = true;
+            GameObject update = Asset("UpdateBG");
+            update.AddComponent<RectTransform>();
+            update.AddComponent<UpdateVersionUI>();
+            Resources.Register("Prefabs/UpdateBG", update);
+        }
+    }
+}
