@@ -45,7 +45,7 @@ namespace MelviBex.Formats.WavefrontObj
             // mtl_filepath stay null.
             if (objfile.mtllib != null)
             {
-                mtl_filepath = base_path + "/" + objfile.mtllib;
+                mtl_filepath = Path.Combine(base_path, objfile.mtllib);
                 fs = new FileStream(mtl_filepath, FileMode.Open);
                 mtlfile = new WavefrontMtlFile();
                 mtlfile.ParseMtlFile(fs);

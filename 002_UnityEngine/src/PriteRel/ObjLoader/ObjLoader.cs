@@ -37,7 +37,7 @@ namespace PriteRel.ObjLoader
             {
                 // The texture path is the OBJ file's folder joined with the name from the
                 // material; a missing file makes ReadAllBytes throw.
-                string url = basepath + "/" + mtl.DiffuseTextureFilename;
+                string url = Path.Combine(basepath, mtl.DiffuseTextureFilename);
                 // The 10 by 10 size is a placeholder; LoadImage resizes the texture to the decoded
                 // image.
                 Texture2D tex2d = new Texture2D(10, 10);
