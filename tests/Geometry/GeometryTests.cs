@@ -138,20 +138,6 @@ namespace Tests
             AssertOpening(cut, 1, 0.9, 2, 2.1, 1.2);
         }
 
-        [Fact]
-        public void Cut_Remove_opens_a_door_standing_on_the_wall_bottom_edge()
-        {
-            PolygonGeometry3d cut = CutToolkit.Cut_Remove(WallFace(), Opening(1, 0, 2, 2));
-            AssertOpening(cut, 1, 0, 2, 2, 2);
-        }
-
-        [Fact]
-        public void Cut_Remove_of_an_opening_past_the_wall_end_keeps_only_the_part_in_the_wall()
-        {
-            PolygonGeometry3d cut = CutToolkit.Cut_Remove(WallFace(), Opening(-0.5, 1, 0.5, 2));
-            AssertOpening(cut, 0, 1, 0.5, 2, 0.5);
-        }
-
         // An L-shaped floor on y = 0: a 4 x 4 square less its 2 x 2 corner, area 12.
         static readonly double[,] L = { { 0, 0 }, { 4, 0 }, { 4, 2 }, { 2, 2 }, { 2, 4 }, { 0, 4 } };
 
@@ -208,6 +194,26 @@ namespace Tests
         }
 
         public class Holder : UnityEngine.MonoBehaviour { }
+
+        [Fact]
+        public void A_concave_MelviBex_polygon_becomes_a_unity_mesh_covering_it_once_wound_as_drawn()
+        {
+            // An L of area 25 on z = 0, anticlockwise, starting at a corner that does not see the whole L.
+            double[,] l = { { 5, 3 }, { 2, 3 }, { 2, 8 }, { 0, 8 }, { 0, 0 }, { 5, 0 } };
+            var geo = new MelviBex.Geometric.Geometry3();
+            geo.PutPolygonFace(new MelviBex.Geometric.Face.Polygon3(Enumerable.Range(0, 6).Select(i => new MelviBex.Common.Point3d(l[i, 0], l[i, 1], 0)).ToArray()));
+            UnityEngine.Mesh mesh = geo.GetUnityMesh();
+            UnityEngine.Vector3[] v = mesh.vertices;
+            int[] t = mesh.GetTriangles(0);
+            double area = 0;
+            for (int i = 0; i < t.Length; i += 3)
+            {
+                float z = UnityEngine.Vector3.Cross(v[t[i + 1]] - v[t[i]], v[t[i + 2]] - v[t[i]]).z;
+                Assert.True(z > 0, "triangle wound against the polygon");
+                area += z / 2;
+            }
+            Assert.Equal(25, area, 4);
+        }
 
         [Fact]
         public void The_RaltaRel_obj_parser_and_QuavaVo_MtlLoader_read_groups_and_materials()

@@ -1,11 +1,12 @@
 using MelviBex.Common;
+using System;
 using System.Collections.Generic;
 using System.Linq;
 
 namespace MelviBex.Geometric.Face
 {
     /// <summary>
-    /// A planar convex polygon given by its corners in order.
+    /// A planar polygon given by its corners in order.
     /// </summary>
     public class Polygon3
     {
@@ -20,13 +21,31 @@ namespace MelviBex.Geometric.Face
         }
 
         /// <summary>
-        /// Fan triangulation from the first corner, keeping the corners' order.
+        /// Ear clipping about the polygon's own normal (Newell's), as PolygonGeometry3d does, so a concave
+        /// polygon is covered once; every triangle keeps the corners' winding.
         /// </summary>
         public Triangle3[] GetAllTriangles()
         {
             var list = new List<Triangle3>();
-            for (int i = 1; i + 1 < Vertexs.Count; i++)
-                list.Add(new Triangle3(Vertexs[0], Vertexs[i], Vertexs[i + 1]));
+            Vector3d n = new Vector3d();
+            for (int i = 0; i < Vertexs.Count; i++)
+                n = n + Vector3d.Cross(Vertexs[i], Vertexs[(i + 1) % Vertexs.Count]);
+            Func<int, int, int, double> turn = (a, b, c) => Vector3d.Dot(Vector3d.Cross(Vertexs[b] - Vertexs[a], Vertexs[c] - Vertexs[b]), n);
+            var idx = Enumerable.Range(0, Vertexs.Count).ToList();
+            while (idx.Count > 3)
+            {
+                int k = idx.Count, ear = 0;
+                for (int i = 0; i < k; i++)
+                {
+                    int a = idx[(i + k - 1) % k], b = idx[i], c = idx[(i + 1) % k];
+                    if (turn(a, b, c) > 0 && idx.All(j => j == a || j == b || j == c || turn(a, b, j) < 0 || turn(b, c, j) < 0 || turn(c, a, j) < 0))
+                    { ear = i; break; }
+                }
+                list.Add(new Triangle3(Vertexs[idx[(ear + k - 1) % k]], Vertexs[idx[ear]], Vertexs[idx[(ear + 1) % k]]));
+                idx.RemoveAt(ear);
+            }
+            if (idx.Count == 3)
+                list.Add(new Triangle3(Vertexs[idx[0]], Vertexs[idx[1]], Vertexs[idx[2]]));
             return list.ToArray();
         }
         /// <summary>
