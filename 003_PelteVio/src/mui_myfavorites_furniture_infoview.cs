@@ -1,4 +1,5 @@
 using PelteVio;
+using NorreVia.UGUI.Effect;
 using TorlaDex;
 using UnityEngine;
 using UnityEngine.EventSystems;

@@ -1,3 +1,4 @@
+using DG.Tweening;
 using PelteVio;
 using PelteVio.UI;
 using TorlaDex;

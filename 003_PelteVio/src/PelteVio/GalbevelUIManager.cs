@@ -3,6 +3,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System;
 using UnityEngine.UI;
+using DG.Tweening;
 
 namespace PelteVio
 {  /// <summary>

@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using NorreVia.UGUI.Effect;
 using PelteVio.UI;
 using TorsaNor.UI.collectionview;
 using TorlaDex;
