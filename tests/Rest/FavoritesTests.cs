@@ -8,7 +8,7 @@ namespace Tests
 {
     public class FavoritesTests : RestRun
     {
-        static JsonFavoritesItem Sofa { get { return new JsonFavoritesItem { value_name = "布艺三人沙发", value_type = JsonFavoritesItem.ValueType.commodity, value_id = "502" }; } }
+        static JsonFavoritesItem Sofa { get { return new JsonFavoritesItem { value_name = "布艺三人沙发", Value_Type = JsonFavoritesItem.ValueType.commodity, value_id = "502" }; } }
 
         [Fact]
         public void ToggleAndListFavourites()
@@ -20,11 +20,11 @@ namespace Tests
 
             int all;
             JsonFavoritesItem[] items;
-            var commodities = new JsonFavoritesItem { value_type = JsonFavoritesItem.ValueType.commodity };
+            var commodities = new JsonFavoritesItem { Value_Type = JsonFavoritesItem.ValueType.commodity };
             Assert.Equal(RequestState.Successful, FavoritesInterface.querymultiple(out all, out items, token, 0, 100, commodities));
             Assert.Equal(1, all);
             Assert.Equal("502", items.Single().value_id);
-            Assert.Equal(JsonFavoritesItem.ValueType.commodity, items.Single().value_type);
+            Assert.Equal(JsonFavoritesItem.ValueType.commodity, items.Single().Value_Type);
             Assert.Equal("1", items.Single().user_id);
 
             Assert.Equal(RequestState.Successful, FavoritesInterface.delete(token, id));

@@ -158,6 +158,30 @@ namespace MelviVex
                 if (jrd == null) return RequestState.Undefined;
                 return jrd.code == "1001" ? RequestState.Successful : jrd.State;
             }
+
+            /// <summary>Sends only the image sizes that are set.</summary>
+            public static RequestState update(JsonToken token, string id, JsonImage jsonImage)
+            {
+                var paramters = Params(token);
+                paramters.Add("id", id);
+                if (jsonImage.image_big != null) paramters.Add("image_big", jsonImage.image_big);
+                if (jsonImage.image_small != null) paramters.Add("image_small", jsonImage.image_small);
+                JsonRequest jrd = HttpHelper.RequestJsonRequest_Post(Url("v1705/housetypePhotoalbum/update"), paramters);
+                if (jrd == null) return RequestState.Undefined;
+                return jrd.code == "1001" ? RequestState.Successful : jrd.State;
+            }
+
+            public static RequestState query(out JsonImage jsonImage, JsonToken token, string id)
+            {
+                jsonImage = new JsonImage();
+                var paramters = Params(token);
+                paramters.Add("id", id);
+                var jrd = HttpHelper.RequestJsonRequest_Post<JsonImage>(Url("v1705/housetypePhotoalbum/query"), paramters);
+                if (jrd == null) return RequestState.Undefined;
+                if (jrd.code != "1001") return jrd.State;
+                jsonImage = jrd.data;
+                return RequestState.Successful;
+            }
         }
     }
 }

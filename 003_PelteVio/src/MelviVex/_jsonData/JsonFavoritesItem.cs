@@ -14,10 +14,10 @@ namespace MelviVex._jsonData
         public string id;
         public string user_id;
         public string value_name;
-        public ValueType? value_type;
+        public string value_type;
         public string value_id;
-        /// <summary>value_type under the name AutoInterface uses.</summary>
-        public ValueType? Value_Type { get { return value_type; } set { value_type = value; } }
+        /// <summary>value_type as the enum AutoInterface sets: the string holds the member's name.</summary>
+        public ValueType? Value_Type { get { return value_type == null ? (ValueType?)null : System.Enum.Parse<ValueType>(value_type); } set { value_type = value?.ToString(); } }
         /// <summary>The favourite product or sample house itself, as the list embeds it.</summary>
         public JsonCommodity value_data_commodity;
         public JsonSampleHouse value_data_simplehouse;

@@ -18,10 +18,20 @@ namespace MelviVex._jsonData
     /// <summary>A popular ("hot") item: value_id of value_type, marked by user_id.</summary>
     public class JsonHotItem
     {
+        /// <summary>The kinds of value, as a favourite's.</summary>
+        public enum ValueType
+        {
+            commodity,
+            housetype,
+            simplehouse
+        }
         public string id;
         public string user_id;
+        public string value_name;
         public string value_type;
         public string value_id;
+        /// <summary>value_type as the enum: the string holds the member's name.</summary>
+        public ValueType? Value_Type { get { return value_type == null ? (ValueType?)null : System.Enum.Parse<ValueType>(value_type); } set { value_type = value?.ToString(); } }
     }
 
     public class JsonHotItemMultiple
