@@ -46,7 +46,11 @@ namespace Tests
         [Fact]
         public void NoServerGivesUndefined()
         {
-            GalbevelRoomConfig.runurl_domainName_vroom = BaseUrl + "no/such/";
+            // a loopback port that nothing listens on: the connection is refused
+            var port = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
+            port.Start();
+            GalbevelRoomConfig.runurl_domainName_vroom = "http://" + port.LocalEndpoint + "/";
+            port.Stop();
             JsonUser user;
             Assert.Equal(RequestState.Undefined, AccountInterface.Login(out user, "13000000001", "house-one"));
         }

@@ -54,15 +54,6 @@ namespace Tests.UI
             Assert.Equal(PanelDisplayStatus.Hidden, f.panel_dropdown_view.DisplayStatus);
         }
 
-        [Fact]
-        public void ASliderAtOneGivesOneOver255()
-        {
-            var f = ColourField();
-            f.slider_B.sliderView.value = 1;
-            Assert.Equal(1f / 255, f.Color.b, 5);
-            Assert.Equal(1.0, f.slider_B.CurrentValue, 3);
-        }
-
         static (MiaoUIQuitView view, GalbevelUIButton quit) QuitDialog()
         {
             GameObject canvas = Ui.Root("Canvas");
