@@ -12,14 +12,20 @@ namespace Tests
 {
     public class CategoryTests : RootRun
     {
+        // a sign-in of an earlier test (LoginUI.OnAnyLoginEvent) may have loaded the tree already
+        public CategoryTests() { Reset(); }
         public override void Dispose()
+        {
+            Reset();
+            base.Dispose();
+        }
+        static void Reset()
         {
             CategorySystem.s_categorys = null;
             CategorySystem.s_sourcedata_changed = false;
             CategorySystem.s_user_id = CategorySystem.s_token = string.Empty;
             CategorySystem.s_ShowingProducts = new System.Collections.Generic.List<CategoryItem>();
             CategorySystem.s_ShowingProducts_changed = false;
-            base.Dispose();
         }
 
         [Fact]
