@@ -21,7 +21,7 @@ namespace Player
             { "empty", new string[] {
                 "UICanvas=UnityEngine.Canvas", "ElraNix.VRRoomMainUI2", "ElraNix.UIManager", "ElraNix.APIConnection",
                 "ModelManager=ElraNix.ModelManager,ElraNix.AssetBundleDownloader", "ElraNix.HouseDesignManager",
-                "ElraNix.SViewManage", "Create3DHouse", "UserGuideManager", "HouseDesignImageManager" } },
+                "ElraNix.SViewManage", "Create3DHouse", "UserGuideManager", "HouseDesignImageManager", "LocalSerchHouseType" } },
             // the 2D plan editor (GalbevelSceneManager loads it): the update manager first (the planes register
             // with it when enabled), the plan camera manager, the input planes and the planes plan objects hang on;
             // the loader of the plan handed to the scene and the first-use guide's manager

@@ -123,9 +123,9 @@ public class MyDesignListManager: MonoBehaviour
             return;
         }
         Debug.Log("==============================MiaoUIPaginationView_OnCurrentPageNumberChangedEvent "  );
-        // The pager counts pages from 1 while loads count from 0, so one is subtracted here. The
-        // load is deferred by a frame through _OnTurnPage.
-        StartCoroutine(_OnTurnPage(miaoUIPaginationView.CurrentPageNumber - 1));
+        // The pager counts pages from 0, as the loads do. The load is deferred by a frame through
+        // _OnTurnPage.
+        StartCoroutine(_OnTurnPage(miaoUIPaginationView.CurrentPageNumber));
 
     }
 
@@ -197,10 +197,10 @@ public class MyDesignListManager: MonoBehaviour
 
     public void SetTotalPage(int _total)
     {
-        miaoUIPaginationView.minPageNumber = 1;
-        miaoUIPaginationView.MaxPageNumber = _total;
-        // currentPage counts from 0 and the pager from 1, so page 0 shows as 1.
-        miaoUIPaginationView.CurrentPageNumber = currentPage + 1;
+        miaoUIPaginationView.minPageNumber = 0;
+        miaoUIPaginationView.MaxPageNumber = _total - 1;
+        // currentPage and the pager count from 0; the pager shows page 0 as 1.
+        miaoUIPaginationView.CurrentPageNumber = currentPage;
         miaoUIPaginationView.Show();
     }
 

@@ -112,6 +112,7 @@ public class LocalSerchHouseType : MonoBehaviour
     {        
         // Every text asset under Resources/LocalData1 is read; an empty folder logs and leaves the
         // list empty.
+        s_szLocalDataHouseType.Clear();   // read anew when the scene holding it loads again
         TextAsset[] szText = Resources.LoadAll<TextAsset>("LocalData1");
         if (szText == null||szText.Length==0)
         {
@@ -218,9 +219,9 @@ public class LocalSerchHouseType : MonoBehaviour
                 type.pics = Param[1];
             }
         }
-        // The last record is appended even if it was already added at its status line or has no
-        // id, so duplicates or an empty record can appear.
-        ret.Add(type);
+        // The last record is appended if it has an id and its status line has not added it already.
+        if (type.id != null && !ret.Contains(type))
+            ret.Add(type);
         return ret;
     }
 

@@ -76,7 +76,9 @@ namespace Tests
             Assert.Equal(new[] { "阳光花园 两室一厅 86㎡", "滨江一号 三室两厅 120㎡" }, Shown());
             Assert.Equal(new[] { "北京", "上海" }, cards.Take(2).Select(c => c.briefinfoText.text));
             Assert.False(cards[2].gameObject.activeSelf);
-            Assert.Equal(1, Get<GalbevelUIPaginationView>(search, "galbevelUIPaginationView").MaxPageNumber);
+            var bar = Get<GalbevelUIPaginationView>(search, "galbevelUIPaginationView");
+            Assert.Equal("1", string.Join(" ", new[] { bar.button_ll, bar.button_l_, bar.button_l2, bar.button_l1, bar.button_c, bar.button_r1, bar.button_r2, bar.button_r_, bar.button_rr }
+                .Where(b => b.gameObject.activeSelf).Select(b => b.Text)));   // one page, shown as 1
 
             // the search button searches the typed keyword in the city shown
             Get<Text>(search, "mKeywordText").text = "滨江";

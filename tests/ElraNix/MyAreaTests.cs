@@ -1,5 +1,5 @@
 // ElraNix 1.4, the "My" area: a card's favourite star (APIConnection.changeFavorState), the favourites panel's tabs
-// (FavorPanelManager over the VirtualListUI2 lists), the balance list (BalanceListUI), the message centre
+// (FavorPanelManager over the VirtualListUI2 lists, each tab its type of favourites), the balance list (BalanceListUI), the message centre
 // (MessageList with its MyMessage rows), the about page (MyInfoUI) and the version label (SetVersionOnStart).
 // Each screen is built as its prefab holds it.
 using System.Collections.Generic;
@@ -67,7 +67,8 @@ namespace Tests
         [Fact]
         public void FavouritesPanelListsTheUsersHousesAndProducts()
         {
-            APIConnection.instance.changeFavorState(3, "101", true);
+            APIConnection.instance.changeFavorState(3, "101", true);    // a design's card
+            APIConnection.instance.changeFavorState(1, "11", true);     // a house's card
             APIConnection.instance.changeFavorState(2, "502", true);
             RunUntil(() => MyRooms().data.list[0].if_collect == "1", "favourites");
             RunFor(0.5f);
@@ -93,7 +94,7 @@ namespace Tests
                 c.favorButton = Btn("Favor", c.transform); c.selectButton = Btn("Select", c.transform);
                 c.namesizeText = Add<Text>("Name", c.transform); c.briefinfoText = Add<Text>("Brief", c.transform);
             }));
-            Wire(panel, "mMyFavorHouseListUI2", FavorList<MyFavorHouseListUI2, BriefFavorHouseInfoView>("Houses", houses, 2, c =>
+            var houseList = Wire(panel, "mMyFavorHouseListUI2", FavorList<MyFavorHouseListUI2, BriefFavorHouseInfoView>("Houses", houses, 2, c =>
             {
                 c.houseImage = Add<Image>("Image", c.transform); c.loader = c.houseImage.gameObject.AddComponent<ImageLoader>();
                 c.favorButton = Btn("Favor", c.transform); c.selectButton = Btn("Select", c.transform);
@@ -112,6 +113,13 @@ namespace Tests
             RunUntil(() => designs.listData != null, "favourite designs");
             Assert.Equal("现代两室 86", designCards[0].namesizeText.text);
             Assert.False(designCards[1].gameObject.activeSelf);
+
+            // the houses tab: the house only
+            Click(Get<Button>(panel, "mHouseButton"));
+            var houseCards = Get<List<UIInterface>>(houseList, "uis").Cast<BriefFavorHouseInfoView>().ToList();
+            RunUntil(() => houseList.listData != null, "favourite houses");
+            Assert.Equal("阳光花园 两室一厅 86", houseCards[0].namesizeText.text);
+            Assert.False(houseCards[1].gameObject.activeSelf);
 
             Click(Get<Button>(panel, "mProductButton"));
             RunUntil(() => goods.listData != null, "favourite products");
@@ -144,16 +152,30 @@ namespace Tests
                 rows.Add(row);
             }
             Wire(balance, "uis", rows);
-            var pager = Wire(balance, "m_UITurnPage", Add<UITurnPage2>("Pager", root.transform));
+            Wire(balance, "page_num", 1);
+            // its pager: previous and next, each an outer image and an inner icon
+            var pager = Wire(balance, "m_UITurnPage", Add<SimpleTurnPage>("Pager", root.transform));
+            foreach (string side in new[] { "Previous", "Next" })
+            {
+                Button b = Wire(pager, "mSimple" + side + "Button", Btn(side, pager.transform));
+                Wire(pager, "m" + side + "OuterImage", b.GetComponent<Image>());
+                Wire(pager, "m" + side + "InnerImage", Add<MaterialUI.VectorImage>("Icon", b.transform));
+            }
             root.SetActive(true);
 
             balance.loadData(0);
             RunUntil(() => balance.listData != null, "balance");
             Assert.Equal("余额: <color=#ff5d5d> <size=24><b>80.00</b></size></color> 元", text.text);
-            Assert.Equal(new[] { "801", "802" }, rows.Take(2).Select(r => Get<Text>(r, "m_ConIdText").text));
-            Assert.Equal("高清效果图 现代两室", Get<Text>(rows[0], "m_CostDescText").text);
-            Assert.False(rows[2].gameObject.activeSelf);
-            Assert.Equal(1, Get<int>(pager, "m_nPagNum"));
+            Assert.Equal(("801", "高清效果图 现代两室"), (Get<Text>(rows[0], "m_ConIdText").text, Get<Text>(rows[0], "m_CostDescText").text));
+            Assert.False(rows[1].gameObject.activeSelf);
+            Assert.Equal(2, Get<int>(pager, "m_nPagNum"));
+
+            // "next" shows the second page (the pager counts from 1, the list from 0)
+            balance.listData = null;
+            Click(Get<Button>(pager, "mSimpleNextButton"));
+            RunUntil(() => balance.listData != null, "the second page");
+            Assert.True(rows[0].gameObject.activeSelf);
+            Assert.Equal("802", Get<Text>(rows[0], "m_ConIdText").text);
         }
 
         static MyMessage Row(int i, Transform parent)

@@ -1,7 +1,8 @@
 // Job 36: the details panel of one of the user's designs (Mui_HouseType_Infor_Panel, opened by the card's details
 // button through MyDesignPrefabControl.ViewDetails and MCtrlHouseplusInfo). A sample room of "my designs" shows its
 // plan's region and rooms, its price in 万元 and its commission, and can be edited: the edit view's "complete" hands
-// the edited room on (UpdateHouseInfoFromHouseTypeInfoPanel) with its price as the number it is. A bought room
+// the edited room on (UpdateHouseInfoFromHouseTypeInfoPanel) with its price as the number it is, and the panel's
+// controller stores it on the server (the list of designs shows the new name). A bought room
 // offers "购买" instead and shows no commission.
 using System.Collections.Generic;
 using System.Linq;
@@ -63,6 +64,9 @@ namespace Tests
             Assert.Equal(("现代两室 改", "12500", "300", "1"), (edited.name, edited.softdecoration_totalprice, edited.commission_total, edited.is_public));
             Assert.True(p.HouseTypeData_Panel.activeSelf);
             Assert.Equal("现代两室 改", p.houseTypeNameText.text);
+            // stored on the server, and the list shows it
+            MyDesignListTests.UntilShown(list, "现代两室 改");
+            Assert.Equal(("现代两室 改", "12500"), (AutoInterface.GetSampleHouseInfo("101").name, AutoInterface.GetSampleHouseInfo("101").softdecoration_totalprice));
 
             // a bought room: buy instead of edit, no commission
             SearchSampleRoomsTests.Click(list.shop);

@@ -1,6 +1,6 @@
 // Job 35: the "my designs" list (MyDesignListManager with its tabs MyDesignListView, cards MyDesignPrefab and the
 // card's operation panel SampleHousePanelManager). The list shows the signed-in user's designs three to a page
-// (v1705/search/design), the pager counts the pages and turns them; a card's delete asks for confirmation, deletes
+// (v1705/search/design), the pager counts the pages from 0, shows them from 1 and turns them; a card's delete asks for confirmation, deletes
 // the design on the server and reloads the page; the "bought" tab lists the bought sample rooms.
 using System.Collections.Generic;
 using System.Linq;
@@ -57,6 +57,12 @@ namespace Tests
             return p.container.GetComponentsInChildren<MyDesignPrefabView>(true).Where(v => v.gameObject.activeSelf)
                 .Select(v => ((Text)typeof(MyDesignPrefabView).GetField("nameText", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(v)).text).ToArray();
         }
+        /// <summary>The page numbers the pager shows.</summary>
+        static string Pages(Panel p)
+        {
+            return string.Join(" ", new[] { p.pager.button_ll, p.pager.button_l_, p.pager.button_l2, p.pager.button_l1, p.pager.button_c, p.pager.button_r1, p.pager.button_r2, p.pager.button_r_, p.pager.button_rr }
+                .Where(b => b.gameObject.activeSelf).Select(b => b.Text));
+        }
         internal static void UntilShown(Panel p, params string[] names) { Until(() => Shown(p).SequenceEqual(names), () => string.Join(",", Shown(p))); }
 
         [Fact]
@@ -66,11 +72,12 @@ namespace Tests
                 Assert.NotNull(AutoInterface.AddSampleHouseType(new JsonSampleHouse { name = n, from_id = "11" }));
             Panel p = Build();
             UntilShown(p, "现代两室", "设计A", "设计B");
-            Assert.Equal((1, 2, 1), (p.pager.minPageNumber, p.pager.maxPageNumber, p.pager.CurrentPageNumber));
+            Assert.Equal("1 2", Pages(p));     // page 1 of 2, the pager's pages counted from 0 and shown from 1
 
             Frames(5);     // the first load ends (one card a frame), then the tabs and the pager are listened to
             UI.Ui.Click(p.pager.button_r1);
             UntilShown(p, "设计C", "设计D");
+            Assert.Equal(("1 2", "2"), (Pages(p), p.pager.button_c.Text));
 
             // the last card's operation panel: delete, confirmed in the message box
             MyDesignPrefabView card = p.container.GetComponentsInChildren<MyDesignPrefabView>(true).Where(v => v.gameObject.activeSelf).Last();
@@ -88,7 +95,7 @@ namespace Tests
             SearchSampleRoomsTests.Click(p.shop);
             UntilShown(p, "北欧三室");
             Assert.Equal(DisplayListType.DisplayMyShop, MyDesignListManager.m_pType);
-            Assert.Equal(1, p.pager.maxPageNumber);
+            Assert.Equal("1", Pages(p));
         }
     }
 }

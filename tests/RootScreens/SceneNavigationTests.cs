@@ -3,7 +3,8 @@
 // GotoPaintHouseSceneFromView(OverWrite)), where the loader puts it on the canvas as the first undo step; the
 // editor's back (PaintHouseDataLoader.GoBackToPreScene) returns to the main scene in view mode with the history
 // dropped. A new plan (GotoPaintHouseSceneFromView(New), the search result's "draw a plan" button) opens an empty
-// canvas whatever an earlier edit left, with the editor's first-use guide on a first visit of this version only.
+// canvas whatever an earlier edit left, with the editor's first-use guide on a first visit of this version only;
+// the main screen's mode (VRRoomMainUI2, which the guides' exit reads) follows the editor and the way back.
 using System.Collections.Generic;
 using MelviVex;
 using MelviVex._jsonData;
@@ -65,10 +66,13 @@ namespace Tests
             Assert.Null(PaintHouseDataLoader.m_pJsonHouseType);
             Assert.Empty(GalbevelDraw2DManage.s_szGalbevelDraw2DWall);
             Assert.NotNull(GalbevelUIManager.Instance.GetGameObjectByName("UserGuidePaintUI_Canvas"));
+            // the main screen follows the mode, so the guide's exit records the editor's guide
+            Assert.Equal(ElraNix.InterfaceMode.PaintMode, ElraNix.VRRoomMainUI2.instance.MInterfaceMode);
 
             // seen in this version: no guide
             PaintHouseDataLoader.GoBackToPreScene();
             UntilScene("empty");
+            Assert.Equal(ElraNix.InterfaceMode.ViewMode, ElraNix.VRRoomMainUI2.instance.MInterfaceMode);
             Assert.Null(GalbevelUIManager.Instance.GetGameObjectByName("UserGuidePaintUI_Canvas"));
             PlayerPrefs.SetString("UseGuide_PaintUI", ElraNix.UpdateVersionUI.m_CurVerNum);
             GalbevelSceneManager.GotoPaintHouseSceneFromView(SceneState.New);

@@ -80,7 +80,7 @@ namespace Tests.UI
         }
 
         [Fact]
-        public void TabsAndRecycledItemsFollowThePick()
+        public void TabsAndRecycledItemsFollowThePickAndANewProvinceDropsTheOldCityAndCounty()
         {
             var p = Picker();
             Ui.Click(p.button_arrow);
@@ -91,11 +91,20 @@ namespace Tests.UI
 
             Ui.Click(p.button_province);
             Assert.Equal(Color.white, p.button_province.imageView.color);
+            Ui.Click(Item(p.panel_province_content, "浙江省"));
+            Ui.Click(Item(p.panel_city_content, "杭州市"));
+            Ui.Click(Item(p.panel_county_content, "西湖区"));
+
+            // another province: the city and county picked before go
+            Ui.Click(p.button_arrow);
+            Ui.Click(p.button_province);
             Ui.Click(Item(p.panel_province_content, "四川省"));
+            Assert.Equal(("四川省", null, null), (p.S_province, p.S_city, p.S_count));
             Assert.Equal(new[] { "成都市" }, Items(p.panel_city_content));
             Ui.Click(Item(p.panel_city_content, "成都市"));
             Assert.Equal(Color.white, p.button_country.imageView.color);
             Assert.Equal("四川省/成都市", p.AddressText);
+            Assert.Null(p.S_count);
         }
     }
 }

@@ -1,4 +1,4 @@
-// Job 7: items in the grid, list and tree views (tree: add, find and delete a node by path, expand, collapse).
+// Job 7: items in the grid, list and tree views (grid and list: a delete leaves no view past the new count; tree: add, find and delete a node by path, expand, collapse).
 using System.Collections.Generic;
 using System.Linq;
 using TorlaDex;
@@ -49,16 +49,19 @@ namespace Tests.UI
         }
 
         [Fact]
-        public void GridMakesNoViewsPastTheItemCount()
+        public void GridMakesNoViewsPastTheItemCountAndDropsTheLastAfterADelete()
         {
             var grid = Grid(2000, 2000);
             grid.ItemCount = 5;
             grid.RefushUI();
             Assert.Equal(new[] { 0, 1, 2, 3, 4 }, Shown(grid));
+            grid.ItemCount = 4;     // an item deleted
+            grid.UpdateUI();
+            Assert.Equal(new[] { 0, 1, 2, 3 }, Shown(grid));
         }
 
         [Fact]
-        public void ListShowsTheItemsInViewAsItScrolls()
+        public void ListShowsTheItemsInViewAsItScrollsAndDropsDeletedOnes()
         {
             GameObject root = Ui.Root("list");
             var list = root.AddComponent<MiaoUIListView>();
@@ -74,6 +77,9 @@ namespace Tests.UI
             list.ViewPortOffset = new Vector2(0, 500);
             Assert.Equal(new[] { 5, 6, 7 }, Shown(list));
             Assert.Equal(-600f, list.FindItemView(6).LocalPosition.y);
+            list.ItemCount = 6;     // items deleted while scrolled to the end
+            list.UpdateUI();
+            Assert.Equal(new[] { 5 }, Shown(list));
         }
 
         [Fact]

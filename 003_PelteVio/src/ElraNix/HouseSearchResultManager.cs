@@ -35,8 +35,8 @@ namespace ElraNix
         [SerializeField]
         protected string search_style_id;
         /// <summary>
-        /// currentPage is zero-based, while the pagination view is one-based. For example, view
-        /// page 3 loads currentPage 2.
+        /// currentPage is zero-based, as the pagination view keeps its pages (it shows them from one).
+        /// For example, view page 3 is currentPage 2.
         /// </summary>
         protected int currentPage = 0;
 
@@ -131,8 +131,8 @@ namespace ElraNix
     private void GalbevelUIPaginationView_OnCurrentPageNumberChangedEvent(object sender, EventArgs e)
     {
         Debug.Log("Load Page : galbevelUIPaginationView.CurrentPageNumber: " + galbevelUIPaginationView.CurrentPageNumber);
-        // A repeat event for page 1 while already on page 0 is ignored. Any other change reloads
-        // the page, converting the one-based view number to the zero-based index.
+        // A repeat event for page 0 while already on page 0 is ignored. Any other change reloads
+        // that page.
         if (
             (galbevelUIPaginationView.CurrentPageNumber.Equals(currentPage))
              && currentPage == 0
@@ -141,7 +141,7 @@ namespace ElraNix
             Debug.Log("点击的是当前页面");
             return;
         }
-        StartCoroutine(loadDataThread(galbevelUIPaginationView.CurrentPageNumber - 1));
+        StartCoroutine(loadDataThread(galbevelUIPaginationView.CurrentPageNumber));
     }
     
     /// <summary>
@@ -153,11 +153,11 @@ namespace ElraNix
         Debug.Log("SetTotalPage to " + _total);
         if (galbevelUIPaginationView != null)
         {
-            galbevelUIPaginationView.minPageNumber = 1;
-            galbevelUIPaginationView.MaxPageNumber = _total;            
+            galbevelUIPaginationView.minPageNumber = 0;
+            galbevelUIPaginationView.MaxPageNumber = _total - 1;            
             // Setting CurrentPageNumber here may raise the page-changed event again. The guard
             // above only blocks that on page 0.
-            galbevelUIPaginationView.CurrentPageNumber = currentPage + 1;
+            galbevelUIPaginationView.CurrentPageNumber = currentPage;
             galbevelUIPaginationView.Show(null);
         }
     }

@@ -5,8 +5,9 @@ namespace ElraNix
     /// <summary>
     /// The main screen's root (missing from the tree; written from its callers): it keeps the interface mode the
     /// screens switch between (view, design, paint) and holds the design mode's operation panel. The scene manager
-    /// sets the mode around scene loads and the plan editor's scene reads it, so the main screen outlives scene
-    /// loads: the first one stays, a later copy (the first scene loaded again) removes itself.
+    /// sets the mode around scene loads (and sends ChangeViewMode, which it follows) and the plan editor's scene and
+    /// the first-use guides read it, so the main screen outlives scene loads: the first one stays, a later copy (the
+    /// first scene loaded again) removes itself.
     /// </summary>
     public partial class VRRoomMainUI2 : MonoBehaviour
     {
@@ -25,6 +26,18 @@ namespace ElraNix
             }
             instance = this;
             DontDestroyOnLoad(gameObject);
+            PelteVio.PelteVio.RegisterEvent(PelteVio.ConstEventName.ChangeViewMode, OnChangeViewMode);
+        }
+
+        void OnDestroy()
+        {
+            if (instance != this) return;
+            PelteVio.PelteVio.UnregisterEvent(PelteVio.ConstEventName.ChangeViewMode, OnChangeViewMode);
+        }
+
+        void OnChangeViewMode(object _mode)
+        {
+            MInterfaceMode = (InterfaceMode)_mode;
         }
     }
 }

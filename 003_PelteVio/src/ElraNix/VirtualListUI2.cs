@@ -334,6 +334,7 @@ namespace ElraNix
 			request.AddField ("search_name", search_name);
 			request.AddField ("search_style", search_style_id);
 			request.AddField ("token", LoginUI.userData.data.token);
+			AddPostData (request);   // the list's own fields
 
 			request.Send ();
 

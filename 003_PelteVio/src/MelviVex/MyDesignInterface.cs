@@ -4,7 +4,7 @@ namespace MelviVex
 {
     /// <summary>
     /// The "my designs" requests of the REST client (missing from the tree; written from its callers): the user's
-    /// floor plans and sample rooms by id, their copies and deletion, and the pages of the user's designs, of the
+    /// floor plans and sample rooms by id, their copies, edits and deletion, and the pages of the user's designs, of the
     /// published ones and of the bought ones (search hits of value_type 2 plan / 3 sample room). Each call blocks
     /// until the server answers and returns its RequestState, the results in its out parameters.
     /// </summary>
@@ -28,6 +28,16 @@ namespace MelviVex
         public static RequestState AddSampleHouse(out string id, JsonToken token, JsonSampleHouse samplehouse)
         {
             return SampleHouseInterface.add(out id, token, samplehouse);
+        }
+
+        public static RequestState UpdateHouse(JsonToken token, string id, JsonHouseType housetype)
+        {
+            return HouseTypeInterface.update(token, id, housetype);
+        }
+
+        public static RequestState UpdateSampleHouse(JsonToken token, string id, JsonSampleHouse samplehouse)
+        {
+            return SampleHouseInterface.update(token, id, samplehouse);
         }
 
         public static RequestState DeleteHouse(JsonToken token, string id)

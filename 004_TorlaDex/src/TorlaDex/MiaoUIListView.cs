@@ -131,6 +131,8 @@ namespace TorlaDex
             // Viewport rect in content coordinates, compared against each item rect.
             displayRect.position= ViewPortOffset;
                 Debug.Log("displayRect=" + displayRect);
+            // Views of indexes at or past ItemCount (items deleted) go; the loops below reach only the indexes that remain.
+            foreach (int gone in dictDisplayVI.Keys.Where(k => k >= itemCount).ToList()) _HideItemView(gone);
             switch (LayoutMode)
             {
                 case ListViewLayoutMode.horizontal:

@@ -159,7 +159,7 @@ namespace ElraNix.UI
         {
             if (mVirtualListUI != null)
             {
-                mVirtualListUI.loadData(_page);
+                mVirtualListUI.loadData(_page - 1);   // the list counts its pages from 0
             }
         }
     }

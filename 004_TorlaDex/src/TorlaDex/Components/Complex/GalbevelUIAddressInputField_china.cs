@@ -292,9 +292,10 @@ namespace TorlaDex.Components.Complex
     {
     var    a               = sender as GalbevelUIButton;
     var    s               = a.Text;
+    // A new province drops the city and county picked under the previous one.
+    s_city = s_count = null;
     S_province = s;
-    // This repeats what the setter already did. It cuts the text back to the province alone, even
-    // if a city or county was set before.
+    // This repeats what the setter already did: the text is the province alone.
     text = S_province;
 
     UpdateUI();
@@ -359,6 +360,7 @@ namespace TorlaDex.Components.Complex
     {
     var a     = sender as GalbevelUIButton;
     var s     = a.Text;
+    s_count      = null;   // a new city drops the county picked under the previous one
     S_city       = s;
     text         = s_province + "/" + s_city;
 

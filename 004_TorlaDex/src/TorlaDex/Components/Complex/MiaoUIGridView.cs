@@ -367,6 +367,8 @@ namespace TorlaDex.Components.Complex
             // The viewport rect is moved into content coordinates, the same space as the cell
             // rects it is compared with.
             displayRect.position = ViewPortOffset;
+            // Views of indexes at or past ItemCount (items deleted) go; the loops below reach only the indexes that remain.
+            foreach (int gone in dictDisplayVI.Keys.Where(k => k >= itemCount).ToList()) _HideItemView(gone);
 
             switch (LayoutMode)
             {
