@@ -176,6 +176,11 @@ namespace Tests
             RunUntil(() => balance.listData != null, "the second page");
             Assert.True(rows[0].gameObject.activeSelf);
             Assert.Equal("802", Get<Text>(rows[0], "m_ConIdText").text);
+            // the pager stays on the second page: "previous" goes back to the first
+            balance.listData = null;
+            Click(Get<Button>(pager, "mSimplePreviousButton"));
+            RunUntil(() => balance.listData != null, "the first page again");
+            Assert.Equal("801", Get<Text>(rows[0], "m_ConIdText").text);
         }
 
         static MyMessage Row(int i, Transform parent)

@@ -118,7 +118,7 @@ namespace ElraNix
                     }
                     Debuger.Log("_total_page :" + total_Page);
                     m_UITurnPage.gameObject.SetActive(true);
-                    m_UITurnPage.Init(total_Page);
+                    m_UITurnPage.Init(total_Page, currentPage);
                 }
             }
             catch (Exception e)

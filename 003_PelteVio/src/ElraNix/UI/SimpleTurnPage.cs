@@ -44,15 +44,15 @@ namespace ElraNix.UI
         private Color m_UnSelectInnerColor;
 
         /// <summary>
-        /// currentNum is ignored; the pager always restarts on page 1.
+        /// The pager shows page currentNum (counted from 0, as the lists count) of maxNum.
         /// </summary>
         public override void Init(int maxNum, int currentNum)
         {
             Debuger.Log("Button page 2 , Init() maxNum: " + maxNum);
             m_nPagNum = maxNum;
-            mCurrentSelectPageNum = 1;
+            mCurrentSelectPageNum = currentNum + 1;
 
-            DisablePreviousButton();
+            if (mCurrentSelectPageNum > 1) EnablePreviousButton(); else DisablePreviousButton();
 
 			// With zero or one page the next button is never enabled here, so its look and
 			// listener stay as they were.
