@@ -41,6 +41,11 @@ namespace Tests
         public void PlanHandedToTheDesignSceneBecomesTheHouse()
         {
             Assert.True(GalbevelSceneManager.GotoLoad3DSceneLoadPaintJson(House.PlanJson));
+            // the progress bar shows until the house stands
+            for (int i = 0; i < 30 && GameObject.Find("ProgressBar") == null; i++) Frames(1);
+            Assert.NotNull(GameObject.Find("ProgressBar"));
+            for (int i = 0; i < 3000 && GameObject.Find("ProgressBar") != null; i++) { Frames(1); Thread.Sleep(1); }
+            Assert.True(BuildTests.Finished(SampleHouseDocumentBehaviour.GetLast()));
             SampleHouseDocumentBehaviour house = RunUntilBuilt();
 
             Assert.Equal("empty", SceneManager.GetActiveScene().name);
@@ -51,7 +56,7 @@ namespace Tests
             // the progress bar was shown and is gone once the house stands
             Frames(2);
             Assert.False(GalbevelUIManager.Instance.UIDict.ContainsKey("ProgressBar"));
-            Assert.Null(GameObject.Find("ProgressBar(Clone)"));
+            Assert.Null(GameObject.Find("ProgressBar"));
         }
 
         [Fact]

@@ -2,8 +2,8 @@
 // scene as it stands when the sidebar is used: the model and house-design managers, a main camera inside the
 // built house (the one-room plan of tests/House) and the sidebar on the mall. The mouse is moved through Input,
 // as a device would: pressed on a tile's icon, dragged out of the sidebar over the house and released. Furniture
-// is downloaded (ModelManager, from Unity's cache, where an earlier session left its bundle: the bundles' host is
-// not served here; a bundle holds a blank model of its name) and stood at the drop point; wallpaper, floor boards
+// is downloaded (ModelManager, from the stand-in at the bundles' setting; a bundle holds a blank model of its name)
+// and stood at the drop point; wallpaper, floor boards
 // and skirting set the material of the wall or floor they are dropped on, creating the wallpaper or skirting line.
 using System;
 using System.Linq;
@@ -91,15 +91,9 @@ namespace Tests.Mall
 
         static Color Outline(GameObject icon) { return icon.GetComponent<Outline>().effectColor; }
 
-        static void Cache(string model)
-        {
-            Caching.Put(UrlManager.getAbURLForAssetBundle(model), 0, new byte[] { 1 });
-        }
-
         [Fact]
         public void FurnitureDroppedOnTheFloorIsDownloadedAndStoodWhereItWasDropped()
         {
-            Cache("bed_501");
             Vector3 point = PointOn<Floor>();
             Physics.Raycast(cam.ScreenPointToRay(point), out RaycastHit floor, 100f);
             Color over = Color.clear;
@@ -120,7 +114,6 @@ namespace Tests.Mall
         [Fact]
         public void ACeilingLampHangsUnderTheDropPointAndCarriesItsProductLikeTheOthers()
         {
-            Cache("lamp_504");
             List("灯具", "水晶吊灯");
             cam.transform.rotation = Quaternion.Euler(-50, 0, 0);
             Vector3 point = PointOn<Ceiling>();
@@ -142,8 +135,6 @@ namespace Tests.Mall
         [Fact]
         public void APictureHangsOnTheWallFacingTheRoomAndACurtainOnTheWallHangsAtItsWindow()
         {
-            Cache("picture_509");
-            Cache("curtain_510");
             List("装饰类", "抽象装饰画");
             Vector3 point = PointOn<SingleWall>();
             Physics.Raycast(cam.ScreenPointToRay(point), out RaycastHit wall, 100f);

@@ -32,6 +32,7 @@ namespace Tests.Mall
             BaseUrl = server.Urls.First() + "/";
             GalbevelRoomConfig.runurl_domainName_vroom = BaseUrl;
             GalbevelRoomConfig.runurl_domainName_mall = BaseUrl;
+            GalbevelRoomConfig.runurl_assetbundle = BaseUrl + "windows54/";
             AutoInterface.token = null; // a fresh program: no token or user of an earlier server
             AutoInterface.user = null;
             Assert.True(AutoInterface.Login("13000000001", "house-one"));

@@ -2,8 +2,7 @@
 // hook): a product card (BriefProductInfoView2) pressed in the main screen's left panel and dragged out of it over
 // the room becomes a placeholder box of the product's size (parsed from its specifications, centimetres) that
 // follows the pointer over the surfaces under it while the button is held; its model downloads meanwhile
-// (ModelManager, from Unity's cache, where an earlier session left the bundle: the bundles' host is not served
-// here), and once the button is released the model stands where the box was and joins the design
+// (ModelManager, from the backend stand-in at the bundles' setting), and once the button is released the model stands where the box was and joins the design
 // (HouseDesignManager). The room: a camera over a 6 x 6 floor. The mouse is moved through Input.
 using System.Reflection;
 using Assets.Plugins.GalbevelObjectPlacement.Scripts.Targets;
@@ -17,14 +16,13 @@ using Xunit;
 
 namespace Tests.Mall
 {
-    public class ModelLoaderTests : EngineRun
+    public class ModelLoaderTests : MallRun
     {
         readonly Camera cam;
         readonly BriefProductInfoView2 card;
 
         public ModelLoaderTests()
         {
-            MallPrefabs.Register();
             var managers = new GameObject("ModelManager");
             managers.AddComponent<ModelManager>();
             managers.AddComponent<AssetBundleDownloader>();
@@ -47,17 +45,7 @@ namespace Tests.Mall
             panel.GetComponent<RectTransform>().sizeDelta = new Vector2(400, 1080);
             card = Ui.Node("product", panel.transform, typeof(Image)).AddComponent<BriefProductInfoView2>();
             card.m_ProductBaseData = new ProductBaseData { goods_id = "502", goods_name = "布艺三人沙发", model_name = "sofa_502", specifications = "尺寸：230*95*85" };
-            Caching.Put(UrlManager.getAbURLForAssetBundle("sofa_502"), 0, new byte[] { 1 });
             Frames(1);
-        }
-
-        public override void Dispose()
-        {
-            Input.SetKey(KeyCode.Mouse0, false);
-            Input.mousePosition = Vector3.zero;
-            Debug.logger.logEnabled = true; // HouseDesignManager turns the log off
-            Caching.CleanCache();
-            base.Dispose();
         }
 
         /// <summary>The loader's hidden object lives for the whole run in the program; the tests unload every object
@@ -93,7 +81,7 @@ namespace Tests.Mall
             MoveTo(Screen(new Vector3(2, 0, -1)));
             Frames(5);
             Input.SetKey(KeyCode.Mouse0, false);
-            Frames(30);
+            Until(() => HouseDesignManager.instance.data_obj_list_dict.Count > 0, "the sofa placed");
 
             Assert.True(box == null);
             Assert.Single(HouseDesignManager.instance.data_obj_list_dict);

@@ -22,6 +22,7 @@ namespace Tests
             BaseUrl = server.Urls.First() + "/";
             GalbevelRoomConfig.runurl_domainName_vroom = BaseUrl;
             GalbevelRoomConfig.runurl_domainName_mall = BaseUrl;
+            GalbevelRoomConfig.runurl_assetbundle = BaseUrl + "windows54/";
         }
         public override void Dispose()
         {

@@ -231,6 +231,18 @@ namespace ElraNix
 					m_HouseDesignContent.housemessage.qu_id = _data.house_mes.qu_id;
 				}
 			}
+			// LoadScene builds the house from the plan and design records, which the house message holds here
+			if (m_HouseDesignContent.jsonHouseType == null)
+			{
+				HouseMessage mes = _data.house_mes;
+				m_HouseDesignContent.jsonHouseType = new MelviVex._jsonData.JsonHouseType { id = mes.house_id, name = mes.name, content = mes.content,
+					area = mes.area, style = mes.style, outline = mes.outline, house_json = mes.house_json, house_2Djson = mes.house_2Djson,
+					asset_win = mes.asset_win, win_name = mes.win_name, picture_front_cover = mes.picture_front_cover, update_time = mes.update_time };
+			}
+			if (m_HouseDesignContent.jsonSampleHouse == null && m_HouseInfoType != HouseInfoType.House)
+			{
+				m_HouseDesignContent.jsonSampleHouse = new MelviVex._jsonData.JsonSampleHouse { id = _data.house_mes.house_id, name = _data.house_mes.name, house_json = _data.house_mes.house_json };
+			}
 
 			if (mHouseDesignDownloadState != null)
 			{

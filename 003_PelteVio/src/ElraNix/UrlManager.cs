@@ -221,12 +221,12 @@ namespace ElraNix
 
         #region 获取3D模型数据
         /// <summary>
-        /// This host is fixed and does not follow base_url, so switching the service domain leaves
-        /// asset bundles on this CDN.
+        /// The model bundles' host is a setting of its own (GalbevelRoomConfig.runurl_assetbundle), apart from
+        /// base_url.
         /// </summary>
         public static string getAbURLForAssetBundle(string model_name)
         {
-            string _url = "http://assets-cdn.example/windows54/" + model_name + ".assetBundle";
+            string _url = GalbevelRoomConfig.runurl_assetbundle + model_name + ".assetBundle";
             return _url;
         }
 

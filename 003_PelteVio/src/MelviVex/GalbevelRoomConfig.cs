@@ -12,6 +12,8 @@ namespace MelviVex
     {
         public static string runurl_domainName_vroom;
         public static string runurl_domainName_mall;
+        /// <summary>Where the furniture model bundles are (UrlManager.getAbURLForAssetBundle), with its slash.</summary>
+        public static string runurl_assetbundle;
 
         static GalbevelRoomConfig()
         {
@@ -24,6 +26,7 @@ namespace MelviVex
             var json = JObject.Parse(settings.text);
             runurl_domainName_vroom = (string)json["runurl_domainName_vroom"];
             runurl_domainName_mall = (string)json["runurl_domainName_mall"];
+            runurl_assetbundle = (string)json["runurl_assetbundle"];
         }
     }
 }

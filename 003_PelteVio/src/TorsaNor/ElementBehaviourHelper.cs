@@ -41,9 +41,9 @@ namespace TorsaNor
             stack_AsyncRefresh_LowPriority.Enqueue(action);
         }
         /// <summary>
-        /// Counts are the snapshot from the last Update, so work queued since then is not included.
+        /// The work still to do: the queued items and those started and not finished.
         /// </summary>
-        static public int CurrentTaskCount { get { _init(); return instance.h_task+ instance.l_task; } }
+        static public int CurrentTaskCount { get { _init(); return stack_AsyncRefresh_HighPriority.Count + stack_AsyncRefresh_LowPriority.Count + runtimeThread; } }
         static public void ClearAllTask()
         {
             _init();

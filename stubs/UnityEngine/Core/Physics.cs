@@ -67,7 +67,7 @@ namespace UnityEngine
                 tMax = Math.Min(tMax, t2);
                 if (tMin > tMax) return false;
             }
-            float t = tMin >= 0 ? tMin : tMax;
+            float t = tMin; // a ray that starts inside the box does not hit it, as in the engine
             if (t < 0 || axis < 0) return false;
             Vector3 local = o + d * t;
             Vector3 n = Vector3.zero;

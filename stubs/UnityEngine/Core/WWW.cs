@@ -123,11 +123,11 @@ namespace UnityEngine
         public string[] GetAllScenePaths() { return new string[0]; }
         public string[] GetAllAssetNames() { return new string[0]; }
         /// <summary>Loads the named asset of the bundle: bundles here hold blank placeholders, so a GameObject
-        /// asked for is a blank inactive object of that name.</summary>
+        /// asked for is a blank object of that name, active as a saved prefab is, and not in the scene.</summary>
         public AssetBundleRequest LoadAssetAsync(string name, Type type)
         {
             Object asset = null;
-            if (type == typeof(GameObject)) { var go = new GameObject(name); go.SetActive(false); asset = go; }
+            if (type == typeof(GameObject)) { var go = new GameObject(name); Engine.Unroot(go); asset = go; }
             return new AssetBundleRequest(asset);
         }
         public void Unload(bool unloadAllLoadedObjects) { }
