@@ -72,13 +72,18 @@ namespace Tests
         }
 
         [Fact]
-        public void DetailPanelsSceneBundleDownloadsThenOffersTheDesign()
+        public void DetailPanelsSceneBundleDownloadsThenTheDesignOpensWithItsPlansHouse()
         {
+            // from the Player's start: the main scene; a design (one sofa placed) of a plan with its 2D JSON
+            UnityEngine.SceneManagement.SceneManager.s_sceneBuilder = Player.Scenes.Build;
+            UnityEngine.SceneManagement.SceneManager.DoLoad(Player.Scenes.First);
+            Frames(1);
             SignIn();
-            new GameObject("ModelManager").AddComponent<ModelManager>().downloader = new GameObject("Downloader").AddComponent<AssetBundleDownloader>();
-            new GameObject("HouseDesignManager").AddComponent<HouseDesignManager>();
+            string plan = MelviVex.AutoInterface.AddHouseType(new MelviVex._jsonData.JsonHouseType { name = "一室", house_2Djson = House.PlanJson, asset_win = "placeholder/plan_11.assetBundle" });
+            string design = MelviVex.AutoInterface.AddSampleHouseType(new MelviVex._jsonData.JsonSampleHouse { name = "一室设计", from_id = plan,
+                house_json = "{\"productinstancelist\":[{\"datatype\":1,\"modelname\":\"sofa_502\",\"productid\":\"502\",\"objinstance\":[{\"name\":\"sofa\",\"position\":[1,0,1],\"rotation\":[0,0,0,1],\"scale\":[0.001,0.001,0.001]}]}]}" });
             HouseDetailPanel2 panel = DetailPanel(out HouseDesignDownloadState download);
-            panel.loadDataById("11", 1);
+            panel.loadDataById(design, 3);
             RunUntil(() => !string.IsNullOrEmpty(panel.mDescriptionText.text), "house details");
             Assert.True(download.m_DownloadButton.activeSelf);
             Assert.False(download.m_DesignButton.activeSelf);
@@ -92,6 +97,13 @@ namespace Tests
             string bundle = BaseUrl + "placeholder/plan_11.assetBundle";
             Assert.Equal(LoadingState.Loaded, HouseDesignManager.instance.IsSceneBundleAvaible(bundle));
             Assert.True(Caching.IsVersionCached(bundle, 0));
+
+            // the design opens: the house of its plan stands in the design scene
+            Wire(HouseDesignManager.instance, "root", new GameObject("Root")); // the house's root (the Player's WireMain lacks it)
+            Click(download.mDownloadContainter.GetComponent<Button>());
+            RunUntil(() => TorsaNor.SampleHouseDocumentBehaviour.GetLast() is TorsaNor.SampleHouseDocumentBehaviour h
+                && h.transform.Find("wallRoot")?.childCount == 4 && BuildTests.Finished(h), "the plan's house");
+            Assert.Equal(InterfaceMode.DesignMode, VRRoomMainUI2.instance.MInterfaceMode);
         }
 
         [Fact]

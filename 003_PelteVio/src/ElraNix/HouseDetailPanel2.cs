@@ -220,6 +220,11 @@ namespace ElraNix
 					m_HouseDesignContent = new HouseDesignContent ();
 					m_HouseDesignContent.housemessage =  _data.house_mes;
 				}
+				else if (m_HouseDesignContent.housemessage == null)
+				{
+					// a saved design's JSON holds no house message
+					m_HouseDesignContent.housemessage = _data.house_mes;
+				}
 				else
 				{
 					m_HouseDesignContent.housemessage.style = _data.house_mes.style;
