@@ -1,6 +1,7 @@
 // ElraNix 1.1/1.2/1.5: the product detail panel's picture strip (ProductDetailsUI2 with ImageIconList), the
 // decoration button's download control (MCtrlDownloadScene: which source a design opens from) and the one-key
-// order of a design's products (APIConnection.OneKeyOrderWithProductInstanceList), which stays unpaid.
+// orders of a product, a design's products and a sample house's products (APIConnection), which stay unpaid, and the
+// balance check before a one-key order, refused when the balance is short.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -98,12 +99,9 @@ namespace Tests
             Assert.True(Caching.IsVersionCached(BaseUrl + "placeholder/plan_11.assetBundle", 0));
         }
 
-        [Fact]
-        public void OneKeyOrderOfADesignsProductsIsHandedToTheMallUnpaid()
+        /// <summary>Runs one of APIConnection's order coroutines to its end and gives what it logged.</summary>
+        static string Logged(System.Collections.IEnumerator order)
         {
-            new GameObject("HouseDesignManager").AddComponent<HouseDesignManager>();   // the main scene's
-            var products = new List<ProductInstanceList> { new ProductInstanceList { datatype = 1, modelname = "sofa_502", productid = "502",
-                objinstance = new List<ProductInstanceInfo> { new ProductInstanceInfo(), new ProductInstanceInfo() } } };
             var log = new StringWriter();
             TextWriter console = Console.Out;
             bool logging = Debug.logger.logEnabled;
@@ -112,20 +110,65 @@ namespace Tests
             try
             {
                 bool done = false;
-                APIConnection.instance.StartCoroutine(Then(APIConnection.instance.OneKeyOrderWithProductInstanceList(products, "101"), () => done = true));
-                RunUntil(() => done, "one-key order");
+                APIConnection.instance.StartCoroutine(Then(order, () => done = true));
+                RunUntil(() => done, "order");
             }
             finally
             {
                 Console.SetOut(console);
                 Debug.logger.logEnabled = logging;
             }
-            // the order check passes, the mall takes the order unpaid and the user is sent to the mall's sign-in
-            string text = log.ToString();
-            Assert.Contains("OneKeyOrder resutl =》{\"code\":\"1003\",\"message\":\"订单未支付，请在商城登录后支付\"", text);
+            return log.ToString();
+        }
+
+        /// <summary>The Player's main scene, its user signed in.</summary>
+        static void MainScene(string user = "13000000001", string password = "house-one")
+        {
+            UnityEngine.SceneManagement.SceneManager.s_sceneBuilder = Player.Scenes.Build;
+            UnityEngine.SceneManagement.SceneManager.DoLoad(Player.Scenes.First);
+            Frames(1);
+            LoginUI.userData = null;   // the class's sign-in: this user signs in anew
+            SignIn(user, password);
+        }
+
+        const string Unpaid = "{\"code\":\"1003\",\"message\":\"订单未支付，请在商城登录后支付\"";
+
+        [Fact]
+        public void OrdersOfAProductADesignAndASampleHouseAreHandedToTheMallUnpaid()
+        {
+            MainScene();
+            // one product (the cart's buy button)
+            string text = Logged(APIConnection.instance.BuySingleProductThread("502"));
+            Assert.Contains("BuySingleProductThread resutl =》" + Unpaid, text);
+
+            // the design's placed products (the cart's one-key order): the balance check passes (80.00), the mall takes it unpaid
+            var sofa = new ProductBaseData { goods_id = "502", model_name = "sofa_502" };
+            HouseDesignManager.instance.saveGameObject2Dict(sofa, new GameObject("sofa_502"));
+            text = Logged(APIConnection.instance.OneKeyConfirm());
+            Assert.Contains("OneKeyConfirm resutl =》{\"code\":\"1001\"", text);
+            Assert.Contains("OneKeyOrder resutl =》" + Unpaid, text);
+            Assert.Contains("OpenURL: " + BaseUrl + "vroom_autologin.php?url_code=", text);
+
+            // a sample house's products (the plan panel's shop button)
+            var products = new List<ProductInstanceList> { new ProductInstanceList { datatype = 1, modelname = "sofa_502", productid = "502",
+                objinstance = new List<ProductInstanceInfo> { new ProductInstanceInfo(), new ProductInstanceInfo() } } };
+            text = Logged(APIConnection.instance.OneKeyOrderWithProductInstanceList(products, "101"));
+            Assert.Contains("OneKeyOrder resutl =》" + Unpaid, text);
             Assert.Contains("OpenURL: " + BaseUrl + "vroom_autologin.php?url_code=", text);
             Assert.DoesNotContain("\"paid\"", text);
             Assert.NotNull(LoginUI.userData);
+        }
+
+        [Fact]
+        public void ABalanceCheckIsRefusedWhenTheBalanceIsShortAndNothingIsOrdered()
+        {
+            MainScene("13000000002", "house-two");   // balance 0.00
+            var sofa = new ProductBaseData { goods_id = "502", model_name = "sofa_502" };
+            HouseDesignManager.instance.saveGameObject2Dict(sofa, new GameObject("sofa_502"));
+            string text = Logged(APIConnection.instance.OneKeyConfirm());
+            Assert.Contains("OneKeyConfirm resutl =》{\"code\":\"1000\",\"message\":\"余额不足\"", text);
+            Assert.DoesNotContain("OneKeyOrder resutl", text);
+            Assert.NotNull(LoginUI.userData);   // refused, not sent back to the sign-in
         }
 
         static System.Collections.IEnumerator Then(System.Collections.IEnumerator first, Action then)
