@@ -111,6 +111,61 @@ namespace Tests.Mall
             Assert.Same(product, HouseDesignManager.instance.data_obj_list_dict.Keys.Single());
         }
 
+        static void Press(TorlaDex.Components.GalbevelUIButton b)
+        {
+            ExecuteEvents.Execute(b.gameObject, new PointerEventData(EventSystem.current) { button = PointerEventData.InputButton.Left }, ExecuteEvents.pointerClickHandler);
+        }
+
+        /// <summary>Presses and releases the left button at a screen point.</summary>
+        static void ClickAt(Vector3 at)
+        {
+            Input.mousePosition = at;
+            Input.SetKey(KeyCode.Mouse0, true);
+            Frames(1);
+            Input.SetKey(KeyCode.Mouse0, false);
+            Frames(1);
+        }
+
+        [Fact]
+        public void ADroppedBedIsSelectedMeasuredMovedTurnedAndDeletedWithTheDeleteKey()
+        {
+            RunStartHooks();
+            new GameObject("MiaoHoseManager").AddComponent<MiaoHoseManager>();   // the Delete key's manager
+            Drag(s.Tiles[0], PointOn<Floor>());
+            Until(() => HouseDesignManager.instance.data_obj_list_dict.Count > 0, "the bed placed");
+            GameObject bed = HouseDesignManager.instance.data_obj_list_dict.Values.Single().Single();
+            Assert.True(bed.activeInHierarchy);
+            Frames(2);
+            Vector3 at = cam.WorldToScreenPoint(bed.GetComponent<BoxCollider>().bounds.center);
+            ClickAt(new Vector3(at.x, at.y, 0));
+            var target = bed.GetComponent<Target_UnityBoxCollider>();
+            Assert.True(target.IsSelected);
+            // its dimension line: from its box to the far wall (its inner face at z = 2.9), not 0.00 from inside the box
+            Frames(2);
+            Assert.Equal((2.9f - bed.transform.position.z - 0.0005f).ToString("0.00") + "m", GUI.s_labels.Single().text);
+
+            // the control view beside it moves it half a metre to the camera's left and turns it by 5-degree steps; the lines
+            // follow: now also to the left wall (its inner face at x = 0.1)
+            var view = UnityEngine.Object.FindObjectOfType<GalbeZo.UIView.ControlView_furniturePut>();
+            Press(view.btn_mov_x);
+            Press(view.sbtn_mov_x);
+            Frames(2);
+            Assert.Equal(new Vector3(0.3f, 0.01f, 2.6f).ToString(), bed.transform.position.ToString());
+            Assert.Equal(new[] { (bed.transform.position.x - 0.1f - 0.0005f).ToString("0.00") + "m", (2.9f - bed.transform.position.z - 0.0005f).ToString("0.00") + "m" },
+                GUI.s_labels.Select(l => l.text).OrderBy(t => t));
+            Press(view.btn_rot_xz);
+            Press(view.sbtn_rot_xz);
+            Press(view.sbtn_rot_xz);
+            Assert.Equal(10f, bed.transform.eulerAngles.y, 3);
+
+            // the Delete key takes it out of the scene and the design
+            Assert.True(target.IsSelected);
+            Ui.Tap(KeyCode.Delete);
+            Frames(1);
+            Assert.True(bed == null);
+            Assert.Empty(HouseDesignManager.instance.data_obj_list_dict.Values.SelectMany(l => l));
+        }
+
         [Fact]
         public void ACeilingLampHangsUnderTheDropPointAndCarriesItsProductLikeTheOthers()
         {
