@@ -2,8 +2,8 @@
 // scene as it stands when the sidebar is used: the model and house-design managers, a main camera inside the
 // built house (the one-room plan of tests/House) and the sidebar on the mall. The mouse is moved through Input,
 // as a device would: pressed on a tile's icon, dragged out of the sidebar over the house and released. Furniture
-// is downloaded (ModelManager, from Unity's cache, where an earlier session left its bundle: the bundles' host is
-// not served here; a bundle holds a blank model of its name) and stood at the drop point; wallpaper, floor boards
+// is downloaded (ModelManager, from the stand-in at the bundles' setting; a bundle holds a blank model of its name)
+// and stood at the drop point; wallpaper, floor boards
 // and skirting set the material of the wall or floor they are dropped on, creating the wallpaper or skirting line.
 using System;
 using System.Linq;
@@ -91,15 +91,9 @@ namespace Tests.Mall
 
         static Color Outline(GameObject icon) { return icon.GetComponent<Outline>().effectColor; }
 
-        static void Cache(string model)
-        {
-            Caching.Put(UrlManager.getAbURLForAssetBundle(model), 0, new byte[] { 1 });
-        }
-
         [Fact]
         public void FurnitureDroppedOnTheFloorIsDownloadedAndStoodWhereItWasDropped()
         {
-            Cache("bed_501");
             Vector3 point = PointOn<Floor>();
             Physics.Raycast(cam.ScreenPointToRay(point), out RaycastHit floor, 100f);
             Color over = Color.clear;
@@ -117,10 +111,64 @@ namespace Tests.Mall
             Assert.Same(product, HouseDesignManager.instance.data_obj_list_dict.Keys.Single());
         }
 
+        static void Press(TorlaDex.Components.GalbevelUIButton b)
+        {
+            ExecuteEvents.Execute(b.gameObject, new PointerEventData(EventSystem.current) { button = PointerEventData.InputButton.Left }, ExecuteEvents.pointerClickHandler);
+        }
+
+        /// <summary>Presses and releases the left button at a screen point.</summary>
+        static void ClickAt(Vector3 at)
+        {
+            Input.mousePosition = at;
+            Input.SetKey(KeyCode.Mouse0, true);
+            Frames(1);
+            Input.SetKey(KeyCode.Mouse0, false);
+            Frames(1);
+        }
+
+        [Fact]
+        public void ADroppedBedIsSelectedMeasuredMovedTurnedAndDeletedWithTheDeleteKey()
+        {
+            RunStartHooks();
+            new GameObject("MiaoHoseManager").AddComponent<MiaoHoseManager>();   // the Delete key's manager
+            Drag(s.Tiles[0], PointOn<Floor>());
+            Until(() => HouseDesignManager.instance.data_obj_list_dict.Count > 0, "the bed placed");
+            GameObject bed = HouseDesignManager.instance.data_obj_list_dict.Values.Single().Single();
+            Assert.True(bed.activeInHierarchy);
+            Frames(2);
+            Vector3 at = cam.WorldToScreenPoint(bed.GetComponent<BoxCollider>().bounds.center);
+            ClickAt(new Vector3(at.x, at.y, 0));
+            var target = bed.GetComponent<Target_UnityBoxCollider>();
+            Assert.True(target.IsSelected);
+            // its dimension line: from its box to the far wall (its inner face at z = 2.9), not 0.00 from inside the box
+            Frames(2);
+            Assert.Equal((2.9f - bed.transform.position.z - 0.0005f).ToString("0.00") + "m", GUI.s_labels.Single().text);
+
+            // the control view beside it moves it half a metre to the camera's left and turns it by 5-degree steps; the lines
+            // follow: now also to the left wall (its inner face at x = 0.1)
+            var view = UnityEngine.Object.FindObjectOfType<GalbeZo.UIView.ControlView_furniturePut>();
+            Press(view.btn_mov_x);
+            Press(view.sbtn_mov_x);
+            Frames(2);
+            Assert.Equal(new Vector3(0.3f, 0.01f, 2.6f).ToString(), bed.transform.position.ToString());
+            Assert.Equal(new[] { (bed.transform.position.x - 0.1f - 0.0005f).ToString("0.00") + "m", (2.9f - bed.transform.position.z - 0.0005f).ToString("0.00") + "m" },
+                GUI.s_labels.Select(l => l.text).OrderBy(t => t));
+            Press(view.btn_rot_xz);
+            Press(view.sbtn_rot_xz);
+            Press(view.sbtn_rot_xz);
+            Assert.Equal(10f, bed.transform.eulerAngles.y, 3);
+
+            // the Delete key takes it out of the scene and the design
+            Assert.True(target.IsSelected);
+            Ui.Tap(KeyCode.Delete);
+            Frames(1);
+            Assert.True(bed == null);
+            Assert.Empty(HouseDesignManager.instance.data_obj_list_dict.Values.SelectMany(l => l));
+        }
+
         [Fact]
         public void ACeilingLampHangsUnderTheDropPointAndCarriesItsProductLikeTheOthers()
         {
-            Cache("lamp_504");
             List("灯具", "水晶吊灯");
             cam.transform.rotation = Quaternion.Euler(-50, 0, 0);
             Vector3 point = PointOn<Ceiling>();
@@ -142,8 +190,6 @@ namespace Tests.Mall
         [Fact]
         public void APictureHangsOnTheWallFacingTheRoomAndACurtainOnTheWallHangsAtItsWindow()
         {
-            Cache("picture_509");
-            Cache("curtain_510");
             List("装饰类", "抽象装饰画");
             Vector3 point = PointOn<SingleWall>();
             Physics.Raycast(cam.ScreenPointToRay(point), out RaycastHit wall, 100f);
