@@ -129,7 +129,7 @@ namespace Tests.Mall
         [Fact]
         public void ADroppedBedIsSelectedMeasuredMovedTurnedAndDeletedWithTheDeleteKey()
         {
-            RunStartHooks();
+            if (!RunStartHooks()) GarlaRia.ReferenceLineHelper._init();   // an earlier test's unload took the start's helper
             new GameObject("MiaoHoseManager").AddComponent<MiaoHoseManager>();   // the Delete key's manager
             Drag(s.Tiles[0], PointOn<Floor>());
             Until(() => HouseDesignManager.instance.data_obj_list_dict.Count > 0, "the bed placed");
