@@ -23,18 +23,10 @@ namespace Player
                 "ModelManager=ElraNix.ModelManager,ElraNix.AssetBundleDownloader", "ElraNix.HouseDesignManager",
                 "ElraNix.SViewManage", "Create3DHouse", "UserGuideManager", "HouseDesignImageManager" } },
             // the 2D plan editor (GalbevelSceneManager loads it): the update manager first (the planes register
-            // with it when enabled), the plan camera manager, the input planes and the planes plan objects hang on;
-            // the loader of the plan handed to the scene and the first-use guide's manager
+            // with it when enabled), the editor's UI manager (ruler pop-up, back to editor mode), the loader of the plan
+            // handed to the scene and the first-use guide's manager; cameras, planes and canvases: WireEditor
             { "PaintHouse3", new string[] {
-                "PelteVio.Manager.Update.FrameWorkBoxUpdateManager", "PelteVio.DrawBlue.GalbevelDraw2DCameraManage",
-                "PelteVio.DrawBlue.GalbevelDraw2DCameraScreenshots", "PelteVio.DrawBlue.GalbevelDrawToolRulerPicture",
-                "PelteVio.DrawBlue.GalbevelDraw2DPlane_View", "PelteVio.DrawBlue.MiaoDraw2DPlane_EventThrough",
-                "PelteVio.DrawBlue.MiaoDraw2DPlane_Wall", "PelteVio.DrawBlue.MiaoDraw2DPlane_Room",
-                "PelteVio.DrawBlue.GalbevelDraw2DPlane_Door", "PelteVio.DrawBlue.GalbevelDraw2DPlane_Window",
-                "PelteVio.DrawBlue.GalbevelDraw2DPlane_Structural", "PelteVio.DrawBlue.MiaoDrawToolPlane_Ruler",
-                "PelteVio.DrawBlue.MiaoDrawToolPlane_Measurement", "PelteVio.DrawBlue.GalbevelDraw2DWallPointPlane",
-                "PelteVio.DrawBlue.MiaoDraw2DRoomPlane", "PelteVio.DrawBlue.MiaoDraw2DFloorPlane",
-                "PelteVio.DrawBlue.MiaoDraw2DDoorWindPlane", "PelteVio.DrawBlue.GalbevelDraw2DStructuralPlane",
+                "PelteVio.Manager.Update.FrameWorkBoxUpdateManager", "PelteVio.DrawBlue.UIGalbevelDrawManage",
                 "PaintHouseDataLoader", "UserGuideManager" } },
         };
 

@@ -17,7 +17,6 @@ namespace Tests
         public void RoomDrawnWithTwoClicksBecomesHouse()
         {
             EditorScene.DrawRoom(new Vector2(-2, -1.5f), new Vector2(2, 1.5f));
-            GalbevelDraw2DManage.RefRoom();
 
             Assert.Equal(4, GalbevelDraw2DManage.s_szGalbevelDraw2DWall.Count);
             Assert.Single(GalbevelDraw2DManage.s_szGalbevelDraw2DRoom);

@@ -32,7 +32,6 @@ namespace Tests
             Assert.Equal(3, GalbevelDraw2DManage.s_szGalbevelDraw2DWall.Count);
             Assert.Equal(3, GalbevelDraw2DManage.s_szGalbevelDraw2DWallPoint.Count);
             Assert.Contains(GalbevelDraw2DManage.s_szGalbevelDraw2DWallPoint, p => p.GetPostion() == new Vector2(-1, -1));
-            GalbevelDraw2DManage.RefRoom();
             Assert.Single(GalbevelDraw2DManage.s_szGalbevelDraw2DRoom);
             Assert.Equal(3f, GalbevelDraw2DManage.s_szGalbevelDraw2DRoom[0].GetArea(), 2);
         }

@@ -1,7 +1,5 @@
 // Test helpers for the root folder's screens: a fresh backend stand-in (RestRun), the Player's scene table for the
-// main scene "empty" and, for the plan editor's scene "PaintHouse3", the editor's wired objects (EditorScene) with
-// the table's own roots of that scene that are not editor planes (the root folder's scripts, which have no
-// namespace); the user signed in through the program's own paths (APIConnection's sign-in sets LoginUI.userData,
+// main scene "empty" and the plan editor's scene "PaintHouse3"; the user signed in through the program's own paths (APIConnection's sign-in sets LoginUI.userData,
 // AutoInterface.Login the REST client's session); the main screen's prefab holder loaded as the main screen
 // loads it. The first-use guides' PlayerPrefs are kept off (guide seen in this version) unless a test asks, and
 // restored afterwards, since PlayerPrefs outlive the run.
@@ -71,15 +69,8 @@ namespace Tests
 
         static void BuildScene(string scene)
         {
-            if (scene != "PaintHouse3") { Player.Scenes.Build(scene); return; }
-            EditorScene.Build();
-            if (PaintScreen != null) PaintScreen();
-            var code = typeof(PaintHouseDataLoader).Assembly;
-            foreach (string root in Player.Scenes.Table[scene])
-            {
-                Type t = code.GetType(root);
-                if (t != null && t.Namespace == null) new GameObject(t.Name).AddComponent(t);
-            }
+            if (scene == "PaintHouse3" && PaintScreen != null) PaintScreen();
+            Player.Scenes.Build(scene);
         }
 
         /// <summary>Runs frames (the worker threads and the stand-in answer meanwhile) until the condition holds: at

@@ -1270,8 +1270,10 @@ namespace PelteVio.DrawBlue
 
             ResetMode();
 
-            // Each call adds another subscription, so InitState should run once. Each extra call
-            // makes RefRoom run one more time when a drawing ends.
+            // The scene's UI manager calls this at each load of the editor: the handlers are taken off
+            // first, so RefRoom runs once when a drawing ends.
+            ModeDrawWallEvent -= RefRoomWithMode;
+            ModeDrawRoomEvent -= RefRoomWithMode;
             ModeDrawWallEvent += RefRoomWithMode;
             ModeDrawRoomEvent += RefRoomWithMode;
         }

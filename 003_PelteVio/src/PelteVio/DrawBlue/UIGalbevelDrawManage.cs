@@ -7,6 +7,8 @@ namespace PelteVio.DrawBlue
         // Use this for initialization
         void Start()
         {
+            // the tool planes off, editor mode, rooms rebuilt when a drawing ends
+            GalbevelDraw2DManage.InitState();
             // Any ChangeStateToEditor event sends the editor back to editor mode, whatever its
             // payload.
             PelteVio.RegisterEvent(ConstEventName.ChangeStateToEditor, ChangeEditModeToEditor);
