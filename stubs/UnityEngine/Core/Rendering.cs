@@ -206,7 +206,50 @@ namespace UnityEngine
                 for (int x = 0; x < (int)source.width; x++)
                     SetPixel(destX + x, destY + y, Color.clear);
         }
-        public byte[] EncodeToPNG() { return new byte[0]; }
+        /// <summary>The pixels as a PNG file: 8-bit RGBA, rows top first (the texture's last row), no filter, zlib.</summary>
+        public byte[] EncodeToPNG()
+        {
+            var raw = new System.IO.MemoryStream();
+            for (int y = height - 1; y >= 0; y--)
+            {
+                raw.WriteByte(0);
+                for (int x = 0; x < width; x++)
+                {
+                    Color32 c = m_pixels[y * width + x];
+                    raw.WriteByte(c.r); raw.WriteByte(c.g); raw.WriteByte(c.b); raw.WriteByte(c.a);
+                }
+            }
+            var idat = new System.IO.MemoryStream();
+            using (var z = new System.IO.Compression.ZLibStream(idat, System.IO.Compression.CompressionLevel.Optimal, true))
+                raw.WriteTo(z);
+            var png = new System.IO.MemoryStream();
+            png.Write(new byte[] { 137, 80, 78, 71, 13, 10, 26, 10 });
+            var header = new byte[13];
+            System.Buffers.Binary.BinaryPrimitives.WriteInt32BigEndian(header, width);
+            System.Buffers.Binary.BinaryPrimitives.WriteInt32BigEndian(header.AsSpan(4), height);
+            header[8] = 8; header[9] = 6;       // 8 bits a channel, RGBA
+            PngChunk(png, "IHDR", header);
+            PngChunk(png, "IDAT", idat.ToArray());
+            PngChunk(png, "IEND", new byte[0]);
+            return png.ToArray();
+        }
+
+        static void PngChunk(System.IO.Stream png, string type, byte[] data)
+        {
+            var b = new byte[4];
+            System.Buffers.Binary.BinaryPrimitives.WriteInt32BigEndian(b, data.Length);
+            png.Write(b);
+            byte[] typeAndData = System.Text.Encoding.ASCII.GetBytes(type).Concat(data).ToArray();
+            png.Write(typeAndData);
+            uint crc = 0xFFFFFFFF;
+            foreach (byte x in typeAndData)
+            {
+                crc ^= x;
+                for (int k = 0; k < 8; k++) crc = (crc & 1) != 0 ? 0xEDB88320 ^ (crc >> 1) : crc >> 1;
+            }
+            System.Buffers.Binary.BinaryPrimitives.WriteUInt32BigEndian(b, ~crc);
+            png.Write(b);
+        }
         public byte[] EncodeToJPG() { return new byte[0]; }
     }
 }

@@ -118,7 +118,7 @@ namespace PelteVio.DrawBlue
             obj = Instantiate(obj);
             obj.name = "Door_2D_" + s_nIndex;
             obj.transform.SetParent(dataWall.transform);
-            obj.transform.localScale = Vector3.one;
+            obj.transform.localScale = Vector3.one * 0.001f;   // millimetre rects, as a new one has
 
             // Writes the backing field directly, so a failed lookup does not pass through the
             // current setter.

@@ -543,15 +543,14 @@ namespace PelteVio.DrawBlue
         /// </summary>
         public static void ReversalUpDown()
         {
-            // The current plan is saved to history before it is flipped, so undo returns to the
-            // state before the flip. The flip works on the data copy, and the scene is then
-            // rebuilt from it.
-            HistoryManager.Instance.SaveCurrent();
+            // The flip works on the data copy, and the scene is then rebuilt from it; the flipped
+            // plan is saved to history after, as a drawing is, so undo returns to the state before.
             var blue = GetBlueData();
             blue.ReversalUpDown();
 
             ClearAll();
             CreateBlue(blue);
+            HistoryManager.Instance.SaveCurrent();
             GalbevelDraw2DCameraManage.instance.SetCameraMiddle();
         }
 
@@ -560,12 +559,12 @@ namespace PelteVio.DrawBlue
         /// </summary>
         public static void ReversalLeftRight()
         {
-            HistoryManager.Instance.SaveCurrent();
             var blue = GetBlueData();
             blue.ReversalLeftRight();
 
             ClearAll();
             CreateBlue(blue);
+            HistoryManager.Instance.SaveCurrent();
             GalbevelDraw2DCameraManage.instance.SetCameraMiddle();
         }
 
@@ -574,13 +573,13 @@ namespace PelteVio.DrawBlue
         /// </summary>
         public static void ReversalRightAngle()
         {
-            // Same order as the flips: save history, change the data, clear the scene, then
-            // rebuild it from the data.
-            HistoryManager.Instance.SaveCurrent();
+            // Same order as the flips: change the data, clear the scene, rebuild it from the data,
+            // then save history.
             var blue = GetBlueData();
             blue.ReversalRightAngle();
             ClearAll();
             CreateBlue(blue);
+            HistoryManager.Instance.SaveCurrent();
             GalbevelDraw2DCameraManage.instance.SetCameraMiddle();
         }
 

@@ -331,9 +331,9 @@ namespace PelteVio.DrawBlue
         public void SetHight(float hight)
         {
 
-            // Other walls keep no height of their own; GetHight returns the house height for them
-            // and also stores it.
-            if (m_vType == DataWall.wallType.parapet)
+            // Main walls keep no height of their own; GetHight returns the house height for them
+            // and also stores it. Only a low wall (parapet) takes a height.
+            if (m_vType == DataWall.wallType.mainWall)
                 return;
             // For example 2.0 is stored as 1.5.
             m_fHight = Mathf.Clamp(hight,0.8f,1.5f);
@@ -343,7 +343,7 @@ namespace PelteVio.DrawBlue
         public float GetHight()
         {
 
-            if (m_vType == DataWall.wallType.parapet)
+            if (m_vType == DataWall.wallType.mainWall)
             {
                 return m_fHight = GalbevelDraw2DManage.s_fHouseHeight;
             }

@@ -107,7 +107,7 @@ namespace PelteVio.DrawBlue
             dataPrefab = GameObject.Instantiate(dataPrefab) as GameObject;
             dataPrefab.name = "Window_2D_" + s_nIndex;
             dataPrefab.transform.SetParent(dataWall.transform);
-            dataPrefab.transform.localScale = Vector3.one;
+            dataPrefab.transform.localScale = Vector3.one * 0.001f;   // millimetre rects, as a new one has
             s_current = dataPrefab.GetComponent<GalbevelDraw2DWindow>();
             // When the component is missing this only logs, and the SetData call below then fails
             // on a null reference.

@@ -19,9 +19,10 @@ namespace PelteVio.DrawBlue
         }
         /// <summary>
         /// Same as ExSetSize but leaves localScale unchanged, so the on-screen size grows with
-        /// scale.
+        /// scale. Doors and windows size their rects in millimetres (1000 units a metre) under a
+        /// local scale of 0.001: that is the default.
         /// </summary>
-        public static Vector2 ExSetSizeL(this RectTransform rectTransform, Vector2 size, float scale = 1f)
+        public static Vector2 ExSetSizeL(this RectTransform rectTransform, Vector2 size, float scale = 1000f)
         {
             rectTransform.sizeDelta = size * scale;
 

@@ -66,9 +66,8 @@ namespace PelteVio.DrawBlue.SaveJson
             GalbevelDraw2DManage.ClearAll();
             try
             {
-                // Loading reads a fixed folder, not GetPath, so it only finds files saved there if
-                // pathSaveData points to the same place.
-                string reut = File.ReadAllText(@"D:\画户型\" + GetName() + ".json");
+                // Loading reads the folder that saving writes to.
+                string reut = File.ReadAllText(GetPath() + GetName() + ".json");
                 GalbevelDraw2DManage.CreateBlue(reut, true);
                 GalbevelDraw2DManage.SetModeSum(ModeSum.editor);
             }
