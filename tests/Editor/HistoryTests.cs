@@ -32,7 +32,7 @@ namespace Tests
         [Fact]
         public void UndoButtonTurnsOnWithHistoryAndUndoesWhenClicked()
         {
-            Button undo = ToolbarButton<PreviousHistoryButton>(new Vector2(20, 20));
+            Button undo = EditorScene.ToolbarButton<PreviousHistoryButton>(new Vector2(20, 20));
             Frames(1);
             Assert.False(undo.enabled);                             // nothing to undo yet
             EditorScene.DrawRoom(new Vector2(-3, -1), new Vector2(-1, 1));
@@ -44,28 +44,6 @@ namespace Tests
             Input.SetKey(KeyCode.Mouse0, true); Frames(1);
             Input.SetKey(KeyCode.Mouse0, false); Frames(1);
             Assert.Equal(4, GalbevelDraw2DManage.s_szGalbevelDraw2DWall.Count);
-        }
-
-        /// <summary>A toolbar button as the editor's toolbar holds it: a Button with its label and icon, at the
-        /// given screen corner, 80 x 40.</summary>
-        static Button ToolbarButton<T>(Vector2 corner) where T : Component
-        {
-            var canvas = new GameObject("Toolbar", typeof(RectTransform));
-            canvas.AddComponent<Canvas>();
-            var go = new GameObject(typeof(T).Name, typeof(RectTransform));
-            go.transform.SetParent(canvas.transform, false);
-            var rt = (RectTransform)go.transform;
-            rt.anchorMin = rt.anchorMax = rt.pivot = Vector2.zero;
-            rt.anchoredPosition = corner; rt.sizeDelta = new Vector2(80, 40);
-            go.AddComponent<Image>();
-            Button button = go.AddComponent<Button>();
-            new GameObject("Text", typeof(RectTransform)).transform.SetParent(go.transform, false);
-            go.transform.Find("Text").gameObject.AddComponent<Text>().raycastTarget = false;
-            var icon = new GameObject("Icon", typeof(RectTransform));
-            icon.transform.SetParent(go.transform, false);
-            icon.AddComponent<MaterialUI.VectorImage>().raycastTarget = false;
-            go.AddComponent<T>();
-            return button;
         }
 
         [Fact]

@@ -1,0 +1,48 @@
+// Job: doors and windows dragged from the toolbar onto a drawn wall, shown with their sizes, kept through save,
+// load, flip and undo. (Mended: a new door was 0.8 mm wide and a reloaded window 1000 times its width.)
+using System.Linq;
+using PelteVio.DrawBlue;
+using PelteVio.UI.DrawBlue.UI;
+using UnityEngine;
+using Xunit;
+
+namespace Tests
+{
+    public class OpeningTests : EngineRun
+    {
+        public OpeningTests() { EditorScene.Build(); GalbevelDraw2DManage.ClearAll(); HistoryManager.Instance.ClearAll(); }
+
+        static float Width(System.Func<DataBlue, System.Collections.Generic.IEnumerable<float>> of)
+        {
+            return of(GalbevelDraw2DManage.GetBlueData()).Single();
+        }
+        static float DoorWidth() { return Width(b => b.m_szWall.Where(w => w.m_szDataDoor != null).SelectMany(w => w.m_szDataDoor).Select(d => d.GetWidth())); }
+        static float WindowWidth() { return Width(b => b.m_szWall.Where(w => w.m_szDataWindow != null).SelectMany(w => w.m_szDataWindow).Select(d => d.GetWidth())); }
+
+        [Fact]
+        public void DoorAndWindowFromTheToolbarKeepTheirWidths()
+        {
+            EditorScene.DrawRoom(new Vector2(-2, -1.5f), new Vector2(2, 1.5f));
+            EditorScene.ToolbarButton<UIGalbevelDraw2DStateButton>(new Vector2(20, 20), "SingleDoorIconButton");
+            EditorScene.ToolbarButton<UIGalbevelDraw2DStateButton>(new Vector2(120, 20), "WindowIconButton");
+
+            EditorScene.Drag(new Vector3(60, 40, 0), new Vector2(-1, -1.5f));
+            GalbevelDraw2DDoor door = Assert.Single(Object.FindObjectsOfType<GalbevelDraw2DDoor>());
+            Assert.Equal(0.8f, door.GetWidth(), 3);
+            Assert.Equal(0.8f, DoorWidth(), 3);
+            EditorScene.Drag(new Vector3(160, 40, 0), new Vector2(1, 1.5f));
+            float window = WindowWidth();
+            Assert.True(window > 0.5f && window < 3f, "window width " + window);
+
+            string json = GalbevelDraw2DManage.GetBlueDataJson();
+            GalbevelDraw2DManage.ClearAll();
+            GalbevelDraw2DManage.CreateBlue(json);
+            Assert.Equal(0.8f, DoorWidth(), 3);
+            Assert.Equal(window, WindowWidth(), 3);
+            GalbevelDraw2DManage.ReversalLeftRight();
+            GalbevelDraw2DManage.UndoBlue();
+            Assert.Equal(0.8f, DoorWidth(), 3);
+            Assert.Equal(window, WindowWidth(), 3);
+        }
+    }
+}
