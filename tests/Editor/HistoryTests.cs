@@ -63,5 +63,21 @@ namespace Tests
             Assert.Equal(8, GalbevelDraw2DManage.s_szGalbevelDraw2DWall.Count);
             Assert.DoesNotContain(GalbevelDraw2DManage.s_szGalbevelDraw2DWallPoint, p => p.GetPostion() == new Vector2(4, 1));
         }
+
+        [Fact]
+        public void UndoAfterAFlipGoesBackOneStepAndRedoFlipsAgain()
+        {
+            EditorScene.DrawRoom(new Vector2(-3, -1), new Vector2(-1, 1));
+            EditorScene.DrawRoom(new Vector2(1, -1), new Vector2(4, 1));
+            string before = GalbevelDraw2DManage.GetBlueDataJson();
+            GalbevelDraw2DManage.ReversalLeftRight();
+            string flipped = GalbevelDraw2DManage.GetBlueDataJson();
+            Assert.NotEqual(before, flipped);
+
+            GalbevelDraw2DManage.UndoBlue();
+            Assert.Equal(before, GalbevelDraw2DManage.GetBlueDataJson());
+            GalbevelDraw2DManage.RecoverBlue();
+            Assert.Equal(flipped, GalbevelDraw2DManage.GetBlueDataJson());
+        }
     }
 }
