@@ -18,7 +18,7 @@ namespace Tests
         {
             EditorScene.DrawRoom(new Vector2(-2, -1.5f), new Vector2(2, 1.5f));
 
-            Assert.Equal(4, GalbevelDraw2DManage.s_szGalbevelDraw2DWall.Count);
+            Assert.Equal(new[] { 3f, 3f, 4f, 4f }, GalbevelDraw2DManage.s_szGalbevelDraw2DWall.Select(w => (float)System.Math.Round(w.GetLength(), 3)).OrderBy(l => l));
             Assert.Single(GalbevelDraw2DManage.s_szGalbevelDraw2DRoom);
             Assert.Equal(12f, GalbevelDraw2DManage.s_szGalbevelDraw2DRoom[0].GetArea(), 2);
 

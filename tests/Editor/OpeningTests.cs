@@ -1,5 +1,5 @@
-// Job: doors and windows dragged from the toolbar onto a drawn wall, shown with their sizes, kept through save,
-// load, flip and undo. (Mended: a new door was 0.8 mm wide and a reloaded window 1000 times its width.)
+// Job: doors and windows dragged from the toolbar onto a drawn wall and a pillar put down in the room, kept through
+// save, load, flip and undo. (Mended: a new door was 0.8 mm wide and a reloaded window 1000 times its width.)
 using System.Linq;
 using PelteVio.DrawBlue;
 using PelteVio.UI.DrawBlue.UI;
@@ -20,11 +20,12 @@ namespace Tests
         static float WindowWidth() { return Width(b => b.m_szWall.Where(w => w.m_szDataWindow != null).SelectMany(w => w.m_szDataWindow).Select(d => d.GetWidth())); }
 
         [Fact]
-        public void DoorAndWindowFromTheToolbarKeepTheirWidths()
+        public void DoorWindowAndPillarFromTheToolbarKeepTheirSizes()
         {
             EditorScene.DrawRoom(new Vector2(-2, -1.5f), new Vector2(2, 1.5f));
             EditorScene.ToolbarButton<UIGalbevelDraw2DStateButton>(new Vector2(20, 20), "SingleDoorIconButton");
             EditorScene.ToolbarButton<UIGalbevelDraw2DStateButton>(new Vector2(120, 20), "WindowIconButton");
+            EditorScene.ToolbarButton<UIGalbevelDraw2DStateButton>(new Vector2(220, 20), "RectangularColumnIconButton");
 
             EditorScene.Drag(new Vector3(60, 40, 0), new Vector2(-1, -1.5f));
             GalbevelDraw2DDoor door = Assert.Single(Object.FindObjectsOfType<GalbevelDraw2DDoor>());
@@ -34,11 +35,17 @@ namespace Tests
             float window = WindowWidth();
             Assert.True(window > 0.5f && window < 3f, "window width " + window);
 
+            // a pillar follows the mouse from its button and is put down with a click
+            EditorScene.Drag(new Vector3(260, 40, 0), new Vector2(0.5f, 0.5f));
+            EditorScene.Click(new Vector2(0.5f, 0.5f));
+            Assert.Equal(new Vector2(0.5f, 0.5f), Assert.Single(GalbevelDraw2DManage.s_szGalbevelDrawStructural).GetPostion());
+
             string json = GalbevelDraw2DManage.GetBlueDataJson();
             GalbevelDraw2DManage.ClearAll();
             GalbevelDraw2DManage.CreateBlue(json);
             Assert.Equal(0.8f, DoorWidth(), 3);
             Assert.Equal(window, WindowWidth(), 3);
+            Assert.Single(GalbevelDraw2DManage.GetBlueData().m_szStructural);
             GalbevelDraw2DManage.ReversalLeftRight();
             GalbevelDraw2DManage.UndoBlue();
             Assert.Equal(0.8f, DoorWidth(), 3);
