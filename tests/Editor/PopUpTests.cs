@@ -1,6 +1,6 @@
-// Job: a wall's pop-up: the wall made a low wall and its height typed. The engine stand-in's UI raycast knows
+// Job: the wall and room pop-ups: a wall made a low wall and its height typed; a room given a name of its own. The engine stand-in's UI raycast knows
 // screen canvases only and does not hit the plan's objects, so the pop-up is opened as the wall's click handler
-// opens it (MiaoDraw2DWallEvent.OnPointerClick). (Mended: a low wall kept 2.8 m whatever was typed.)
+// opens it (MiaoDraw2DWallEvent / MiaoDraw2DRoomEvent.OnPointerClick). (Mended: a low wall kept 2.8 m whatever was typed.)
 using System.Linq;
 using PelteVio.DrawBlue;
 using UnityEngine;
@@ -9,12 +9,12 @@ using Xunit;
 
 namespace Tests
 {
-    public class WallPopUpTests : EngineRun
+    public class PopUpTests : EngineRun
     {
-        public WallPopUpTests() { EditorScene.Build(); GalbevelDraw2DManage.ClearAll(); }
+        public PopUpTests() { EditorScene.Build(); GalbevelDraw2DManage.ClearAll(); }
 
         [Fact]
-        public void LowWallTakesTheTypedHeight()
+        public void LowWallTakesTheTypedHeightAndRoomItsName()
         {
             EditorScene.DrawRoom(new Vector2(-2, -1.5f), new Vector2(2, 1.5f));
             GalbevelDraw2DWall wall = GalbevelDraw2DManage.s_szGalbevelDraw2DWall[0];
@@ -31,6 +31,16 @@ namespace Tests
             Assert.Equal(1.1f, wall.GetHight(), 3);
             DataBlue blue = GalbevelDraw2DManage.GetBlueData();
             Assert.Equal(1.1f, blue.m_szWall.Single(w => w.m_vWallType == DataWall.wallType.parapet).m_fHeight, 3);
+
+            MiaoDraw2DRoom room = GalbevelDraw2DManage.s_szGalbevelDraw2DRoom[0];
+            GalbevelDrawEditorExtension.ShowEditorMenu(room);
+            Frames(1);
+            DropdownSetting names = Object.FindObjectOfType<RoomInfoEditor>().GetComponentInChildren<DropdownSetting>();
+            Tests.UI.Ui.Click(names.GetComponentsInChildren<Button>().Single(b => b.name == "m_customPanel"));
+            names.m_rInputFiled.text = "书房";
+            Tests.UI.Ui.Click(names.GetComponentsInChildren<Button>().Single(b => b.name == "m_affirmCus"));
+            Assert.Equal("书房", room.GetRoomName());
+            Assert.Equal("书房", GalbevelDraw2DManage.GetBlueData().m_szRoom[0].m_sName);
         }
     }
 }
