@@ -1,5 +1,6 @@
 // Test helpers for the root folder's screens: a fresh backend stand-in (RestRun), the Player's scene table for the
-// main scene "empty" and the plan editor's scene "PaintHouse3"; the user signed in through the program's own paths (APIConnection's sign-in sets LoginUI.userData,
+// main scene "empty" and the plan editor's scene "PaintHouse3"; the user signed in through the program's own
+// paths (APIConnection's sign-in sets LoginUI.userData,
 // AutoInterface.Login the REST client's session); the main screen's prefab holder loaded as the main screen
 // loads it. The first-use guides' PlayerPrefs are kept off (guide seen in this version) unless a test asks, and
 // restored afterwards, since PlayerPrefs outlive the run.
