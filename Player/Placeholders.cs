@@ -96,10 +96,13 @@ namespace Player
             // the box drawn around selected furniture (BoundingBox.Show): blank art
             Resources.Register("BoundingBox/BoundingBox", Asset("BoundingBox").AddComponent<BoundingBox>().gameObject);
             RegisterEditor();
+            RegisterScreens();
         }
 
         // the plan editor's prefabs, in a file of their own
         static partial void RegisterEditor();
+        // the screens' prefabs, in a file of their own
+        static partial void RegisterScreens();
 
         static GameObject Part(GameObject parent, string name)
         {

@@ -1,7 +1,9 @@
 // The scene table: scenes are not written, so each scene name lists the root components that scene would hold
 // (the managers whose static instance is set in Awake and that nothing else creates). Each part of the program
 // joins the running program by adding its roots here. An entry is a component type (the root is named after it),
-// or "Name=Type,Type" for a root of that name holding those components (the code finds some roots by name).
+// or "Name=Type,Type" for a root of that name holding those components (the code finds some roots by name), or
+// "Root/Name=Type,..." for an object of that name under an earlier root of the scene. A root that outlived the last
+// load (DontDestroyOnLoad: the main screen's VRRoomMainUI2 keeps itself and what it holds) is not built again.
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -19,9 +21,10 @@ namespace Player
             // canvas the screens load into, the managers of the REST calls, models and house, the camera views and
             // the house builder; the first-use guide's manager and the deleter of the design's effect pictures
             { "empty", new string[] {
-                "UICanvas=UnityEngine.Canvas", "ElraNix.VRRoomMainUI2", "ElraNix.UIManager", "ElraNix.APIConnection",
-                "ModelManager=ElraNix.ModelManager,ElraNix.AssetBundleDownloader", "ElraNix.HouseDesignManager",
-                "ElraNix.SViewManage", "Create3DHouse", "UserGuideManager", "HouseDesignImageManager" } },
+                "UICanvas=UnityEngine.RectTransform,UnityEngine.Canvas", "ElraNix.VRRoomMainUI2", "ElraNix.UIManager", "ElraNix.APIConnection",
+                "VRRoomMainUI2/ModelManager=ElraNix.ModelManager,ElraNix.AssetBundleDownloader",
+                "VRRoomMainUI2/HouseDesignManager=ElraNix.HouseDesignManager",
+                "ElraNix.SViewManage", "Create3DHouse", "UserGuideManager", "HouseDesignImageManager", "MiaoHoseManager" } },
             // the 2D plan editor (GalbevelSceneManager loads it): the update manager first (the planes register
             // with it when enabled), the plan camera manager, the input planes and the planes plan objects hang on;
             // the loader of the plan handed to the scene and the first-use guide's manager
@@ -43,11 +46,15 @@ namespace Player
         {
             if (!Table.TryGetValue(scene, out string[] roots)) { Debug.LogError("Scene '" + scene + "' is not in the scene table"); return; }
             var code = System.Reflection.Assembly.Load("Assembly-CSharp");
+            var kept = new HashSet<string>(Array.ConvertAll(Engine.RootObjects(), g => g.name));
             foreach (string root in roots)
             {
                 string[] parts = root.Split('=');
                 string[] typeNames = parts[parts.Length - 1].Split(',');
-                GameObject go = new GameObject(parts.Length > 1 ? parts[0] : typeNames[0].Substring(typeNames[0].LastIndexOf('.') + 1));
+                string[] path = (parts.Length > 1 ? parts[0] : typeNames[0].Substring(typeNames[0].LastIndexOf('.') + 1)).Split('/');
+                if (kept.Contains(path[0])) continue;
+                GameObject go = new GameObject(path[path.Length - 1]);
+                if (path.Length > 1) go.transform.SetParent(GameObject.Find(path[0]).transform, false);
                 foreach (string typeName in typeNames)
                     go.AddComponent(code.GetType(typeName) ?? typeof(GameObject).Assembly.GetType(typeName, true));
             }

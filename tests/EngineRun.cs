@@ -33,6 +33,15 @@ namespace Tests
         }
         protected static int Errors { get { return Engine.s_errorCount; } }
 
+        /// <summary>Starts the Player's first scene ("empty": the main screen and 3D design scene) from the Player's scene
+        /// table and placeholders, as the Player does.</summary>
+        protected static void StartMain()
+        {
+            UnityEngine.SceneManagement.SceneManager.s_sceneBuilder = Player.Scenes.Build;
+            Player.Placeholders.Register();
+            UnityEngine.SceneManagement.SceneManager.DoLoad(Player.Scenes.First);
+        }
+
         static bool s_startHooksRun;
         /// <summary>Runs the program's [RuntimeInitializeOnLoadMethod] hooks of after the first scene's load once per
         /// test run, as the Player runs them once at its start (several register static event handlers); false when

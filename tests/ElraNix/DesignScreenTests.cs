@@ -1,7 +1,7 @@
 // ElraNix 1.2, the design mode: the design screen (DesignUI: save over the user's own design or as a new one,
 // the camera views, exit to the main page) and the snapshot panel (SaveImagePanelManager: an effect image of the
-// view uploaded to the design). The scene holds what the code looks up: the UI canvas, the main camera, the design
-// manager with the model manager, the view manager, the main screen's root and the UI manager; the floor plan
+// view uploaded to the design). The scene is the Player's first scene ("empty"), which holds what the code looks up;
+// the floor plan
 // being designed is the one the plan editor handed over (PaintHouseDataLoader).
 using System.Linq;
 using ElraNix;
@@ -24,19 +24,9 @@ namespace Tests
         public DesignScreenTests()
         {
             SignIn();
-            RegisterPopUps();
-            new GameObject("UICanvas", typeof(RectTransform)).AddComponent<Canvas>();
-            var cam = new GameObject("Main Camera").AddComponent<Camera>();
-            cam.tag = "MainCamera";
-            new GameObject("ModelManager").AddComponent<ModelManager>().downloader = new GameObject("Downloader").AddComponent<AssetBundleDownloader>();
-            Wire(new GameObject("HouseDesignManager").AddComponent<HouseDesignManager>(), "root", new GameObject("Root"));
-            var views = new GameObject("SViewManage").AddComponent<SViewManage>();
-            Wire(views, "m_D3Camera", cam);
-            Wire(views, "m_BirdViewCamera", new GameObject("BirdCamera").AddComponent<Camera>());
-            new GameObject("VRRoomMainUI2").AddComponent<VRRoomMainUI2>().MInterfaceMode = InterfaceMode.DesignMode;
-            var ui = new GameObject("UIManager").AddComponent<UIManager>();
-            ui.LogInPage = new GameObject("LogInPage");
-            ui.m_EasyTouch = new GameObject("EasyTouch");
+            StartMain();
+            VRRoomMainUI2.instance.MInterfaceMode = InterfaceMode.DesignMode;
+            if (UIManager.instance.LogInPage == null) UIManager.instance.LogInPage = new GameObject("LogInPage");
             PaintHouseDataLoader.m_pJsonHouseType = AutoInterface.GetHouseTypeInfo("11");
 
             GameObject root = Ui.Root("DesignUI");
@@ -236,7 +226,6 @@ namespace Tests
         [Fact]
         public void DeleteKeyTakesTheSelectedFurnitureOutOfTheDesign()
         {
-            new GameObject("MiaoHoseManager").AddComponent<MiaoHoseManager>();
             // two copies of one sofa, each placement with its own product record: both kept under the first
             var first = new ProductBaseData { goods_id = "502", model_name = "sofa_502" };
             GameObject a = Placed(first), b = Placed(new ProductBaseData { goods_id = "502", model_name = "sofa_502" });

@@ -31,19 +31,15 @@ namespace Tests.Mall
 
         public DropTests()
         {
-            var managers = new GameObject("ModelManager");
-            managers.AddComponent<ModelManager>();
-            managers.AddComponent<AssetBundleDownloader>();
-            new GameObject("HouseDesignManager").AddComponent<HouseDesignManager>();
-            var camera = new GameObject("Main Camera") { tag = "MainCamera" };
-            cam = camera.AddComponent<Camera>();
+            StartMain();
+            cam = Camera.main;
+            GameObject camera = cam.gameObject;
             camera.transform.position = new Vector3(1.0f, 1.6f, 0.5f);
             camera.transform.rotation = Quaternion.Euler(25, 0, 0);
             doc = House.Import();
             BuildTests.Build(doc);
 
-            Events();
-            s = MallUi.Build(Canvas().transform);
+            s = MallUi.Build();
             Frames(2);
             Ui.Click(s.View.galbevel_mallButton);
             Until(() => MallUi.Holds(s.Tiles[0], "实木双人床") && s.Mall.galbevelUITreeView_catalog.content.transform.childCount > 0, "mall opened");

@@ -23,16 +23,12 @@ namespace Tests.Mall
 
         public FavouritesTests()
         {
-            var managers = new GameObject("ModelManager");
-            managers.AddComponent<ModelManager>();
-            managers.AddComponent<AssetBundleDownloader>();
-            new GameObject("HouseDesignManager").AddComponent<HouseDesignManager>();
+            StartMain();
             foreach (string id in new[] { "101", "102" }) AutoInterface.SetSampleHouseFavoriteState(id, true);
             foreach (string product in new[] { "501", "502", "503" }) AutoInterface.SetCommodityFavoriteState(product, true);
-            Events();
 
             screen = Ui.Root("mui_myfavorites");
-            screen.transform.SetParent(Canvas().transform, false);
+            screen.transform.SetParent(GameObject.Find("UICanvas").transform, false);
             view = screen.AddComponent<mui_myfavorites_view>();
             view.btn_mysamplehouse = Labelled("btn_mysamplehouse");
             view.btn_myfurniture = Labelled("btn_myfurniture");
@@ -131,7 +127,7 @@ namespace Tests.Mall
         public void DeletingAProductTakesItOffAndTheMallBesideItAndTheMallsMarksComeBack()
         {
             // the sidebar's mall open beside the favourites, its first tile the bed, marked
-            Sidebar s = MallUi.Build(Canvas().transform);
+            Sidebar s = MallUi.Build();
             Frames(2);
             Ui.Click(s.View.galbevel_mallButton);
             Until(() => MallUi.Holds(s.Tiles[0], "实木双人床") && s.Tiles[0].icon_isfaved.gameObject.activeSelf, "the mall listed");

@@ -27,7 +27,6 @@ namespace Tests.Mall
         protected MallRun()
         {
             Player.Placeholders.Register();
-            MallPrefabs.Register();
             server = Server.Backend.Start("http://" + IPAddress.Loopback + ":0", DataFile).GetAwaiter().GetResult();
             BaseUrl = server.Urls.First() + "/";
             GalbevelRoomConfig.runurl_domainName_vroom = BaseUrl;

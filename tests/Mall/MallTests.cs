@@ -22,8 +22,8 @@ namespace Tests.Mall
 
         Sidebar OpenMall()
         {
-            Events();
-            Sidebar s = MallUi.Build(Canvas().transform);
+            StartMain();
+            Sidebar s = MallUi.Build();
             Frames(2);
             Ui.Click(s.View.galbevel_mallButton);
             Until(() => Shown(s).SequenceEqual(FirstPage), "the furniture listed");
@@ -60,10 +60,10 @@ namespace Tests.Mall
             // the catalogue tree from the server, its top level with the category icons
             var tree = s.Mall.galbevelUITreeView_catalog;
             Assert.Equal(new[] { "家具城", "灯具", "墙纸", "地面", "踢脚线", "装饰类", "窗帘" }, tree.RootNode.children.Select(n => n.text));
-            Assert.Same(MallUi.IconFurniture, s.TreeRow("家具城").icon_close);
-            Assert.Same(MallUi.IconLamp, s.TreeRow("灯具").icon_open);
-            Assert.Same(MallUi.IconAdd, s.TreeRow("家具城-客厅").icon_close);
-            Assert.Same(MallUi.IconSub, s.TreeRow("家具城-客厅").icon_open);
+            Assert.Same(s.Mall.icon_jiajv, s.TreeRow("家具城").icon_close);
+            Assert.Same(s.Mall.icon_dengjv, s.TreeRow("灯具").icon_open);
+            Assert.Same(s.Mall.icon_add, s.TreeRow("家具城-客厅").icon_close);
+            Assert.Same(s.Mall.icon_sub, s.TreeRow("家具城-客厅").icon_open);
             Assert.Null(s.TreeRow("家具城-客厅-沙发").icon_close);
 
             Ui.Click(s.TreeRow("家具城"));
@@ -141,7 +141,10 @@ namespace Tests.Mall
         [Fact]
         public void ATileShowsItsIconOrTheErrorPictureAndWhetherItIsAFavourite()
         {
-            mui_itemview_commodity tile = MallUi.Tile(Canvas().transform, 0);
+            StartMain();
+            Sidebar s = MallUi.Build();
+            s.View.Show_galbevel_mall(); // the mall panel shown, not yet listed
+            mui_itemview_commodity tile = s.Tiles[0];
 
             // a picture of 16 x 16 (uploaded to the stand-in, which serves it back) is shown as it is
             string url;

@@ -24,7 +24,7 @@ namespace Tests.Mall
 
         public ModelLoaderTests()
         {
-            MallPrefabs.Register();
+            Player.Placeholders.Register();
             var managers = new GameObject("ModelManager");
             managers.AddComponent<ModelManager>();
             managers.AddComponent<AssetBundleDownloader>();

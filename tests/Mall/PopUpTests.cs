@@ -13,7 +13,7 @@ namespace Tests.Mall
 {
     public class PopUpTests : EngineRun
     {
-        public PopUpTests() { MallPrefabs.Register(); }
+        public PopUpTests() { Player.Placeholders.Register(); }
 
         [Fact]
         public void TheMessageBoxClosesAndRunsTheActionOfTheButtonPressed()

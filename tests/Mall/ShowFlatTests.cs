@@ -22,8 +22,8 @@ namespace Tests.Mall
             managers.AddComponent<ModelManager>();
             managers.AddComponent<AssetBundleDownloader>();
             new GameObject("HouseDesignManager").AddComponent<HouseDesignManager>();
-            Events();
-            s = MallUi.Build(Canvas().transform);
+            StartMain();
+            s = MallUi.Build();
         }
 
         string[] Tooltips() { return s.HouseTiles.Where(t => t.Index >= 6 && t.gameObject.activeSelf).OrderBy(t => t.Index).Select(t => t.text_tooltip.text).ToArray(); }

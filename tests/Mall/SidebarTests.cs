@@ -15,8 +15,8 @@ namespace Tests.Mall
         [Fact]
         public void StartsOnTheShowFlatsAndTheTabsSwitchToTheMallAndBack()
         {
-            Events();
-            Sidebar s = MallUi.Build(Canvas().transform);
+            StartMain();
+            Sidebar s = MallUi.Build();
             Until(() => s.HouseTiles.Any(t => t.text_tooltip.text == "现代两室   86㎡  "), "show-flats filled at start");
             Assert.True(s.ShowFlats.gameObject.activeSelf);
             Assert.False(s.Mall.gameObject.activeSelf);
@@ -37,8 +37,8 @@ namespace Tests.Mall
         [Fact]
         public void TheUserGuideFixesItOnTheMallAndOnceReleasedItSlidesOutAndBackOnHover()
         {
-            Events();
-            Sidebar s = MallUi.Build(Canvas().transform);
+            StartMain();
+            Sidebar s = MallUi.Build();
             Frames(2);
             PelteVio.PelteVio.SendEvent("UserGuide_EnterDesignUI", true);
             Assert.True(s.View.FixedPosition);

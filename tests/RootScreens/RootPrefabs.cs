@@ -1,6 +1,5 @@
-// The prefabs the root folder's screens load (GalbevelUIManager.LoadUI "Prefabs/<name>", GalbeZo's "UIView/..."),
-// which are not in the tree: each is registered as an object with its script and the parts that script looks up
-// or has wired (serialized fields set as the prefab holds them), and nothing more.
+// The prefabs the root folder's screens load are the Player's (Player/Placeholders.cs, Player/ScreenPrefabs.cs);
+// Node and Asset build the parts of the screens a test wires itself.
 using System;
 using System.Reflection;
 using GalbeZo.UIView;
@@ -15,180 +14,16 @@ namespace Tests
         static bool s_done;
         static GameObject s_assets;
 
+        /// <summary>The Player's placeholders, and the plan editor's guide canvas (UserGuidePaintUI_Canvas) until it
+        /// joins the Player with the editor's prefabs.</summary>
         public static void Register()
         {
+            Player.Placeholders.Register();
             if (s_done) return;
             s_done = true;
-            Resources.Register("Prefabs/" + PelteVio.PathConst.MainUI, Asset(PelteVio.PathConst.MainUI));
-            Resources.Register("Prefabs/" + PelteVio.PathConst.SearchSampleHouseByIdPrefab, FamilySearchPanel());
-
-            Resources.Register("Prefabs/" + PelteVio.PathConst.MyDesignPrefab, DesignCard());
-            Resources.Register("Prefabs/" + PelteVio.PathConst.HouseTypeOrSampleHouseDetails, InfoPanel());
-            foreach (string notice in new[] { PelteVio.PathConst.DesignList_NoDesignData, PelteVio.PathConst.DesignList_NoPublicData, PelteVio.PathConst.DesignList_NoBuyData })
-                Resources.Register("Prefabs/" + notice, Asset(notice));
-
-            Player.Placeholders.Register();   // GalbeZo's prompt and message boxes
-
-            // the first-use guides: the shared parent with its skip button, and the steps the screens point at
-            GameObject parent = Asset("UserGuideParent_ViewUI");
-            parent.AddComponent<UserGuide_ExitGuide>().exitButton = Node<Button>("exitButton", parent);
-            Resources.Register("Prefabs/UserGuideParent_ViewUI", parent);
-            GameObject decorate = Asset("PaintedHouse3D7");
-            decorate.AddComponent<Image>();
-            decorate.AddComponent<Button>();
-            decorate.AddComponent<UserGuide_PaintHouse3D>();
-            Resources.Register("Prefabs/PaintedHouse3D7", decorate);
-            GameObject paint = Asset("GoToPaintHouseType6");
-            paint.AddComponent<UserGuide_GoToPaintHouseType>().GotoPaintHouseButton = Node<Button>("GotoPaintHouseButton", paint);
-            Resources.Register("Prefabs/GoToPaintHouseType6", paint);
             GameObject paintCanvas = Asset("UserGuidePaintUI_Canvas");
             paintCanvas.AddComponent<Canvas>();
             Resources.Register("Prefabs/UserGuidePaintUI_Canvas", paintCanvas);
-        }
-
-        /// <summary>The panel of a floor plan and the sample rooms made from it: Mui_FamilySearch with its details
-        /// panel (breadcrumb buttons, texts, the price row, the buy, draw and decoration buttons) and the row list
-        /// (a scroll list whose row is a card: picture, default picture, outline and the favourite button with its
-        /// two icons).</summary>
-        static GameObject FamilySearchPanel()
-        {
-            GameObject root = Asset(PelteVio.PathConst.SearchSampleHouseByIdPrefab);
-            var search = root.AddComponent<Mui_FamilySearch>();
-
-            GameObject info = Node("Mui_SearchDataInfo_Panel", root);
-            var d = info.AddComponent<Mui_SearchDataInfo_Panel>();
-            search.datas = d;
-            d.searchHouseButton = LabelledButton("searchHouseButton", info);
-            d.familyTypeNameButton = LabelledButton("familyTypeNameButton", info);
-            d.styleNameButton = LabelledButton("styleNameButton", info);
-            d.TitleButtons = Node("TitleButtons", info);
-            d.softdecoration_totalpricePanel = Node("softdecoration_totalpricePanel", info);
-            Node<Text>("BuildingareaText", d.softdecoration_totalpricePanel);
-            d.buyButton = LabelledButton("buyButton", info);
-            d.imageBg = Node<Image>("imageBg", info);
-            foreach (string f in new[] { "styleTitle", "region", "aress", "bedRoom", "buildingArea", "insideSpace", "descriptionOfDesign" })
-                typeof(Mui_SearchDataInfo_Panel).GetField(f).SetValue(d, Node<Text>(f, info));
-            d.style = Node<Text>("style", Node("StyleRow", info));
-            d.drawingHouseTypeButton = LabelledButton("drawingHouseTypeButton", info);
-            d.DecorationButton = LabelledButton("DecorationButton", info);
-            d.DecorationButton.gameObject.AddComponent<Image>();
-            // the decoration button is also the download button of the plan's scene (SetDecorationButton)
-            var bar = d.DecorationButton.gameObject.AddComponent<DownloadProgressBar>();
-            bar.m_pStartDownloadBtn = d.DecorationButton;
-            bar.m_pFinishDownloadBtn = Node<Button>("FinishDownloadButton", d.DecorationButton.gameObject);
-            EditorScene.Set(bar, "m_pProgressImage", Node<Image>("ProgressImage", d.DecorationButton.gameObject));
-            EditorScene.Set(bar, "m_pText", d.DecorationButton.transform.Find("Text").GetComponent<Text>());
-
-            GameObject list = Node("List", root);
-            var scroll = list.AddComponent<ScrollRect>();
-            scroll.viewport = (RectTransform)list.transform;
-            ((RectTransform)list.transform).sizeDelta = new Vector2(300, 400);
-            scroll.content = (RectTransform)Node("Content", list).transform;
-            var rows = list.AddComponent<mui_sidebar_left_mall_Valrilix>();
-            rows.scrollRect = scroll;
-            GameObject card = Node("Card", list);
-            card.SetActive(false);
-            card.AddComponent<Image>();
-            card.AddComponent<Outline>().enabled = false;
-            var item = card.AddComponent<ScrollrectItem>();
-            item.defaultimage = Node<Image>("DefaultImage", card);
-            GameObject collect = Node("CollectButton", card);
-            collect.AddComponent<Image>();
-            item.collectButton = collect.AddComponent<Button>();
-            item.cancleCollectImage = Node<VectorImage>("CancleCollect", collect);
-            item.collectImage = Node<VectorImage>("CollectImage", collect);
-            item.collectImage.gameObject.SetActive(false);
-            rows.itemTemplate = (RectTransform)card.transform;
-            search.controlitemMove = rows;
-            return root;
-        }
-
-        /// <summary>A card of the "my designs" list: its control and view (cover, name, the button that opens the
-        /// operation panel, the hover button, the download progress) and the operation panel, a direct child, with
-        /// its four buttons.</summary>
-        static GameObject DesignCard()
-        {
-            GameObject card = Asset(PelteVio.PathConst.MyDesignPrefab);
-            var view = card.AddComponent<MyDesignPrefabView>();
-            var control = card.AddComponent<ElraNix.MyDesignPrefabControl>();
-            EditorScene.Set(control, "view", view);
-            view.houseImage = Node<Image>("houseImage", card);
-            view.openPanelButton = Node<Button>("openPanelButton", card);
-            view.openPanelButton.gameObject.AddComponent<Image>();
-            view.onHoverButton = Node<Button>("onHoverButton", card);
-            EditorScene.Set(view, "nameText", Node<Text>("nameText", card));
-            EditorScene.Set(view, "downloadProgress", Node("downloadProgress", card));
-            GameObject ops = Node("operationPanel", card);
-            view.operationPanel = ops.AddComponent<SampleHousePanelManager>();
-            foreach (string b in new[] { "DeleteButton", "CopyHouseButton", "CopySampleHouseButton", "ViewInfoButton" })
-                EditorScene.Set(view.operationPanel, b, Node<Button>(b, ops));
-            return card;
-        }
-
-        /// <summary>The details panel of a design, Mui_HouseType_Infor_Panel: the details view and the edit view with
-        /// their texts and inputs, the property toggles, the address picker and the style check list, the buttons
-        /// (the edit-or-buy one with its label), the rows it shows or hides and the tip with its text.</summary>
-        static GameObject InfoPanel()
-        {
-            GameObject root = Asset(PelteVio.PathConst.HouseTypeOrSampleHouseDetails);
-            var p = root.AddComponent<Mui_HouseType_Infor_Panel>();
-            GameObject details = Node("HouseTypeData_Panel", root), edit = Node("ModifyHouseTypeData_Panel", root);
-            edit.SetActive(false);
-            p.HouseTypeData_Panel = details;
-            p.ModifyHouseTypeData_Panel = edit;
-            GameObject tips = Node("tips", root);
-            tips.AddComponent<CanvasGroup>();
-            Node<Text>("Text", tips);
-            p.tips = tips.transform;
-            foreach (FieldInfo f in typeof(Mui_HouseType_Infor_Panel).GetFields(BindingFlags.Instance | BindingFlags.Public))
-            {
-                if (f.GetValue(p) != null) continue;
-                GameObject holder = f.Name.StartsWith("modify", StringComparison.OrdinalIgnoreCase) || f.Name.StartsWith("m_") ? edit : details;
-                if (f.FieldType == typeof(GameObject)) f.SetValue(p, Node(f.Name, holder));
-                else if (f.FieldType == typeof(Text) || f.FieldType == typeof(InputField) || f.FieldType == typeof(Toggle) || f.FieldType == typeof(Image))
-                    f.SetValue(p, Node(f.Name, holder).AddComponent(f.FieldType));
-                else if (f.FieldType == typeof(Button)) f.SetValue(p, LabelledButton(f.Name, holder));
-            }
-            foreach (string input in new[] { "houseTypeNameInputField", "housingestateInputField", "bedRoom", "livingRoom", "kitchen", "toilet", "buildingAreaInputField" })
-                ((Component)typeof(Mui_HouseType_Infor_Panel).GetField(input).GetValue(p)).transform.SetParent(edit.transform, false);
-            Node<Text>("EditorOrBuyText", p.EditorOrBuy.gameObject);
-
-            GameObject styles = Node("checkBox", edit);
-            p.checkBox = styles.AddComponent<DropdownCheckbox>();
-            p.checkBox.content = (RectTransform)Node("content", styles).transform;
-            p.checkBox.template = (RectTransform)Node("template", styles).transform;
-            p.checkBox.scrollRectView = (RectTransform)Node("scrollRectView", styles).transform;
-            p.checkBox.laberText = Node<Text>("laberText", styles);
-            p.checkBox.onclickButton = Node<Button>("onclickButton", styles);
-
-            // the address picker, as its prefab holds it
-            GameObject address = Node("addressInfo", edit);
-            var a = address.AddComponent<TorlaDex.Components.Complex.GalbevelUIAddressInputField_china>();
-            a.template_itembutton = UI.Ui.Button("itembutton", address.transform);
-            a.template_itembutton.gameObject.SetActive(false);
-            a.label_text = UI.Ui.Add<TorlaDex.Components.GalbevelUILabel>("label", address.transform);
-            a.label_text.textView = UI.Ui.Add<Text>("Text", a.label_text.transform);
-            a.button_arrow = UI.Ui.Button("arrow", address.transform);
-            a.panel_dropdown_view = UI.Ui.Panel("dropdown", address.transform);
-            a.panel_dropdown_view.DisplayStatus = TorlaDex.Components.PanelDisplayStatus.Hidden;
-            Transform dd = a.panel_dropdown_view.transform;
-            a.button_province = UI.Ui.Button("tab_province", dd, "省");
-            a.button_city = UI.Ui.Button("tab_city", dd, "市");
-            a.button_country = UI.Ui.Button("tab_county", dd, "区");
-            a.panel_province_content = UI.Ui.Panel("provinces", dd);
-            a.panel_city_content_ScrollView = UI.Ui.Node("cities_scroll", dd);
-            a.panel_city_content = UI.Ui.Panel("cities", a.panel_city_content_ScrollView.transform);
-            a.panel_county_content_ScrollView = UI.Ui.Node("counties_scroll", dd);
-            a.panel_county_content = UI.Ui.Panel("counties", a.panel_county_content_ScrollView.transform);
-            p.addressInfo = a;
-            return root;
-        }
-
-        static Button LabelledButton(string name, GameObject parent)
-        {
-            GameObject go = Node(name, parent);
-            Node<Text>("Text", go);
-            return go.AddComponent<Button>();
         }
 
         public static GameObject Node(string name, GameObject parent)

@@ -2,8 +2,7 @@
 // main scene "empty" and, for the plan editor's scene "PaintHouse3", the editor's wired objects (EditorScene) with
 // the table's own roots of that scene that are not editor planes (the root folder's scripts, which have no
 // namespace); the user signed in through the program's own paths (APIConnection's sign-in sets LoginUI.userData,
-// AutoInterface.Login the REST client's session); the main screen's prefab holder loaded as the main screen
-// loads it. The first-use guides' PlayerPrefs are kept off (guide seen in this version) unless a test asks, and
+// AutoInterface.Login the REST client's session). The first-use guides' PlayerPrefs are kept off (guide seen in this version) unless a test asks, and
 // restored afterwards, since PlayerPrefs outlive the run.
 using System;
 using System.Linq;
@@ -28,7 +27,6 @@ namespace Tests
             savedGuides = GuideKeys.Select(k => PlayerPrefs.HasKey(k) ? PlayerPrefs.GetString(k) : null).ToArray();
             foreach (string k in GuideKeys) PlayerPrefs.SetString(k, UpdateVersionUI.m_CurVerNum);
             SceneManager.s_sceneBuilder = BuildScene;
-            Player.Placeholders.Register();
             RootPrefabs.Register();
 
             AutoInterface.token = null;     // a fresh program: nothing claimed from an earlier server
@@ -40,8 +38,6 @@ namespace Tests
             Frames(1);
             APIConnection.instance.ReLogin(User, Password);
             Until(() => LoginUI.userData != null);
-            // the main screen's holder of the panels it opens (PathConst.MainUI)
-            GalbevelUIManager.Instance.LoadUI(PathConst.MainUI, CanvasType.normalUICanvas);
         }
 
         public override void Dispose()
