@@ -141,9 +141,7 @@ namespace Tests.Mall
         [Fact]
         public void ATileShowsItsIconOrTheErrorPictureAndWhetherItIsAFavourite()
         {
-            StartMain();
-            Sidebar s = MallUi.Build();
-            s.View.Show_galbevel_mall(); // the mall panel shown, not yet listed
+            Sidebar s = OpenMall(); // the scene's sidebar on the mall, its tiles listed
             mui_itemview_commodity tile = s.Tiles[0];
 
             // a picture of 16 x 16 (uploaded to the stand-in, which serves it back) is shown as it is
