@@ -1,0 +1,55 @@
+// The start: the Player's first scene ("empty") from its table and placeholders, and a design loaded into it, whose
+// own load reloads "empty": the design and model managers outlive the reload, so the house root stands in the
+// design's root and the managers' load goes on.
+using System.Threading;
+using ElraNix;
+using ElraNix.DataNotConfuser;
+using MelviVex;
+using MelviVex._jsonData;
+using TorsaNor.UI.sidebar;
+using UnityEngine;
+using UnityEngine.EventSystems;
+using Xunit;
+
+namespace Tests
+{
+    public class MainSceneTests : RestRun
+    {
+        [Fact]
+        public void TheFirstSceneComesUpAndADesignsReloadKeepsItsManagers()
+        {
+            try
+            {
+                AutoInterface.token = null;
+                Assert.True(AutoInterface.Login("13000000001", "house-one"));
+                StartMain();
+                Frames(2);
+                Assert.NotNull(Camera.main);
+                Assert.NotNull(EventSystem.current);
+                Assert.NotNull(Object.FindObjectOfType<mui_leftsidebar>());
+                Assert.NotNull(Object.FindObjectOfType<MiaoHoseManager>());
+                Assert.NotNull(APIConnection.instance.m_CartUI);
+                HouseDesignManager design = HouseDesignManager.instance;
+                ModelManager models = ModelManager.instance;
+
+                var plan = new JsonHouseType { id = "11", name = "plan", house_2Djson = House.PlanJson };
+                PaintHouseDataLoader.m_pJsonHouseType = plan;
+                design.LoadScene(HouseDesignContent.GetHouseDesignContent(plan), 1);
+                Frames(3);   // the load reloads "empty"
+                Assert.Equal("empty", UnityEngine.SceneManagement.SceneManager.GetActiveScene().name);
+                Assert.Same(design, HouseDesignManager.instance);
+                Assert.Same(models, ModelManager.instance);
+                Assert.NotNull(GameObject.Find("House Root"));
+                Assert.Equal(InterfaceMode.DesignMode, VRRoomMainUI2.instance.MInterfaceMode);
+            }
+            finally
+            {
+                PaintHouseDataLoader.m_pJsonHouseType = null;
+                Create3DHouse.blueJson = null;
+                Debug.logger.logEnabled = true;
+                AutoInterface.Logout();
+                AutoInterface.token = null;
+            }
+        }
+    }
+}
