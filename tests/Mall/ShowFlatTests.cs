@@ -18,10 +18,6 @@ namespace Tests.Mall
 
         public ShowFlatTests()
         {
-            var managers = new GameObject("ModelManager");
-            managers.AddComponent<ModelManager>();
-            managers.AddComponent<AssetBundleDownloader>();
-            new GameObject("HouseDesignManager").AddComponent<HouseDesignManager>();
             StartMain();
             s = MallUi.Build();
         }
