@@ -37,6 +37,7 @@ namespace Player
             GameObject paint = ScreenAsset("GoToPaintHouseType6");
             paint.AddComponent<UserGuide_GoToPaintHouseType>().GotoPaintHouseButton = Node<Button>("GotoPaintHouseButton", paint);
             Resources.Register("Prefabs/GoToPaintHouseType6", paint);
+            Resources.Register("Prefabs/" + PelteVio.PathConst.SavePaintResultPrefab, SavePlanDialog());
 
             // the product pop-up at each corner: the favourites' info view as its content
             foreach (string corner in new[] { "left_down", "right_down", "right_up" })
@@ -182,8 +183,15 @@ namespace Player
             p.checkBox.laberText = Node<Text>("laberText", styles);
             p.checkBox.onclickButton = Node<Button>("onclickButton", styles);
 
-            // the address picker, as its prefab holds it
-            GameObject address = Node("addressInfo", edit);
+            p.addressInfo = AddressPicker(edit);
+            return root;
+        }
+
+        /// <summary>The address picker, as its prefab holds it: the label and arrow, the drop-down with its three tabs and
+        /// the province, city and county lists, and the hidden item button they copy.</summary>
+        static TorlaDex.Components.Complex.GalbevelUIAddressInputField_china AddressPicker(GameObject parent)
+        {
+            GameObject address = Node("addressInfo", parent);
             var a = address.AddComponent<TorlaDex.Components.Complex.GalbevelUIAddressInputField_china>();
             a.template_itembutton = UiButton("itembutton", address.transform);
             a.template_itembutton.gameObject.SetActive(false);
@@ -201,7 +209,28 @@ namespace Player
             a.panel_city_content = Add<TorlaDex.Components.GalbevelUIPanel>("cities", a.panel_city_content_ScrollView.transform);
             a.panel_county_content_ScrollView = UiNode("counties_scroll", dd);
             a.panel_county_content = Add<TorlaDex.Components.GalbevelUIPanel>("counties", a.panel_county_content_ScrollView.transform);
-            p.addressInfo = a;
+            return a;
+        }
+
+        /// <summary>The plan editor's save-as-new dialog (mui_dialog_saveto_mydesign(orangee)): SavePaintHouseDataPanel with
+        /// its close and save buttons (the save one with the image it colours), the name, room-count, estate, area and
+        /// description inputs, the cover picture, the inside-area text, the public and private toggles, the address
+        /// picker and the button that closes the picker's drop-down.</summary>
+        static GameObject SavePlanDialog()
+        {
+            GameObject root = ScreenAsset(PelteVio.PathConst.SavePaintResultPrefab);
+            var d = root.AddComponent<TorlaDex.Components.Complex.SavePaintHouseDataPanel>();
+            d.closeBtn = UiButton("closeBtn", root.transform);
+            d.saveBtn = UiButton("saveBtn", root.transform);
+            d.saveBtn.gameObject.AddComponent<Image>();
+            foreach (string f in new[] { "inputDesignName", "bedRoom", "livingRoom", "kitchen", "toilet", "housing_estate", "bulidingArea", "designDescription" })
+                Set(d, f, Node<InputField>(f, root));
+            d.coverImage = Node<Image>("coverImage", root);
+            d.insideSpace = Node<Text>("insideSpace", root);
+            d.publishTog = Node<Toggle>("publishTog", root);
+            d.privateTog = Node<Toggle>("privateTog", root);
+            d.selectinfo = AddressPicker(root);
+            d.changeStatusButton = Node<Button>("changeStatusButton", root);
             return root;
         }
 

@@ -59,7 +59,6 @@ namespace Tests
         [Fact]
         public void SaveOffersTheStatesChoicesAndOverwriteStoresTheDrawnPlan()
         {
-            Prefab("mui_dialog_saveto_mydesign(orangee)");
             new GameObject("UICanvas_Json", typeof(RectTransform)).AddComponent<Canvas>();
             Toolbar(SceneState.New);
             // a new plan goes straight to the save-as-new dialog
