@@ -38,6 +38,9 @@ namespace Player
             paint.AddComponent<UserGuide_GoToPaintHouseType>().GotoPaintHouseButton = Node<Button>("GotoPaintHouseButton", paint);
             Resources.Register("Prefabs/GoToPaintHouseType6", paint);
             Resources.Register("Prefabs/" + PelteVio.PathConst.SavePaintResultPrefab, SavePlanDialog());
+            // the design screen's snapshot panel, and the notice that a design needs an effect image before it is saved
+            Resources.Register("Prefabs/SaveImagePanel", SaveImagePanel());
+            Resources.Register("Prefabs/NoticePanelPrefab", ScreenAsset("NoticePanelPrefab"));
 
             // the product pop-up at each corner: the favourites' info view as its content
             foreach (string corner in new[] { "left_down", "right_down", "right_up" })
@@ -232,6 +235,41 @@ namespace Player
             d.selectinfo = AddressPicker(root);
             d.changeStatusButton = Node<Button>("changeStatusButton", root);
             return root;
+        }
+
+        /// <summary>The design screen's snapshot panel (SaveImagePanel): the effect/panorama switch (with their gradients),
+        /// the title, the preview, save, cancel and mask buttons, the two option holders and one image size option.</summary>
+        static GameObject SaveImagePanel()
+        {
+            GameObject panel = ScreenAsset("SaveImagePanel");
+            var save = panel.AddComponent<ElraNix.SaveImagePanelManager>();
+            foreach (string b in new[] { "m_SaveEffectImageButton", "m_SaveVRImageButton" })
+            {
+                Button button = ImageButton(b, panel);
+                button.gameObject.AddComponent<UiEffect.GradientColor>();
+                Set(save, b, button);
+            }
+            foreach (string b in new[] { "m_SaveButton", "m_CancelButton", "m_MaskImageButton" })
+                Set(save, b, ImageButton(b, panel));
+            foreach (string t in new[] { "m_EffectText", "m_VRImageText", "m_TitleText" })
+                Set(save, t, Node<Text>(t, panel));
+            Set(save, "m_DisplayCaptureResult", Node<Image>("Preview", panel));
+            Set(save, "m_EffectImageExternalObject", Node("EffectOptions", panel));
+            Set(save, "m_VRImageExternalObject", Node("VROptions", panel));
+            Set(save, "m_PreviewSize", new Vector2(160, 120));
+            var size = Node<ElraNix.SelectedSaveImageType>("Size800x600", panel);
+            Set(size, "m_ThisButton", size.gameObject.AddComponent<Button>());
+            Set(size, "m_Outline", size.gameObject.AddComponent<Outline>());
+            Set(size, "m_ResolutionText", Node<Text>("Resolution", size.gameObject));
+            Set(size, "m_PayTypeText", Node<Text>("PayType", size.gameObject));
+            return panel;
+        }
+
+        static Button ImageButton(string name, GameObject parent)
+        {
+            Button b = Node<Button>(name, parent);
+            b.gameObject.AddComponent<Image>();
+            return b;
         }
 
         static Button LabelledButton(string name, GameObject parent)

@@ -56,7 +56,6 @@ namespace Tests
         [Fact]
         public void SaveOverwritesTheUsersOwnDesignElseSavesAsNewAndExitGoesToTheMainPage()
         {
-            Prefab("NoticePanelPrefab");
             Prefab("mui_dialog_saveto_mydesign(green)");
             // without an effect image the save asks for one first
             ClickDesign("m_SaveSceneButton");
@@ -97,34 +96,9 @@ namespace Tests
             Assert.Equal("empty", UnityEngine.SceneManagement.SceneManager.GetActiveScene().name);
         }
 
-        /// <summary>The snapshot panel as its prefab holds it: the effect/panorama switch (with their gradients), the
-        /// title, the preview, save, cancel and mask buttons, and one image size option.</summary>
-        static GameObject SaveImagePanel()
-        {
-            GameObject panel = Prefab("SaveImagePanel");
-            var save = panel.AddComponent<SaveImagePanelManager>();
-            foreach (string b in new[] { "m_SaveEffectImageButton", "m_SaveVRImageButton" })
-                Wire(save, b, Btn(b, panel.transform)).gameObject.AddComponent<UiEffect.GradientColor>();
-            foreach (string b in new[] { "m_SaveButton", "m_CancelButton", "m_MaskImageButton" })
-                Wire(save, b, Btn(b, panel.transform));
-            foreach (string t in new[] { "m_EffectText", "m_VRImageText", "m_TitleText" })
-                Wire(save, t, Add<Text>(t, panel.transform));
-            Wire(save, "m_DisplayCaptureResult", Add<Image>("Preview", panel.transform));
-            Wire(save, "m_EffectImageExternalObject", Ui.Node("EffectOptions", panel.transform));
-            Wire(save, "m_VRImageExternalObject", Ui.Node("VROptions", panel.transform));
-            Wire(save, "m_PreviewSize", new Vector2(160, 120));
-            var size = Add<SelectedSaveImageType>("Size800x600", panel.transform);
-            Wire(size, "m_ThisButton", size.gameObject.AddComponent<Button>());
-            Wire(size, "m_Outline", size.gameObject.AddComponent<Outline>());
-            Wire(size, "m_ResolutionText", Add<Text>("Resolution", size.transform));
-            Wire(size, "m_PayTypeText", Add<Text>("PayType", size.transform));
-            return panel;
-        }
-
         [Fact]
         public void SnapshotUploadsTheEffectImageToTheDesign()
         {
-            SaveImagePanel();
             ClickDesign("m_pSnapShotBtn");
             GameObject shown = GalbevelUIManager.Instance.GetGameObjectByName("SaveImagePanel");
             var save = shown.GetComponent<SaveImagePanelManager>();
