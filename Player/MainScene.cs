@@ -2,7 +2,7 @@
 // view) and the bird's-eye camera of the view manager, the touch-control object the UI manager shows and hides, the
 // event system with the mouse input module, the house design manager's root (under its kept object, so a house placed in
 // it outlives the reload of "empty" the design's own load asks for), the main screen's prefab holder, the cart page
-// that a refused single-product order closes, and the design screen's left sidebar (tab buttons, the mall panel with
+// that a refused single-product order closes, and the design mode's operation panel with the left sidebar (tab buttons, the mall panel with
 // its catalogue tree, product tiles, page bar, search box, favourites button, brand and price drop-downs, and the
 // show-flat panel with its search box, style drop-down and sliding list of sample-house tiles). Each part has the
 // fields its script reads set as the scene wires them and nothing more; the sidebar is built under an inactive
@@ -50,7 +50,13 @@ namespace Player
             Transform canvas = GameObject.Find("UICanvas").transform;
             APIConnection.instance.m_CartUI = Node("CartUI", canvas);
             PelteVio.GalbevelUIManager.Instance.LoadUI(PelteVio.PathConst.MainUI, PelteVio.CanvasType.normalUICanvas);
-            LeftSidebar(canvas).SetActive(true);
+            // the design mode's operation panel (UIManager.gotoDesign shows it), with the left sidebar; a load of the
+            // scene in design mode (the design's own reload) finds it shown, as the main screen keeps it
+            GameObject operation = Node("OperationPanel", canvas);
+            operation.SetActive(false);
+            LeftSidebar(operation.transform).SetActive(true);
+            VRRoomMainUI2.instance.mOperaiontPanel = operation;
+            if (VRRoomMainUI2.instance.MInterfaceMode == InterfaceMode.DesignMode) operation.SetActive(true);
         }
 
         static FieldInfo Field(object script, string name)

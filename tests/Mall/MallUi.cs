@@ -51,10 +51,12 @@ namespace Tests.Mall
             return holds;
         }
 
-        /// <summary>The sidebar of the Player's main scene (started with MallRun.StartMain): its view, control and panels.</summary>
+        /// <summary>The sidebar of the Player's main scene (started with EngineRun.StartMain), shown as the design mode
+        /// shows it (UIManager.gotoDesign): its view, control and panels.</summary>
         public static Sidebar Build()
         {
             var s = new Sidebar();
+            UIManager.instance.gotoDesign();
             s.View = Object.FindObjectOfType<mui_leftsidebar>();
             s.Root = s.View.gameObject;
             s.Control = s.Root.GetComponent<mctrl_leftsidebar>();

@@ -1,6 +1,6 @@
-// The start: the Player's first scene ("empty") from its table and placeholders, and a design loaded into it, whose
+// The start: the Player's first scene ("empty") from its table and placeholders (its design-mode sidebar hidden), and a design loaded into it, whose
 // own load reloads "empty": the design and model managers outlive the reload, so the house root stands in the
-// design's root and the managers' load goes on.
+// design's root, the managers' load goes on, and the scene comes up in design mode with its sidebar.
 using System.Threading;
 using ElraNix;
 using ElraNix.DataNotConfuser;
@@ -26,7 +26,8 @@ namespace Tests
                 Frames(2);
                 Assert.NotNull(Camera.main);
                 Assert.NotNull(EventSystem.current);
-                Assert.NotNull(Object.FindObjectOfType<mui_leftsidebar>());
+                Assert.NotNull(VRRoomMainUI2.instance.mOperaiontPanel.GetComponentInChildren<mui_leftsidebar>(true));
+                Assert.False(VRRoomMainUI2.instance.mOperaiontPanel.activeSelf);   // the sidebar is the design mode's
                 Assert.NotNull(Object.FindObjectOfType<MiaoHoseManager>());
                 Assert.NotNull(APIConnection.instance.m_CartUI);
                 HouseDesignManager design = HouseDesignManager.instance;
@@ -41,6 +42,7 @@ namespace Tests
                 Assert.Same(models, ModelManager.instance);
                 Assert.NotNull(GameObject.Find("House Root"));
                 Assert.Equal(InterfaceMode.DesignMode, VRRoomMainUI2.instance.MInterfaceMode);
+                Assert.NotNull(Object.FindObjectOfType<mui_leftsidebar>());
             }
             finally
             {
