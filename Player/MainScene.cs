@@ -1,5 +1,5 @@
 // The main scene's layout ("empty"), as the scene would hold it beyond its table roots: the main camera (the 3D
-// view) and the bird's-eye camera of the view manager, the touch-control object the UI manager shows and hides, the
+// view) and the bird's-eye camera of the view manager, the touch-control object the UI manager shows and hides, the full view (panorama camera and sphere), the
 // event system with the mouse input module, the house design manager's root (under its kept object, so a house placed in
 // it outlives the reload of "empty" the design's own load asks for), the main screen's prefab holder, the cart page
 // that a refused single-product order closes, and the design mode's operation panel with the left sidebar (tab buttons, the mall panel with
@@ -34,6 +34,14 @@ namespace Player
             Field(SViewManage.instance, "m_D3Camera").SetValue(SViewManage.instance, main);
             Field(SViewManage.instance, "m_BirdViewCamera").SetValue(SViewManage.instance, new GameObject("BirdViewCamera").AddComponent<Camera>());
             UIManager.instance.m_EasyTouch = new GameObject("EasyTouch");
+            // the full view (panorama): its camera and the sphere it shows the picture on
+            var full = new GameObject("FullView").AddComponent<FullView>();
+            GameObject sphere = GameObject.CreatePrimitive(PrimitiveType.Sphere);
+            sphere.transform.SetParent(full.transform, false);
+            sphere.GetComponent<Renderer>().material = new Material(Shader.Find("Standard"));
+            Field(full, "m_pFullViewCamera").SetValue(full, new GameObject("FullViewCamera").AddComponent<Camera>());
+            Field(full, "m_pRenderer").SetValue(full, sphere.GetComponent<Renderer>());
+            UIManager.instance.m_FullView = full;
             var events = new GameObject("EventSystem");
             events.AddComponent<StandaloneInputModule>();
             events.AddComponent<EventSystem>();

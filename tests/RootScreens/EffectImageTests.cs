@@ -31,7 +31,6 @@ namespace Tests
             Assert.True(AutoInterface.AddSampleHousePhoto("101", out shot, "placeholder/shot_s.png", "placeholder/shot.png"));
             Assert.True(AutoInterface.AddSampleHousePhoto("102", out other, "placeholder/other_s.png", "placeholder/other.png"));
             // the design opened as the favourites' "download" opens it, in the scene's holder of the house
-            EditorScene.Set(HouseDesignManager.instance, "root", new GameObject("root"));
             HouseDesignManager.instance.LoadScene(HouseDesignContent.GetHouseDesignContent(AutoInterface.GetHouseTypeInfo("11"), AutoInterface.GetSampleHouseInfo("101")), 3);
             Assert.Equal(new[] { "701", shot.id }, HouseDesignManager.instance.JsonImageList.Select(i => i.id));
 

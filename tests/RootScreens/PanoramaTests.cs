@@ -12,13 +12,8 @@ namespace Tests
         [Fact]
         public void ChosenPanoramaIsDownloadedOntoTheSphereMirrored()
         {
-            // the full view as the main scene holds it: its camera and the sphere's renderer, wired to the UI manager
-            var view = new GameObject("FullView").AddComponent<FullView>();
-            var sphere = GameObject.CreatePrimitive(PrimitiveType.Sphere);
-            sphere.GetComponent<Renderer>().material = new Material(Shader.Find("Standard"));
-            EditorScene.Set(view, "m_pFullViewCamera", new GameObject("FullViewCamera").AddComponent<Camera>());
-            EditorScene.Set(view, "m_pRenderer", sphere.GetComponent<Renderer>());
-            EditorScene.Set(UIManager.instance, "m_FullView", view);
+            // the full view as the Player's main scene holds it: its camera and the sphere it shows the picture on
+            GameObject sphere = UIManager.instance.m_FullView.GetComponentInChildren<Renderer>().gameObject;
             Frames(1);
             Texture before = sphere.GetComponent<Renderer>().material.mainTexture;
 
