@@ -57,6 +57,7 @@ namespace Player
 
             Transform canvas = GameObject.Find("UICanvas").transform;
             APIConnection.instance.m_CartUI = Node("CartUI", canvas);
+            UIManager.instance.m_pMainCanvas = canvas.gameObject;
             PelteVio.GalbevelUIManager.Instance.LoadUI(PelteVio.PathConst.MainUI, PelteVio.CanvasType.normalUICanvas);
             // the design mode's operation panel (UIManager.gotoDesign shows it), with the left sidebar; a load of the
             // scene in design mode (the design's own reload) finds it shown, as the main screen keeps it

@@ -41,6 +41,13 @@ namespace Player
             // the design screen's snapshot panel, and the notice that a design needs an effect image before it is saved
             Resources.Register("Prefabs/SaveImagePanel", SaveImagePanel());
             Resources.Register("Prefabs/NoticePanelPrefab", ScreenAsset("NoticePanelPrefab"));
+            // the message centre's confirmation (TwoCallBackDialog): its confirm and cancel buttons and its text
+            GameObject dialog = ScreenAsset("TwoCallBackDialog");
+            var twoCalls = dialog.AddComponent<TwoCallBacksDialog>();
+            Set(twoCalls, "m_pConffirmButton", ImageButton("m_pConffirmButton", dialog));
+            Set(twoCalls, "m_pCancelButton", ImageButton("m_pCancelButton", dialog));
+            Set(twoCalls, "m_pAlertMsgText", Node<Text>("Alert", dialog));
+            Resources.Register("Prefabs/TwoCallBackDialog", dialog);
 
             // the product pop-up at each corner: the favourites' info view as its content
             foreach (string corner in new[] { "left_down", "right_down", "right_up" })

@@ -169,11 +169,7 @@ namespace Tests
         [Fact]
         public void MessageCentreReadsAllThenDeletesTheReadOnes()
         {
-            new GameObject("UIManager").AddComponent<UIManager>().m_pMainCanvas = Ui.Node("MainCanvas");
-            GameObject dialog = Prefab("TwoCallBackDialog", typeof(TwoCallBacksDialog));
-            foreach (string b in new[] { "m_pConffirmButton", "m_pCancelButton" })
-                Wire(dialog.GetComponent<TwoCallBacksDialog>(), b, Btn(b, dialog.transform));
-            Wire(dialog.GetComponent<TwoCallBacksDialog>(), "m_pAlertMsgText", Add<Text>("Alert", dialog.transform));
+            StartMain();
 
             GameObject root = Ui.Root("MessageList");
             var list = root.AddComponent<MessageList>();
