@@ -41,6 +41,7 @@ namespace Player
             // the design screen's snapshot panel, and the notice that a design needs an effect image before it is saved
             Resources.Register("Prefabs/SaveImagePanel", SaveImagePanel());
             Resources.Register("Prefabs/NoticePanelPrefab", ScreenAsset("NoticePanelPrefab"));
+            Resources.Register("Prefabs/mui_dialog_saveto_mydesign(green)", SaveDesignDialog());
             // the message centre's confirmation (TwoCallBackDialog): its confirm and cancel buttons and its text
             GameObject dialog = ScreenAsset("TwoCallBackDialog");
             var twoCalls = dialog.AddComponent<TwoCallBacksDialog>();
@@ -185,13 +186,7 @@ namespace Player
                 ((Component)typeof(Mui_HouseType_Infor_Panel).GetField(input).GetValue(p)).transform.SetParent(edit.transform, false);
             Node<Text>("EditorOrBuyText", p.EditorOrBuy.gameObject);
 
-            GameObject styles = Node("checkBox", edit);
-            p.checkBox = styles.AddComponent<DropdownCheckbox>();
-            p.checkBox.content = (RectTransform)Node("content", styles).transform;
-            p.checkBox.template = (RectTransform)Node("template", styles).transform;
-            p.checkBox.scrollRectView = (RectTransform)Node("scrollRectView", styles).transform;
-            p.checkBox.laberText = Node<Text>("laberText", styles);
-            p.checkBox.onclickButton = Node<Button>("onclickButton", styles);
+            p.checkBox = StyleChecks(Node("checkBox", edit));
 
             p.addressInfo = AddressPicker(edit);
             return root;
@@ -277,6 +272,47 @@ namespace Player
             Button b = Node<Button>(name, parent);
             b.gameObject.AddComponent<Image>();
             return b;
+        }
+
+        /// <summary>The design screen's save dialog (mui_dialog_saveto_mydesign(green)): SaveMyDesignPanel with its close,
+        /// save (with the image it colours) and camera buttons, the name and description inputs, the style check list,
+        /// the public and private toggles, the plan's texts, the thumbnail row with its scroll bar, and the thumbnail
+        /// button it copies (its picture and selection mark).</summary>
+        static GameObject SaveDesignDialog()
+        {
+            GameObject root = ScreenAsset("mui_dialog_saveto_mydesign(green)");
+            var d = root.AddComponent<TorlaDex.Components.Complex.SaveMyDesignPanel>();
+            d.closeBtn = UiButton("closeBtn", root.transform);
+            d.saveBtn = UiButton("saveBtn", root.transform);
+            d.saveBtn.gameObject.AddComponent<Image>();
+            d.inputDesignName = Node<InputField>("inputDesignName", root);
+            d.designDescription = Node<InputField>("designDescription", root);
+            d.publishTog = Node<Toggle>("publishTog", root);
+            d.privateTog = Node<Toggle>("privateTog", root);
+            foreach (string t in new[] { "insideSpace", "regionInfoText", "housingestateNameText", "bedRoominfo", "areaInfoText" })
+                Set(d, t, Node<Text>(t, root));
+            d.dropdownStyle = Node("dropdownStyle", root);
+            d.dropdownStyles = StyleChecks(d.dropdownStyle);
+            d.scrollrectpanel = Node<TorlaDex.Components.GalbevelUIPanel>("scrollrectpanel", root);
+            d.content_panel = Node<TorlaDex.Components.GalbevelUIPanel>("content_panel", d.scrollrectpanel.gameObject);
+            d.scrollbar = Node<Scrollbar>("scrollbar", d.scrollrectpanel.gameObject);
+            d.specialCameraButton = UiButton("specialCameraButton", d.content_panel.transform);
+            d.template_itemButton_prefab = UiButton("template_itemButton", root.transform);
+            d.template_itemButton_prefab.gameObject.AddComponent<Image>();
+            Node("template_selectImageState", d.template_itemButton_prefab.gameObject).SetActive(false);
+            return root;
+        }
+
+        /// <summary>The style check list (DropdownCheckbox): its content, row template, scroll view, label and button.</summary>
+        static DropdownCheckbox StyleChecks(GameObject styles)
+        {
+            var c = styles.AddComponent<DropdownCheckbox>();
+            c.content = (RectTransform)Node("content", styles).transform;
+            c.template = (RectTransform)Node("template", styles).transform;
+            c.scrollRectView = (RectTransform)Node("scrollRectView", styles).transform;
+            c.laberText = Node<Text>("laberText", styles);
+            c.onclickButton = Node<Button>("onclickButton", styles);
+            return c;
         }
 
         static Button LabelledButton(string name, GameObject parent)

@@ -56,7 +56,6 @@ namespace Tests
         [Fact]
         public void SaveOverwritesTheUsersOwnDesignElseSavesAsNewAndExitGoesToTheMainPage()
         {
-            Prefab("mui_dialog_saveto_mydesign(green)");
             // without an effect image the save asks for one first
             ClickDesign("m_SaveSceneButton");
             Assert.NotNull(GalbevelUIManager.Instance.GetGameObjectByName("NoticePanelPrefab"));
