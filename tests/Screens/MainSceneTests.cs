@@ -1,6 +1,7 @@
 // The start: the Player's first scene ("empty") from its table and placeholders (its design-mode sidebar hidden), and a design loaded into it, whose
 // own load reloads "empty": the design and model managers outlive the reload, so the house root stands in the
-// design's root, the managers' load goes on, and the scene comes up in design mode with its sidebar.
+// design's root, the managers' load goes on, and the scene comes up in design mode with its sidebar. A refused
+// single-product order closes the scene's cart page and hands the order to the mall's site.
 using System.Threading;
 using ElraNix;
 using ElraNix.DataNotConfuser;
@@ -52,6 +53,21 @@ namespace Tests
                 AutoInterface.Logout();
                 AutoInterface.token = null;
             }
+        }
+
+        [Fact]
+        public void ARefusedSingleProductOrderClosesTheCartForTheMallsSite()
+        {
+            StartMain();
+            APIConnection.instance.ReLogin("13000000001", "house-one");
+            for (int i = 0; i < 3000 && LoginUI.userData == null; i++) { Frames(1); Thread.Sleep(1); }
+            GameObject cart = APIConnection.instance.m_CartUI;
+            Assert.True(cart.activeSelf);
+
+            APIConnection.instance.BuySingleProduct("501");   // the stand-in's mall hands unpaid orders to its site (1003)
+            for (int i = 0; i < 3000 && cart.activeSelf; i++) { Frames(1); Thread.Sleep(1); }
+            Assert.False(cart.activeSelf);
+            LoginUI.userData = null;
         }
     }
 }
