@@ -1,12 +1,13 @@
 // The main scene's layout ("empty"), as the scene would hold it beyond its table roots: the main camera (the 3D
-// view) and the bird's-eye camera of the view manager, the touch-control object the UI manager shows and hides, the full view (panorama camera and sphere), the
-// event system with the mouse input module, the house design manager's root (under its kept object, so a house placed in
-// it outlives the reload of "empty" the design's own load asks for), the main screen's prefab holder, the cart page
-// that a refused single-product order closes, and the design mode's operation panel with the left sidebar (tab buttons, the mall panel with
-// its catalogue tree, product tiles, page bar, search box, favourites button, brand and price drop-downs, and the
-// show-flat panel with its search box, style drop-down and sliding list of sample-house tiles). Each part has the
-// fields its script reads set as the scene wires them and nothing more; the sidebar is built under an inactive
-// object, so its scripts wake with their fields set.
+// view) and the view manager's bird's-eye camera, the touch-control object the UI manager shows and hides, the full
+// view (panorama camera and sphere), the event system with the mouse input module, the house design manager's root
+// (under its kept object, so a house placed in it outlives the reload of "empty" that the design's own load asks
+// for), the UI manager's main canvas, the main screen's prefab holder, the cart page that a refused single-product
+// order closes, and the design mode's operation panel (VRRoomMainUI2.mOperaiontPanel) with the left sidebar: tab
+// buttons, the mall panel (catalogue tree, product tiles, page bar, search box, favourites button, brand and price
+// drop-downs) and the show-flat panel (search box, style drop-down, sliding list of sample-house tiles). Each part
+// has the fields its script reads set as the scene wires them and nothing more; the sidebar is built under an
+// inactive object, so its scripts wake with their fields set.
 using System.Reflection;
 using DraveVex;
 using ElraNix;

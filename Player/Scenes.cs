@@ -18,8 +18,9 @@ namespace Player
         public static readonly Dictionary<string, string[]> Table = new Dictionary<string, string[]>
         {
             // the main screen and 3D design scene (GalbevelSceneManager loads it and sends CreateHouse3D): its root, the
-            // canvas the screens load into, the managers of the REST calls, models and house, the camera views and
-            // the house builder; the first-use guide's manager and the deleter of the design's effect pictures
+            // canvas the screens load into, the managers of the REST calls, models and house (the last two kept under
+            // the main screen's root, as a design's load reloads this scene), the camera views and the house builder;
+            // the first-use guide's manager, the deleter of the design's effect pictures and the Delete key's handler
             { "empty", new string[] {
                 "UICanvas=UnityEngine.RectTransform,UnityEngine.Canvas", "ElraNix.VRRoomMainUI2", "ElraNix.UIManager", "ElraNix.APIConnection",
                 "VRRoomMainUI2/ModelManager=ElraNix.ModelManager,ElraNix.AssetBundleDownloader",
