@@ -42,6 +42,11 @@ namespace Player
             Resources.Register("Prefabs/SaveImagePanel", SaveImagePanel());
             Resources.Register("Prefabs/NoticePanelPrefab", ScreenAsset("NoticePanelPrefab"));
             Resources.Register("Prefabs/mui_dialog_saveto_mydesign(green)", SaveDesignDialog());
+            // the share pop-up of a saved design or panorama: the QR code picture its loader fills
+            GameObject share = ScreenAsset("ShareQRCodeUI");
+            share.AddComponent<ElraNix.ShareQRCodeUI>();
+            Node<Image>("QRCode", share).gameObject.AddComponent<ImageLoader>();
+            Resources.Register("Prefabs/ShareQRCodeUI", share);
             // the message centre's confirmation (TwoCallBackDialog): its confirm and cancel buttons and its text
             GameObject dialog = ScreenAsset("TwoCallBackDialog");
             var twoCalls = dialog.AddComponent<TwoCallBacksDialog>();
