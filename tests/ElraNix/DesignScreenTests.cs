@@ -1,7 +1,7 @@
 // ElraNix 1.2, the design mode: the design screen (DesignUI: save over the user's own design or as a new one,
 // the camera views, exit to the main page) and the snapshot panel (SaveImagePanelManager: an effect image of the
-// view uploaded to the design). The scene holds what the code looks up: the UI canvas, the main camera, the design
-// manager with the model manager, the view manager, the main screen's root and the UI manager; the floor plan
+// view uploaded to the design). The scene is the Player's first scene ("empty"), which holds what the code looks up;
+// the floor plan
 // being designed is the one the plan editor handed over (PaintHouseDataLoader).
 using System.Linq;
 using ElraNix;
@@ -24,19 +24,9 @@ namespace Tests
         public DesignScreenTests()
         {
             SignIn();
-            RegisterPopUps();
-            new GameObject("UICanvas", typeof(RectTransform)).AddComponent<Canvas>();
-            var cam = new GameObject("Main Camera").AddComponent<Camera>();
-            cam.tag = "MainCamera";
-            new GameObject("ModelManager").AddComponent<ModelManager>().downloader = new GameObject("Downloader").AddComponent<AssetBundleDownloader>();
-            Wire(new GameObject("HouseDesignManager").AddComponent<HouseDesignManager>(), "root", new GameObject("Root"));
-            var views = new GameObject("SViewManage").AddComponent<SViewManage>();
-            Wire(views, "m_D3Camera", cam);
-            Wire(views, "m_BirdViewCamera", new GameObject("BirdCamera").AddComponent<Camera>());
-            new GameObject("VRRoomMainUI2").AddComponent<VRRoomMainUI2>().MInterfaceMode = InterfaceMode.DesignMode;
-            var ui = new GameObject("UIManager").AddComponent<UIManager>();
-            ui.LogInPage = new GameObject("LogInPage");
-            ui.m_EasyTouch = new GameObject("EasyTouch");
+            StartMain();
+            VRRoomMainUI2.instance.MInterfaceMode = InterfaceMode.DesignMode;
+            if (UIManager.instance.LogInPage == null) UIManager.instance.LogInPage = new GameObject("LogInPage");
             PaintHouseDataLoader.m_pJsonHouseType = AutoInterface.GetHouseTypeInfo("11");
 
             GameObject root = Ui.Root("DesignUI");
@@ -66,8 +56,6 @@ namespace Tests
         [Fact]
         public void SaveOverwritesTheUsersOwnDesignElseSavesAsNewAndExitGoesToTheMainPage()
         {
-            Prefab("NoticePanelPrefab");
-            Prefab("mui_dialog_saveto_mydesign(green)");
             // without an effect image the save asks for one first
             ClickDesign("m_SaveSceneButton");
             Assert.NotNull(GalbevelUIManager.Instance.GetGameObjectByName("NoticePanelPrefab"));
@@ -107,34 +95,9 @@ namespace Tests
             Assert.Equal("empty", UnityEngine.SceneManagement.SceneManager.GetActiveScene().name);
         }
 
-        /// <summary>The snapshot panel as its prefab holds it: the effect/panorama switch (with their gradients), the
-        /// title, the preview, save, cancel and mask buttons, and one image size option.</summary>
-        static GameObject SaveImagePanel()
-        {
-            GameObject panel = Prefab("SaveImagePanel");
-            var save = panel.AddComponent<SaveImagePanelManager>();
-            foreach (string b in new[] { "m_SaveEffectImageButton", "m_SaveVRImageButton" })
-                Wire(save, b, Btn(b, panel.transform)).gameObject.AddComponent<UiEffect.GradientColor>();
-            foreach (string b in new[] { "m_SaveButton", "m_CancelButton", "m_MaskImageButton" })
-                Wire(save, b, Btn(b, panel.transform));
-            foreach (string t in new[] { "m_EffectText", "m_VRImageText", "m_TitleText" })
-                Wire(save, t, Add<Text>(t, panel.transform));
-            Wire(save, "m_DisplayCaptureResult", Add<Image>("Preview", panel.transform));
-            Wire(save, "m_EffectImageExternalObject", Ui.Node("EffectOptions", panel.transform));
-            Wire(save, "m_VRImageExternalObject", Ui.Node("VROptions", panel.transform));
-            Wire(save, "m_PreviewSize", new Vector2(160, 120));
-            var size = Add<SelectedSaveImageType>("Size800x600", panel.transform);
-            Wire(size, "m_ThisButton", size.gameObject.AddComponent<Button>());
-            Wire(size, "m_Outline", size.gameObject.AddComponent<Outline>());
-            Wire(size, "m_ResolutionText", Add<Text>("Resolution", size.transform));
-            Wire(size, "m_PayTypeText", Add<Text>("PayType", size.transform));
-            return panel;
-        }
-
         [Fact]
         public void SnapshotUploadsTheEffectImageToTheDesign()
         {
-            SaveImagePanel();
             ClickDesign("m_pSnapShotBtn");
             GameObject shown = GalbevelUIManager.Instance.GetGameObjectByName("SaveImagePanel");
             var save = shown.GetComponent<SaveImagePanelManager>();
@@ -236,7 +199,6 @@ namespace Tests
         [Fact]
         public void DeleteKeyTakesTheSelectedFurnitureOutOfTheDesign()
         {
-            new GameObject("MiaoHoseManager").AddComponent<MiaoHoseManager>();
             // two copies of one sofa, each placement with its own product record: both kept under the first
             var first = new ProductBaseData { goods_id = "502", model_name = "sofa_502" };
             GameObject a = Placed(first), b = Placed(new ProductBaseData { goods_id = "502", model_name = "sofa_502" });

@@ -23,6 +23,7 @@ namespace Tests.Mall
 
         public ModelLoaderTests()
         {
+            Player.Placeholders.Register();
             var managers = new GameObject("ModelManager");
             managers.AddComponent<ModelManager>();
             managers.AddComponent<AssetBundleDownloader>();

@@ -1,8 +1,7 @@
 // Test helpers for the root folder's screens: a fresh backend stand-in (RestRun), the Player's scene table for the
 // main scene "empty" and the plan editor's scene "PaintHouse3"; the user signed in through the program's own
-// paths (APIConnection's sign-in sets LoginUI.userData,
-// AutoInterface.Login the REST client's session); the main screen's prefab holder loaded as the main screen
-// loads it. The first-use guides' PlayerPrefs are kept off (guide seen in this version) unless a test asks, and
+// paths (APIConnection's sign-in sets LoginUI.userData, AutoInterface.Login the REST client's session). The
+// first-use guides' PlayerPrefs are kept off (guide seen in this version) unless a test asks, and
 // restored afterwards, since PlayerPrefs outlive the run.
 using System;
 using System.Linq;
@@ -27,7 +26,6 @@ namespace Tests
             savedGuides = GuideKeys.Select(k => PlayerPrefs.HasKey(k) ? PlayerPrefs.GetString(k) : null).ToArray();
             foreach (string k in GuideKeys) PlayerPrefs.SetString(k, UpdateVersionUI.m_CurVerNum);
             SceneManager.s_sceneBuilder = BuildScene;
-            Player.Placeholders.Register();
             RootPrefabs.Register();
 
             AutoInterface.token = null;     // a fresh program: nothing claimed from an earlier server
@@ -39,8 +37,6 @@ namespace Tests
             Frames(1);
             APIConnection.instance.ReLogin(User, Password);
             Until(() => LoginUI.userData != null);
-            // the main screen's holder of the panels it opens (PathConst.MainUI)
-            GalbevelUIManager.Instance.LoadUI(PathConst.MainUI, CanvasType.normalUICanvas);
         }
 
         public override void Dispose()
