@@ -31,7 +31,6 @@ namespace EnhancedUI.EnhancedScroller
     /// <summary>One cell's view; dataIndex and cellIndex are set when the scroller shows it.</summary>
     public class EnhancedScrollerCellView : MonoBehaviour
     {
-        public string cellIdentifier;
         public int dataIndex;
         public int cellIndex;
         internal EnhancedScrollerCellView prefab;
@@ -47,9 +46,6 @@ namespace EnhancedUI.EnhancedScroller
 
         readonly List<EnhancedScrollerCellView> active = new List<EnhancedScrollerCellView>();
         readonly List<EnhancedScrollerCellView> recycled = new List<EnhancedScrollerCellView>();
-
-        /// <summary>The views shown by the last reload, in order.</summary>
-        internal IList<EnhancedScrollerCellView> ActiveCellViews { get { return active; } }
 
         /// <summary>Drops the shown views to be reused, then asks the delegate for each cell.</summary>
         public void ReloadData()

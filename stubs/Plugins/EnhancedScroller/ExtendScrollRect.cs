@@ -19,7 +19,7 @@ namespace EnhancedUI.EnhancedScroller
 
     public class ExtendScrollRect : ScrollRect
     {
-        public enum TweenType { immediate, linear }
+        public enum TweenType { }
 
         public IExtendScrollRectDelegate Delegate { get; set; }
         /// <summary>The object the cell views go under: the content.</summary>

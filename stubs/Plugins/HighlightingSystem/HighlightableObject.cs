@@ -16,9 +16,6 @@ public class HighlightableObject : MonoBehaviour
 	float m_constantValue;
 	bool m_occluder;
 
-	/// <summary>Highlighted for one frame (the frame On was called in).</summary>
-	internal bool OnceOn { get { return m_onceFrame == Time.frameCount; } }
-	internal Color OnceColor { get { return m_onceColor; } }
 	/// <summary>Constant highlighting is on (it may still be fading in).</summary>
 	internal bool Constantly { get { return m_constantly; } }
 	internal Color ConstantColor { get { return m_constantColor; } }
@@ -28,12 +25,9 @@ public class HighlightableObject : MonoBehaviour
 
 	public void OnParams(Color color) { m_onceColor = color; }
 	public void On() { m_onceFrame = Time.frameCount; }
-	public void On(Color color) { m_onceColor = color; On(); }
 
-	public void ConstantParams(Color color) { m_constantColor = color; }
 	public void ConstantOn() { m_constantly = true; }
 	public void ConstantOn(Color color) { m_constantColor = color; ConstantOn(); }
-	public void ConstantOff() { m_constantly = false; }
 	public void ConstantSwitch() { m_constantly = !m_constantly; }
 	public void ConstantOnImmediate() { m_constantly = true; m_constantValue = 1f; }
 	public void ConstantOnImmediate(Color color) { m_constantColor = color; ConstantOnImmediate(); }
@@ -41,12 +35,10 @@ public class HighlightableObject : MonoBehaviour
 	public void ConstantSwitchImmediate() { if (m_constantly) ConstantOffImmediate(); else ConstantOnImmediate(); }
 
 	public void OccluderOn() { m_occluder = true; }
-	public void OccluderOff() { m_occluder = false; }
 	public void OccluderSwitch() { m_occluder = !m_occluder; }
 
 	/// <summary>Turns off every kind of highlighting (the occluder mode stays as it is).</summary>
 	public void Off() { m_onceFrame = -1; m_constantly = false; m_constantValue = 0f; }
-	public void Die() { Destroy(this); }
 
 	void Update()
 	{

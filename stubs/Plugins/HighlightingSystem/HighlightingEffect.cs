@@ -5,6 +5,4 @@ using UnityEngine;
 [RequireComponent(typeof(Camera))]
 public class HighlightingEffect : MonoBehaviour
 {
-	public int downsampleFactor = 4;
-	public int iterations = 2;
 }

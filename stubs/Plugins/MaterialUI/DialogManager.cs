@@ -35,12 +35,6 @@ namespace MaterialUI
         internal readonly string titleText;
         internal readonly ImageData icon;
 
-        /// <summary>True from its showing until Hide.</summary>
-        public bool isShown
-        {
-            get { lock (DialogManager.shown) return DialogManager.shown.Contains(this); }
-        }
-
         public void Hide()
         {
             lock (DialogManager.shown) DialogManager.shown.Remove(this);

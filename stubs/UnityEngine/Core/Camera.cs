@@ -12,7 +12,6 @@ namespace UnityEngine
     public sealed class Camera : Behaviour
     {
         public float fieldOfView { get; set; } = 60f;
-        public float nearClipPlane { get; set; } = 0.3f;
         public float farClipPlane { get; set; } = 1000f;
         public bool orthographic { get; set; }
         public float orthographicSize { get; set; } = 5f;
@@ -32,7 +31,6 @@ namespace UnityEngine
         public static Camera current { get; internal set; }
         public static Camera main { get { return allCameras.FirstOrDefault(c => c.CompareTag("MainCamera")); } }
         public static Camera[] allCameras { get { return FindObjectsOfType<Camera>(); } }
-        public static int allCamerasCount { get { return allCameras.Length; } }
 
         float HalfHeight(float depth) { return orthographic ? orthographicSize : depth * (float)Math.Tan(fieldOfView * Mathf.Deg2Rad / 2); }
 
@@ -68,7 +66,7 @@ namespace UnityEngine
 
     public static class GL
     {
-        public const int LINES = 1, TRIANGLES = 4, QUADS = 7;
+        public const int LINES = 1;
         static int s_mode = -1;
         static Color s_color = UnityEngine.Color.white;
         /// <summary>The line vertices drawn since the frame began (in pairs), with their colour.</summary>
@@ -76,13 +74,10 @@ namespace UnityEngine
         internal static void NewFrame() { s_lines.Clear(); }
 
         public static void LoadOrtho() { }
-        public static void PushMatrix() { }
-        public static void PopMatrix() { }
         public static void Begin(int mode) { s_mode = mode; }
         public static void End() { s_mode = -1; }
         public static void Color(Color c) { s_color = c; }
         public static void Vertex(Vector3 v) { if (s_mode == LINES) s_lines.Add((v, s_color)); }
-        public static void Vertex3(float x, float y, float z) { Vertex(new Vector3(x, y, z)); }
     }
 
     public static class GUI
@@ -102,7 +97,7 @@ namespace UnityEngine
         }
     }
 
-    public enum FontStyle { Normal, Bold, Italic, BoldAndItalic }
+    public enum FontStyle { Normal }
 
     public static class ColorUtility
     {

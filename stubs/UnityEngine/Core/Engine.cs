@@ -135,7 +135,6 @@ namespace UnityEngine
 
         // ---- timers ----
         internal static void Schedule(float time, Action action, object owner = null, string name = null) { s_scheduled.Add((time, action, owner, name)); }
-        internal static List<string> ScheduledNames(object owner) { return s_scheduled.Where(s => s.owner == owner && s.name != null).Select(s => s.name).ToList(); }
 
         // ---- frame ----
         /// <summary>Runs one frame that advances time by dt seconds.</summary>

@@ -8,7 +8,6 @@ namespace UnityEngine.Events
 {
     public delegate void UnityAction();
     public delegate void UnityAction<T0>(T0 arg0);
-    public delegate void UnityAction<T0, T1>(T0 arg0, T1 arg1);
 
     [Serializable]
     public abstract class UnityEventBase : ISerializedCopy
@@ -35,15 +34,5 @@ namespace UnityEngine.Events
         public void RemoveListener(UnityAction<T0> call) { m_calls.Remove(call); }
         public override void RemoveAllListeners() { m_calls.Clear(); }
         public void Invoke(T0 arg0) { foreach (UnityAction<T0> c in m_calls.ToArray()) c(arg0); }
-    }
-
-    [Serializable]
-    public class UnityEvent<T0, T1> : UnityEventBase
-    {
-        readonly List<UnityAction<T0, T1>> m_calls = new List<UnityAction<T0, T1>>();
-        public void AddListener(UnityAction<T0, T1> call) { m_calls.Add(call); }
-        public void RemoveListener(UnityAction<T0, T1> call) { m_calls.Remove(call); }
-        public override void RemoveAllListeners() { m_calls.Clear(); }
-        public void Invoke(T0 arg0, T1 arg1) { foreach (UnityAction<T0, T1> c in m_calls.ToArray()) c(arg0, arg1); }
     }
 }

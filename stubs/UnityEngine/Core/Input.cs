@@ -6,12 +6,10 @@ namespace UnityEngine
 {
     public enum KeyCode
     {
-        None = 0, Backspace = 8, Tab = 9, Return = 13, Escape = 27, Space = 32, Delete = 127,
-        Alpha0 = 48, Alpha1, Alpha2, Alpha3, Alpha4, Alpha5, Alpha6, Alpha7, Alpha8, Alpha9,
+        Tab = 9, Escape = 27, Space = 32, Delete = 127,
         A = 97, B, C, D, E, F, G, H, I, J, K, L, M, N, O, P, Q, R, S, T, U, V, W, X, Y, Z,
-        UpArrow = 273, DownArrow = 274, RightArrow = 275, LeftArrow = 276,
-        RightShift = 303, LeftShift = 304, RightControl = 305, LeftControl = 306, RightAlt = 307, LeftAlt = 308,
-        Mouse0 = 323, Mouse1 = 324, Mouse2 = 325
+        RightShift = 303, LeftShift = 304, LeftControl = 306,
+        Mouse0 = 323, Mouse1 = 324
     }
 
     public static class Input
@@ -21,11 +19,6 @@ namespace UnityEngine
         static readonly Dictionary<string, float> s_axes = new Dictionary<string, float>();
         public static Vector3 mousePosition { get; set; }
         public static Vector2 mouseScrollDelta { get; set; }
-        public static string inputString { get; set; } = "";
-        public static bool anyKey { get { return s_held.Count > 0; } }
-        public static bool anyKeyDown { get { return s_down.Count > 0; } }
-        public static int touchCount { get { return 0; } }
-        public static bool mousePresent { get { return true; } }
 
         /// <summary>Presses (true) or releases (false) a key or mouse button, as a device would.</summary>
         internal static void SetKey(KeyCode key, bool pressed)
@@ -48,7 +41,5 @@ namespace UnityEngine
         public static bool GetMouseButtonDown(int button) { return GetKeyDown(KeyCode.Mouse0 + button); }
         public static bool GetMouseButtonUp(int button) { return GetKeyUp(KeyCode.Mouse0 + button); }
         public static float GetAxis(string axisName) { return s_axes.TryGetValue(axisName, out float v) ? v : 0f; }
-        public static float GetAxisRaw(string axisName) { return GetAxis(axisName); }
-        public static bool GetButton(string buttonName) { return GetAxis(buttonName) != 0; }
     }
 }

@@ -2,7 +2,7 @@
 // keep the values a script sets, as the engine's documentation lists them; nothing is lit or rendered.
 namespace UnityEngine
 {
-    public enum LightType { Spot, Directional, Point, Area }
+    public enum LightType { Spot, Directional, Point }
     public enum LightShadows { None, Hard, Soft }
 
     public sealed class Light : Behaviour
@@ -29,5 +29,5 @@ namespace UnityEngine
 
 namespace UnityEngine.Rendering
 {
-    public enum ReflectionProbeMode { Baked, Realtime, Custom }
+    public enum ReflectionProbeMode { Baked, Realtime }
 }

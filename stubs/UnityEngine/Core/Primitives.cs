@@ -3,7 +3,7 @@
 // placeholder named after the primitive (no vertices: nothing is drawn).
 namespace UnityEngine
 {
-    public enum PrimitiveType { Sphere, Capsule, Cylinder, Cube, Plane, Quad }
+    public enum PrimitiveType { Sphere, Capsule, Cylinder, Cube }
 
     public sealed partial class GameObject
     {

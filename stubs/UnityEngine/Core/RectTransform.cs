@@ -84,14 +84,9 @@ namespace UnityEngine
         }
     }
 
-    public enum RenderMode { ScreenSpaceOverlay, ScreenSpaceCamera, WorldSpace }
-
     [RequireComponent(typeof(RectTransform))]
     public sealed class Canvas : Behaviour
     {
-        public RenderMode renderMode { get; set; }
-        public int sortingOrder { get; set; }
-        public float scaleFactor { get; set; } = 1f;
         public Camera worldCamera { get; set; }
         public bool isRootCanvas { get { return transform.parent == null || transform.parent.GetComponentInParent<Canvas>() == null; } }
         public Canvas rootCanvas
@@ -122,11 +117,6 @@ namespace UnityEngine
 
     public sealed class CanvasRenderer : Component
     {
-        Color m_color = Color.white;
-        public void SetColor(Color color) { m_color = color; }
-        public Color GetColor() { return m_color; }
-        public void SetAlpha(float alpha) { m_color.a = alpha; }
-        public float GetAlpha() { return m_color.a; }
     }
 }
 
@@ -157,10 +147,6 @@ namespace UnityEngine
             }
             localPoint = (Vector2)rect.InverseTransformPoint(world);
             return true;
-        }
-        public static bool RectangleContainsScreenPoint(RectTransform rect, Vector2 screenPoint, Camera cam)
-        {
-            return ScreenPointToLocalPointInRectangle(rect, screenPoint, cam, out Vector2 local) && rect.rect.Contains(local);
         }
     }
 }

@@ -14,8 +14,6 @@ namespace UnityEngine
         public Mesh() { name = ""; }
 
         public Vector3[] vertices { get { return m_vertices.ToArray(); } set { m_vertices = new List<Vector3>(value); } }
-        public Vector3[] normals { get { return m_normals.ToArray(); } set { m_normals = new List<Vector3>(value); } }
-        public Vector2[] uv { get { return m_uv.ToArray(); } set { m_uv = new List<Vector2>(value); } }
         public int vertexCount { get { return m_vertices.Count; } }
         public int[] triangles
         {
@@ -39,14 +37,12 @@ namespace UnityEngine
             CheckIndices(triangles);
             m_submeshes[submesh] = (int[])triangles.Clone();
         }
-        public void SetTriangles(List<int> triangles, int submesh) { SetTriangles(triangles.ToArray(), submesh); }
         public int[] GetTriangles(int submesh) { return (int[])m_submeshes[submesh].Clone(); }
         void CheckIndices(int[] indices)
         {
             if (indices.Length % 3 != 0) throw new ArgumentException("Failed setting triangles. The number of supplied triangle indices must be a multiple of 3.");
             if (indices.Any(i => i < 0 || i >= m_vertices.Count)) throw new ArgumentException("Failed setting triangles. Some indices are referencing out of bounds vertices.");
         }
-        public void Clear() { m_vertices.Clear(); m_normals.Clear(); m_uv.Clear(); m_submeshes = new List<int[]> { new int[0] }; }
         public void RecalculateBounds()
         {
             if (m_vertices.Count == 0) { bounds = new Bounds(); return; }
@@ -65,9 +61,6 @@ namespace UnityEngine
                 }
             m_normals = n.Select(v => v.normalized).ToList();
         }
-        public void RecalculateTangents() { }
-        public void MarkDynamic() { }
-        public void UploadMeshData(bool markNoLongerReadable) { }
     }
 
     public sealed class MeshFilter : Component
@@ -81,15 +74,11 @@ namespace UnityEngine
     public class Renderer : Component
     {
         Material[] m_materials = new Material[0];
-        public bool enabled { get; set; } = true;
-        public bool isVisible { get { return enabled && gameObject.activeInHierarchy; } }
-        public Material sharedMaterial { get { return m_materials.FirstOrDefault(); } set { material = value; } }
         public Material material
         {
             get { return m_materials.FirstOrDefault(); }
             set { if (m_materials.Length == 0) m_materials = new[] { value }; else m_materials[0] = value; }
         }
-        public Material[] sharedMaterials { get { return materials; } set { materials = value; } }
         public Material[] materials { get { return (Material[])m_materials.Clone(); } set { m_materials = value == null ? new Material[0] : (Material[])value.Clone(); } }
         public Bounds bounds
         {
@@ -118,33 +107,21 @@ namespace UnityEngine
         readonly Dictionary<string, object> m_props = new Dictionary<string, object>();
         public Shader shader { get; set; }
         public Material(Shader shader) { this.shader = shader; name = ""; }
-        public Material(Material source) { shader = source.shader; name = source.name; m_props = new Dictionary<string, object>(source.m_props); }
-        public Color color { get { return GetColor("_Color"); } set { SetColor("_Color", value); } }
         public Texture mainTexture { get { return GetTexture("_MainTex"); } set { SetTexture("_MainTex", value); } }
         public Vector2 mainTextureScale { get { return m_props.TryGetValue("_MainTex_Scale", out object v) ? (Vector2)v : Vector2.one; } set { m_props["_MainTex_Scale"] = value; } }
-        public int renderQueue { get; set; }
         public void SetColor(string name, Color value) { m_props[name] = value; }
         public Color GetColor(string name) { return m_props.TryGetValue(name, out object v) ? (Color)v : Color.white; }
         public void SetTexture(string name, Texture value) { m_props[name] = value; }
         public Texture GetTexture(string name) { return m_props.TryGetValue(name, out object v) ? (Texture)v : null; }
         public void SetFloat(string name, float value) { m_props[name] = value; }
-        public float GetFloat(string name) { return m_props.TryGetValue(name, out object v) ? (float)v : 0f; }
-        public void SetInt(string name, int value) { m_props[name] = (float)value; }
-        public bool HasProperty(string name) { return m_props.ContainsKey(name); }
-        public void EnableKeyword(string keyword) { }
-        public void DisableKeyword(string keyword) { }
     }
 
-    public enum TextureFormat { Alpha8 = 1, RGB24 = 3, RGBA32 = 4, ARGB32 = 5, DXT1 = 10, DXT5 = 12 }
-    public enum FilterMode { Point, Bilinear, Trilinear }
-    public enum TextureWrapMode { Repeat, Clamp, Mirror, MirrorOnce }
+    public enum TextureFormat { RGB24 = 3 }
 
     public class Texture : Object
     {
         public virtual int width { get; set; }
         public virtual int height { get; set; }
-        public FilterMode filterMode { get; set; }
-        public TextureWrapMode wrapMode { get; set; }
     }
 
     /// <summary>Keeps the size and pixels a script gives it; LoadImage reads the size from a PNG or JPEG header
@@ -154,7 +131,6 @@ namespace UnityEngine
         Color[] m_pixels;
         public Texture2D(int width, int height) { Resize(width, height); }
         public Texture2D(int width, int height, TextureFormat format, bool mipChain) : this(width, height) { }
-        public static Texture2D whiteTexture { get { var t = new Texture2D(4, 4); return t; } }
         void Resize(int w, int h) { width = w; height = h; m_pixels = Enumerable.Repeat(Color.white, Math.Max(0, w * h)).ToArray(); }
         public bool LoadImage(byte[] data) { return LoadImage(data, false); }
         public bool LoadImage(byte[] data, bool markNonReadable)
@@ -219,7 +195,6 @@ namespace UnityEngine
         public RenderTexture(int width, int height, int depth) { this.width = width; this.height = height; this.depth = depth; }
         public int depth { get; set; }
         public static RenderTexture active { get; set; }
-        public void Release() { }
     }
 
     /// <summary>Layer names and masks. The built-in layers have their engine numbers; the project's own layers
@@ -229,9 +204,6 @@ namespace UnityEngine
     {
         static readonly System.Collections.Generic.List<string> s_names = new System.Collections.Generic.List<string>(
             new[] { "Default", "TransparentFX", "Ignore Raycast", "", "Water", "UI", "", "" });
-        public int value { get; set; }
-        public static implicit operator int(LayerMask mask) { return mask.value; }
-        public static implicit operator LayerMask(int intVal) { return new LayerMask { value = intVal }; }
         public static int NameToLayer(string layerName)
         {
             if (string.IsNullOrEmpty(layerName)) return -1;
@@ -241,7 +213,6 @@ namespace UnityEngine
             s_names.Add(layerName);
             return s_names.Count - 1;
         }
-        public static string LayerToName(int layer) { return layer >= 0 && layer < s_names.Count ? s_names[layer] : ""; }
         public static int GetMask(params string[] layerNames)
         {
             int mask = 0;
@@ -250,14 +221,13 @@ namespace UnityEngine
         }
     }
 
-    public enum CursorMode { Auto, ForceSoftware }
+    public enum CursorMode { Auto }
 
     /// <summary>The mouse cursor: keeps the texture and hot spot a script sets.</summary>
     public static class Cursor
     {
         public static Texture2D texture { get; private set; }
         public static Vector2 hotspot { get; private set; }
-        public static bool visible { get; set; } = true;
         public static void SetCursor(Texture2D texture, Vector2 hotspot, CursorMode cursorMode) { Cursor.texture = texture; Cursor.hotspot = hotspot; }
     }
 }

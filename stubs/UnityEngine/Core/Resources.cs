@@ -12,11 +12,8 @@ namespace UnityEngine
     public class TextAsset : Object
     {
         readonly byte[] m_bytes;
-        public TextAsset() : this("") { }
-        public TextAsset(string text) { m_bytes = Encoding.UTF8.GetBytes(text); }
         internal TextAsset(byte[] bytes) { m_bytes = bytes; }
         public string text { get { return Encoding.UTF8.GetString(m_bytes).TrimStart('\uFEFF'); } }
-        public byte[] bytes { get { return m_bytes; } }
         public override string ToString() { return text; }
     }
 
@@ -27,7 +24,6 @@ namespace UnityEngine
         internal static string Root { get { return Path.Combine(AppContext.BaseDirectory, "Resources"); } }
         /// <summary>Makes Load return obj for a path, as a prefab at that path would.</summary>
         internal static void Register(string path, Object obj) { s_registered[path] = obj; }
-        internal static void ClearRegistered() { s_registered.Clear(); }
 
         public static T Load<T>(string path) where T : Object { return Load(path, typeof(T)) as T; }
         public static Object Load(string path) { return Load(path, typeof(Object)); }
@@ -67,7 +63,6 @@ namespace UnityEngine
             return Directory.GetFiles(dir).Where(f => Path.GetFileNameWithoutExtension(f) == name && !f.EndsWith(".meta")).OrderBy(f => f).FirstOrDefault();
         }
         public static T[] LoadAll<T>(string path) where T : Object { return LoadAll(path, typeof(T)).Cast<T>().ToArray(); }
-        public static Object[] LoadAll(string path) { return LoadAll(path, typeof(Object)); }
         public static Object[] LoadAll(string path, Type type)
         {
             var list = new List<Object>();
@@ -86,25 +81,15 @@ namespace UnityEngine
                 }
             return list.ToArray();
         }
-        public static ResourceRequest LoadAsync<T>(string path) where T : Object { return new ResourceRequest { m_asset = Load<T>(path) }; }
-        public static ResourceRequest LoadAsync(string path) { return new ResourceRequest { m_asset = Load(path) }; }
         public static void UnloadAsset(Object assetToUnload) { }
         public static AsyncOperation UnloadUnusedAssets() { return new AsyncOperation(); }
-    }
-
-    public class ResourceRequest : AsyncOperation
-    {
-        internal Object m_asset;
-        public Object asset { get { return m_asset; } }
     }
 
     public sealed class Sprite : Object
     {
         public Texture2D texture { get; private set; }
         public Rect rect { get; private set; }
-        public Rect textureRect { get { return rect; } }
         public Vector2 pivot { get; private set; }
-        public Bounds bounds { get { return new Bounds(Vector3.zero, new Vector3(rect.width / 100f, rect.height / 100f, 0)); } }
         public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot) { return new Sprite { texture = texture, rect = rect, pivot = pivot, name = texture?.name }; }
         public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot, float pixelsPerUnit) { return Create(texture, rect, pivot); }
     }
@@ -142,25 +127,15 @@ namespace UnityEngine
         public static void Save() { File.WriteAllLines(FilePath, Values.Select(p => Escape(p.Key) + "\t" + Escape(p.Value))); }
         static void Set(string key, string value) { Values[key] = value; Save(); }
         public static void SetString(string key, string value) { Set(key, value); }
-        public static void SetInt(string key, int value) { Set(key, value.ToString(System.Globalization.CultureInfo.InvariantCulture)); }
-        public static void SetFloat(string key, float value) { Set(key, value.ToString("R", System.Globalization.CultureInfo.InvariantCulture)); }
         public static string GetString(string key) { return GetString(key, ""); }
         public static string GetString(string key, string defaultValue) { return Values.TryGetValue(key, out string v) ? v : defaultValue; }
-        public static int GetInt(string key) { return GetInt(key, 0); }
-        public static int GetInt(string key, int defaultValue) { return Values.TryGetValue(key, out string v) && int.TryParse(v, out int i) ? i : defaultValue; }
-        public static float GetFloat(string key) { return GetFloat(key, 0f); }
-        public static float GetFloat(string key, float defaultValue) { return Values.TryGetValue(key, out string v) && float.TryParse(v, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out float f) ? f : defaultValue; }
         public static bool HasKey(string key) { return Values.ContainsKey(key); }
         public static void DeleteKey(string key) { Values.Remove(key); Save(); }
-        public static void DeleteAll() { Values.Clear(); Save(); }
     }
 
     public static class Screen
     {
         public static int width { get; set; } = 1920;
         public static int height { get; set; } = 1080;
-        public static float dpi { get { return 96f; } }
-        public static bool fullScreen { get; set; }
-        public static void SetResolution(int w, int h, bool full) { width = w; height = h; fullScreen = full; }
     }
 }

@@ -12,12 +12,9 @@ namespace UnityEngine
         public static float unscaledTime { get; private set; }
         public static float deltaTime { get; private set; }
         public static float unscaledDeltaTime { get; private set; }
-        public static float smoothDeltaTime { get { return deltaTime; } }
         public static float fixedDeltaTime { get; set; } = 0.02f;
-        public static float fixedTime { get { return time; } }
         public static float timeScale { get; set; } = 1f;
         public static int frameCount { get; private set; }
-        public static float timeSinceLevelLoad { get { return time - s_levelLoad; } }
         public static float realtimeSinceStartup { get { return (float)s_clock.Elapsed.TotalSeconds; } }
         static float s_levelLoad;
         internal static void Advance(float dt)
@@ -29,11 +26,8 @@ namespace UnityEngine
         internal static void LevelLoaded() { s_levelLoad = time; }
     }
 
-    public enum LogType { Error, Assert, Warning, Log, Exception }
-
     public static class Debug
     {
-        public static bool isDebugBuild { get { return true; } }
         static readonly ILogger s_logger = new Logger();
         /// <summary>The logger Debug writes through: with logEnabled false, nothing is written.</summary>
         public static ILogger logger { get { return s_logger; } }
@@ -43,26 +37,13 @@ namespace UnityEngine
             Console.WriteLine(kind + (message == null ? "Null" : message.ToString()));
         }
         public static void Log(object message) { Write("", message, null); }
-        public static void Log(object message, Object context) { Write("", message, context); }
-        public static void LogFormat(string format, params object[] args) { Write("", string.Format(format, args), null); }
         public static void LogWarning(object message) { Write("Warning: ", message, null); }
-        public static void LogWarning(object message, Object context) { Write("Warning: ", message, context); }
-        public static void LogWarningFormat(string format, params object[] args) { Write("Warning: ", string.Format(format, args), null); }
         public static void LogError(object message) { Engine.s_errorCount++; Write("Error: ", message, null); }
-        public static void LogError(object message, Object context) { Engine.s_errorCount++; Write("Error: ", message, context); }
-        public static void LogErrorFormat(string format, params object[] args) { LogError(string.Format(format, args)); }
         public static void LogException(Exception exception) { Engine.s_errorCount++; Write("Exception: ", exception, null); }
-        public static void LogException(Exception exception, Object context) { LogException(exception); }
-        public static void Assert(bool condition) { if (!condition) LogError("Assertion failed"); }
-        public static void Assert(bool condition, object message) { if (!condition) LogError(message); }
         public static void DrawLine(Vector3 start, Vector3 end) { }
         public static void DrawLine(Vector3 start, Vector3 end, Color color) { }
-        public static void DrawLine(Vector3 start, Vector3 end, Color color, float duration) { }
-        public static void DrawLine(Vector3 start, Vector3 end, Color color, float duration, bool depthTest) { }
         public static void DrawRay(Vector3 start, Vector3 dir) { }
         public static void DrawRay(Vector3 start, Vector3 dir, Color color) { }
-        public static void DrawRay(Vector3 start, Vector3 dir, Color color, float duration) { }
-        public static void Break() { }
     }
 
     /// <summary>A log handler's switch: logEnabled (true by default) tells whether its messages are written.</summary>
@@ -76,23 +57,15 @@ namespace UnityEngine
         public bool logEnabled { get; set; } = true;
     }
 
-    public enum RuntimePlatform { OSXEditor = 0, OSXPlayer = 1, WindowsPlayer = 2, WindowsEditor = 7, IPhonePlayer = 8, Android = 11, LinuxPlayer = 13, LinuxEditor = 16, WebGLPlayer = 17 }
-    public enum NetworkReachability { NotReachable, ReachableViaCarrierDataNetwork, ReachableViaLocalAreaNetwork }
+    public enum RuntimePlatform { WindowsPlayer = 2, WindowsEditor = 7, IPhonePlayer = 8, Android = 11, LinuxPlayer = 13 }
 
     public static class Application
     {
         static string s_data;
         public static bool isPlaying { get { return true; } }
         public static bool isEditor { get { return false; } }
-        public static bool isFocused { get { return true; } }
-        public static bool isMobilePlatform { get { return false; } }
         public static RuntimePlatform platform { get { return RuntimePlatform.LinuxPlayer; } }
         public static string version { get { return "1.0"; } }
-        public static string productName { get { return "Assembly-CSharp"; } }
-        public static string unityVersion { get { return "stand-in"; } }
-        public static int targetFrameRate { get; set; } = -1;
-        public static bool runInBackground { get; set; }
-        public static NetworkReachability internetReachability { get { return NetworkReachability.ReachableViaLocalAreaNetwork; } }
         /// <summary>The folder that stands for the player's data: UNITY_DATA_PATH, else a folder under the temp directory.</summary>
         public static string dataPath
         {
@@ -108,11 +81,8 @@ namespace UnityEngine
             internal set { s_data = value; Directory.CreateDirectory(value); }
         }
         public static string persistentDataPath { get { return Dir("persistent"); } }
-        public static string temporaryCachePath { get { return Dir("cache"); } }
-        public static string streamingAssetsPath { get { return Dir("StreamingAssets"); } }
         static string Dir(string name) { string d = Path.Combine(dataPath, name); Directory.CreateDirectory(d); return d; }
         public static void Quit() { Engine.s_quitRequested = true; }
-        public static void Quit(int exitCode) { Quit(); }
         public static void OpenURL(string url) { Debug.Log("OpenURL: " + url); }
     }
 
@@ -132,34 +102,24 @@ namespace UnityEngine
         public Type m_Type0, m_Type1, m_Type2;
         public RequireComponent(Type requiredComponent) { m_Type0 = requiredComponent; }
         public RequireComponent(Type requiredComponent, Type requiredComponent2) { m_Type0 = requiredComponent; m_Type1 = requiredComponent2; }
-        public RequireComponent(Type requiredComponent, Type requiredComponent2, Type requiredComponent3) { m_Type0 = requiredComponent; m_Type1 = requiredComponent2; m_Type2 = requiredComponent3; }
     }
-    [AttributeUsage(AttributeTargets.Class)] public sealed class AddComponentMenu : Attribute { public AddComponentMenu(string menuName) { } public AddComponentMenu(string menuName, int order) { } }
+    [AttributeUsage(AttributeTargets.Class)] public sealed class AddComponentMenu : Attribute { public AddComponentMenu(string menuName) { } }
     [AttributeUsage(AttributeTargets.Class)] public sealed class DisallowMultipleComponent : Attribute { }
     [AttributeUsage(AttributeTargets.Class)] public sealed class ExecuteInEditMode : Attribute { }
-    [AttributeUsage(AttributeTargets.Class)] public sealed class ExecuteAlways : Attribute { }
     [AttributeUsage(AttributeTargets.Field)] public sealed class SerializeField : Attribute { }
     public sealed class HideInInspector : Attribute { }
     [AttributeUsage(AttributeTargets.Field, AllowMultiple = true)] public class HeaderAttribute : Attribute { public HeaderAttribute(string header) { } }
     [AttributeUsage(AttributeTargets.Field)] public class TooltipAttribute : Attribute { public TooltipAttribute(string tooltip) { } }
-    [AttributeUsage(AttributeTargets.Field)] public class RangeAttribute : Attribute { public RangeAttribute(float min, float max) { } }
-    [AttributeUsage(AttributeTargets.Field, AllowMultiple = true)] public class SpaceAttribute : Attribute { public SpaceAttribute() { } public SpaceAttribute(float height) { } }
-    [AttributeUsage(AttributeTargets.Field)] public class TextAreaAttribute : Attribute { public TextAreaAttribute() { } public TextAreaAttribute(int minLines, int maxLines) { } }
-    [AttributeUsage(AttributeTargets.Field)] public class MultilineAttribute : Attribute { public MultilineAttribute() { } public MultilineAttribute(int lines) { } }
-    [AttributeUsage(AttributeTargets.Class)] public sealed class CreateAssetMenuAttribute : Attribute { public string fileName { get; set; } public string menuName { get; set; } }
-    [AttributeUsage(AttributeTargets.Method)] public sealed class ContextMenu : Attribute { public ContextMenu(string itemName) { } }
 }
 
 namespace UnityEngine.SceneManagement
 {
-    public enum LoadSceneMode { Single, Additive }
+    public enum LoadSceneMode { Single }
 
     public struct Scene
     {
         internal string m_name;
         public string name { get { return m_name; } }
-        public bool isLoaded { get { return m_name != null; } }
-        public bool IsValid() { return m_name != null; }
         public GameObject[] GetRootGameObjects() { return Engine.RootObjects(); }
     }
 
@@ -169,11 +129,9 @@ namespace UnityEngine.SceneManagement
         /// <summary>Builds a scene's root objects from its name; the Player sets it from its scene table.</summary>
         internal static Action<string> s_sceneBuilder;
         public static event Action<Scene, LoadSceneMode> sceneLoaded;
-        public static int sceneCount { get { return 1; } }
         public static Scene GetActiveScene() { return s_active; }
         public static void LoadScene(string sceneName) { LoadScene(sceneName, LoadSceneMode.Single); }
         public static void LoadScene(string sceneName, LoadSceneMode mode) { Engine.s_pendingScene = sceneName; }
-        public static void LoadScene(int sceneBuildIndex) { LoadScene(sceneBuildIndex.ToString()); }
         /// <summary>Unloads an additively loaded scene; one scene is loaded at a time here, and the only scene can't be unloaded: false.</summary>
         public static bool UnloadScene(string sceneName) { return false; }
         public static AsyncOperation LoadSceneAsync(string sceneName) { return LoadSceneAsync(sceneName, LoadSceneMode.Single); }

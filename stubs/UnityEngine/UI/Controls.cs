@@ -97,13 +97,7 @@ namespace UnityEngine.UI
         public ToggleEvent onValueChanged { get; set; } = new ToggleEvent();
         bool m_isOn;
         ToggleGroup m_group;
-        public ToggleGroup group
-        {
-            get { return m_group; }
-            set { m_group?.m_toggles.Remove(this); m_group = value; if (value != null) { value.m_toggles.Add(this); if (m_isOn) value.NotifyToggleOn(this); } }
-        }
         public bool isOn { get { return m_isOn; } set { Set(value, true); } }
-        public void SetIsOnWithoutNotify(bool value) { Set(value, false); }
         void Set(bool value, bool notify)
         {
             if (m_isOn == value) return;
@@ -127,9 +121,6 @@ namespace UnityEngine.UI
             try { foreach (Toggle t in m_toggles.ToArray()) if (t != toggle) t.isOn = false; }
             finally { m_switching = false; }
         }
-        public bool AnyTogglesOn() { return m_toggles.Any(t => t.isOn); }
-        public IEnumerable<Toggle> ActiveToggles() { return m_toggles.Where(t => t.isOn); }
-        public void SetAllTogglesOff() { m_switching = true; try { foreach (Toggle t in m_toggles.ToArray()) t.isOn = false; } finally { m_switching = false; } }
     }
 
     public class Slider : Selectable
@@ -140,14 +131,7 @@ namespace UnityEngine.UI
         bool m_whole;
         public float minValue { get { return m_min; } set { m_min = value; Set(m_value, true); } }
         public float maxValue { get { return m_max; } set { m_max = value; Set(m_value, true); } }
-        public bool wholeNumbers { get { return m_whole; } set { m_whole = value; Set(m_value, true); } }
         public float value { get { return m_value; } set { Set(value, true); } }
-        public float normalizedValue
-        {
-            get { return m_max == m_min ? 0 : (m_value - m_min) / (m_max - m_min); }
-            set { this.value = m_min + (m_max - m_min) * Mathf.Clamp01(value); }
-        }
-        public void SetValueWithoutNotify(float input) { Set(input, false); }
         /// <summary>Clamps to [minValue, maxValue] (rounded if wholeNumbers); fires onValueChanged when the value changes.</summary>
         void Set(float input, bool notify)
         {
@@ -171,7 +155,6 @@ namespace UnityEngine.UI
             get { return m_value; }
             set { float v = Mathf.Clamp01(value); if (v == m_value) return; m_value = v; onValueChanged.Invoke(v); }
         }
-        public void SetValueWithoutNotify(float input) { m_value = Mathf.Clamp01(input); }
     }
 
     public class InputField : Selectable
@@ -181,7 +164,6 @@ namespace UnityEngine.UI
         public OnChangeEvent onValueChanged { get; set; } = new OnChangeEvent();
         public SubmitEvent onEndEdit { get; set; } = new SubmitEvent();
         public Text textComponent { get; set; }
-        public Graphic placeholder { get; set; }
         public int characterLimit { get; set; }
         string m_text = "";
         /// <summary>Cut to characterLimit (0 = none); fires onValueChanged when it changes.</summary>
@@ -200,18 +182,14 @@ namespace UnityEngine.UI
         }
         /// <summary>Starts editing: the field becomes the selected object, which gets the keys.</summary>
         public void ActivateInputField() { Select(); }
-        /// <summary>Ends editing, as leaving the field does: fires onEndEdit with the text.</summary>
-        public void DeactivateInputField() { onEndEdit.Invoke(m_text); }
     }
 
     public class Dropdown : Selectable, IPointerClickHandler
     {
         public class OptionData
         {
-            public OptionData() { }
             public OptionData(string text) { this.text = text; }
             public string text { get; set; }
-            public Sprite image { get; set; }
         }
         [Serializable] public class DropdownEvent : UnityEvent<int> { }
         public DropdownEvent onValueChanged { get; set; } = new DropdownEvent();
@@ -236,9 +214,6 @@ namespace UnityEngine.UI
         public ScrollRectEvent onValueChanged { get; set; } = new ScrollRectEvent();
         public RectTransform content { get; set; }
         public RectTransform viewport { get; set; }
-        public bool horizontal { get; set; } = true;
-        public bool vertical { get; set; } = true;
-        public float scrollSensitivity { get; set; } = 1f;
         Vector2 m_normalized = new Vector2(0, 1);
         /// <summary>0..1 on each axis (1 = top); fires onValueChanged when it changes.</summary>
         public Vector2 normalizedPosition
@@ -246,7 +221,6 @@ namespace UnityEngine.UI
             get { return m_normalized; }
             set { var v = new Vector2(Mathf.Clamp01(value.x), Mathf.Clamp01(value.y)); if (v == m_normalized) return; m_normalized = v; onValueChanged.Invoke(v); }
         }
-        public float horizontalNormalizedPosition { get { return m_normalized.x; } set { normalizedPosition = new Vector2(value, m_normalized.y); } }
         public float verticalNormalizedPosition { get { return m_normalized.y; } set { normalizedPosition = new Vector2(m_normalized.x, value); } }
         public virtual void OnScroll(PointerEventData data) { }
     }

@@ -35,22 +35,16 @@ namespace UnityEngine.EventSystems
     {
         public BaseEventData(EventSystem eventSystem) { this.eventSystem = eventSystem; }
         public EventSystem eventSystem { get; }
-        public bool used { get; private set; }
-        public void Use() { used = true; }
     }
-
-    public enum MoveDirection { Left, Up, Right, Down, None }
 
     public class AxisEventData : BaseEventData
     {
         public AxisEventData(EventSystem eventSystem) : base(eventSystem) { }
-        public Vector2 moveVector { get; set; }
-        public MoveDirection moveDir { get; set; }
     }
 
     public class PointerEventData : BaseEventData
     {
-        public enum InputButton { Left, Right, Middle }
+        public enum InputButton { Left, Right }
         public PointerEventData(EventSystem eventSystem) : base(eventSystem) { }
         public Vector2 position { get; set; }
         public Vector2 delta { get; set; }
@@ -63,7 +57,6 @@ namespace UnityEngine.EventSystems
         public bool useDragThreshold { get; set; } = true;
         /// <summary>The camera of the canvas under the pointer: none, canvases being screen-space overlay.</summary>
         public Camera enterEventCamera { get { return null; } }
-        public Camera pressEventCamera { get { return null; } }
         public int clickCount { get; set; }
         public bool eligibleForClick { get; set; }
         public GameObject pointerEnter { get; set; }
@@ -85,7 +78,6 @@ namespace UnityEngine.EventSystems
         /// world ray) leaves the position zero and faces the normal back out of the graphic.</summary>
         public Vector3 worldPosition { get; set; }
         public Vector3 worldNormal { get; set; }
-        public bool isValid { get { return gameObject != null; } }
     }
 
     public class EventSystem : UIBehaviour
@@ -162,7 +154,6 @@ namespace UnityEngine.EventSystems
     {
         public const int kMouseLeftId = -1;
         public const int kMouseRightId = -2;
-        public const int kMouseMiddleId = -3;
     }
 
     /// <summary>Mouse input: hover sends enter/exit; each button (left, right, middle, each with its own pointer
@@ -277,7 +268,6 @@ namespace UnityEngine.EventSystems
         public static EventFunction<IDragHandler> dragHandler { get; } = (h, d) => h.OnDrag(ValidateEventData<PointerEventData>(d));
         public static EventFunction<IEndDragHandler> endDragHandler { get; } = (h, d) => h.OnEndDrag(ValidateEventData<PointerEventData>(d));
         public static EventFunction<IDropHandler> dropHandler { get; } = (h, d) => h.OnDrop(ValidateEventData<PointerEventData>(d));
-        public static EventFunction<IMoveHandler> moveHandler { get; } = (h, d) => h.OnMove(ValidateEventData<AxisEventData>(d));
         public static EventFunction<ISelectHandler> selectHandler { get; } = (h, d) => h.OnSelect(d);
         public static EventFunction<IDeselectHandler> deselectHandler { get; } = (h, d) => h.OnDeselect(d);
 

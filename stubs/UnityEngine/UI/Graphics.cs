@@ -13,9 +13,6 @@ namespace UnityEngine.UI
         public virtual Color color { get; set; } = Color.white;
         public virtual bool raycastTarget { get; set; } = true;
         public RectTransform rectTransform { get { return transform as RectTransform; } }
-        public Canvas canvas { get { return GetComponentInParent<Canvas>(); } }
-        public CanvasRenderer canvasRenderer { get { return GetComponent<CanvasRenderer>(); } }
-        public virtual void SetAllDirty() { }
         /// <summary>The vertices and triangles of the last UpdateGeometry.</summary>
         public VertexHelper vertexHelper { get; } = new VertexHelper();
         protected virtual void OnPopulateMesh(VertexHelper vh) { vh.Clear(); }
@@ -28,10 +25,6 @@ namespace UnityEngine.UI
         readonly List<Vector3> m_positions = new List<Vector3>();
         readonly List<Color> m_colors = new List<Color>();
         readonly List<int> m_indices = new List<int>();
-        public int currentVertCount { get { return m_positions.Count; } }
-        public int currentIndexCount { get { return m_indices.Count; } }
-        public IReadOnlyList<Vector3> positions { get { return m_positions; } }
-        public IReadOnlyList<int> indices { get { return m_indices; } }
         public void Clear() { m_positions.Clear(); m_colors.Clear(); m_indices.Clear(); }
         public void AddVert(Vector3 position, Color32 color, Vector2 uv0) { m_positions.Add(position); m_colors.Add(color); }
         public void AddTriangle(int idx0, int idx1, int idx2) { m_indices.Add(idx0); m_indices.Add(idx1); m_indices.Add(idx2); }
@@ -72,7 +65,6 @@ namespace UnityEngine.UI
     {
         public virtual string text { get; set; } = "";
         public FontStyle fontStyle { get; set; }
-        public int fontSize { get; set; } = 14;
         /// <summary>Called when the font's texture is rebuilt; the text is redrawn (here: nothing to do).</summary>
         public void FontTextureChanged() { }
     }
@@ -82,20 +74,14 @@ namespace UnityEngine.UI
     public class Shadow : BaseMeshEffect
     {
         public Color effectColor { get; set; } = new Color(0f, 0f, 0f, 0.5f);
-        public Vector2 effectDistance { get; set; } = new Vector2(1f, -1f);
     }
 
     public class Outline : Shadow { }
 
     public class LayoutElement : UIBehaviour
     {
-        public bool ignoreLayout { get; set; }
-        public float minWidth { get; set; } = -1;
-        public float minHeight { get; set; } = -1;
         public float preferredWidth { get; set; } = -1;
         public float preferredHeight { get; set; } = -1;
-        public float flexibleWidth { get; set; } = -1;
-        public float flexibleHeight { get; set; } = -1;
     }
 
     [RequireComponent(typeof(RectTransform))]
@@ -110,18 +96,14 @@ namespace UnityEngine.UI
 
     public abstract class HorizontalOrVerticalLayoutGroup : LayoutGroup
     {
-        public float spacing { get; set; }
         public override void CalculateLayoutInputVertical() { }
         public override void SetLayoutHorizontal() { }
         public override void SetLayoutVertical() { }
     }
-    public class HorizontalLayoutGroup : HorizontalOrVerticalLayoutGroup { }
-    public class VerticalLayoutGroup : HorizontalOrVerticalLayoutGroup { }
 
     public class GridLayoutGroup : LayoutGroup
     {
         public Vector2 cellSize { get; set; } = new Vector2(100, 100);
-        public Vector2 spacing { get; set; }
         public override void CalculateLayoutInputVertical() { }
         public override void SetLayoutHorizontal() { }
         public override void SetLayoutVertical() { }

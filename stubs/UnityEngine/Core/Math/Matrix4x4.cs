@@ -89,25 +89,10 @@ namespace UnityEngine
             }
         }
 
-        public Vector3 MultiplyPoint(Vector3 point)
-        {
-            float px = m00 * point.x + m01 * point.y + m02 * point.z + m03;
-            float py = m10 * point.x + m11 * point.y + m12 * point.z + m13;
-            float pz = m20 * point.x + m21 * point.y + m22 * point.z + m23;
-            float pw = m30 * point.x + m31 * point.y + m32 * point.z + m33;
-            pw = 1f / pw;
-            return new Vector3(px * pw, py * pw, pz * pw);
-        }
-
         public Vector3 MultiplyPoint3x4(Vector3 point) => new Vector3(
             m00 * point.x + m01 * point.y + m02 * point.z + m03,
             m10 * point.x + m11 * point.y + m12 * point.z + m13,
             m20 * point.x + m21 * point.y + m22 * point.z + m23);
-
-        public Vector3 MultiplyVector(Vector3 vector) => new Vector3(
-            m00 * vector.x + m01 * vector.y + m02 * vector.z,
-            m10 * vector.x + m11 * vector.y + m12 * vector.z,
-            m20 * vector.x + m21 * vector.y + m22 * vector.z);
 
         public static Matrix4x4 operator *(Matrix4x4 lhs, Matrix4x4 rhs)
         {
@@ -117,15 +102,6 @@ namespace UnityEngine
                     r[row, col] = lhs[row, 0] * rhs[0, col] + lhs[row, 1] * rhs[1, col] + lhs[row, 2] * rhs[2, col] + lhs[row, 3] * rhs[3, col];
             return r;
         }
-
-        public static Vector4 operator *(Matrix4x4 lhs, Vector4 v) => new Vector4(
-            lhs.m00 * v.x + lhs.m01 * v.y + lhs.m02 * v.z + lhs.m03 * v.w,
-            lhs.m10 * v.x + lhs.m11 * v.y + lhs.m12 * v.z + lhs.m13 * v.w,
-            lhs.m20 * v.x + lhs.m21 * v.y + lhs.m22 * v.z + lhs.m23 * v.w,
-            lhs.m30 * v.x + lhs.m31 * v.y + lhs.m32 * v.z + lhs.m33 * v.w);
-
-        public static bool operator ==(Matrix4x4 lhs, Matrix4x4 rhs) => lhs.Equals(rhs);
-        public static bool operator !=(Matrix4x4 lhs, Matrix4x4 rhs) => !lhs.Equals(rhs);
 
         public bool Equals(Matrix4x4 other)
         {
