@@ -182,6 +182,8 @@ namespace UnityEngine.UI
         }
         /// <summary>Starts editing: the field becomes the selected object, which gets the keys.</summary>
         public void ActivateInputField() { Select(); }
+        /// <summary>Ends editing, as leaving the field does: fires onEndEdit with the text.</summary>
+        public void DeactivateInputField() { onEndEdit.Invoke(m_text); }
     }
 
     public class Dropdown : Selectable, IPointerClickHandler
