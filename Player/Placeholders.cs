@@ -97,12 +97,19 @@ namespace Player
             Resources.Register("BoundingBox/BoundingBox", Asset("BoundingBox").AddComponent<BoundingBox>().gameObject);
             RegisterEditor();
             RegisterScreens();
+            RegisterAccountScreens();
+            RegisterDesignScreens();
+            RegisterMallScreens();
         }
 
         // the plan editor's prefabs, in a file of their own
         static partial void RegisterEditor();
         // the screens' prefabs, in a file of their own
         static partial void RegisterScreens();
+        // more of the screens' prefabs, by area: the account area, the design screen, the mall and root screens
+        static partial void RegisterAccountScreens();
+        static partial void RegisterDesignScreens();
+        static partial void RegisterMallScreens();
 
         static GameObject Part(GameObject parent, string name)
         {

@@ -52,7 +52,7 @@ namespace Player
                 foreach (string typeName in typeNames)
                     go.AddComponent(code.GetType(typeName) ?? typeof(GameObject).Assembly.GetType(typeName, true));
             }
-            if (scene == "empty") { WireMain(); WireLogin(); }
+            if (scene == "empty") { WireMain(); WireLogin(); WireAccountScreens(); WireDesignScreens(); WireMallScreens(); }
             else if (scene == "PaintHouse3") WireEditor();
         }
 
@@ -61,5 +61,8 @@ namespace Player
         static partial void WireMain();
         static partial void WireLogin();
         static partial void WireEditor();
+        static partial void WireAccountScreens();
+        static partial void WireDesignScreens();
+        static partial void WireMallScreens();
     }
 }
