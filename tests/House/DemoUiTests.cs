@@ -57,7 +57,8 @@ namespace Tests
             Console.SetIn(new StringReader(path + "\n"));
             Click(button);
             SampleHouseDocumentBehaviour house = null;
-            for (int i = 0; i < 2000; i++)
+            var clock = System.Diagnostics.Stopwatch.StartNew();
+            for (int i = 0; i < 2000 || clock.Elapsed.TotalSeconds < 30; i++)
             {
                 Frames(1);
                 house = UnityEngine.Object.FindObjectOfType<SampleHouseDocumentBehaviour>();

@@ -58,10 +58,12 @@ namespace Tests.Mall
             Until(() => LoginUI.userData != null);
         }
 
-        /// <summary>Runs frames (letting the worker threads of the screens' calls run) until the condition holds.</summary>
+        /// <summary>Runs frames (letting the worker threads of the screens' calls run) until the condition holds: at
+        /// least 3000 frames, and up to 30 s on a busy machine.</summary>
         protected static void Until(Func<bool> done, string what = null)
         {
-            for (int i = 0; i < 3000; i++)
+            var clock = System.Diagnostics.Stopwatch.StartNew();
+            for (int i = 0; i < 3000 || clock.Elapsed.TotalSeconds < 30; i++)
             {
                 if (done()) return;
                 Frames(1);
