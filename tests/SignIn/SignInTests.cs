@@ -91,10 +91,10 @@ namespace Tests.SignIn
         [Fact]
         public void SigningOutEndsTheSessionAndTheRestClientsToken()
         {
-            Assert.True(AutoInterface.Login("13000000001", "house-one"));
-            JsonToken before = AutoInterface.GetToken();
-            Assert.NotEmpty(AutoInterface.GetAllCommodityCatalog());
             SignIn("13000000001", "house-one");
+            JsonToken before = AutoInterface.GetToken();   // the page signed the REST client in too
+            Assert.Equal("1", before.user_id);
+            Assert.NotEmpty(AutoInterface.GetAllCommodityCatalog());
 
             VRRoomMainUI2.instance.QuitLogin();
             Assert.Null(LoginUI.userData);

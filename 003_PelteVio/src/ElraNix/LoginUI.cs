@@ -9,7 +9,8 @@ namespace ElraNix
 {
     /// <summary>
     /// The login page's script (missing from the tree; written from its callers): a user name and a password typed
-    /// into its fields, its sign-in button posts them as APIConnection.ReLoginThread does. The sign-in reply is the
+    /// into its fields, its sign-in button signs the REST client (AutoInterface) in with them and posts them as
+    /// APIConnection.ReLoginThread does. The sign-in reply is the
     /// session the message centre and the screens' requests send: userData.data.user_id and .token. A refused
     /// sign-in shows the server's message and keeps the page.
     /// </summary>
@@ -61,6 +62,9 @@ namespace ElraNix
 
         IEnumerator LoginThread(string _user_name, string _password)
         {
+            // the REST client's session (AutoInterface.GetToken: the plan and design saves) is the same user's; it signs
+            // in first, as a later sign-in of a user ends the earlier one
+            MelviVex.AutoInterface.Login(_user_name, _password);
             BestHTTP.HTTPRequest req = new BestHTTP.HTTPRequest(new Uri(UrlManager.GetLoginUrl()), BestHTTP.HTTPMethods.Post);
             req.AddField("user_name", _user_name);
             req.AddField("password", _password);
