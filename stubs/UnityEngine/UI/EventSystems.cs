@@ -2,9 +2,12 @@
 // and the one before OnDeselect), RaycastAll over the UI graphics under the pointer), the pointer data, the handler
 // interfaces, ExecuteEvents (delivers an event to the enabled handlers on an object, or the first object up the
 // hierarchy that has one) and StandaloneInputModule (turns Input's mouse into enter/exit, down/up/click, drag
-// (begin/drag/end, then drop) and scroll events). Canvases are taken as screen-space overlay: a graphic's world
-// rect is its screen rect. A PhysicsRaycaster on a camera adds the 3D colliders under the pointer (nearest first)
-// after the UI graphics, as an overlay canvas sorts before the scene.
+// (begin/drag/end, then drop) and scroll events). On a screen-space overlay canvas a graphic's world rect is its
+// screen rect; on a camera or world-space canvas the pointer is cast through the canvas's worldCamera onto the
+// graphic's rect. A graphic's ICanvasRaycastFilter components then decide (given that camera, null for overlay).
+// Overlay graphics sort before camera and world canvases'. A PhysicsRaycaster on a camera adds the 3D colliders
+// under the pointer (nearest first) after the UI graphics. The pointer's enter and press cameras are the camera
+// of the canvas (or PhysicsRaycaster) hit.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -61,9 +64,10 @@ namespace UnityEngine.EventSystems
         public int pointerId { get; set; }
         public bool dragging { get; set; }
         public bool useDragThreshold { get; set; } = true;
-        /// <summary>The camera of the canvas under the pointer: none, canvases being screen-space overlay.</summary>
-        public Camera enterEventCamera { get { return null; } }
-        public Camera pressEventCamera { get { return null; } }
+        /// <summary>The camera of the canvas under the pointer, and under the press (none for an overlay canvas).</summary>
+        public Camera enterEventCamera { get { return pointerCurrentRaycast.eventCamera; } }
+        public Camera pressEventCamera { get { return pointerPressRaycast.eventCamera; } }
+        public RaycastResult pointerPressRaycast { get; set; }
         public int clickCount { get; set; }
         public bool eligibleForClick { get; set; }
         public GameObject pointerEnter { get; set; }
@@ -81,11 +85,13 @@ namespace UnityEngine.EventSystems
         public int index { get; set; }
         public int depth { get; set; }
         public Vector2 screenPosition { get; set; }
-        /// <summary>Where a 3D hit met its collider, and the surface normal there; a UI hit (overlay canvas, no
-        /// world ray) leaves the position zero and faces the normal back out of the graphic.</summary>
+        /// <summary>Where a 3D hit met its collider, and the surface normal there; a UI hit leaves the position zero
+        /// and faces the normal back out of the graphic.</summary>
         public Vector3 worldPosition { get; set; }
         public Vector3 worldNormal { get; set; }
         public bool isValid { get { return gameObject != null; } }
+        /// <summary>The camera that cast the hit (its canvas's worldCamera or the PhysicsRaycaster's); null for overlay.</summary>
+        internal Camera eventCamera { get; set; }
     }
 
     public class EventSystem : UIBehaviour
@@ -107,22 +113,26 @@ namespace UnityEngine.EventSystems
         protected virtual void Update() { if (current == this) GetComponent<BaseInputModule>()?.Process(); }
 
         /// <summary>The raycast-target graphics under the pointer (inside a Canvas, not behind a CanvasGroup that
-        /// blocks no raycasts), topmost (drawn last) first.</summary>
+        /// blocks no raycasts, passed by their raycast filters), overlay canvases first, each topmost (drawn last) first.</summary>
         public void RaycastAll(PointerEventData eventData, List<RaycastResult> raycastResults)
         {
             raycastResults.Clear();
             var corners = new Vector3[4];
             int depth = 0;
+            Vector2 p = eventData.position;
             foreach (UI.Graphic g in FindObjectsOfType<UI.Graphic>())
             {
                 depth++;
-                if (!g.raycastTarget || g.GetComponentInParent<Canvas>() == null || !BlocksRaycasts(g.transform)) continue;
+                Canvas canvas = g.GetComponentInParent<Canvas>();
+                if (!g.raycastTarget || canvas == null || !BlocksRaycasts(g.transform)) continue;
+                Canvas root = canvas.rootCanvas;
+                Camera cam = root.renderMode == RenderMode.ScreenSpaceOverlay ? null : root.worldCamera;
                 g.rectTransform.GetWorldCorners(corners);
-                Vector2 p = eventData.position;
-                if (p.x < corners[0].x || p.x > corners[2].x || p.y < corners[0].y || p.y > corners[2].y) continue;
-                raycastResults.Add(new RaycastResult { gameObject = g.gameObject, depth = depth, screenPosition = p, worldNormal = -g.transform.forward });
+                if (cam == null ? p.x < corners[0].x || p.x > corners[2].x || p.y < corners[0].y || p.y > corners[2].y : !OnScreenQuad(corners, cam, p)) continue;
+                if (g.GetComponents<Component>().Any(c => c is UI.ICanvasRaycastFilter f && (!(c is Behaviour b) || b.enabled) && !f.IsRaycastLocationValid(p, cam))) continue;
+                raycastResults.Add(new RaycastResult { gameObject = g.gameObject, depth = depth, screenPosition = p, worldNormal = -g.transform.forward, eventCamera = cam });
             }
-            raycastResults.Sort((a, b) => b.depth.CompareTo(a.depth));
+            raycastResults.Sort((a, b) => a.eventCamera == null != (b.eventCamera == null) ? (a.eventCamera == null ? -1 : 1) : b.depth.CompareTo(a.depth));
             foreach (PhysicsRaycaster pr in FindObjectsOfType<PhysicsRaycaster>())
             {
                 Camera cam = pr.GetComponent<Camera>();
@@ -130,9 +140,21 @@ namespace UnityEngine.EventSystems
                 var hits = Physics.RaycastAll(cam.ScreenPointToRay(eventData.position), cam.farClipPlane);
                 Array.Sort(hits, (x, y) => x.distance.CompareTo(y.distance));
                 foreach (RaycastHit h in hits)
-                    raycastResults.Add(new RaycastResult { gameObject = h.collider.gameObject, distance = h.distance, screenPosition = eventData.position, worldPosition = h.point, worldNormal = h.normal });
+                    raycastResults.Add(new RaycastResult { gameObject = h.collider.gameObject, distance = h.distance, screenPosition = eventData.position, worldPosition = h.point, worldNormal = h.normal, eventCamera = cam });
             }
             for (int i = 0; i < raycastResults.Count; i++) { RaycastResult r = raycastResults[i]; r.index = i; raycastResults[i] = r; }
+        }
+        /// <summary>Whether a screen point lies in the quad of world corners seen by the camera (a quad of no area holds none).</summary>
+        static bool OnScreenQuad(Vector3[] corners, Camera cam, Vector2 p)
+        {
+            bool left = false, right = false;
+            for (int i = 0; i < 4; i++)
+            {
+                Vector2 a = cam.WorldToScreenPoint(corners[i]), b = cam.WorldToScreenPoint(corners[(i + 1) % 4]);
+                float cross = (b.x - a.x) * (p.y - a.y) - (b.y - a.y) * (p.x - a.x);
+                if (cross > 0) left = true; else if (cross < 0) right = true;
+            }
+            return left != right;
         }
         static bool BlocksRaycasts(Transform t)
         {
@@ -204,6 +226,7 @@ namespace UnityEngine.EventSystems
             if (Input.GetMouseButtonDown(b))
             {
                 data.pressPosition = pos;
+                data.pointerPressRaycast = data.pointerCurrentRaycast;
                 data.eligibleForClick = true;
                 data.dragging = false;
                 data.rawPointerPress = hit;
