@@ -1,7 +1,7 @@
 // Stand-ins for UnityEngine's RectTransform, Canvas, CanvasGroup and CanvasRenderer. A RectTransform keeps
 // anchors, pivot and sizeDelta; its rect is worked out from the parent's rect as the engine documents, and
-// changing a rect keeps the anchoredPosition of the children. A root Canvas (screen-space overlay) spans the
-// screen, so world positions under it are screen pixels.
+// changing a rect keeps the anchoredPosition of the children. A root Canvas spans the screen when added, so world
+// positions under an overlay canvas are screen pixels; a world-space canvas takes the rect its scene gives it.
 using System;
 using System.Collections.Generic;
 
