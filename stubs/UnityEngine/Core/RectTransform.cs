@@ -1,7 +1,7 @@
 // Stand-ins for UnityEngine's RectTransform, Canvas, CanvasGroup and CanvasRenderer. A RectTransform keeps
 // anchors, pivot and sizeDelta; its rect is worked out from the parent's rect as the engine documents, and
-// changing a rect keeps the anchoredPosition of the children. A root Canvas (screen-space overlay) spans the
-// screen, so world positions under it are screen pixels.
+// changing a rect keeps the anchoredPosition of the children. A root Canvas spans the screen when added, so world
+// positions under an overlay canvas are screen pixels; a world-space canvas takes the rect its scene gives it.
 using System;
 using System.Collections.Generic;
 
@@ -84,9 +84,12 @@ namespace UnityEngine
         }
     }
 
+    public enum RenderMode { ScreenSpaceOverlay, ScreenSpaceCamera, WorldSpace }
+
     [RequireComponent(typeof(RectTransform))]
     public sealed class Canvas : Behaviour
     {
+        public RenderMode renderMode { get; set; }
         public Camera worldCamera { get; set; }
         public bool isRootCanvas { get { return transform.parent == null || transform.parent.GetComponentInParent<Canvas>() == null; } }
         public Canvas rootCanvas
