@@ -53,7 +53,7 @@ namespace Player
                     go.AddComponent(code.GetType(typeName) ?? typeof(GameObject).Assembly.GetType(typeName, true));
             }
             if (scene == "empty") { WireMain(); WireLogin(); WireAccountScreens(); WireDesignScreens(); WireMallScreens(); }
-            else if (scene == "PaintHouse3") WireEditor();
+            else if (scene == "PaintHouse3") { WireEditor(); WireEditorToolbar(); }
         }
 
         // What each scene's layout wires beyond its roots (cameras, panels, the references a manager reads), each part

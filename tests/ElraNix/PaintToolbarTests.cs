@@ -1,4 +1,5 @@
-// ElraNix 1.3: the plan editor's toolbar (PaintUIOperation) over the plan editor's scene (EditorScene): save
+// ElraNix 1.3: the plan editor's toolbar (PaintUIOperation) in the plan editor's scene, opened from the Player's
+// main scene through the Player's table: save
 // offers the choices the plan's state allows, overwrite stores the drawn plan on the server, back asks first,
 // and the settings menu clears the bundle cache or signs out.
 using System.Linq;
@@ -23,9 +24,7 @@ namespace Tests
         public PaintToolbarTests()
         {
             SignIn();
-            RegisterPopUps();
-            EditorScene.Build();
-            GalbevelDraw2DManage.ClearAll();
+            StartMain();
         }
 
         public override void Dispose()
@@ -38,20 +37,15 @@ namespace Tests
             base.Dispose();
         }
 
-        /// <summary>The toolbar as the editor scene holds it: its buttons (the two save choices hidden) and the
-        /// settings drop-down, under the editor's UI.</summary>
+        /// <summary>Opens the plan editor's scene from the Player's table in the given state, as the scene manager
+        /// opens it, and takes its toolbar.</summary>
         void Toolbar(SceneState state)
         {
-            PaintHouseDataLoader.sceneState = state;   // as the scene manager opened the editor
-            GameObject ui = Ui.Node("PaintUI");
-            GameObject root = Ui.Root("PaintUIOperation");
-            root.transform.SetParent(ui.transform, false);
-            toolbar = root.AddComponent<PaintUIOperation>();
-            foreach (string b in new[] { "SaveButton", "CompleteButton", "ReturnButton", "OverwriteSaveButton", "SaveAsNewButton" })
-                Wire(toolbar, b, Btn(b, root.transform)).gameObject.SetActive(!b.EndsWith("SaveButton") || b == "SaveButton");
-            Wire(toolbar, "m_ConfigDropDown", root.AddComponent<MaterialDropdown>());
-            root.SetActive(true);
-            Frames(1);
+            PaintHouseDataLoader.sceneState = state;
+            UnityEngine.SceneManagement.SceneManager.LoadScene("PaintHouse3");
+            Frames(2);   // the load at the frame's end, the scene's Start in the next
+            GalbevelDraw2DManage.ClearAll();
+            toolbar = Object.FindObjectOfType<PaintUIOperation>();
         }
 
         Button B(string name) { return Get<Button>(toolbar, name); }
@@ -59,20 +53,18 @@ namespace Tests
         [Fact]
         public void SaveOffersTheStatesChoicesAndOverwriteStoresTheDrawnPlan()
         {
-            new GameObject("UICanvas_Json", typeof(RectTransform)).AddComponent<Canvas>();
             Toolbar(SceneState.New);
             // a new plan goes straight to the save-as-new dialog
             Click(B("SaveButton"));
             UIMiaoToolSaveJson dialog = toolbar.GetComponent<UIMiaoToolSaveJson>();
             Assert.Equal(SaveType.SavaAsNewHouseDesign, Get<SaveType>(dialog, "m_pSaveType"));
             Assert.False(B("OverwriteSaveButton").gameObject.activeSelf);
-            Object.Destroy(toolbar.gameObject);
 
             // the user's own plan opened for editing
             string id = AutoInterface.AddHouseType(new JsonHouseType { name = "我的户型", house_2Djson = "{}" });
             PaintHouseDataLoader.m_pJsonHouseType = AutoInterface.GetHouseTypeInfo(id);
-            GalbevelDraw2DManage.CreateBlue(House.PlanJson);
             Toolbar(SceneState.Edit);
+            GalbevelDraw2DManage.CreateBlue(House.PlanJson);
             Assert.True(B("CompleteButton").gameObject.activeSelf);
             Click(B("SaveButton"));
             Assert.True(B("OverwriteSaveButton").gameObject.activeSelf);
@@ -106,9 +98,6 @@ namespace Tests
         [Fact]
         public void SettingsClearTheCacheAndSignOut()
         {
-            new GameObject("VRRoomMainUI2").AddComponent<VRRoomMainUI2>();
-            GameObject notice = Prefab("NoticePrefab", typeof(GalbevelNotice));
-            Wire(notice.GetComponent<GalbevelNotice>(), "m_pNoticeText", Add<Text>("Text", notice.transform));
             var cached = WWW.LoadFromCacheOrDownload(BaseUrl + "placeholder/plan_11.assetBundle", 0);
             RunUntil(() => cached.isDone, "a cached bundle");
             Assert.True(Caching.spaceOccupied > 0);
@@ -132,20 +121,13 @@ namespace Tests
         [Fact]
         public void DecorationSavesTheUsersPlanThenOpensItIn3D()
         {
-            new GameObject("ModelManager").AddComponent<ModelManager>().downloader = new GameObject("Downloader").AddComponent<AssetBundleDownloader>();
-            Wire(new GameObject("HouseDesignManager").AddComponent<HouseDesignManager>(), "root", new GameObject("Root"));
-            new GameObject("VRRoomMainUI2").AddComponent<VRRoomMainUI2>();
             string id = AutoInterface.AddHouseType(new JsonHouseType { name = "我的户型", house_2Djson = "{}" });
             PaintHouseDataLoader.m_pJsonHouseType = AutoInterface.GetHouseTypeInfo(id);
+            Toolbar(SceneState.Edit);
             GalbevelDraw2DManage.CreateBlue(House.PlanJson);
 
             // the editor's decoration button, enabled once the plan has rooms
-            GameObject root = Ui.Root("DecorationButton");
-            var decoration = root.AddComponent<DecorationButtonState>();
-            Button button = Wire(decoration, "m_pDecorationBtn", root.AddComponent<Button>());
-            Wire(decoration, "m_pImage", root.AddComponent<Image>());
-            root.SetActive(true);
-            Frames(1);
+            Button button = Object.FindObjectOfType<DecorationButtonState>().GetComponent<Button>();
             PelteVio.PelteVio.SendEvent(ConstEventName.CanDecoration, true);
             Click(button);
             var box = Object.FindObjectsOfType<GalbeZo.UIView.MessageBoxView>().Single();

@@ -1,0 +1,59 @@
+// The account area's screens that the program reaches. Prefabs: the about/my-info page "mui_myinfo" (MyInfoUI: its
+// version text, close and mask buttons), which the plan editor's settings menu loads (PaintUIOperation, item 1),
+// and the notice "NoticePrefab" (GalbevelNotice with its text), which that menu's clear-cache item and
+// GalbevelNotice.DisplayNotices load. The plan editor's toolbar, an object of the editor's scene ("PaintHouse3")
+// that wires itself in Start: PaintUIOperation under the editor's UI canvas, with its save, complete, back,
+// overwrite and save-as-new buttons (the last two hidden until save offers them) and its settings drop-down, and
+// the decoration button (DecorationButtonState with its button and image).
+using ElraNix;
+using UnityEngine;
+using UnityEngine.UI;
+
+namespace Player
+{
+    public static partial class Placeholders
+    {
+        static partial void RegisterAccountScreens()
+        {
+            GameObject info = ScreenAsset(PelteVio.PathConst.MyInfoUI);
+            var page = info.AddComponent<MyInfoUI>();
+            Set(page, "m_CloseButton", ImageButton("m_CloseButton", info));
+            Set(page, "m_MaskButton", ImageButton("m_MaskButton", info));
+            Set(page, "m_pVersionText", Node<Text>("m_pVersionText", info));
+            Resources.Register("Prefabs/" + PelteVio.PathConst.MyInfoUI, info);
+
+            GameObject notice = ScreenAsset(PelteVio.PathConst.NoticePrefab);
+            Set(notice.AddComponent<GalbevelNotice>(), "m_pNoticeText", Node<Text>("m_pNoticeText", notice));
+            Resources.Register("Prefabs/" + PelteVio.PathConst.NoticePrefab, notice);
+        }
+    }
+
+    public static partial class Scenes
+    {
+        /// <summary>The plan editor's toolbar and decoration button, under the editor's UI canvas.</summary>
+        static void WireEditorToolbar()
+        {
+            var ui = new GameObject("PaintUI", typeof(RectTransform));
+            ui.AddComponent<Canvas>();
+            GameObject bar = Node("PaintUIOperation", ui.transform);
+            bar.SetActive(false);
+            var toolbar = bar.AddComponent<PaintUIOperation>();
+            foreach (string b in new[] { "SaveButton", "CompleteButton", "ReturnButton", "OverwriteSaveButton", "SaveAsNewButton" })
+            {
+                Button button = Add<Button>(b, bar.transform);
+                button.gameObject.AddComponent<Image>();
+                button.gameObject.SetActive(b == "SaveButton" || !b.EndsWith("SaveButton"));
+                Placeholders.Set(toolbar, b, button);
+            }
+            Placeholders.Set(toolbar, "m_ConfigDropDown", Add<MaterialUI.MaterialDropdown>("m_ConfigDropDown", bar.transform));
+            bar.SetActive(true);
+
+            GameObject decoration = Node("DecorationButton", ui.transform);
+            decoration.SetActive(false);
+            var state = decoration.AddComponent<DecorationButtonState>();
+            Placeholders.Set(state, "m_pDecorationBtn", decoration.AddComponent<Button>());
+            Placeholders.Set(state, "m_pImage", decoration.AddComponent<Image>());
+            decoration.SetActive(true);
+        }
+    }
+}
