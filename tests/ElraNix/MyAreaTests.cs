@@ -1,7 +1,9 @@
 // ElraNix 1.4, the "My" area: a card's favourite star (APIConnection.changeFavorState), the favourites panel's tabs
 // (FavorPanelManager over the VirtualListUI2 lists, each tab its type of favourites), the balance list (BalanceListUI), the message centre
 // (MessageList with its MyMessage rows), the about page (MyInfoUI) and the version label (SetVersionOnStart).
-// Each screen is built as its prefab holds it.
+// The about page opens from the plan editor's settings menu and a my-designs card is made from its prefab, both as
+// the Player holds them; the card with its star, the favourites panel, the balance list, the message centre and the
+// version label are loaded or held by nothing in the program, so each is built here as its prefab would hold it.
 using System.Collections.Generic;
 using System.Linq;
 using DataNotConfuser;
@@ -227,19 +229,20 @@ namespace Tests
         [Fact]
         public void AboutPageShowsTheVersionAndCloses()
         {
-            GameObject root = Ui.Root("mui_myinfo");
-            var info = root.AddComponent<MyInfoUI>();
-            Text version = Wire(info, "m_pVersionText", Add<Text>("Version", root.transform));
-            Button close = Wire(info, "m_CloseButton", Btn("Close", root.transform));
-            Wire(info, "m_MaskButton", Btn("Mask", root.transform));
-            GalbevelUIManager.Instance.UIDict["mui_myinfo"] = root;
-            root.SetActive(true);
+            // the plan editor's settings menu, item 1, opens the page
+            StartMain();
+            UnityEngine.SceneManagement.SceneManager.LoadScene("PaintHouse3");
+            Frames(2);
+            var menu = Object.FindObjectOfType<PaintUIOperation>();
+            Get<MaterialUI.MaterialDropdown>(menu, "m_ConfigDropDown").currentlySelected = 1;
+            menu.OnSelectConfigButton(1);
+            GameObject page = GalbevelUIManager.Instance.GetGameObjectByName(PathConst.MyInfoUI);
             Frames(1);
-            Assert.Equal("优选VR客户端版本号：V" + UpdateVersionUI.m_CurVerNum, version.text);
+            Assert.Equal("优选VR客户端版本号：V" + UpdateVersionUI.m_CurVerNum, Get<Text>(page.GetComponent<MyInfoUI>(), "m_pVersionText").text);
 
-            Click(close);
+            Click(Get<Button>(page.GetComponent<MyInfoUI>(), "m_CloseButton"));
             Frames(1);
-            Assert.False(root);
+            Assert.False(page);
         }
 
         [Fact]
@@ -256,20 +259,11 @@ namespace Tests
         public void MyDesignCardCopiesAndDeletesItsSampleRoom()
         {
             RegisterPopUps();
-            // the card as the my-designs list's prefab holds it: picture, name, hover and open buttons, the
-            // download progress and the operation panel with its four buttons
-            GameObject root = Ui.Root("MyDesignCard");
-            var view = root.AddComponent<MyDesignPrefabView>();
-            var card = root.AddComponent<MyDesignPrefabControl>();
-            view.houseImage = Add<Image>("Image", root.transform);
-            view.openPanelButton = Btn("Open", root.transform);
-            view.onHoverButton = Btn("Hover", root.transform);
-            Text name = Wire(view, "nameText", Add<Text>("Name", root.transform));
-            Wire(view, "downloadProgress", Ui.Node("Progress", root.transform));
-            view.operationPanel = Add<SampleHousePanelManager>("Operations", root.transform);
-            foreach (string b in new[] { "DeleteButton", "CopyHouseButton", "CopySampleHouseButton", "ViewInfoButton" })
-                Wire(view.operationPanel, b, Btn(b, view.operationPanel.transform));
-            root.SetActive(true);
+            // a card of the my-designs list, as the list makes it (MyDesignListManager)
+            GameObject root = GalbevelUIManager.Instance.Instantiate(PathConst.MyDesignPrefab);
+            var view = root.GetComponent<MyDesignPrefabView>();
+            var card = root.GetComponent<MyDesignPrefabControl>();
+            Text name = Get<Text>(view, "nameText");
             Frames(1);
 
             card.SetSampleHouseId("101");   // as the list binds its cards
