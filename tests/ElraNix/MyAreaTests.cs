@@ -258,7 +258,6 @@ namespace Tests
         [Fact]
         public void MyDesignCardCopiesAndDeletesItsSampleRoom()
         {
-            RegisterPopUps();
             // a card of the my-designs list, as the list makes it (MyDesignListManager)
             GameObject root = GalbevelUIManager.Instance.Instantiate(PathConst.MyDesignPrefab);
             var view = root.GetComponent<MyDesignPrefabView>();
