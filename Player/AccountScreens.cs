@@ -1,10 +1,12 @@
 // The account area's screens that the program reaches. Prefabs: the about/my-info page "mui_myinfo" (MyInfoUI: its
 // version text, close and mask buttons), which the plan editor's settings menu loads (PaintUIOperation, item 1),
-// and the notice "NoticePrefab" (GalbevelNotice with its text), which that menu's clear-cache item and
-// GalbevelNotice.DisplayNotices load. The plan editor's toolbar, an object of the editor's scene ("PaintHouse3")
-// that wires itself in Start: PaintUIOperation under the editor's UI canvas, with its save, complete, back,
-// overwrite and save-as-new buttons (the last two hidden until save offers them) and its settings drop-down, and
-// the decoration button (DecorationButtonState with its button and image).
+// the notice "NoticePrefab" (GalbevelNotice with its text), which that menu's clear-cache item and
+// GalbevelNotice.DisplayNotices load, and the menu's other two screens: the about-the-app page
+// "mui_AboutRalvoVikApp_Info" (mui_AboutMiaoZaiMaiApp_Info with its back button) and the feedback page
+// "FeedbackPrefab" (CloseFeedbackUI, which wires nothing). The plan editor's toolbar, an object of the editor's
+// scene ("PaintHouse3") that wires itself in Start: PaintUIOperation under the editor's UI canvas, with its save,
+// complete, back, overwrite and save-as-new buttons (the last two hidden until save offers them) and its settings
+// drop-down, and the decoration button (DecorationButtonState with its button and image).
 using ElraNix;
 using UnityEngine;
 using UnityEngine.UI;
@@ -25,6 +27,13 @@ namespace Player
             GameObject notice = ScreenAsset(PelteVio.PathConst.NoticePrefab);
             Set(notice.AddComponent<GalbevelNotice>(), "m_pNoticeText", Node<Text>("m_pNoticeText", notice));
             Resources.Register("Prefabs/" + PelteVio.PathConst.NoticePrefab, notice);
+
+            GameObject about = ScreenAsset(PelteVio.PathConst.AboutUsUI);
+            about.AddComponent<mui_AboutMiaoZaiMaiApp_Info>().backButton = ImageButton("backButton", about);
+            Resources.Register("Prefabs/" + PelteVio.PathConst.AboutUsUI, about);
+            GameObject feedback = ScreenAsset(PelteVio.PathConst.FeedbackUIPrefab);
+            feedback.AddComponent<CloseFeedbackUI>();
+            Resources.Register("Prefabs/" + PelteVio.PathConst.FeedbackUIPrefab, feedback);
         }
     }
 
