@@ -39,6 +39,7 @@ namespace Tests
             card.namesizeText = Add<Text>("NameSize", root.transform);
             card.briefinfoText = Add<Text>("Brief", root.transform);
             root.SetActive(true);
+            Frames(1);   // its Start wires the star
             card.setUIData(MyRooms().data.list.Single(h => h.house_id == "101"));
             Assert.False(star.isFavor);
 
