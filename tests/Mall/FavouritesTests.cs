@@ -27,52 +27,10 @@ namespace Tests.Mall
             foreach (string id in new[] { "101", "102" }) AutoInterface.SetSampleHouseFavoriteState(id, true);
             foreach (string product in new[] { "501", "502", "503" }) AutoInterface.SetCommodityFavoriteState(product, true);
 
-            screen = Ui.Root("mui_myfavorites");
-            screen.transform.SetParent(GameObject.Find("UICanvas").transform, false);
-            view = screen.AddComponent<mui_myfavorites_view>();
-            view.btn_mysamplehouse = Labelled("btn_mysamplehouse");
-            view.btn_myfurniture = Labelled("btn_myfurniture");
-            view.line_mysamplehouse = Ui.Add<Image>("line_mysamplehouse", screen.transform);
-            view.line_myfurniture = Ui.Add<Image>("line_myfurniture", screen.transform);
-            view.btn_previous = Labelled("btn_previous");
-            view.btn_next = Labelled("btn_next");
-            view.mui_samplehouse_gridview = Ui.Add<mui_myfavorites_samplehouse_gridview>("samplehouse_grid", screen.transform);
-            var house = Ui.Add<mui_myfavorites_samplehouse_itemview>("house", view.mui_samplehouse_gridview.transform);
-            house.img_display = Ui.Add<Image>("img", house.transform);
-            house.btn_del = Ui.Node("del", house.transform, typeof(Image)).AddComponent<Button>();
-            house.btn_download_now = Ui.Node("download_now", house.transform, typeof(Image)).AddComponent<Button>();
-            house.btn_download_old = Ui.Node("download_old", house.transform).transform;
-            var state = house.btn_download_old.gameObject.AddComponent<HouseDesignDownloadState>();
-            state.m_DownloadButton = Ui.Node("download", house.btn_download_old, typeof(Image), typeof(Button));
-            state.mDownloadContainter = Ui.Node("loaded", house.btn_download_old, typeof(Image), typeof(Button));
-            state.m_DownloadProgressObj = Ui.Node("progress", house.btn_download_old);
-            state.mDownloadProgressImage = state.m_DownloadProgressObj.AddComponent<Image>();
-            state.m_DesignButton = Ui.Node("design", house.btn_download_old);
-            view.mui_furniture_gridview = Ui.Add<mui_myfavorites_furniture_gridview>("furniture_grid", screen.transform);
-            for (int i = 0; i < 2; i++)
-            {
-                var item = Ui.Add<mui_myfavorites_furniture_itemview>("furniture" + i, view.mui_furniture_gridview.transform);
-                item.img_display = Ui.Add<Image>("img", item.transform);
-                item.btn_delete = Ui.Node("delete", item.transform, typeof(Image)).AddComponent<Button>();
-                item.btn_info = Ui.Node("info", item.transform, typeof(Image)).AddComponent<Button>();
-            }
-            var samplehouses = screen.AddComponent<mctrl_myfavorites_samplehouse>();
-            samplehouses.mui_myfavorites = view;
-            var furniture = screen.AddComponent<mctrl_myfavorites_furniture>();
-            furniture.mui_myfavorites = view;
-            var control = screen.AddComponent<mctrl_myfavorites>();
-            control.mui_myfavorites = view;
-            control.mctrl_samplehouse = samplehouses;
-            control.mctr_myfurniture = furniture;
-            screen.SetActive(true);
+            // the screen by the name the program gives it (PathConst.MyFavorPanelPrefab; nothing in the tree opens it)
+            screen = PelteVio.GalbevelUIManager.Instance.LoadUI(PelteVio.PathConst.MyFavorPanelPrefab, PelteVio.CanvasType.normalUICanvas);
+            view = screen.GetComponent<mui_myfavorites_view>();
             Frames(1);
-        }
-
-        Button Labelled(string name)
-        {
-            var b = Ui.Node(name, screen.transform, typeof(Image)).AddComponent<Button>();
-            Ui.Add<Text>("Text", b.transform);
-            return b;
         }
 
         HouseDesignDownloadState HouseTile { get { return view.mui_samplehouse_gridview.FindItemView(0).btn_download_old.GetComponent<HouseDesignDownloadState>(); } }

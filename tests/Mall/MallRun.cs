@@ -14,7 +14,6 @@ using MelviVex;
 using Microsoft.AspNetCore.Builder;
 using Newtonsoft.Json.Linq;
 using UnityEngine;
-using UnityEngine.EventSystems;
 using Xunit;
 
 namespace Tests.Mall
@@ -50,10 +49,10 @@ namespace Tests.Mall
             server.StopAsync().GetAwaiter().GetResult();
         }
 
-        /// <summary>Signs in to the app1 session (LoginUI.userData) through APIConnection's login, as the app does.</summary>
+        /// <summary>Signs in to the app1 session (LoginUI.userData) through the main scene's APIConnection, as the app does.</summary>
         protected void SignInApp1()
         {
-            var api = new GameObject("APIConnection").AddComponent<APIConnection>();
+            APIConnection api = APIConnection.instance;
             api.StartCoroutine(api.ReLoginThread("13000000001", "house-one"));
             Until(() => LoginUI.userData != null);
         }
@@ -74,22 +73,6 @@ namespace Tests.Mall
         protected static void Seconds(float s)
         {
             for (float t = 0; t < s; t += 1f / 60) { Frames(1); Thread.Sleep(1); }
-        }
-
-        /// <summary>An event system with the mouse input module, as the design scene holds it.</summary>
-        protected static EventSystem Events()
-        {
-            var es = new GameObject("EventSystem");
-            es.AddComponent<StandaloneInputModule>();
-            return es.AddComponent<EventSystem>();
-        }
-
-        /// <summary>The screen-space canvas the screens are on.</summary>
-        protected static Canvas Canvas()
-        {
-            var go = new GameObject("UICanvas");
-            go.AddComponent<RectTransform>();
-            return go.AddComponent<Canvas>();
         }
 
         /// <summary>The data file of the stand-in: data.json and the mall's material products.</summary>

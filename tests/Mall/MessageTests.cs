@@ -21,34 +21,11 @@ namespace Tests.Mall
 
         public MessageTests()
         {
+            StartMain();
             SignInApp1();
-            Events();
-            GameObject go = Ui.Root("mui_message_rootview");
-            go.transform.SetParent(Canvas().transform, false);
-            root = go.AddComponent<mui_message_rootview>();
-            root.btn_mark_all_as_readed = Ui.Node("mark_all_read", go.transform, typeof(Image)).AddComponent<Button>();
-            root.btn_delete_all_readed = Ui.Node("delete_all_read", go.transform, typeof(Image)).AddComponent<Button>();
-            root.mui_listview = Ui.Add<mui_message_listview>("listview", go.transform);
-            for (int i = 0; i < 2; i++) Slot(root.mui_listview.transform, i);
-            root.mui_paginationview = MallUi.Pager(go.transform);
-            go.AddComponent<mctrl_message>().rootview = root;
-            go.SetActive(true);
-        }
-
-        /// <summary>A message slot: its title in the open and closed layouts, its text, delete button, read icons.</summary>
-        static void Slot(Transform list, int i)
-        {
-            var v = Ui.Add<mui_message_view>("message" + i, list);
-            v.obj_open = Ui.Node("open", v.transform);
-            v.obj_close = Ui.Node("close", v.transform);
-            v.title_open = Ui.Add<Text>("title", v.obj_open.transform);
-            v.content = Ui.Add<Text>("content", v.obj_open.transform);
-            v.title_close = Ui.Add<Text>("title", v.obj_close.transform);
-            v.btn_delete = Ui.Node("delete", v.transform, typeof(Image)).AddComponent<Button>();
-            v.icon_readed = Ui.Add<VectorImage>("readed", v.transform).gameObject;
-            v.icon_noreaded = Ui.Add<VectorImage>("noreaded", v.transform).gameObject;
-            v.color_selected = Color.green;
-            v.color_noselected = Color.black;
+            // the main scene's message centre, shown (nothing in the tree opens it)
+            root = GameObject.Find("UICanvas").transform.Find("mui_message_rootview").GetComponent<mui_message_rootview>();
+            root.gameObject.SetActive(true);
         }
 
         mui_message_view[] Slots { get { return root.mui_listview.FindAllDisplayedItemView(); } }

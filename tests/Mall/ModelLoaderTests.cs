@@ -23,28 +23,17 @@ namespace Tests.Mall
 
         public ModelLoaderTests()
         {
-            Player.Placeholders.Register();
-            var managers = new GameObject("ModelManager");
-            managers.AddComponent<ModelManager>();
-            managers.AddComponent<AssetBundleDownloader>();
-            new GameObject("HouseDesignManager").AddComponent<HouseDesignManager>();
+            StartMain();
             LoaderRunning();
-            var camera = new GameObject("Main Camera") { tag = "MainCamera" };
-            cam = camera.AddComponent<Camera>();
-            camera.transform.position = new Vector3(0, 6, -6);
-            camera.transform.rotation = Quaternion.Euler(45, 0, 0);
+            // the main camera over the room, a 6 x 6 floor
+            cam = Camera.main;
+            cam.transform.position = new Vector3(0, 6, -6);
+            cam.transform.rotation = Quaternion.Euler(45, 0, 0);
             var floor = new GameObject("floor");
             floor.transform.position = new Vector3(0, -0.05f, 0);
             floor.AddComponent<BoxCollider>().size = new Vector3(6, 0.1f, 6);
-
-            var es = new GameObject("EventSystem");
-            es.AddComponent<UnityEngine.EventSystems.StandaloneInputModule>();
-            es.AddComponent<UnityEngine.EventSystems.EventSystem>();
-            var canvas = new GameObject("UICanvas", typeof(RectTransform), typeof(Canvas));
-            GameObject panel = Ui.Node("MainPart_LeftPanel", canvas.transform, typeof(Image), typeof(MiaoUI2_MainPart_LeftPanel));
-            panel.GetComponent<RectTransform>().anchoredPosition = new Vector2(-760, 0); // the screen's left 400 px
-            panel.GetComponent<RectTransform>().sizeDelta = new Vector2(400, 1080);
-            card = Ui.Node("product", panel.transform, typeof(Image)).AddComponent<BriefProductInfoView2>();
+            // the main screen's product card, holding the product (nothing in the tree fills a card)
+            card = Object.FindObjectOfType<BriefProductInfoView2>();
             card.m_ProductBaseData = new ProductBaseData { goods_id = "502", goods_name = "布艺三人沙发", model_name = "sofa_502", specifications = "尺寸：230*95*85" };
             Frames(1);
         }

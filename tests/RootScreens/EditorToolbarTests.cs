@@ -14,7 +14,7 @@ namespace Tests
     {
         public EditorToolbarTests()
         {
-            RootPrefabs.Register();
+            Player.Placeholders.Register();
             EditorScene.Build();
             GalbevelDraw2DManage.ClearAll();
             HistoryManager.Instance.ClearAll();

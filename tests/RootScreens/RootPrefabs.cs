@@ -11,20 +11,7 @@ namespace Tests
 {
     static class RootPrefabs
     {
-        static bool s_done;
         static GameObject s_assets;
-
-        /// <summary>The Player's placeholders, and the plan editor's guide canvas (UserGuidePaintUI_Canvas) until it
-        /// joins the Player with the editor's prefabs.</summary>
-        public static void Register()
-        {
-            Player.Placeholders.Register();
-            if (s_done) return;
-            s_done = true;
-            GameObject paintCanvas = Asset("UserGuidePaintUI_Canvas");
-            paintCanvas.AddComponent<Canvas>();
-            Resources.Register("Prefabs/UserGuidePaintUI_Canvas", paintCanvas);
-        }
 
         public static GameObject Node(string name, GameObject parent)
         {

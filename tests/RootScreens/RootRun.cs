@@ -26,7 +26,7 @@ namespace Tests
             savedGuides = GuideKeys.Select(k => PlayerPrefs.HasKey(k) ? PlayerPrefs.GetString(k) : null).ToArray();
             foreach (string k in GuideKeys) PlayerPrefs.SetString(k, UpdateVersionUI.m_CurVerNum);
             SceneManager.s_sceneBuilder = BuildScene;
-            RootPrefabs.Register();
+            Player.Placeholders.Register();
 
             AutoInterface.token = null;     // a fresh program: nothing claimed from an earlier server
             AutoInterface.user = null;

@@ -65,16 +65,18 @@ namespace Tests
             Assert.Null(PaintHouseDataLoader.PaintHouseData);
             Assert.Null(PaintHouseDataLoader.m_pJsonHouseType);
             Assert.Empty(GalbevelDraw2DManage.s_szGalbevelDraw2DWall);
-            Assert.NotNull(GalbevelUIManager.Instance.GetGameObjectByName("UserGuidePaintUI_Canvas"));
+            GameObject guide = GalbevelUIManager.Instance.GetGameObjectByName("UserGuidePaintUI_Canvas");
+            Assert.NotNull(guide);
             // the main screen follows the mode, so the guide's exit records the editor's guide
             Assert.Equal(ElraNix.InterfaceMode.PaintMode, ElraNix.VRRoomMainUI2.instance.MInterfaceMode);
+            SearchSampleRoomsTests.Click(guide.GetComponent<UserGuide_ExitGuide>().exitButton);
+            Assert.Null(GalbevelUIManager.Instance.GetGameObjectByName("UserGuidePaintUI_Canvas"));
+            Assert.Equal(ElraNix.UpdateVersionUI.m_CurVerNum, PlayerPrefs.GetString("UseGuide_PaintUI"));
 
             // seen in this version: no guide
             PaintHouseDataLoader.GoBackToPreScene();
             UntilScene("empty");
             Assert.Equal(ElraNix.InterfaceMode.ViewMode, ElraNix.VRRoomMainUI2.instance.MInterfaceMode);
-            Assert.Null(GalbevelUIManager.Instance.GetGameObjectByName("UserGuidePaintUI_Canvas"));
-            PlayerPrefs.SetString("UseGuide_PaintUI", ElraNix.UpdateVersionUI.m_CurVerNum);
             GalbevelSceneManager.GotoPaintHouseSceneFromView(SceneState.New);
             UntilScene("PaintHouse3");
             Assert.Null(GalbevelUIManager.Instance.GetGameObjectByName("UserGuidePaintUI_Canvas"));

@@ -1,0 +1,117 @@
+// The mall's and the root folder's screens that the main scene and its prefabs hold beyond the sidebar: in the
+// scene, the left panel that a product card is dragged out of (MiaoUI2_MainPart_LeftPanel, with one card,
+// BriefProductInfoView2) and the message centre (mctrl_message over mui_message_rootview), hidden until shown; as
+// prefabs, the favourites screen (mui_myfavorites: mctrl_myfavorites with its sample-house and furniture parts
+// over mui_myfavorites_view). Each part has the fields its script reads set and nothing more.
+using DraveVex;
+using ElneNix;
+using ElraNix;
+using GalbeZo.UIView;
+using MaterialUI;
+using TorlaDex.Components;
+using UnityEngine;
+using UnityEngine.UI;
+
+namespace Player
+{
+    public static partial class Scenes
+    {
+        static partial void WireMallScreens()
+        {
+            Transform canvas = GameObject.Find("UICanvas").transform;
+            // the main screen's left panel (the screen's left 400 px) with a product card
+            GameObject panel = Node("MainPart_LeftPanel", canvas);
+            panel.AddComponent<Image>();
+            panel.AddComponent<MiaoUI2_MainPart_LeftPanel>();
+            ((RectTransform)panel.transform).anchoredPosition = new Vector2(-760, 0);
+            ((RectTransform)panel.transform).sizeDelta = new Vector2(400, 1080);
+            Add<Image>("product", panel.transform).gameObject.AddComponent<BriefProductInfoView2>();
+
+            // the message centre, hidden: its buttons, the list of two message slots and the page bar
+            GameObject messages = Node("mui_message_rootview", canvas);
+            messages.SetActive(false);
+            var root = messages.AddComponent<mui_message_rootview>();
+            root.btn_mark_all_as_readed = Add<Image>("mark_all_read", messages.transform).gameObject.AddComponent<UnityEngine.UI.Button>();
+            root.btn_delete_all_readed = Add<Image>("delete_all_read", messages.transform).gameObject.AddComponent<UnityEngine.UI.Button>();
+            root.mui_listview = Add<mui_message_listview>("listview", messages.transform);
+            for (int i = 0; i < 2; i++)
+            {
+                var v = Add<mui_message_view>("message" + i, root.mui_listview.transform);
+                v.obj_open = Node("open", v.transform);
+                v.obj_close = Node("close", v.transform);
+                v.title_open = Add<Text>("title", v.obj_open.transform);
+                v.content = Add<Text>("content", v.obj_open.transform);
+                v.title_close = Add<Text>("title", v.obj_close.transform);
+                v.btn_delete = Add<Image>("delete", v.transform).gameObject.AddComponent<UnityEngine.UI.Button>();
+                v.icon_readed = Add<VectorImage>("readed", v.transform).gameObject;
+                v.icon_noreaded = Add<VectorImage>("noreaded", v.transform).gameObject;
+                v.color_selected = Color.green;
+                v.color_noselected = Color.black;
+            }
+            root.mui_paginationview = Placeholders.Pager(messages.transform);
+            messages.AddComponent<mctrl_message>().rootview = root;
+        }
+    }
+
+    public static partial class Placeholders
+    {
+        static partial void RegisterMallScreens()
+        {
+            Resources.Register("Prefabs/" + PelteVio.PathConst.MyFavorPanelPrefab, Favourites());
+        }
+
+        /// <summary>The favourites screen: its tab, previous and next buttons (with labels) and tab lines, the sample-house
+        /// grid of one tile (picture, delete, the two download buttons, the old one with its download-state panel) and
+        /// the furniture grid of two tiles (picture, delete and info buttons), and the three controls.</summary>
+        static GameObject Favourites()
+        {
+            GameObject screen = ScreenAsset(PelteVio.PathConst.MyFavorPanelPrefab);
+            var view = screen.AddComponent<mui_myfavorites_view>();
+            view.btn_mysamplehouse = LabelledButton("btn_mysamplehouse", screen);
+            view.btn_myfurniture = LabelledButton("btn_myfurniture", screen);
+            view.line_mysamplehouse = Node<Image>("line_mysamplehouse", screen);
+            view.line_myfurniture = Node<Image>("line_myfurniture", screen);
+            view.btn_previous = LabelledButton("btn_previous", screen);
+            view.btn_next = LabelledButton("btn_next", screen);
+            foreach (Button b in new[] { view.btn_mysamplehouse, view.btn_myfurniture, view.btn_previous, view.btn_next }) b.gameObject.AddComponent<Image>();
+            view.mui_samplehouse_gridview = Node<mui_myfavorites_samplehouse_gridview>("samplehouse_grid", screen);
+            var house = Node<mui_myfavorites_samplehouse_itemview>("house", view.mui_samplehouse_gridview.gameObject);
+            house.img_display = Node<Image>("img", house.gameObject);
+            house.btn_del = ImageButton("del", house.gameObject);
+            house.btn_download_now = ImageButton("download_now", house.gameObject);
+            house.btn_download_old = Node("download_old", house.gameObject).transform;
+            var state = house.btn_download_old.gameObject.AddComponent<HouseDesignDownloadState>();
+            state.m_DownloadButton = ImageButton("download", house.btn_download_old.gameObject).gameObject;
+            state.mDownloadContainter = ImageButton("loaded", house.btn_download_old.gameObject).gameObject;
+            state.m_DownloadProgressObj = Node("progress", house.btn_download_old.gameObject);
+            state.mDownloadProgressImage = state.m_DownloadProgressObj.AddComponent<Image>();
+            state.m_DesignButton = Node("design", house.btn_download_old.gameObject);
+            view.mui_furniture_gridview = Node<mui_myfavorites_furniture_gridview>("furniture_grid", screen);
+            for (int i = 0; i < 2; i++)
+            {
+                var item = Node<mui_myfavorites_furniture_itemview>("furniture" + i, view.mui_furniture_gridview.gameObject);
+                item.img_display = Node<Image>("img", item.gameObject);
+                item.btn_delete = ImageButton("delete", item.gameObject);
+                item.btn_info = ImageButton("info", item.gameObject);
+            }
+            var samplehouses = screen.AddComponent<mctrl_myfavorites_samplehouse>();
+            samplehouses.mui_myfavorites = view;
+            var furniture = screen.AddComponent<mctrl_myfavorites_furniture>();
+            furniture.mui_myfavorites = view;
+            var control = screen.AddComponent<mctrl_myfavorites>();
+            control.mui_myfavorites = view;
+            control.mctrl_samplehouse = samplehouses;
+            control.mctr_myfurniture = furniture;
+            return screen;
+        }
+
+        /// <summary>The nine-button page bar (GalbevelUIPaginationView; its pages count from 0).</summary>
+        internal static GalbevelUIPaginationView Pager(Transform parent)
+        {
+            var bar = Add<GalbevelUIPaginationView>("pagination", parent);
+            foreach (string b in new[] { "button_ll", "button_l_", "button_l2", "button_l1", "button_c", "button_r1", "button_r2", "button_r_", "button_rr" })
+                typeof(GalbevelUIPaginationView).GetField(b).SetValue(bar, UiButton(b, bar.transform));
+            return bar;
+        }
+    }
+}
