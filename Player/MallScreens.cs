@@ -53,11 +53,59 @@ namespace Player
         }
     }
 
+    public static partial class Scenes
+    {
+        /// <summary>The plan editor's toolbar, on its canvas (a root of the scene table): the redo and clear-canvas buttons (each a button with its label and icon), the length unit menu
+        /// (its open, metre and millimetre buttons, the choice panel and the label), the 3D decoration button (its
+        /// image coloured by state), and two panels over the editor, hidden: the mode panel that holds the editor's
+        /// keys and wheel while it shows (CtrlPaintUIKeyOperation), and the scroll list that holds its pan
+        /// (PaintHouseScrollerController).</summary>
+        static partial void WireEditorToolbar()
+        {
+            GameObject toolbar = GameObject.Find("Toolbar");
+            ToolButton<NextHistoryButton>(toolbar.transform);
+            ToolButton<CleanCanvasButton>(toolbar.transform);
+
+            GameObject menu = Node("UnitDropDown", toolbar.transform);
+            var unit = menu.AddComponent<UnitDropDownUI>();
+            Placeholders.Set(unit, "m_pOpenSelectPanelBtn", Add<UnityEngine.UI.Button>("Open", menu.transform));
+            Placeholders.Set(unit, "m_pUseMeterBtn", Add<UnityEngine.UI.Button>("Meter", menu.transform));
+            Placeholders.Set(unit, "m_pUseMilimeterBtn", Add<UnityEngine.UI.Button>("MiliMeter", menu.transform));
+            Placeholders.Set(unit, "m_pSelectPanel", Node("SelectPanel", menu.transform));
+            Placeholders.Set(unit, "m_pDisplayText", Add<Text>("Label", menu.transform));
+
+            GameObject decoration = Node("DecorationButton", toolbar.transform);
+            var state = decoration.AddComponent<DecorationButtonState>();
+            Placeholders.Set(state, "m_pDecorationBtn", decoration.AddComponent<UnityEngine.UI.Button>());
+            Placeholders.Set(state, "m_pImage", decoration.AddComponent<Image>());
+
+            GameObject modes = Node("mui_paint_talor", toolbar.transform), list = Node("ScrollList", toolbar.transform);
+            modes.SetActive(false);
+            list.SetActive(false);
+            modes.AddComponent<CtrlPaintUIKeyOperation>();
+            list.AddComponent<PaintHouseScrollerController>();
+        }
+
+        static void ToolButton<T>(Transform toolbar) where T : Component
+        {
+            GameObject go = Node(typeof(T).Name, toolbar);
+            go.AddComponent<Image>();
+            go.AddComponent<UnityEngine.UI.Button>();
+            Add<Text>("Text", go.transform);
+            Add<VectorImage>("Icon", go.transform);
+            go.AddComponent<T>();
+        }
+    }
+
     public static partial class Placeholders
     {
         static partial void RegisterMallScreens()
         {
             Resources.Register("Prefabs/" + PelteVio.PathConst.MyFavorPanelPrefab, Favourites());
+            // the notice the toolbar's cache clearing and GalbevelNotice.DisplayNotices show: its text
+            GameObject notice = ScreenAsset(PelteVio.PathConst.NoticePrefab);
+            Set(notice.AddComponent<GalbevelNotice>(), "m_pNoticeText", Node<Text>("Text", notice));
+            Resources.Register("Prefabs/" + PelteVio.PathConst.NoticePrefab, notice);
         }
 
         /// <summary>The favourites screen: its tab, previous and next buttons (with labels) and tab lines, the sample-house

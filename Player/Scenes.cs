@@ -29,10 +29,11 @@ namespace Player
                 "LocalSerchHouseType" } },
             // the 2D plan editor (GalbevelSceneManager loads it): the update manager first (the planes register
             // with it when enabled), the editor's UI manager (ruler pop-up, back to editor mode), the loader of the plan
-            // handed to the scene and the first-use guide's manager; cameras, planes and canvases: WireEditor
+            // handed to the scene and the first-use guide's manager; cameras, planes and canvases: WireEditor; the toolbar
+            // (WireEditorToolbar) starts before the loader, which tells its buttons the plan's state
             { "PaintHouse3", new string[] {
                 "PelteVio.Manager.Update.FrameWorkBoxUpdateManager", "PelteVio.DrawBlue.UIGalbevelDrawManage",
-                "PaintHouseDataLoader", "UserGuideManager" } },
+                "Toolbar=UnityEngine.RectTransform,UnityEngine.Canvas", "PaintHouseDataLoader", "UserGuideManager" } },
         };
 
         /// <summary>Builds a scene's roots: one GameObject per listed component type, named after it.</summary>
@@ -53,7 +54,7 @@ namespace Player
                     go.AddComponent(code.GetType(typeName) ?? typeof(GameObject).Assembly.GetType(typeName, true));
             }
             if (scene == "empty") { WireMain(); WireLogin(); WireAccountScreens(); WireDesignScreens(); WireMallScreens(); }
-            else if (scene == "PaintHouse3") WireEditor();
+            else if (scene == "PaintHouse3") { WireEditor(); WireEditorToolbar(); }
         }
 
         // What each scene's layout wires beyond its roots (cameras, panels, the references a manager reads), each part
@@ -64,5 +65,6 @@ namespace Player
         static partial void WireAccountScreens();
         static partial void WireDesignScreens();
         static partial void WireMallScreens();
+        static partial void WireEditorToolbar();
     }
 }

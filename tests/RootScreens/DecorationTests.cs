@@ -23,15 +23,6 @@ namespace Tests
 
         public DecorationTests()
         {
-            // the editor's toolbar button, as the scene holds it
-            PaintScreen = () =>
-            {
-                var go = new GameObject("DecorationButton", typeof(RectTransform));
-                decoration = go.AddComponent<Button>();
-                var state = go.AddComponent<DecorationButtonState>();
-                EditorScene.Set(state, "m_pDecorationBtn", decoration);
-                EditorScene.Set(state, "m_pImage", go.AddComponent<Image>());
-            };
             PelteVio.PelteVio.RegisterEvent(ConstEventName.PaintHouse_OpenSavePaintJsonUI, OnSave);
             AutoInterface.UpdateJsonHouseType("11", new JsonHouseType { house_2Djson = House.PlanJson });
         }
@@ -44,6 +35,7 @@ namespace Tests
             SearchSampleRoomsTests.Click(panel.datas.drawingHouseTypeButton);
             Until(() => SceneManager.GetActiveScene().name == "PaintHouse3" && PelteVio.DrawBlue.GalbevelDraw2DManage.s_szGalbevelDraw2DRoom.Count == 1);
             Frames(2);
+            decoration = Object.FindObjectOfType<DecorationButtonState>().GetComponent<Button>();   // the editor's toolbar button
             Assert.True(decoration.interactable);      // the plan has a room
         }
         static MessageBoxView Box() { return Object.FindObjectsOfType<MessageBoxView>().Single(); }

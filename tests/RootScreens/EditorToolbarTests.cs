@@ -1,7 +1,7 @@
-// Jobs 2, 3, 5 and 18: the plan editor's toolbar parts of the root folder, in the editor's scene (EditorScene): the
+// Jobs 2, 3, 5 and 18: the plan editor's toolbar parts of the root folder, in the editor's scene as the Player holds it: the
 // redo button (NextHistoryButton), the clear-canvas button with its confirmation (CleanCanvasButton), the length
 // unit menu (UnitDropDownUI); and the panels over the editor that hold its wheel zoom (CtrlPaintUIKeyOperation) or
-// its pan (PaintHouseScrollerController) while they show.
+// its pan (PaintHouseScrollerController) while they show (nothing in the tree shows them: the test does).
 using MaterialUI;
 using PelteVio.DrawBlue;
 using UnityEngine;
@@ -25,18 +25,8 @@ namespace Tests
             base.Dispose();
         }
 
-        /// <summary>A toolbar button as the toolbar holds it: a Button with its label and icon, and the script.</summary>
-        static Button ToolbarButton<T>() where T : Component
-        {
-            var go = new GameObject(typeof(T).Name, typeof(RectTransform));
-            go.AddComponent<Image>();
-            Button button = go.AddComponent<Button>();
-            RootPrefabs.Node<Text>("Text", go);
-            RootPrefabs.Node<VectorImage>("Icon", go);
-            go.AddComponent<T>();
-            Frames(1);
-            return button;
-        }
+        /// <summary>A button of the editor's toolbar, as the Player's scene holds it.</summary>
+        static Button ToolbarButton<T>() where T : Component { return Object.FindObjectOfType<T>().GetComponent<Button>(); }
         static GalbeZo.UIView.MessageBoxView Box() { return Object.FindObjectOfType<GalbeZo.UIView.MessageBoxView>(); }
 
         [Fact]
@@ -78,17 +68,10 @@ namespace Tests
         [Fact]
         public void UnitMenuChoosesMetresOrMillimetres()
         {
-            GameObject menu = UI.Ui.Root("UnitDropDown");
-            var unit = menu.AddComponent<UnitDropDownUI>();
-            Button open = RootPrefabs.Node<Button>("Open", menu), metre = RootPrefabs.Node<Button>("Meter", menu), mm = RootPrefabs.Node<Button>("MiliMeter", menu);
-            GameObject panel = RootPrefabs.Node("SelectPanel", menu);
-            Text label = RootPrefabs.Node<Text>("Label", menu);
-            EditorScene.Set(unit, "m_pOpenSelectPanelBtn", open);
-            EditorScene.Set(unit, "m_pUseMeterBtn", metre);
-            EditorScene.Set(unit, "m_pUseMilimeterBtn", mm);
-            EditorScene.Set(unit, "m_pSelectPanel", panel);
-            EditorScene.Set(unit, "m_pDisplayText", label);
-            menu.SetActive(true);
+            Transform menu = Object.FindObjectOfType<UnitDropDownUI>().transform;
+            Button open = menu.Find("Open").GetComponent<Button>(), metre = menu.Find("Meter").GetComponent<Button>(), mm = menu.Find("MiliMeter").GetComponent<Button>();
+            GameObject panel = menu.Find("SelectPanel").gameObject;
+            Text label = menu.Find("Label").GetComponent<Text>();
             EditorScene.DrawRoom(new Vector2(0, 0), new Vector2(4, 3));
             Frames(1);
             Assert.False(panel.activeSelf);
@@ -126,17 +109,19 @@ namespace Tests
         public void PanelsOverTheEditorHoldItsWheelAndPanWhileShown()
         {
             GalbevelDraw2DManage.SetModeSum(ModeSum.editor);
-            var keys = new GameObject("SaveDialog").AddComponent<CtrlPaintUIKeyOperation>();
+            GameObject keys = GameObject.Find("Toolbar").transform.Find("mui_paint_talor").gameObject;
+            keys.SetActive(true);
             Wheel();
             Assert.Equal(3f, GalbevelDraw2DCameraManage.instance.GetSize(), 3);
-            keys.gameObject.SetActive(false);
+            keys.SetActive(false);
             Wheel();
             Assert.Equal(2.8f, GalbevelDraw2DCameraManage.instance.GetSize(), 3);
 
-            var scroller = new GameObject("ScrollList").AddComponent<PaintHouseScrollerController>();
+            GameObject scroller = GameObject.Find("Toolbar").transform.Find("ScrollList").gameObject;
+            scroller.SetActive(true);
             Drag();
             Assert.Equal(0f, GalbevelDraw2DCameraManage.instance.GetPostion().x, 3);
-            scroller.gameObject.SetActive(false);
+            scroller.SetActive(false);
             Drag();
             Assert.Equal(-1f, GalbevelDraw2DCameraManage.instance.GetPostion().x, 3);
         }

@@ -25,7 +25,7 @@ namespace Tests
         {
             savedGuides = GuideKeys.Select(k => PlayerPrefs.HasKey(k) ? PlayerPrefs.GetString(k) : null).ToArray();
             foreach (string k in GuideKeys) PlayerPrefs.SetString(k, UpdateVersionUI.m_CurVerNum);
-            SceneManager.s_sceneBuilder = BuildScene;
+            SceneManager.s_sceneBuilder = Player.Scenes.Build;
             Player.Placeholders.Register();
 
             AutoInterface.token = null;     // a fresh program: nothing claimed from an earlier server
@@ -51,7 +51,6 @@ namespace Tests
             PaintHouseDataLoader.sceneState = SceneState.New;
             Create3DHouse.blueJson = null;
             Create3DHouse.HouseJson3D = null;
-            PaintScreen = null;
             PelteVio.DrawBlue.GalbevelDraw2DManage.ClearAll();
             PelteVio.DrawBlue.HistoryManager.Instance.ClearAll();
             base.Dispose();
@@ -59,16 +58,6 @@ namespace Tests
 
         /// <summary>Clears a first-use guide's record, so the guide shows as on a first run of this version.</summary>
         protected static void GuideNotSeen(string key) { PlayerPrefs.DeleteKey(key); }
-
-        /// <summary>Builds the plan editor's screen parts a test works with, as that scene holds them (before
-        /// the scene's loader starts).</summary>
-        protected static Action PaintScreen;
-
-        static void BuildScene(string scene)
-        {
-            if (scene == "PaintHouse3" && PaintScreen != null) PaintScreen();
-            Player.Scenes.Build(scene);
-        }
 
         /// <summary>Runs frames (the worker threads and the stand-in answer meanwhile) until the condition holds: at
         /// least the given number of frames, and up to 30 s on a busy machine.</summary>
