@@ -19,8 +19,10 @@ namespace Player
         static partial void WireMallScreens()
         {
             Transform canvas = GameObject.Find("UICanvas").transform;
-            // the main screen's left panel (the screen's left 400 px) with a product card
+            // the main screen's left panel (the screen's left 400 px, under the sidebar that shows over it) with a
+            // product card
             GameObject panel = Node("MainPart_LeftPanel", canvas);
+            panel.transform.SetSiblingIndex(0);
             panel.AddComponent<Image>();
             panel.AddComponent<MiaoUI2_MainPart_LeftPanel>();
             ((RectTransform)panel.transform).anchoredPosition = new Vector2(-760, 0);
@@ -50,6 +52,40 @@ namespace Player
             }
             root.mui_paginationview = Placeholders.Pager(messages.transform);
             messages.AddComponent<mctrl_message>().rootview = root;
+
+            // the "my designs" list, hidden: the manager and its tab view, the three tabs with their selected states,
+            // the cards' container (its parent takes the "no data" notices) and the page bar
+            GameObject designs = Node("MyDesignList", canvas);
+            designs.SetActive(false);
+            var list = designs.AddComponent<MyDesignListManager>();
+            var tabs = designs.AddComponent<MyDesignListView>();
+            foreach (var (tab, state) in new[] { ("MyDesignButton", "MyDesignButtonState"), ("MyPublishButton", "MyUploadButtonState"), ("MyShopButton", "MyShopButtonState") })
+            {
+                var button = Add<UnityEngine.UI.Button>(tab, designs.transform);
+                var selected = button.gameObject.AddComponent<SelectedButtonState>();
+                Placeholders.Set(selected, "m_TextList", new System.Collections.Generic.List<Text>());
+                Placeholders.Set(selected, "m_ImageList", new System.Collections.Generic.List<Image>());
+                Placeholders.Set(tabs, state, selected);
+                Placeholders.Set(list, tab, button);
+            }
+            Placeholders.Set(list, "m_pListContainer", Node("List", designs.transform));
+            list.miaoUIPaginationView = Placeholders.Pager(designs.transform);
+
+            // the design screen's category part, hidden until that screen shows: the loader of the category tree and
+            // the first-layer view with the holder of its buttons and the button it copies (a label and a button, under a
+            // hidden holder)
+            GameObject categories = Node("ProductCategory", canvas);
+            categories.SetActive(false);
+            categories.AddComponent<ProductCategoryUI>();
+            var layer1 = categories.AddComponent<CategoryView_layer1>();
+            layer1.CategoryRootUI = Node("Buttons", categories.transform).transform;
+            GameObject templates = Node("Templates", categories.transform);
+            templates.SetActive(false);
+            GameObject template = Node("CategoryButton", templates.transform);
+            var categoryButton = template.AddComponent<CategoryView_layer1_Button>();
+            categoryButton.button = template.AddComponent<UnityEngine.UI.Button>();
+            categoryButton.nameText = Add<Text>("Text", template.transform);
+            layer1.CategoryRootPrfab = categoryButton;
         }
     }
 
@@ -106,6 +142,7 @@ namespace Player
             GameObject notice = ScreenAsset(PelteVio.PathConst.NoticePrefab);
             Set(notice.AddComponent<GalbevelNotice>(), "m_pNoticeText", Node<Text>("Text", notice));
             Resources.Register("Prefabs/" + PelteVio.PathConst.NoticePrefab, notice);
+            Resources.Register("Prefabs/" + PelteVio.PathConst.SearchUIPrefab, SearchScreen());
         }
 
         /// <summary>The favourites screen: its tab, previous and next buttons (with labels) and tab lines, the sample-house
@@ -150,6 +187,36 @@ namespace Player
             control.mui_myfavorites = view;
             control.mctrl_samplehouse = samplehouses;
             control.mctr_myfurniture = furniture;
+            return screen;
+        }
+
+        /// <summary>The floor-plan search screen (HouseSearchUIManager): two recent-search texts and its result screen,
+        /// hidden until a search: the city, keyword and notice texts, the search box and button, the scroll list, the
+        /// city drop-down (two cities) and the page bar.</summary>
+        static GameObject SearchScreen()
+        {
+            GameObject screen = ScreenAsset(PelteVio.PathConst.SearchUIPrefab);
+            var search = screen.AddComponent<ElraNix.HouseSearchUIManager>();
+            var texts = new System.Collections.Generic.List<Text>();
+            foreach (string n in new[] { "Recent0", "Recent1" })
+            {
+                Text t = Node<Text>(n, screen);
+                Set(t.gameObject.AddComponent<RecentSearchKeyWord>(), "mHouseSearchUI", search);
+                texts.Add(t);
+            }
+            Set(search, "mRecentKeywordTexts", texts);
+            GameObject resultGo = Node(PelteVio.PathConst.SearchResultUIPrefab, screen);
+            resultGo.SetActive(false);
+            var result = resultGo.AddComponent<ElraNix.HouseSearchResultManager>();
+            foreach (var (f, t) in new[] { ("mCityText", typeof(Text)), ("mKeywordText", typeof(Text)), ("mSearchResultNoticesText", typeof(Text)),
+                ("mInputSearchField", typeof(InputField)), ("mSearchButton", typeof(Button)), ("m_ScrollRect", typeof(ScrollRect)) })
+                Set(result, f, Node(f, resultGo).AddComponent(t));
+            var cities = Node<Dropdown>("m_pCityListDropdown", resultGo);
+            cities.options = new System.Collections.Generic.List<Dropdown.OptionData> { new Dropdown.OptionData("北京"), new Dropdown.OptionData("上海") };
+            Set(result, "m_pCityListDropdown", cities);
+            Set(result, "galbevelUIPaginationView", Pager(resultGo.transform));
+            Set(result, "uis", new System.Collections.Generic.List<ElraNix.UIInterface>());
+            Set(search, "mSearchResultManager", result);
             return screen;
         }
 

@@ -66,14 +66,5 @@ namespace Tests.Mall
             s.ShowFlatControl = s.Control.mctrl_ls;
             return s;
         }
-
-        /// <summary>The nine-button page bar (its pages count from 0).</summary>
-        public static GalbevelUIPaginationView Pager(Transform parent)
-        {
-            var bar = Ui.Add<GalbevelUIPaginationView>("pagination", parent);
-            foreach (string b in new[] { "button_ll", "button_l_", "button_l2", "button_l1", "button_c", "button_r1", "button_r2", "button_r_", "button_rr" })
-                typeof(GalbevelUIPaginationView).GetField(b).SetValue(bar, Ui.Button(b, bar.transform));
-            return bar;
-        }
     }
 }

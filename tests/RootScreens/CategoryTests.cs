@@ -31,18 +31,14 @@ namespace Tests
         [Fact]
         public void TopCategoriesShowAsButtonsAndAClickShowsTheirThirdLayer()
         {
-            // the first-layer view as the mall panel holds it: a holder of the buttons and the button prefab
-            var view = new GameObject("CategoryView_layer1").AddComponent<CategoryView_layer1>();
-            view.CategoryRootUI = new GameObject("Buttons", typeof(RectTransform)).transform;
-            GameObject prefab = RootPrefabs.Asset("CategoryButton");
-            var b = prefab.AddComponent<CategoryView_layer1_Button>();
-            b.button = prefab.AddComponent<Button>();
-            b.nameText = RootPrefabs.Node<Text>("Text", prefab);
-            view.CategoryRootPrfab = b;
+            // the design screen's category part, shown, and its load (DesignUI.InitUI)
+            GameObject part = GameObject.Find("UICanvas").transform.Find("ProductCategory").gameObject;
+            part.SetActive(true);
+            var view = part.GetComponent<CategoryView_layer1>();
             Frames(1);
             Assert.Equal(0, view.CategoryRootUI.childCount);
 
-            new GameObject("ProductCategoryUI").AddComponent<ProductCategoryUI>().LoadCatagoryData();
+            part.GetComponent<ProductCategoryUI>().LoadCatagoryData();
             Until(() => view.CategoryRootUI.childCount == 2);
             var buttons = view.CategoryRootUI.GetComponentsInChildren<CategoryView_layer1_Button>(true);
             Assert.Equal(new[] { "家具城", "灯具" }, buttons.Select(x => x.nameText.text));

@@ -20,34 +20,17 @@ namespace Tests
 
         internal class Panel { public MyDesignListManager list; public Button design, publish, shop; public GalbevelUIPaginationView pager; public GameObject container; }
 
-        /// <summary>The list as the main screen holds it: the manager and its tab view, the three tab buttons with
-        /// their selected states, the pager and the cards' container (its parent holds the "no data" notices).</summary>
+        /// <summary>The main scene's list, shown (nothing in the tree opens it), and its tabs, pager and cards' container.</summary>
         internal static Panel Build()
         {
             var p = new Panel();
-            GameObject root = UI.Ui.Root("MyDesignList");
-            p.list = root.AddComponent<MyDesignListManager>();
-            var tabs = root.AddComponent<MyDesignListView>();
-            p.design = RootPrefabs.Node<Button>("MyDesignButton", root);
-            p.publish = RootPrefabs.Node<Button>("MyPublishButton", root);
-            p.shop = RootPrefabs.Node<Button>("MyShopButton", root);
-            foreach (var (field, button) in new[] { ("MyDesignButtonState", p.design), ("MyUploadButtonState", p.publish), ("MyShopButtonState", p.shop) })
-            {
-                var state = button.gameObject.AddComponent<SelectedButtonState>();
-                EditorScene.Set(state, "m_TextList", new List<Text>());
-                EditorScene.Set(state, "m_ImageList", new List<Image>());
-                EditorScene.Set(tabs, field, state);
-            }
-            EditorScene.Set(p.list, "MyDesignButton", p.design);
-            EditorScene.Set(p.list, "MyPublishButton", p.publish);
-            EditorScene.Set(p.list, "MyShopButton", p.shop);
-            p.container = RootPrefabs.Node("List", root);
-            EditorScene.Set(p.list, "m_pListContainer", p.container);
-            GameObject bar = RootPrefabs.Node("Pagination", root);
-            p.pager = bar.AddComponent<GalbevelUIPaginationView>();
-            foreach (string b in new[] { "button_ll", "button_l_", "button_l2", "button_l1", "button_c", "button_r1", "button_r2", "button_r_", "button_rr" })
-                typeof(GalbevelUIPaginationView).GetField(b).SetValue(p.pager, UI.Ui.Button(b, bar.transform));
-            p.list.miaoUIPaginationView = p.pager;
+            GameObject root = GameObject.Find("UICanvas").transform.Find("MyDesignList").gameObject;
+            p.list = root.GetComponent<MyDesignListManager>();
+            p.design = root.transform.Find("MyDesignButton").GetComponent<Button>();
+            p.publish = root.transform.Find("MyPublishButton").GetComponent<Button>();
+            p.shop = root.transform.Find("MyShopButton").GetComponent<Button>();
+            p.container = root.transform.Find("List").gameObject;
+            p.pager = p.list.miaoUIPaginationView;
             root.SetActive(true);
             return p;
         }

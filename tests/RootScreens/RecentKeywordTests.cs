@@ -32,34 +32,11 @@ namespace Tests
         public void ClickedRecentSearchRunsAgainAndComesFirst()
         {
             PlayerPrefs.SetString(Key, "北京/两室\n上海/滨江");
-            // the search screen with two recent-search texts, and its result screen (hidden until a search)
-            GameObject screen = UI.Ui.Root("SearchUIPrefab");
-            var search = screen.AddComponent<HouseSearchUIManager>();
-            var texts = new List<Text>();
-            foreach (string n in new[] { "Recent0", "Recent1" })
-            {
-                Text t = RootPrefabs.Node<Text>(n, screen);
-                EditorScene.Set(t.gameObject.AddComponent<RecentSearchKeyWord>(), "mHouseSearchUI", search);
-                texts.Add(t);
-            }
-            EditorScene.Set(search, "mRecentKeywordTexts", texts);
-            GameObject resultGo = RootPrefabs.Node("SearchResultUIPrefab", screen);
-            resultGo.SetActive(false);
-            var result = resultGo.AddComponent<HouseSearchResultManager>();
-            foreach (var (f, t) in new[] { ("mCityText", typeof(Text)), ("mKeywordText", typeof(Text)), ("mSearchResultNoticesText", typeof(Text)),
-                ("mInputSearchField", typeof(InputField)), ("mSearchButton", typeof(Button)), ("m_ScrollRect", typeof(ScrollRect)) })
-                EditorScene.Set(result, f, RootPrefabs.Node(f, resultGo).AddComponent(t));
-            var cities = RootPrefabs.Node<Dropdown>("m_pCityListDropdown", resultGo);
-            cities.options = new List<Dropdown.OptionData> { new Dropdown.OptionData("北京"), new Dropdown.OptionData("上海") };
-            EditorScene.Set(result, "m_pCityListDropdown", cities);
-            GameObject bar = RootPrefabs.Node("Pagination", resultGo);
-            var pager = bar.AddComponent<TorlaDex.Components.GalbevelUIPaginationView>();
-            foreach (string b in new[] { "button_ll", "button_l_", "button_l2", "button_l1", "button_c", "button_r1", "button_r2", "button_r_", "button_rr" })
-                typeof(TorlaDex.Components.GalbevelUIPaginationView).GetField(b).SetValue(pager, UI.Ui.Button(b, bar.transform));
-            EditorScene.Set(result, "galbevelUIPaginationView", pager);
-            EditorScene.Set(result, "uis", new List<UIInterface>());
-            EditorScene.Set(search, "mSearchResultManager", result);
-            screen.SetActive(true);
+            // the search screen (nothing in the tree opens it), with its two recent-search texts and its result screen
+            GameObject screen = GalbevelUIManager.Instance.LoadUI(PathConst.SearchUIPrefab, CanvasType.normalUICanvas);
+            List<Text> texts = screen.GetComponentsInChildren<RecentSearchKeyWord>(true).Select(r => r.GetComponent<Text>()).ToList();
+            GameObject resultGo = screen.transform.Find(PathConst.SearchResultUIPrefab).gameObject;
+            Dropdown cities = resultGo.GetComponentInChildren<Dropdown>(true);
             Frames(2);
             Assert.Equal(new[] { "北京/两室", "上海/滨江" }, texts.Select(t => t.text));
 
