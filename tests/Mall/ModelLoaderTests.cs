@@ -3,7 +3,8 @@
 // the room becomes a placeholder box of the product's size (parsed from its specifications, centimetres) that
 // follows the pointer over the surfaces under it while the button is held; its model downloads meanwhile
 // (ModelManager, from the backend stand-in at the bundles' setting), and once the button is released the model stands where the box was and joins the design
-// (HouseDesignManager). The room: a camera over a 6 x 6 floor. The mouse is moved through Input.
+// (HouseDesignManager). The Player's main scene, with the sample plan's house built and the main camera in its room,
+// and the left panel's product card; the mouse is moved through Input.
 using System.Reflection;
 using Assets.Plugins.GalbevelObjectPlacement.Scripts.Targets;
 using Assets.Update_mivivia.Modules.MiaoModelLoder.Scripts;
@@ -25,13 +26,11 @@ namespace Tests.Mall
         {
             StartMain();
             LoaderRunning();
-            // the main camera over the room, a 6 x 6 floor
+            // the sample plan's house built, the main camera in its room looking down
             cam = Camera.main;
-            cam.transform.position = new Vector3(0, 6, -6);
-            cam.transform.rotation = Quaternion.Euler(45, 0, 0);
-            var floor = new GameObject("floor");
-            floor.transform.position = new Vector3(0, -0.05f, 0);
-            floor.AddComponent<BoxCollider>().size = new Vector3(6, 0.1f, 6);
+            cam.transform.position = new Vector3(1.0f, 1.6f, 0.5f);
+            cam.transform.rotation = Quaternion.Euler(25, 0, 0);
+            BuildTests.Build(House.Import());
             // the main screen's product card, holding the product (nothing in the tree fills a card)
             card = Object.FindObjectOfType<BriefProductInfoView2>();
             card.m_ProductBaseData = new ProductBaseData { goods_id = "502", goods_name = "布艺三人沙发", model_name = "sofa_502", specifications = "尺寸：230*95*85" };
@@ -49,7 +48,8 @@ namespace Tests.Mall
                 f.SetValue(null, new GameObject("MiaoModelLoderSystem").AddComponent<MiaoModelLoderSystem>());
         }
 
-        Vector3 Screen(Vector3 world) { Vector3 s = cam.WorldToScreenPoint(world); return new Vector3(s.x, s.y, 0); }
+        /// <summary>Where the pointer's ray at a screen point meets the house.</summary>
+        Vector3 Under(Vector3 screen) { Assert.True(Physics.Raycast(cam.ScreenPointToRay(screen), out RaycastHit hit, 100f)); return hit.point; }
         static void MoveTo(Vector3 to) { Vector3 from = Input.mousePosition; for (int i = 1; i <= 4; i++) { Input.mousePosition = from + (to - from) * (i / 4f); Frames(3); } }
 
         [Fact]
@@ -58,17 +58,18 @@ namespace Tests.Mall
             Input.mousePosition = card.GetComponent<RectTransform>().position;
             Input.SetKey(KeyCode.Mouse0, true);
             Frames(2);
-            MoveTo(Screen(new Vector3(1, 0, 1)));
+            Vector3 a = new Vector3(1000, 300, 0), c = new Vector3(1400, 250, 0), onA = Under(a), onC = Under(c);
+            MoveTo(a);
             Frames(5);
             MiaoModelLoderAgent box = Object.FindObjectOfType<MiaoModelLoderAgent>();
             Assert.NotNull(box);
             Assert.Equal(new Vector3(0.23f, 0.085f, 0.095f), box.GetComponent<BoxCollider>().size);
-            Assert.True(Vector3.Distance(new Vector3(1, 0, 1), box.transform.position) < 0.01f, box.transform.position.ToString());
+            Assert.True(Vector3.Distance(onA, box.transform.position) < 0.01f, box.transform.position.ToString());
 
-            // on over the room, across a gap the pointer sees nothing through, and on to where it is left
-            MoveTo(Screen(new Vector3(-1, 0, 0)));
+            // on over the room and up its walls, and on to where it is left
+            MoveTo(new Vector3(800, 400, 0));
             MoveTo(new Vector3(1900, 1060, 0));
-            MoveTo(Screen(new Vector3(2, 0, -1)));
+            MoveTo(c);
             Frames(5);
             Input.SetKey(KeyCode.Mouse0, false);
             Until(() => HouseDesignManager.instance.data_obj_list_dict.Count > 0, "the sofa placed");
@@ -80,7 +81,7 @@ namespace Tests.Mall
                 GameObject sofa = placed.Value[0];
                 Assert.Equal("502", ((ProductBaseData)placed.Key).goods_id);
                 Assert.Null(sofa.transform.parent);
-                Assert.True(Vector3.Distance(new Vector3(2, 0.001f, -1), sofa.transform.position) < 0.01f, sofa.transform.position.ToString());
+                Assert.True(Vector3.Distance(onC + new Vector3(0, 0.001f, 0), sofa.transform.position) < 0.01f, sofa.transform.position.ToString());
                 Assert.Same(placed.Key, sofa.GetComponent<ProductBaseDataBehaviour>().productBaseData);
                 Assert.NotNull(sofa.GetComponent<Target_UnityBoxCollider>());
             }
