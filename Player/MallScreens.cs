@@ -1,8 +1,10 @@
-// The mall's and the root folder's screens that the main scene and its prefabs hold beyond the sidebar: in the
-// scene, the left panel that a product card is dragged out of (MiaoUI2_MainPart_LeftPanel, with one card,
-// BriefProductInfoView2) and the message centre (mctrl_message over mui_message_rootview), hidden until shown; as
-// prefabs, the favourites screen (mui_myfavorites: mctrl_myfavorites with its sample-house and furniture parts
-// over mui_myfavorites_view). Each part has the fields its script reads set and nothing more.
+// The mall's and the root folder's screens beyond the sidebar, as the scenes and prefabs would hold them. In the main
+// scene ("empty"): the left panel that a product card is dragged out of (MiaoUI2_MainPart_LeftPanel, with one card,
+// BriefProductInfoView2), and, hidden until shown, the message centre (mctrl_message over mui_message_rootview), the
+// "my designs" list (MyDesignListManager) and the design screen's category part (ProductCategoryUI,
+// CategoryView_layer1). In the plan editor ("PaintHouse3"): its toolbar. Prefabs: the favourites screen
+// (mui_myfavorites), the notice (NoticePrefab) and the floor-plan search screen (SearchUIPrefab). Each part has the
+// fields its script reads set and nothing more.
 using DraveVex;
 using ElneNix;
 using ElraNix;
