@@ -1,0 +1,234 @@
+// The mall's and the root folder's screens beyond the sidebar, as the scenes and prefabs would hold them. In the main
+// scene ("empty"): the left panel that a product card is dragged out of (MiaoUI2_MainPart_LeftPanel, with one card,
+// BriefProductInfoView2), and, hidden until shown, the message centre (mctrl_message over mui_message_rootview), the
+// "my designs" list (MyDesignListManager) and the design screen's category part (ProductCategoryUI,
+// CategoryView_layer1). In the plan editor ("PaintHouse3"): its toolbar. Prefabs: the favourites screen
+// (mui_myfavorites), the notice (NoticePrefab) and the floor-plan search screen (SearchUIPrefab). Each part has the
+// fields its script reads set and nothing more.
+using DraveVex;
+using ElneNix;
+using ElraNix;
+using GalbeZo.UIView;
+using MaterialUI;
+using TorlaDex.Components;
+using UnityEngine;
+using UnityEngine.UI;
+
+namespace Player
+{
+    public static partial class Scenes
+    {
+        static partial void WireMallScreens()
+        {
+            Transform canvas = GameObject.Find("UICanvas").transform;
+            // the main screen's left panel (the screen's left 400 px, under the sidebar that shows over it) with a
+            // product card
+            GameObject panel = Node("MainPart_LeftPanel", canvas);
+            panel.transform.SetSiblingIndex(0);
+            panel.AddComponent<Image>();
+            panel.AddComponent<MiaoUI2_MainPart_LeftPanel>();
+            ((RectTransform)panel.transform).anchoredPosition = new Vector2(-760, 0);
+            ((RectTransform)panel.transform).sizeDelta = new Vector2(400, 1080);
+            Add<Image>("product", panel.transform).gameObject.AddComponent<BriefProductInfoView2>();
+
+            // the message centre, hidden: its buttons, the list of two message slots and the page bar
+            GameObject messages = Node("mui_message_rootview", canvas);
+            messages.SetActive(false);
+            var root = messages.AddComponent<mui_message_rootview>();
+            root.btn_mark_all_as_readed = Add<Image>("mark_all_read", messages.transform).gameObject.AddComponent<UnityEngine.UI.Button>();
+            root.btn_delete_all_readed = Add<Image>("delete_all_read", messages.transform).gameObject.AddComponent<UnityEngine.UI.Button>();
+            root.mui_listview = Add<mui_message_listview>("listview", messages.transform);
+            for (int i = 0; i < 2; i++)
+            {
+                var v = Add<mui_message_view>("message" + i, root.mui_listview.transform);
+                v.obj_open = Node("open", v.transform);
+                v.obj_close = Node("close", v.transform);
+                v.title_open = Add<Text>("title", v.obj_open.transform);
+                v.content = Add<Text>("content", v.obj_open.transform);
+                v.title_close = Add<Text>("title", v.obj_close.transform);
+                v.btn_delete = Add<Image>("delete", v.transform).gameObject.AddComponent<UnityEngine.UI.Button>();
+                v.icon_readed = Add<VectorImage>("readed", v.transform).gameObject;
+                v.icon_noreaded = Add<VectorImage>("noreaded", v.transform).gameObject;
+                v.color_selected = Color.green;
+                v.color_noselected = Color.black;
+            }
+            root.mui_paginationview = Placeholders.Pager(messages.transform);
+            messages.AddComponent<mctrl_message>().rootview = root;
+
+            // the "my designs" list, hidden: the manager and its tab view, the three tabs with their selected states,
+            // the cards' container (its parent takes the "no data" notices) and the page bar
+            GameObject designs = Node("MyDesignList", canvas);
+            designs.SetActive(false);
+            var list = designs.AddComponent<MyDesignListManager>();
+            var tabs = designs.AddComponent<MyDesignListView>();
+            foreach (var (tab, state) in new[] { ("MyDesignButton", "MyDesignButtonState"), ("MyPublishButton", "MyUploadButtonState"), ("MyShopButton", "MyShopButtonState") })
+            {
+                var button = Add<UnityEngine.UI.Button>(tab, designs.transform);
+                var selected = button.gameObject.AddComponent<SelectedButtonState>();
+                Placeholders.Set(selected, "m_TextList", new System.Collections.Generic.List<Text>());
+                Placeholders.Set(selected, "m_ImageList", new System.Collections.Generic.List<Image>());
+                Placeholders.Set(tabs, state, selected);
+                Placeholders.Set(list, tab, button);
+            }
+            Placeholders.Set(list, "m_pListContainer", Node("List", designs.transform));
+            list.miaoUIPaginationView = Placeholders.Pager(designs.transform);
+
+            // the design screen's category part, hidden until that screen shows: the loader of the category tree and
+            // the first-layer view with the holder of its buttons and the button it copies (a label and a button, under a
+            // hidden holder)
+            GameObject categories = Node("ProductCategory", canvas);
+            categories.SetActive(false);
+            categories.AddComponent<ProductCategoryUI>();
+            var layer1 = categories.AddComponent<CategoryView_layer1>();
+            layer1.CategoryRootUI = Node("Buttons", categories.transform).transform;
+            GameObject templates = Node("Templates", categories.transform);
+            templates.SetActive(false);
+            GameObject template = Node("CategoryButton", templates.transform);
+            var categoryButton = template.AddComponent<CategoryView_layer1_Button>();
+            categoryButton.button = template.AddComponent<UnityEngine.UI.Button>();
+            categoryButton.nameText = Add<Text>("Text", template.transform);
+            layer1.CategoryRootPrfab = categoryButton;
+        }
+    }
+
+    public static partial class Scenes
+    {
+        /// <summary>The plan editor's toolbar, on its canvas (a root of the scene table): the redo and clear-canvas buttons (each a button with its label and icon), the length unit menu
+        /// (its open, metre and millimetre buttons, the choice panel and the label), the 3D decoration button (its
+        /// image coloured by state), and two panels over the editor, hidden: the mode panel that holds the editor's
+        /// keys and wheel while it shows (CtrlPaintUIKeyOperation), and the scroll list that holds its pan
+        /// (PaintHouseScrollerController).</summary>
+        static partial void WireEditorToolbar()
+        {
+            GameObject toolbar = GameObject.Find("Toolbar");
+            ToolButton<NextHistoryButton>(toolbar.transform);
+            ToolButton<CleanCanvasButton>(toolbar.transform);
+
+            GameObject menu = Node("UnitDropDown", toolbar.transform);
+            var unit = menu.AddComponent<UnitDropDownUI>();
+            Placeholders.Set(unit, "m_pOpenSelectPanelBtn", Add<UnityEngine.UI.Button>("Open", menu.transform));
+            Placeholders.Set(unit, "m_pUseMeterBtn", Add<UnityEngine.UI.Button>("Meter", menu.transform));
+            Placeholders.Set(unit, "m_pUseMilimeterBtn", Add<UnityEngine.UI.Button>("MiliMeter", menu.transform));
+            Placeholders.Set(unit, "m_pSelectPanel", Node("SelectPanel", menu.transform));
+            Placeholders.Set(unit, "m_pDisplayText", Add<Text>("Label", menu.transform));
+
+            GameObject decoration = Node("DecorationButton", toolbar.transform);
+            var state = decoration.AddComponent<DecorationButtonState>();
+            Placeholders.Set(state, "m_pDecorationBtn", decoration.AddComponent<UnityEngine.UI.Button>());
+            Placeholders.Set(state, "m_pImage", decoration.AddComponent<Image>());
+
+            GameObject modes = Node("mui_paint_talor", toolbar.transform), list = Node("ScrollList", toolbar.transform);
+            modes.SetActive(false);
+            list.SetActive(false);
+            modes.AddComponent<CtrlPaintUIKeyOperation>();
+            list.AddComponent<PaintHouseScrollerController>();
+        }
+
+        static void ToolButton<T>(Transform toolbar) where T : Component
+        {
+            GameObject go = Node(typeof(T).Name, toolbar);
+            go.AddComponent<Image>();
+            go.AddComponent<UnityEngine.UI.Button>();
+            Add<Text>("Text", go.transform);
+            Add<VectorImage>("Icon", go.transform);
+            go.AddComponent<T>();
+        }
+    }
+
+    public static partial class Placeholders
+    {
+        static partial void RegisterMallScreens()
+        {
+            Resources.Register("Prefabs/" + PelteVio.PathConst.MyFavorPanelPrefab, Favourites());
+            // the notice the toolbar's cache clearing and GalbevelNotice.DisplayNotices show: its text
+            GameObject notice = ScreenAsset(PelteVio.PathConst.NoticePrefab);
+            Set(notice.AddComponent<GalbevelNotice>(), "m_pNoticeText", Node<Text>("Text", notice));
+            Resources.Register("Prefabs/" + PelteVio.PathConst.NoticePrefab, notice);
+            Resources.Register("Prefabs/" + PelteVio.PathConst.SearchUIPrefab, SearchScreen());
+        }
+
+        /// <summary>The favourites screen: its tab, previous and next buttons (with labels) and tab lines, the sample-house
+        /// grid of one tile (picture, delete, the two download buttons, the old one with its download-state panel) and
+        /// the furniture grid of two tiles (picture, delete and info buttons), and the three controls.</summary>
+        static GameObject Favourites()
+        {
+            GameObject screen = ScreenAsset(PelteVio.PathConst.MyFavorPanelPrefab);
+            var view = screen.AddComponent<mui_myfavorites_view>();
+            view.btn_mysamplehouse = LabelledButton("btn_mysamplehouse", screen);
+            view.btn_myfurniture = LabelledButton("btn_myfurniture", screen);
+            view.line_mysamplehouse = Node<Image>("line_mysamplehouse", screen);
+            view.line_myfurniture = Node<Image>("line_myfurniture", screen);
+            view.btn_previous = LabelledButton("btn_previous", screen);
+            view.btn_next = LabelledButton("btn_next", screen);
+            foreach (Button b in new[] { view.btn_mysamplehouse, view.btn_myfurniture, view.btn_previous, view.btn_next }) b.gameObject.AddComponent<Image>();
+            view.mui_samplehouse_gridview = Node<mui_myfavorites_samplehouse_gridview>("samplehouse_grid", screen);
+            var house = Node<mui_myfavorites_samplehouse_itemview>("house", view.mui_samplehouse_gridview.gameObject);
+            house.img_display = Node<Image>("img", house.gameObject);
+            house.btn_del = ImageButton("del", house.gameObject);
+            house.btn_download_now = ImageButton("download_now", house.gameObject);
+            house.btn_download_old = Node("download_old", house.gameObject).transform;
+            var state = house.btn_download_old.gameObject.AddComponent<HouseDesignDownloadState>();
+            state.m_DownloadButton = ImageButton("download", house.btn_download_old.gameObject).gameObject;
+            state.mDownloadContainter = ImageButton("loaded", house.btn_download_old.gameObject).gameObject;
+            state.m_DownloadProgressObj = Node("progress", house.btn_download_old.gameObject);
+            state.mDownloadProgressImage = state.m_DownloadProgressObj.AddComponent<Image>();
+            state.m_DesignButton = Node("design", house.btn_download_old.gameObject);
+            view.mui_furniture_gridview = Node<mui_myfavorites_furniture_gridview>("furniture_grid", screen);
+            for (int i = 0; i < 2; i++)
+            {
+                var item = Node<mui_myfavorites_furniture_itemview>("furniture" + i, view.mui_furniture_gridview.gameObject);
+                item.img_display = Node<Image>("img", item.gameObject);
+                item.btn_delete = ImageButton("delete", item.gameObject);
+                item.btn_info = ImageButton("info", item.gameObject);
+            }
+            var samplehouses = screen.AddComponent<mctrl_myfavorites_samplehouse>();
+            samplehouses.mui_myfavorites = view;
+            var furniture = screen.AddComponent<mctrl_myfavorites_furniture>();
+            furniture.mui_myfavorites = view;
+            var control = screen.AddComponent<mctrl_myfavorites>();
+            control.mui_myfavorites = view;
+            control.mctrl_samplehouse = samplehouses;
+            control.mctr_myfurniture = furniture;
+            return screen;
+        }
+
+        /// <summary>The floor-plan search screen (HouseSearchUIManager): two recent-search texts and its result screen,
+        /// hidden until a search: the city, keyword and notice texts, the search box and button, the scroll list, the
+        /// city drop-down (two cities) and the page bar.</summary>
+        static GameObject SearchScreen()
+        {
+            GameObject screen = ScreenAsset(PelteVio.PathConst.SearchUIPrefab);
+            var search = screen.AddComponent<ElraNix.HouseSearchUIManager>();
+            var texts = new System.Collections.Generic.List<Text>();
+            foreach (string n in new[] { "Recent0", "Recent1" })
+            {
+                Text t = Node<Text>(n, screen);
+                Set(t.gameObject.AddComponent<RecentSearchKeyWord>(), "mHouseSearchUI", search);
+                texts.Add(t);
+            }
+            Set(search, "mRecentKeywordTexts", texts);
+            GameObject resultGo = Node(PelteVio.PathConst.SearchResultUIPrefab, screen);
+            resultGo.SetActive(false);
+            var result = resultGo.AddComponent<ElraNix.HouseSearchResultManager>();
+            foreach (var (f, t) in new[] { ("mCityText", typeof(Text)), ("mKeywordText", typeof(Text)), ("mSearchResultNoticesText", typeof(Text)),
+                ("mInputSearchField", typeof(InputField)), ("mSearchButton", typeof(Button)), ("m_ScrollRect", typeof(ScrollRect)) })
+                Set(result, f, Node(f, resultGo).AddComponent(t));
+            var cities = Node<Dropdown>("m_pCityListDropdown", resultGo);
+            cities.options = new System.Collections.Generic.List<Dropdown.OptionData> { new Dropdown.OptionData("北京"), new Dropdown.OptionData("上海") };
+            Set(result, "m_pCityListDropdown", cities);
+            Set(result, "galbevelUIPaginationView", Pager(resultGo.transform));
+            Set(result, "uis", new System.Collections.Generic.List<ElraNix.UIInterface>());
+            Set(search, "mSearchResultManager", result);
+            return screen;
+        }
+
+        /// <summary>The nine-button page bar (GalbevelUIPaginationView; its pages count from 0).</summary>
+        internal static GalbevelUIPaginationView Pager(Transform parent)
+        {
+            var bar = Add<GalbevelUIPaginationView>("pagination", parent);
+            foreach (string b in new[] { "button_ll", "button_l_", "button_l2", "button_l1", "button_c", "button_r1", "button_r2", "button_r_", "button_rr" })
+                typeof(GalbevelUIPaginationView).GetField(b).SetValue(bar, UiButton(b, bar.transform));
+            return bar;
+        }
+    }
+}
