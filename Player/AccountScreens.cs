@@ -3,10 +3,10 @@
 // the notice "NoticePrefab" (GalbevelNotice with its text), which that menu's clear-cache item and
 // GalbevelNotice.DisplayNotices load, and the menu's other two screens: the about-the-app page
 // "mui_AboutRalvoVikApp_Info" (mui_AboutMiaoZaiMaiApp_Info with its back button) and the feedback page
-// "FeedbackPrefab" (CloseFeedbackUI, which wires nothing). The plan editor's toolbar, an object of the editor's
-// scene ("PaintHouse3") that wires itself in Start: PaintUIOperation under the editor's UI canvas, with its save,
+// "FeedbackPrefab" (CloseFeedbackUI, which wires nothing). The plan editor's save toolbar, an object of the editor's
+// scene ("PaintHouse3") that wires itself in Start: PaintUIOperation on the editor's toolbar, with its save,
 // complete, back, overwrite and save-as-new buttons (the last two hidden until save offers them) and its settings
-// drop-down, and the decoration button (DecorationButtonState with its button and image).
+// drop-down.
 using ElraNix;
 using UnityEngine;
 using UnityEngine.UI;
@@ -39,12 +39,10 @@ namespace Player
 
     public static partial class Scenes
     {
-        /// <summary>The plan editor's toolbar and decoration button, under the editor's UI canvas.</summary>
-        static void WireEditorToolbar()
+        /// <summary>The plan editor's save toolbar (PaintUIOperation), on the editor's toolbar.</summary>
+        static void SaveToolbar(Transform toolbarCanvas)
         {
-            var ui = new GameObject("PaintUI", typeof(RectTransform));
-            ui.AddComponent<Canvas>();
-            GameObject bar = Node("PaintUIOperation", ui.transform);
+            GameObject bar = Node("PaintUIOperation", toolbarCanvas);
             bar.SetActive(false);
             var toolbar = bar.AddComponent<PaintUIOperation>();
             foreach (string b in new[] { "SaveButton", "CompleteButton", "ReturnButton", "OverwriteSaveButton", "SaveAsNewButton" })
@@ -56,13 +54,6 @@ namespace Player
             }
             Placeholders.Set(toolbar, "m_ConfigDropDown", Add<MaterialUI.MaterialDropdown>("m_ConfigDropDown", bar.transform));
             bar.SetActive(true);
-
-            GameObject decoration = Node("DecorationButton", ui.transform);
-            decoration.SetActive(false);
-            var state = decoration.AddComponent<DecorationButtonState>();
-            Placeholders.Set(state, "m_pDecorationBtn", decoration.AddComponent<Button>());
-            Placeholders.Set(state, "m_pImage", decoration.AddComponent<Image>());
-            decoration.SetActive(true);
         }
     }
 }

@@ -3,7 +3,7 @@
 // BriefProductInfoView2), and, hidden until shown, the message centre (mctrl_message over mui_message_rootview), the
 // "my designs" list (MyDesignListManager) and the design screen's category part (ProductCategoryUI,
 // CategoryView_layer1). In the plan editor ("PaintHouse3"): its toolbar. Prefabs: the favourites screen
-// (mui_myfavorites), the notice (NoticePrefab) and the floor-plan search screen (SearchUIPrefab). Each part has the
+// (mui_myfavorites) and the floor-plan search screen (SearchUIPrefab). Each part has the
 // fields its script reads set and nothing more.
 using DraveVex;
 using ElneNix;
@@ -93,7 +93,7 @@ namespace Player
 
     public static partial class Scenes
     {
-        /// <summary>The plan editor's toolbar, on its canvas (a root of the scene table): the redo and clear-canvas buttons (each a button with its label and icon), the length unit menu
+        /// <summary>The plan editor's toolbar, on its canvas (a root of the scene table): the save toolbar, the redo and clear-canvas buttons (each a button with its label and icon), the length unit menu
         /// (its open, metre and millimetre buttons, the choice panel and the label), the 3D decoration button (its
         /// image coloured by state), and two panels over the editor, hidden: the mode panel that holds the editor's
         /// keys and wheel while it shows (CtrlPaintUIKeyOperation), and the scroll list that holds its pan
@@ -101,6 +101,7 @@ namespace Player
         static partial void WireEditorToolbar()
         {
             GameObject toolbar = GameObject.Find("Toolbar");
+            SaveToolbar(toolbar.transform);
             ToolButton<NextHistoryButton>(toolbar.transform);
             ToolButton<CleanCanvasButton>(toolbar.transform);
 
@@ -140,10 +141,6 @@ namespace Player
         static partial void RegisterMallScreens()
         {
             Resources.Register("Prefabs/" + PelteVio.PathConst.MyFavorPanelPrefab, Favourites());
-            // the notice the toolbar's cache clearing and GalbevelNotice.DisplayNotices show: its text
-            GameObject notice = ScreenAsset(PelteVio.PathConst.NoticePrefab);
-            Set(notice.AddComponent<GalbevelNotice>(), "m_pNoticeText", Node<Text>("Text", notice));
-            Resources.Register("Prefabs/" + PelteVio.PathConst.NoticePrefab, notice);
             Resources.Register("Prefabs/" + PelteVio.PathConst.SearchUIPrefab, SearchScreen());
         }
 
