@@ -104,6 +104,13 @@ namespace Tests
             RunUntil(() => TorsaNor.SampleHouseDocumentBehaviour.GetLast() is TorsaNor.SampleHouseDocumentBehaviour h
                 && h.transform.Find("wallRoot")?.childCount == 4 && BuildTests.Finished(h), "the plan's house");
             Assert.Equal(InterfaceMode.DesignMode, VRRoomMainUI2.instance.MInterfaceMode);
+            // and the design's furniture stands where it was saved
+            RunUntil(() => HouseDesignManager.instance.data_obj_list_dict.Count == 1, "the design's furniture");
+            var placed = System.Linq.Enumerable.Single(HouseDesignManager.instance.data_obj_list_dict);
+            Assert.Equal("502", ((ProductBaseData)placed.Key).goods_id);
+            GameObject sofa = System.Linq.Enumerable.Single(placed.Value);
+            Assert.Equal(new Vector3(1, 0, 1), sofa.transform.position);
+            Assert.True(sofa.activeInHierarchy);
         }
 
         [Fact]

@@ -1,8 +1,8 @@
 // ElraNix 1.2, the design mode: the design screen (DesignUI: save over the user's own design or as a new one,
 // the camera views, exit to the main page) and the snapshot panel (SaveImagePanelManager: an effect image of the
-// view uploaded to the design). The scene is the Player's first scene ("empty"), which holds what the code looks up;
-// the floor plan
-// being designed is the one the plan editor handed over (PaintHouseDataLoader).
+// view uploaded to the design), the effect-image sidebar and the Delete key. The scene is the Player's first scene
+// ("empty"), which holds the design page in design mode; the floor plan being designed is the one the plan editor
+// handed over (PaintHouseDataLoader).
 using System.Linq;
 using ElraNix;
 using ElraNix.DataNotConfuser;
@@ -19,28 +19,20 @@ namespace Tests
 {
     public class DesignScreenTests : ElraNixRun
     {
-        readonly DesignUI design;
+        DesignUI design;
 
         public DesignScreenTests()
         {
             SignIn();
             StartMain();
-            VRRoomMainUI2.instance.MInterfaceMode = InterfaceMode.DesignMode;
-            if (UIManager.instance.LogInPage == null) UIManager.instance.LogInPage = new GameObject("LogInPage");
             PaintHouseDataLoader.m_pJsonHouseType = AutoInterface.GetHouseTypeInfo("11");
+        }
 
-            GameObject root = Ui.Root("DesignUI");
-            design = root.AddComponent<DesignUI>();
-            foreach (string b in new[] { "m_SaveWorkDesignButton", "m_SaveSceneButton", "m_SaveAsNewButton", "m_OverwriteSaveButton",
-                "m_ExitDesignButton", "m_ShopButton", "m_pSnapShotBtn", "mTopViewButton", "m3DViewButton" })
-                Wire(design, b, Btn(b, root.transform));
-            foreach (string s in new[] { "mTopViewState", "m3DViewState" })
-            {
-                var state = Wire(design, s, Add<SelectedButtonState>(s, root.transform));
-                Wire(state, "m_TextList", new System.Collections.Generic.List<Text>());
-                Wire(state, "m_ImageList", new System.Collections.Generic.List<Image> { state.gameObject.AddComponent<Image>() });
-            }
-            root.SetActive(true);
+        /// <summary>Enters design mode, which shows the design page (with its effect-image sidebar).</summary>
+        void OpenDesign()
+        {
+            UIManager.instance.gotoDesign();
+            design = DesignUI.instance;
             Frames(1);
         }
 
@@ -56,6 +48,7 @@ namespace Tests
         [Fact]
         public void SaveOverwritesTheUsersOwnDesignElseSavesAsNewAndExitGoesToTheMainPage()
         {
+            OpenDesign();
             // without an effect image the save asks for one first
             ClickDesign("m_SaveSceneButton");
             Assert.NotNull(GalbevelUIManager.Instance.GetGameObjectByName("NoticePanelPrefab"));
@@ -98,6 +91,7 @@ namespace Tests
         [Fact]
         public void SnapshotUploadsTheEffectImageToTheDesign()
         {
+            OpenDesign();
             ClickDesign("m_pSnapShotBtn");
             GameObject shown = GalbevelUIManager.Instance.GetGameObjectByName("SaveImagePanel");
             var save = shown.GetComponent<SaveImagePanelManager>();
@@ -138,33 +132,10 @@ namespace Tests
             string room = manager.CurrentHouseDesignContent.jsonSampleHouse.id;
             Assert.True(AutoInterface.AddSampleHousePhoto(room, out JsonImage image, BaseUrl + "placeholder/s.png", BaseUrl + "placeholder/b.png"));
             manager.JsonImageList.Add(image);
-            new GameObject("HouseDesignImageManager").AddComponent<HouseDesignImageManager>();
-
-            // the sidebar as its prefab holds it: the list view (cells 130 high, 8 apart) over a cell of the
-            // picture with its hover buttons, the page and open/close buttons, the layout and slide tween
-            GameObject root = Ui.Root("ImageList");
-            root.transform.SetParent(Object.FindObjectOfType<Canvas>().transform, false);
-            var list = root.AddComponent<ElraNix.ImageList.ImageList>();
-            var view = list.listview = root.AddComponent<Assets.Plugins.GalbevelUI.GalbevelUIComponents.GalbevelUIListview_Vertical>();
-            view.itemHeight = 130;
-            view.spacing = 8;
-            ((RectTransform)root.transform).anchorMin = ((RectTransform)root.transform).anchorMax = Vector2.zero;
-            view.content = Ui.Node("Content", root.transform).GetComponent<RectTransform>();
-            view.cache = Ui.Node("Cache", root.transform).GetComponent<RectTransform>();
-            view.ItemPrefab = Ui.Node("Item", root.transform).GetComponent<RectTransform>();
-            var cell = Add<RightImageView>("Cell", view.ItemPrefab);
-            cell.gameObject.AddComponent<Image>();
-            Wire(cell, "mImageLoader", cell.gameObject.AddComponent<ImageLoader>());
-            Wire(cell, "mOutLine", cell.gameObject.AddComponent<Outline>());
-            Wire(cell, "mSetAsCoverImageButton", Btn("Cover", cell.transform));
-            Wire(cell, "mDeleteButton", Btn("Delete", cell.transform));
-            foreach (string b in new[] { "mOpenButton", "mCloseButton", "mMaskButton", "m_NextPageButton", "m_PreviousPageButton" })
-                Wire(list, b, Btn(b, root.transform));
-            Wire(list, "mAnimation", root.AddComponent<DG.Tweening.DOTweenAnimation>());
-            list.buttonRoom = Ui.Node("ButtonRoom", root.transform).GetComponent<RectTransform>();
-            list.rootLayout = root.AddComponent<LayoutElement>();
-            root.SetActive(true);
-            Frames(1);
+            // the sidebar lists the design's images when design mode shows it
+            OpenDesign();
+            var list = ElraNix.ImageList.ImageList.Instance;
+            var view = list.listview;
 
             RightImageView shown = view.content.GetComponentsInChildren<RightImageView>().Single();
             RunUntil(() => Get<ImageLoader>(shown, "mImageLoader").loadState == LoadingState.Loaded, "sidebar picture");
@@ -199,6 +170,7 @@ namespace Tests
         [Fact]
         public void DeleteKeyTakesTheSelectedFurnitureOutOfTheDesign()
         {
+            OpenDesign();
             // two copies of one sofa, each placement with its own product record: both kept under the first
             var first = new ProductBaseData { goods_id = "502", model_name = "sofa_502" };
             GameObject a = Placed(first), b = Placed(new ProductBaseData { goods_id = "502", model_name = "sofa_502" });

@@ -1,0 +1,128 @@
+// The design screens of the main scene ("empty"), as the scene would hold them: the design page (DesignUI,
+// UIManager.m_DesignPage) in the design mode's operation panel, with its buttons and view states, the product
+// details panel it opens (ProductDetailsUI2 with its picture strip) and the effect-image sidebar (ImageList); the
+// house details panel (VRRoomMainUI2.m_HomeDetailsUI, HouseDetailPanel2 with its scene download state) and the
+// inactive holder of the bundles' templates (ModelManager.hideModelHolder), both kept with their kept owners across
+// the reloads of "empty". Each part has the fields its script reads set as the scene wires them and nothing more.
+using System.Collections.Generic;
+using Assets.Plugins.GalbevelUI.GalbevelUIComponents;
+using ElraNix;
+using ElraNix.ImageList;
+using UnityEngine;
+using UnityEngine.UI;
+
+namespace Player
+{
+    public static partial class Scenes
+    {
+        static partial void WireDesignScreens()
+        {
+            ModelManager models = ModelManager.instance;
+            if (models.hideModelHolder == null)
+            {
+                models.hideModelHolder = new GameObject("hideModelHolder");
+                models.hideModelHolder.SetActive(false);
+                models.hideModelHolder.transform.SetParent(models.transform, false);
+            }
+            VRRoomMainUI2 main = VRRoomMainUI2.instance;
+            if (main.m_HomeDetailsUI == null) main.m_HomeDetailsUI = DetailPanel(main.transform);
+
+            // the design page, under the operation panel that design mode shows
+            GameObject page = Node("DesignUI", main.mOperaiontPanel.transform);
+            page.SetActive(false);
+            var design = page.AddComponent<DesignUI>();
+            foreach (string b in new[] { "m_SaveWorkDesignButton", "m_SaveSceneButton", "m_SaveAsNewButton", "m_OverwriteSaveButton",
+                "m_ExitDesignButton", "m_ShopButton", "m_pSnapShotBtn", "mTopViewButton", "m3DViewButton" })
+                Placeholders.Set(design, b, ImageButton(b, page.transform));
+            foreach (string s in new[] { "mTopViewState", "m3DViewState" })
+            {
+                var state = Add<SelectedButtonState>(s, page.transform);
+                Placeholders.Set(state, "m_TextList", new List<Text>());
+                Placeholders.Set(state, "m_ImageList", new List<Image> { state.gameObject.AddComponent<Image>() });
+                Placeholders.Set(design, s, state);
+            }
+            design.m_ProductDetailsUI2 = main.m_ProductDetailsUI = ProductDetails(page.transform);
+            EffectImages(page.transform);
+            page.SetActive(true);
+            UIManager.instance.m_DesignPage = page;
+        }
+
+        static Button ImageButton(string name, Transform parent)
+        {
+            var b = Add<Button>(name, parent);
+            b.gameObject.AddComponent<Image>();
+            return b;
+        }
+
+        /// <summary>The house details panel: texts, the display image with its loader, the close and background
+        /// buttons, the slide tween, and the download state with its buttons and progress image. Hidden until a card
+        /// opens it.</summary>
+        static HouseDetailPanel2 DetailPanel(Transform parent)
+        {
+            GameObject root = Node("HouseDetailPanel2", parent);
+            root.SetActive(false);
+            root.AddComponent<OnViewModeChange>();
+            var panel = root.AddComponent<HouseDetailPanel2>();
+            panel.displayImage = Add<Image>("DisplayImage", root.transform);
+            panel.displayImage.gameObject.AddComponent<ImageLoader>();
+            panel.mDescriptionText = Add<Text>("Description", root.transform);
+            panel.mCloseButton = ImageButton("Close", root.transform);
+            panel.mBGImage = ImageButton("BG", root.transform);
+            Placeholders.Set(panel, "mDoTweenAnimation", root.AddComponent<DG.Tweening.DOTweenAnimation>());
+            var download = Add<HouseDesignDownloadState>("DownloadState", root.transform);
+            download.m_DownloadButton = ImageButton("Download", download.transform).gameObject;
+            download.mDownloadContainter = ImageButton("Downloaded", download.transform).gameObject;
+            download.m_DesignButton = ImageButton("Design", download.transform).gameObject;
+            download.mDownloadProgressImage = Add<Image>("Progress", download.transform);
+            download.m_DownloadProgressObj = download.mDownloadProgressImage.gameObject;
+            Placeholders.Set(panel, "mHouseDesignDownloadState", download);
+            return panel;
+        }
+
+        /// <summary>The product details panel: name, price and the picture strip, whose cell holds its picture (with
+        /// loader), its button and the hover delete button.</summary>
+        static ProductDetailsUI2 ProductDetails(Transform parent)
+        {
+            var details = Add<ProductDetailsUI2>("ProductDetailsUI2", parent);
+            details.m_NameText = Add<Text>("Name", details.transform);
+            details.m_PriceText = Add<Text>("Price", details.transform);
+            details.m_ImageIconList = Add<ImageIconList>("Pictures", details.transform);
+            details.m_ImageIconList.scroller = details.m_ImageIconList.gameObject.AddComponent<EnhancedUI.EnhancedScroller.EnhancedScroller>();
+            var cellAsset = new GameObject("ImageView", typeof(RectTransform));   // a prefab asset, out of the scene
+            Engine.Unroot(cellAsset);
+            var cell = cellAsset.AddComponent<ImageView>();
+            cell.loader = cellAsset.AddComponent<ImageLoader>();
+            cellAsset.AddComponent<Image>();
+            cell.iconButton = ImageButton("Icon", cellAsset.transform);
+            cell.m_OnHoverDeleteButton = ImageButton("Delete", cellAsset.transform);
+            details.m_ImageIconList.ImageViewPrefab = cell;
+            return details;
+        }
+
+        /// <summary>The effect-image sidebar: the list view (cells 130 high, 8 apart) over a cell of the picture with
+        /// its hover buttons, the page and open/close buttons, the layout and the slide tween.</summary>
+        static void EffectImages(Transform parent)
+        {
+            GameObject root = Node("ImageList", parent);
+            var list = root.AddComponent<ElraNix.ImageList.ImageList>();
+            var view = list.listview = root.AddComponent<GalbevelUIListview_Vertical>();
+            view.itemHeight = 130;
+            view.spacing = 8;
+            ((RectTransform)root.transform).anchorMin = ((RectTransform)root.transform).anchorMax = Vector2.zero;
+            view.content = (RectTransform)Node("Content", root.transform).transform;
+            view.cache = (RectTransform)Node("Cache", root.transform).transform;
+            view.ItemPrefab = (RectTransform)Node("Item", root.transform).transform;
+            var cell = Add<RightImageView>("Cell", view.ItemPrefab);
+            cell.gameObject.AddComponent<Image>();
+            Placeholders.Set(cell, "mImageLoader", cell.gameObject.AddComponent<ImageLoader>());
+            Placeholders.Set(cell, "mOutLine", cell.gameObject.AddComponent<Outline>());
+            Placeholders.Set(cell, "mSetAsCoverImageButton", ImageButton("Cover", cell.transform));
+            Placeholders.Set(cell, "mDeleteButton", ImageButton("Delete", cell.transform));
+            foreach (string b in new[] { "mOpenButton", "mCloseButton", "mMaskButton", "m_NextPageButton", "m_PreviousPageButton" })
+                Placeholders.Set(list, b, ImageButton(b, root.transform));
+            Placeholders.Set(list, "mAnimation", root.AddComponent<DG.Tweening.DOTweenAnimation>());
+            list.buttonRoom = (RectTransform)Node("ButtonRoom", root.transform).transform;
+            list.rootLayout = root.AddComponent<LayoutElement>();
+        }
+    }
+}
