@@ -1,9 +1,9 @@
 // The design screens of the main scene ("empty"), as the scene would hold them: the design page (DesignUI,
 // UIManager.m_DesignPage) in the design mode's operation panel, with its buttons and view states, the product
 // details panel it opens (ProductDetailsUI2 with its picture strip) and the effect-image sidebar (ImageList); the
-// house details panel (VRRoomMainUI2.m_HomeDetailsUI, HouseDetailPanel2 with its scene download state) and the
-// inactive holder of the bundles' templates (ModelManager.hideModelHolder), both kept with their kept owners across
-// the reloads of "empty". Each part has the fields its script reads set as the scene wires them and nothing more.
+// main screen's house and product details panels (VRRoomMainUI2.m_HomeDetailsUI, HouseDetailPanel2 with its scene
+// download state, and m_ProductDetailsUI) and the inactive holder of the bundles' templates
+// (ModelManager.hideModelHolder), kept with their kept owners across the reloads of "empty". Each part has the fields its script reads set as the scene wires them and nothing more.
 using System.Collections.Generic;
 using Assets.Plugins.GalbevelUI.GalbevelUIComponents;
 using ElraNix;
@@ -26,6 +26,7 @@ namespace Player
             }
             VRRoomMainUI2 main = VRRoomMainUI2.instance;
             if (main.m_HomeDetailsUI == null) main.m_HomeDetailsUI = DetailPanel(main.transform);
+            if (main.m_ProductDetailsUI == null) main.m_ProductDetailsUI = ProductDetails(main.transform);
 
             // the design page, under the operation panel that design mode shows
             GameObject page = Node("DesignUI", main.mOperaiontPanel.transform);
@@ -41,7 +42,7 @@ namespace Player
                 Placeholders.Set(state, "m_ImageList", new List<Image> { state.gameObject.AddComponent<Image>() });
                 Placeholders.Set(design, s, state);
             }
-            design.m_ProductDetailsUI2 = main.m_ProductDetailsUI = ProductDetails(page.transform);
+            design.m_ProductDetailsUI2 = ProductDetails(page.transform);
             EffectImages(page.transform);
             page.SetActive(true);
             UIManager.instance.m_DesignPage = page;
@@ -80,10 +81,12 @@ namespace Player
         }
 
         /// <summary>The product details panel: name, price and the picture strip, whose cell holds its picture (with
-        /// loader), its button and the hover delete button.</summary>
+        /// loader), its button and the hover delete button. Hidden until a product card opens it.</summary>
         static ProductDetailsUI2 ProductDetails(Transform parent)
         {
-            var details = Add<ProductDetailsUI2>("ProductDetailsUI2", parent);
+            GameObject root = Node("ProductDetailsUI2", parent);
+            root.SetActive(false);
+            var details = root.AddComponent<ProductDetailsUI2>();
             details.m_NameText = Add<Text>("Name", details.transform);
             details.m_PriceText = Add<Text>("Price", details.transform);
             details.m_ImageIconList = Add<ImageIconList>("Pictures", details.transform);

@@ -33,34 +33,21 @@ namespace Tests
             Assert.Equal(string.Empty, CityDropdownList.mCityStrDict["全国"]);
         }
 
-        /// <summary>The detail panel as its prefab holds it: texts, display image with its loader, close and
-        /// background buttons, the slide tween, and the download state with its buttons and progress image.</summary>
+        /// <summary>The Player's main scene, its user signed in, and its house detail panel.</summary>
         static HouseDetailPanel2 DetailPanel(out HouseDesignDownloadState download)
         {
-            GameObject root = Ui.Root("HouseDetailPanel2");
-            var panel = root.AddComponent<HouseDetailPanel2>();
-            panel.displayImage = Add<Image>("DisplayImage", root.transform);
-            panel.displayImage.gameObject.AddComponent<ImageLoader>();
-            panel.mDescriptionText = Add<Text>("Description", root.transform);
-            panel.mCloseButton = Btn("Close", root.transform);
-            panel.mBGImage = Btn("BG", root.transform);
-            Wire(panel, "mDoTweenAnimation", root.AddComponent<DG.Tweening.DOTweenAnimation>());
-            download = Add<HouseDesignDownloadState>("DownloadState", root.transform);
-            download.m_DownloadButton = Btn("Download", download.transform).gameObject;
-            download.mDownloadContainter = Btn("Downloaded", download.transform).gameObject;
-            download.m_DesignButton = Btn("Design", download.transform).gameObject;
-            download.mDownloadProgressImage = Add<Image>("Progress", download.transform);
-            download.m_DownloadProgressObj = download.mDownloadProgressImage.gameObject;
-            Wire(panel, "mHouseDesignDownloadState", download);
+            SignIn();
+            StartMain();
+            HouseDetailPanel2 panel = VRRoomMainUI2.instance.m_HomeDetailsUI;
+            download = Get<HouseDesignDownloadState>(panel, "mHouseDesignDownloadState");
             return panel;
         }
 
         [Fact]
         public void DetailPanelShowsTheHouseAndItsFirstEffectImage()
         {
-            SignIn();
             HouseDetailPanel2 panel = DetailPanel(out _);
-            panel.loadDataById("101", 1);
+            panel.loadDataById("101", 1);   // as a house card asks
             RunUntil(() => panel.m_DisplayImageId != null, "house details");
 
             Assert.True(panel.gameObject.activeSelf);
@@ -75,15 +62,11 @@ namespace Tests
         public void DetailPanelsSceneBundleDownloadsThenTheDesignOpensWithItsPlansHouse()
         {
             // from the Player's start: the main scene; a design (one sofa placed) of a plan with its 2D JSON
-            UnityEngine.SceneManagement.SceneManager.s_sceneBuilder = Player.Scenes.Build;
-            UnityEngine.SceneManagement.SceneManager.DoLoad(Player.Scenes.First);
-            Frames(1);
-            SignIn();
+            HouseDetailPanel2 panel = DetailPanel(out HouseDesignDownloadState download);
             string plan = MelviVex.AutoInterface.AddHouseType(new MelviVex._jsonData.JsonHouseType { name = "一室", house_2Djson = House.PlanJson, asset_win = "placeholder/plan_11.assetBundle" });
             string design = MelviVex.AutoInterface.AddSampleHouseType(new MelviVex._jsonData.JsonSampleHouse { name = "一室设计", from_id = plan,
                 house_json = "{\"productinstancelist\":[{\"datatype\":1,\"modelname\":\"sofa_502\",\"productid\":\"502\",\"objinstance\":[{\"name\":\"sofa\",\"position\":[1,0,1],\"rotation\":[0,0,0,1],\"scale\":[0.001,0.001,0.001]}]}]}" });
-            HouseDetailPanel2 panel = DetailPanel(out HouseDesignDownloadState download);
-            panel.loadDataById(design, 3);
+            panel.loadDataById(design, 3);   // as a design card asks
             RunUntil(() => !string.IsNullOrEmpty(panel.mDescriptionText.text), "house details");
             Assert.True(download.m_DownloadButton.activeSelf);
             Assert.False(download.m_DesignButton.activeSelf);
@@ -99,7 +82,6 @@ namespace Tests
             Assert.True(Caching.IsVersionCached(bundle, 0));
 
             // the design opens: the house of its plan stands in the design scene
-            Wire(HouseDesignManager.instance, "root", new GameObject("Root")); // the house's root (the Player's WireMain lacks it)
             Click(download.mDownloadContainter.GetComponent<Button>());
             RunUntil(() => TorsaNor.SampleHouseDocumentBehaviour.GetLast() is TorsaNor.SampleHouseDocumentBehaviour h
                 && h.transform.Find("wallRoot")?.childCount == 4 && BuildTests.Finished(h), "the plan's house");
@@ -116,9 +98,8 @@ namespace Tests
         [Fact]
         public void MyDesignCardOpensTheDetailsAsADesign()
         {
-            SignIn();
-            var main = new GameObject("VRRoomMainUI2").AddComponent<VRRoomMainUI2>();
-            main.m_HomeDetailsUI = DetailPanel(out _);
+            DetailPanel(out _);
+            VRRoomMainUI2 main = VRRoomMainUI2.instance;
             // the my-designs list with its one card
             GameObject root = Ui.Root("MyDesignList");
             var list = root.AddComponent<MyDesignListUI2>();

@@ -26,25 +26,9 @@ namespace Tests
         [Fact]
         public void ProductDetailsShowTheProductsPicturesInTheStrip()
         {
-            // the picture cell prefab: its picture (with loader), its button and the hover delete button
-            var cellAsset = new GameObject("ImageView", typeof(RectTransform));
-            Engine.Unroot(cellAsset);
-            var cell = cellAsset.AddComponent<ImageView>();
-            cell.loader = cellAsset.AddComponent<ImageLoader>();
-            cellAsset.AddComponent<Image>();
-            cell.iconButton = Btn("Icon", cellAsset.transform);
-            cell.m_OnHoverDeleteButton = Btn("Delete", cellAsset.transform);
-
-            GameObject root = Ui.Root("ProductDetails");
-            var details = root.AddComponent<ProductDetailsUI2>();
-            details.m_NameText = Add<Text>("Name", root.transform);
-            details.m_PriceText = Add<Text>("Price", root.transform);
-            details.m_ImageIconList = Add<ImageIconList>("Pictures", root.transform);
-            details.m_ImageIconList.scroller = details.m_ImageIconList.gameObject.AddComponent<EnhancedScroller>();
-            details.m_ImageIconList.ImageViewPrefab = cell;
-            root.SetActive(true);
-            Frames(1);
-
+            StartMain();
+            UIManager.instance.gotoDesign();
+            ProductDetailsUI2 details = DesignUI.instance.m_ProductDetailsUI2;
             details.loadDataById("502", 2);   // as the product card's details button asks
             RunUntil(() => details.m_NameText.text == "布艺三人沙发", "product details");
             Assert.Equal("￥ ￥5999.00", details.m_PriceText.text);
@@ -124,11 +108,10 @@ namespace Tests
         /// <summary>The Player's main scene, its user signed in.</summary>
         static void MainScene(string user = "13000000001", string password = "house-one")
         {
-            UnityEngine.SceneManagement.SceneManager.s_sceneBuilder = Player.Scenes.Build;
-            UnityEngine.SceneManagement.SceneManager.DoLoad(Player.Scenes.First);
-            Frames(1);
             LoginUI.userData = null;   // the class's sign-in: this user signs in anew
             SignIn(user, password);
+            StartMain();
+            Frames(1);
         }
 
         const string Unpaid = "{\"code\":\"1003\",\"message\":\"订单未支付，请在商城登录后支付\"";
