@@ -129,3 +129,15 @@ namespace Player
         }
     }
 }
+
+namespace Player
+{
+    public static partial class Placeholders
+    {
+        static partial void RegisterDesignScreens()
+        {
+            // the design's first-use guide step (HouseDesignManager.DisplayUserGuide, under UserGuideParent_ViewUI)
+            Resources.Register("Prefabs/" + PelteVio.PathConst.UserGuideUI8, ScreenAsset(PelteVio.PathConst.UserGuideUI8));
+        }
+    }
+}

@@ -93,6 +93,8 @@ namespace Tests
             GameObject sofa = System.Linq.Enumerable.Single(placed.Value);
             Assert.Equal(new Vector3(1, 0, 1), sofa.transform.position);
             Assert.True(sofa.activeInHierarchy);
+            // then the design's first-use guide shows
+            RunUntil(() => PelteVio.GalbevelUIManager.Instance.GetGameObjectByName(PelteVio.PathConst.UserGuideUI8) != null, "the design's guide");
         }
 
         [Fact]
