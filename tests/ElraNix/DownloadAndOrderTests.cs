@@ -38,27 +38,21 @@ namespace Tests
             Assert.False(shown.m_OnHoverDeleteButton.gameObject.activeSelf);
         }
 
-        /// <summary>The decoration button as the search-from-plan panel sets it up: its progress bar and the
-        /// download control.</summary>
+        /// <summary>The decoration button of the Player's main scene, as a plan card opens the panel of the sample
+        /// rooms made from plan 12: its label, start button and download control.</summary>
         static (MCtrlDownloadScene, Text, Button) DecorationButton()
         {
-            GameObject root = Ui.Root("DecorationButton");
-            root.AddComponent<Image>();
-            var bar = root.AddComponent<DownloadProgressBar>();
-            bar.m_pStartDownloadBtn = bar.m_pFinishDownloadBtn = root.AddComponent<Button>();
-            Text label = Wire(bar, "m_pText", Add<Text>("Text", root.transform));
-            Wire(bar, "m_pProgressImage", Add<Image>("Progress", root.transform));
-            var down = root.AddComponent<MCtrlDownloadScene>();
-            root.SetActive(true);
+            StartMain();
             Frames(1);
-            return (down, label, bar.m_pStartDownloadBtn);
+            VRRoomMainUI2.instance.SearchSampleHouseByHouseId("12");
+            var panel = PelteVio.GalbevelUIManager.Instance.GetGameObjectByName(PelteVio.PathConst.SearchSampleHouseByIdPrefab).GetComponent<Mui_FamilySearch>();
+            var bar = panel.datas.DecorationButton.GetComponent<DownloadProgressBar>();
+            return (bar.GetComponent<MCtrlDownloadScene>(), Get<Text>(bar, "m_pText"), bar.m_pStartDownloadBtn);
         }
 
         [Fact]
         public void DecorationButtonOpensFromThe3DJsonThePlanOrItsBundle()
         {
-            new GameObject("ModelManager").AddComponent<ModelManager>().downloader = new GameObject("Downloader").AddComponent<AssetBundleDownloader>();
-            new GameObject("HouseDesignManager").AddComponent<HouseDesignManager>();
             var (down, label, button) = DecorationButton();
 
             down.setDownloadData(HouseDesignContent.GetHouseDesignContent(null), true);
