@@ -1,6 +1,7 @@
 // Job 12 from the start: the Player's first scene ("empty") builds the 3D house when the scene manager hands it a
 // plan (GalbevelSceneManager.GotoLoad3DSceneLoadPaintJson) or a saved 3D JSON (GotoLoad3DScene): the scene is
-// loaded anew, Create3DHouse receives CreateHouse3D, imports and builds the house with the progress bar shown.
+// loaded anew, Create3DHouse receives CreateHouse3D, imports and builds the house with the progress bar shown; a
+// plan opened for design (HouseDesignManager.LoadScene) shows the design's first-use guide in the reloaded scene.
 using System.Linq;
 using System.Threading;
 using EvteRex;
@@ -16,9 +17,7 @@ namespace Tests
     {
         public Create3DHouseTests()
         {
-            SceneManager.s_sceneBuilder = Player.Scenes.Build;
-            Player.Placeholders.Register();
-            SceneManager.DoLoad(Player.Scenes.First);
+            StartMain();
             Frames(1);
         }
 
@@ -57,6 +56,19 @@ namespace Tests
             Frames(2);
             Assert.False(GalbevelUIManager.Instance.UIDict.ContainsKey("ProgressBar"));
             Assert.Null(GameObject.Find("ProgressBar"));
+        }
+
+        [Fact]
+        public void APlansDesignOpensWithTheFirstUseGuide()
+        {
+            // a plan with no furniture opened for design (as a plan's details open it): the house stands, and the
+            // design's first-use guide shows on the scene the load reloaded
+            var plan = new MelviVex._jsonData.JsonHouseType { id = "11", house_2Djson = House.PlanJson };
+            // opened during a frame, as a click on the design button reaches it
+            Engine.Schedule(Time.time, () => ElraNix.HouseDesignManager.instance.LoadScene(ElraNix.DataNotConfuser.HouseDesignContent.GetHouseDesignContent(plan), 1));
+            RunUntilBuilt();
+            Assert.NotNull(GalbevelUIManager.Instance.GetGameObjectByName(PathConst.UserGuideUI8));
+            Assert.True(GameObject.Find("UICanvas").transform.Find("UserGuideParent_ViewUI/" + PathConst.UserGuideUI8));
         }
 
         [Fact]

@@ -971,6 +971,8 @@ namespace ElraNix
                 UnityEngine.Debug.LogError("无法生成3D户型");
                 yield break;
             }
+            // the scene asked for above loads at the end of this frame: the furniture, sidebar and guide go into it
+            yield return null;
 
 
 
