@@ -3,7 +3,8 @@
 // details panel it opens (ProductDetailsUI2 with its picture strip) and the effect-image sidebar (ImageList); the
 // main screen's house and product details panels (VRRoomMainUI2.m_HomeDetailsUI, HouseDetailPanel2 with its scene
 // download state, and m_ProductDetailsUI) and the inactive holder of the bundles' templates
-// (ModelManager.hideModelHolder), kept with their kept owners across the reloads of "empty". Each part has the fields its script reads set as the scene wires them and nothing more.
+// (ModelManager.hideModelHolder), kept with their kept owners across the reloads of "empty". Each part has the
+// fields its script reads set as the scene wires them and nothing more. The prefab: the design's guide step.
 using System.Collections.Generic;
 using Assets.Plugins.GalbevelUI.GalbevelUIComponents;
 using ElraNix;
