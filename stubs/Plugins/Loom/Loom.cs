@@ -49,6 +49,10 @@ public class Loom : MonoBehaviour
     {
         Action[] actions;
         lock (s_queue) { actions = s_queue.ToArray(); s_queue.Clear(); }
-        foreach (Action action in actions) action();
+        foreach (Action action in actions)
+        {
+            try { action(); }
+            catch (Exception e) { Debug.LogException(e); }   // as the engine logs it; the queue's other actions still run
+        }
     }
 }
