@@ -45,6 +45,9 @@ namespace Player
             foreach (var f in textures.GetFields())
                 if (f.FieldType == typeof(Texture)) f.SetValue(c, new Texture2D(2, 2) { name = f.Name });
             Resources.Register("LocalTextures_default", asset);
+            // the plan's default floor texture and the mall tile's picture for a failed download (blank art)
+            Resources.Register("Texture/Floor/默认", new Texture2D(2, 2) { name = "默认" });
+            Resources.Register("imageloaderror", Sprite.Create(new Texture2D(2, 2) { name = "imageloaderror" }, new Rect(0, 0, 2, 2), Vector2.zero));
 
             // the progress bar the 3D house build shows (GalbevelUIManager.LoadUI("ProgressBar"))
             GameObject bar = Asset("ProgressBar");
