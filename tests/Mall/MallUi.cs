@@ -3,17 +3,12 @@
 using System.Linq;
 using DraveVex;
 using ElraNix;
-using MaterialUI;
-using PelteVio.UI;
-using TorlaDex.Components;
 using TorlaDex.Components.Complex;
 using TorlaDex.Views;
-using TorsaNor.UI.collectionview;
 using TorsaNor.UI.itemview;
 using TorsaNor.UI.sidebar;
 using Tests.UI;
 using UnityEngine;
-using UnityEngine.UI;
 
 namespace Tests.Mall
 {
