@@ -191,7 +191,8 @@ namespace Player
 
         /// <summary>The floor-plan search screen (HouseSearchUIManager): two recent-search texts and its result screen,
         /// hidden until a search: the city, keyword and notice texts, the search box and button, the scroll list, the
-        /// city drop-down (two cities) and the page bar.</summary>
+        /// city drop-down (two cities), the page bar, three result cards, the area and bedroom filters and the
+        /// count banner with its "draw a plan" buttons.</summary>
         static GameObject SearchScreen()
         {
             GameObject screen = ScreenAsset(PelteVio.PathConst.SearchUIPrefab);
@@ -214,7 +215,37 @@ namespace Player
             cities.options = new System.Collections.Generic.List<Dropdown.OptionData> { new Dropdown.OptionData("北京"), new Dropdown.OptionData("上海") };
             Set(result, "m_pCityListDropdown", cities);
             Set(result, "galbevelUIPaginationView", Pager(resultGo.transform));
-            Set(result, "uis", new System.Collections.Generic.List<ElraNix.UIInterface>());
+            // three result cards (picture, star, name and brief texts)
+            var cards = new System.Collections.Generic.List<ElraNix.UIInterface>();
+            for (int i = 0; i < 3; i++)
+            {
+                var card = Node<ElraNix.BriefDesignInfoView>("Card" + i, resultGo);
+                card.designImage = Node<Image>("Image", card.gameObject);
+                card.designImage.gameObject.AddComponent<Button>();
+                card.favorButton = ImageButton("Favor", card.gameObject);
+                card.favorButton.gameObject.AddComponent<ElraNix.FavorStateSetting>();
+                card.namesizeText = Node<Text>("NameSize", card.gameObject);
+                card.briefinfoText = Node<Text>("Brief", card.gameObject);
+                cards.Add(card);
+            }
+            Set(result, "uis", cards);
+            // the area and bedroom filters: "all" and "100+" m², "all" and three rooms
+            var para = Node<HouseSearchComplementPara>("Filters", resultGo);
+            Set(para, "mSearchResultManager", result);
+            Set(para, "mAreaButtonList", new System.Collections.Generic.List<Button> { ImageButton("AllArea", para.gameObject), ImageButton("100+", para.gameObject) });
+            Set(para, "mAreaParaList", new System.Collections.Generic.List<string> { "", "100以上" });
+            Set(para, "mAreaParaList_min", new System.Collections.Generic.List<string> { "", "100" });
+            Set(para, "mAreaParaList_max", new System.Collections.Generic.List<string> { "", "" });
+            Set(para, "mShiButtonList", new System.Collections.Generic.List<Button> { ImageButton("AllRooms", para.gameObject), ImageButton("3Rooms", para.gameObject) });
+            Set(para, "mShiParaList", new System.Collections.Generic.List<string> { "", "3" });
+            Set(para, "mShiParaList_min", new System.Collections.Generic.List<string> { "", "3" });
+            Set(para, "mShiParaList_max", new System.Collections.Generic.List<string> { "", "3" });
+            // the result count banner and the "no result: draw a plan" add-on
+            var plus = Node<HouseSearchResultPlusFunction>("Plus", resultGo);
+            Set(plus, "m_pPaintNewHouseButton", ImageButton("Paint", plus.gameObject));
+            Set(plus, "m_pPaintNewHouseButton2", ImageButton("Paint2", plus.gameObject));
+            Set(plus, "m_pSearchResultText", Node<Text>("Banner", plus.gameObject));
+            Set(plus, "m_pNoSearchResultText", Node<Text>("None", plus.gameObject));
             Set(search, "mSearchResultManager", result);
             return screen;
         }

@@ -1,12 +1,10 @@
 // ElraNix 1.1: the floor-plan search (HouseSearchResultManager over AutoInterface's house-type search), its area
 // and bedroom filter buttons (HouseSearchComplementPara) and the "no result: draw a plan" add-on
-// (HouseSearchResultPlusFunction). The screen is built as its prefab holds it: city and keyword texts, the search
-// input and button, the city drop-down, the page bar and a pool of result cards.
+// (HouseSearchResultPlusFunction). The search screen is the Player's prefab (SearchUIPrefab) with its result screen.
 using System.Collections.Generic;
 using System.Linq;
 using ElraNix;
 using ElraNix.DataNotConfuser;
-using Tests.UI;
 using TorlaDex.Components;
 using UnityEngine;
 using UnityEngine.UI;
@@ -23,26 +21,12 @@ namespace Tests
         public HouseSearchTests()
         {
             SignIn();
-            root = Ui.Root("SearchResult");
-            search = root.AddComponent<HouseSearchResultManager>();
-            foreach (string t in new[] { "mCityText", "mKeywordText", "mSearchResultNoticesText" })
-                Wire(search, t, Add<Text>(t, root.transform));
-            Wire(search, "mInputSearchField", Add<InputField>("Input", root.transform));
-            Wire(search, "mSearchButton", Btn("Search", root.transform));
-            Wire(search, "m_pCityListDropdown", Add<Dropdown>("City", root.transform));
-            Wire(search, "galbevelUIPaginationView", PageBar(root.transform));
-            for (int i = 0; i < 3; i++)
-            {
-                var card = Add<BriefDesignInfoView>("Card" + i, root.transform);
-                card.designImage = Add<Image>("Image", card.transform);
-                card.designImage.gameObject.AddComponent<Button>();
-                card.favorButton = Btn("Favor", card.transform);
-                card.favorButton.gameObject.AddComponent<FavorStateSetting>();
-                card.namesizeText = Add<Text>("NameSize", card.transform);
-                card.briefinfoText = Add<Text>("Brief", card.transform);
-                cards.Add(card);
-            }
-            Wire(search, "uis", cards.Cast<UIInterface>().ToList());
+            StartMain();
+            // the search screen the Player holds (nothing in the tree opens it) and its result screen, hidden
+            GameObject screen = PelteVio.GalbevelUIManager.Instance.LoadUI(PelteVio.PathConst.SearchUIPrefab, PelteVio.CanvasType.normalUICanvas);
+            search = screen.GetComponentInChildren<HouseSearchResultManager>(true);
+            root = search.gameObject;
+            cards = Get<List<UIInterface>>(search, "uis").Cast<BriefDesignInfoView>().ToList();
         }
 
         public override void Dispose()
@@ -93,18 +77,9 @@ namespace Tests
         [Fact]
         public void BedroomAndAreaButtonsFilterUntilTheNextSearch()
         {
-            var para = Add<HouseSearchComplementPara>("Filters", root.transform);
-            Wire(para, "mSearchResultManager", search);
-            Button allArea = Btn("AllArea", para.transform), bigArea = Btn("100+", para.transform);
-            Button allRooms = Btn("AllRooms", para.transform), threeRooms = Btn("3Rooms", para.transform);
-            Wire(para, "mAreaButtonList", new List<Button> { allArea, bigArea });
-            Wire(para, "mAreaParaList", new List<string> { "", "100以上" });
-            Wire(para, "mAreaParaList_min", new List<string> { "", "100" });
-            Wire(para, "mAreaParaList_max", new List<string> { "", "" });
-            Wire(para, "mShiButtonList", new List<Button> { allRooms, threeRooms });
-            Wire(para, "mShiParaList", new List<string> { "", "3" });
-            Wire(para, "mShiParaList_min", new List<string> { "", "3" });
-            Wire(para, "mShiParaList_max", new List<string> { "", "3" });
+            var para = root.GetComponentInChildren<HouseSearchComplementPara>(true);
+            Button bigArea = Get<List<Button>>(para, "mAreaButtonList")[1];
+            Button allRooms = Get<List<Button>>(para, "mShiButtonList")[0], threeRooms = Get<List<Button>>(para, "mShiButtonList")[1];
             root.SetActive(true);
             Frames(1);
             Search("全国", "");
@@ -126,11 +101,9 @@ namespace Tests
         [Fact]
         public void ResultCountShowsTheBannerOrTheDrawAPlanButton()
         {
-            var plus = Add<HouseSearchResultPlusFunction>("Plus", root.transform);
-            Button paint = Wire(plus, "m_pPaintNewHouseButton", Btn("Paint", plus.transform));
-            Button paint2 = Wire(plus, "m_pPaintNewHouseButton2", Btn("Paint2", plus.transform));
-            Text banner = Wire(plus, "m_pSearchResultText", Add<Text>("Banner", plus.transform));
-            Text none = Wire(plus, "m_pNoSearchResultText", Add<Text>("None", plus.transform));
+            var plus = root.GetComponentInChildren<HouseSearchResultPlusFunction>(true);
+            Button paint = Get<Button>(plus, "m_pPaintNewHouseButton"), paint2 = Get<Button>(plus, "m_pPaintNewHouseButton2");
+            Text banner = Get<Text>(plus, "m_pSearchResultText"), none = Get<Text>(plus, "m_pNoSearchResultText");
             root.SetActive(true);
             Frames(1);
 
