@@ -8,6 +8,7 @@
 // complete, back, overwrite and save-as-new buttons (the last two hidden until save offers them) and its settings
 // drop-down.
 using ElraNix;
+using ElraNix.UI;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -39,6 +40,99 @@ namespace Player
 
     public static partial class Scenes
     {
+        /// <summary>The "My" area's parts that the main scene holds hidden (nothing in the tree shows them): the
+        /// version label, the balance list, the message centre (MessageList), a house card with its star, the city
+        /// list of the search bar and the my-designs list (MyDesignListUI2) with its card.</summary>
+        static partial void WireAccountScreens()
+        {
+            Transform canvas = GameObject.Find("UICanvas").transform;
+            GameObject version = Node("VersionLabel", canvas);
+            version.SetActive(false);
+            Placeholders.Set(version.AddComponent<SetVersionOnStart>(), "m_pVersionText", Add<Text>("Text", version.transform));
+
+            // the balance list: its balance text, three spending rows and its pager (previous and next, each an
+            // outer image and an inner icon)
+            GameObject balanceGo = Node("BalanceList", canvas);
+            balanceGo.SetActive(false);
+            var balance = balanceGo.AddComponent<BalanceListUI>();
+            Placeholders.Set(balance, "m_BalanceText", Add<Text>("Balance", balanceGo.transform));
+            var rows = new System.Collections.Generic.List<UIInterface>();
+            for (int i = 0; i < 3; i++)
+            {
+                var row = Add<DataNotConfuser.BriefBalanceView>("Row" + i, balanceGo.transform);
+                foreach (string t in new[] { "m_ConIdText", "m_MoneyText", "m_CostTypeText", "m_CostDescText", "m_CostTimeText" })
+                    Placeholders.Set(row, t, Add<Text>(t, row.transform));
+                rows.Add(row);
+            }
+            Placeholders.Set(balance, "uis", rows);
+            Placeholders.Set(balance, "page_num", 1);
+            var pager = Add<SimpleTurnPage>("Pager", balanceGo.transform);
+            Placeholders.Set(balance, "m_UITurnPage", pager);
+            foreach (string side in new[] { "Previous", "Next" })
+            {
+                Button b = ImageButton(side, pager.transform);
+                Placeholders.Set(pager, "mSimple" + side + "Button", b);
+                Placeholders.Set(pager, "m" + side + "OuterImage", b.GetComponent<Image>());
+                Placeholders.Set(pager, "m" + side + "InnerImage", Add<MaterialUI.VectorImage>("Icon", b.transform));
+            }
+
+            // the message centre: three message rows (title, content, time, unread mark, delete), its pager, scroll
+            // list and the read-all and delete-read buttons
+            GameObject messagesGo = Node("MessageList", canvas);
+            messagesGo.SetActive(false);
+            var messages = messagesGo.AddComponent<MessageList>();
+            var messageRows = new System.Collections.Generic.List<MyMessage>();
+            for (int i = 0; i < 3; i++)
+            {
+                var row = Add<MyMessage>("Message" + i, messagesGo.transform);
+                foreach (string t in new[] { "m_TitleText", "m_ContentText", "m_TimeText" })
+                    Placeholders.Set(row, t, Add<Text>(t, row.transform));
+                Placeholders.Set(row, "m_NotReadMark", Add<Image>("NotRead", row.transform).gameObject);
+                Placeholders.Set(row, "m_DeleteButton", ImageButton("Delete", row.transform));
+                messageRows.Add(row);
+            }
+            Placeholders.Set(messages, "m_szpMyMessage", messageRows);
+            Placeholders.Set(messages, "m_pTurnPage", Add<UITurnPage2>("Pager", messagesGo.transform));
+            Placeholders.Set(messages, "m_ScrollRect", Add<ScrollRect>("Scroll", messagesGo.transform));
+            Placeholders.Set(messages, "m_OneKeyReadAllButton", ImageButton("ReadAll", messagesGo.transform));
+            Placeholders.Set(messages, "m_pRemoveAllReadMsgsBtn", ImageButton("DeleteRead", messagesGo.transform));
+
+            // a house card: its picture (a button, with its loader), its star, the name and brief texts
+            GameObject houseGo = Node("HouseCard", canvas);
+            houseGo.SetActive(false);
+            var house = houseGo.AddComponent<BriefHouseInfoView>();
+            house.houseImage = Add<Image>("Image", houseGo.transform);
+            house.houseImage.gameObject.AddComponent<Button>();
+            house.loader = house.houseImage.gameObject.AddComponent<ImageLoader>();
+            house.favorButton = ImageButton("Favor", houseGo.transform);
+            house.favorButton.gameObject.AddComponent<FavorStateSetting>();
+            house.namesizeText = Add<Text>("NameSize", houseGo.transform);
+            house.briefinfoText = Add<Text>("Brief", houseGo.transform);
+
+            // the search bar's city drop-down (its loader) and the shared city list, each hidden
+            GameObject bar = Node("SearchBar", canvas);
+            bar.SetActive(false);
+            bar.AddComponent<ProvinceCityDropdownListLoader>();
+            Add<Dropdown>("Dropdown", bar.transform);
+            GameObject cities = Node("CityDropdownList", canvas);
+            cities.SetActive(false);
+            cities.AddComponent<CityDropdownList>();
+
+            // the my-designs list (MyDesignListUI2) with its one card
+            GameObject designsGo = Node("MyDesignListUI2", canvas);
+            designsGo.SetActive(false);
+            var designs = designsGo.AddComponent<MyDesignListUI2>();
+            var card = Add<BriefMyDesignInfoView>("Card", designsGo.transform);
+            card.designImage = Add<Image>("Image", card.transform);
+            card.designImage.gameObject.AddComponent<Button>();
+            card.loader = card.designImage.gameObject.AddComponent<ImageLoader>();
+            card.favorButton = ImageButton("Favor", card.transform);
+            card.selectButton = ImageButton("Select", card.transform);
+            card.namesizeText = Add<Text>("Name", card.transform);
+            card.briefinfoText = Add<Text>("Brief", card.transform);
+            Placeholders.Set(designs, "uis", new System.Collections.Generic.List<UIInterface> { card });
+        }
+
         /// <summary>The plan editor's save toolbar (PaintUIOperation), on the editor's toolbar.</summary>
         static void SaveToolbar(Transform toolbarCanvas)
         {

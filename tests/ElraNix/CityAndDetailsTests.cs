@@ -17,14 +17,16 @@ namespace Tests
         {
             SignIn();
             // the search bar's loader starts first and waits for the shared list's loaded event
-            GameObject bar = Ui.Root("SearchBar");
-            var loader = bar.AddComponent<ProvinceCityDropdownListLoader>();
-            Dropdown drop = Add<Dropdown>("Dropdown", bar.transform);
+            StartMain();
+            Transform canvas = GameObject.Find("UICanvas").transform;
+            GameObject bar = canvas.Find("SearchBar").gameObject;
+            var loader = bar.GetComponent<ProvinceCityDropdownListLoader>();
+            Dropdown drop = bar.GetComponentInChildren<Dropdown>(true);
             bar.SetActive(true);
             Frames(1);
             Assert.Empty(drop.options);
 
-            new GameObject("CityDropdownList").AddComponent<CityDropdownList>();
+            canvas.Find("CityDropdownList").gameObject.SetActive(true);
             RunUntil(() => loader.loadState == LoadingState.Loaded, "city list");
 
             Assert.Equal(new[] { "全国", "北京", "上海", "广州" }, drop.options.ConvertAll(o => o.text));
@@ -103,17 +105,8 @@ namespace Tests
             DetailPanel(out _);
             VRRoomMainUI2 main = VRRoomMainUI2.instance;
             // the my-designs list with its one card
-            GameObject root = Ui.Root("MyDesignList");
-            var list = root.AddComponent<MyDesignListUI2>();
-            var card = Add<BriefMyDesignInfoView>("Card", root.transform);
-            card.designImage = Add<Image>("Image", card.transform);
-            card.designImage.gameObject.AddComponent<Button>();
-            card.loader = card.designImage.gameObject.AddComponent<ImageLoader>();
-            card.favorButton = Btn("Favor", card.transform);
-            card.selectButton = Btn("Select", card.transform);
-            card.namesizeText = Add<Text>("Name", card.transform);
-            card.briefinfoText = Add<Text>("Brief", card.transform);
-            Wire(list, "uis", new System.Collections.Generic.List<UIInterface> { card });
+            GameObject root = GameObject.Find("UICanvas").transform.Find("MyDesignListUI2").gameObject;
+            var card = root.GetComponentInChildren<BriefMyDesignInfoView>(true);
             root.SetActive(true);
             Frames(1);
             card.setUIData(App1<HouseListData>(UrlManager.GetDesignListUrl()).data.list[0]);

@@ -2,8 +2,9 @@
 // (FavorPanelManager over the VirtualListUI2 lists, each tab its type of favourites), the balance list (BalanceListUI), the message centre
 // (MessageList with its MyMessage rows), the about page (MyInfoUI) and the version label (SetVersionOnStart).
 // The about page opens from the plan editor's settings menu and a my-designs card is made from its prefab, both as
-// the Player holds them; the card with its star, the favourites panel, the balance list, the message centre and the
-// version label are loaded or held by nothing in the program, so each is built here as its prefab would hold it.
+// the Player holds them; the card with its star, the balance list, the message centre and the version label are
+// shown by nothing in the program: the Player's main scene holds each hidden, and a test shows it. The favourites
+// panel is built here as its prefab would hold it.
 using System.Collections.Generic;
 using System.Linq;
 using DataNotConfuser;
@@ -26,18 +27,19 @@ namespace Tests
         /// <summary>The app1 list of the signed-in user's sample rooms, as the server has it now.</summary>
         HouseListData MyRooms() { return App1<HouseListData>(UrlManager.GetDesignListUrl()); }
 
+        /// <summary>A part the Player's main scene holds hidden (nothing in the tree shows it), after the start.</summary>
+        static GameObject Part(string name)
+        {
+            StartMain();
+            return GameObject.Find("UICanvas").transform.Find(name).gameObject;
+        }
+
         [Fact]
         public void HouseCardsStarAddsAndRemovesTheFavourite()
         {
-            GameObject root = Ui.Root("HouseCard");
-            var card = root.AddComponent<BriefHouseInfoView>();
-            card.houseImage = Add<Image>("Image", root.transform);
-            card.houseImage.gameObject.AddComponent<Button>();
-            card.loader = card.houseImage.gameObject.AddComponent<ImageLoader>();
-            card.favorButton = Btn("Favor", root.transform);
-            var star = card.favorButton.gameObject.AddComponent<FavorStateSetting>();
-            card.namesizeText = Add<Text>("NameSize", root.transform);
-            card.briefinfoText = Add<Text>("Brief", root.transform);
+            GameObject root = Part("HouseCard");
+            var card = root.GetComponent<BriefHouseInfoView>();
+            var star = card.favorButton.GetComponent<FavorStateSetting>();
             root.SetActive(true);
             Frames(1);   // its Start wires the star
             card.setUIData(MyRooms().data.list.Single(h => h.house_id == "101"));
@@ -143,27 +145,11 @@ namespace Tests
         [Fact]
         public void BalanceListShowsTheBalanceAndTheSpendingRows()
         {
-            GameObject root = Ui.Root("BalanceList");
-            var balance = root.AddComponent<BalanceListUI>();
-            Text text = Wire(balance, "m_BalanceText", Add<Text>("Balance", root.transform));
-            var rows = new List<UIInterface>();
-            for (int i = 0; i < 3; i++)
-            {
-                var row = Add<BriefBalanceView>("Row" + i, root.transform);
-                foreach (string t in new[] { "m_ConIdText", "m_MoneyText", "m_CostTypeText", "m_CostDescText", "m_CostTimeText" })
-                    Wire(row, t, Add<Text>(t, row.transform));
-                rows.Add(row);
-            }
-            Wire(balance, "uis", rows);
-            Wire(balance, "page_num", 1);
-            // its pager: previous and next, each an outer image and an inner icon
-            var pager = Wire(balance, "m_UITurnPage", Add<SimpleTurnPage>("Pager", root.transform));
-            foreach (string side in new[] { "Previous", "Next" })
-            {
-                Button b = Wire(pager, "mSimple" + side + "Button", Btn(side, pager.transform));
-                Wire(pager, "m" + side + "OuterImage", b.GetComponent<Image>());
-                Wire(pager, "m" + side + "InnerImage", Add<MaterialUI.VectorImage>("Icon", b.transform));
-            }
+            GameObject root = Part("BalanceList");
+            var balance = root.GetComponent<BalanceListUI>();
+            Text text = Get<Text>(balance, "m_BalanceText");
+            var rows = Get<List<UIInterface>>(balance, "uis");
+            var pager = Get<SimpleTurnPage>(balance, "m_UITurnPage");
             root.SetActive(true);
 
             balance.loadData(0);
@@ -186,29 +172,13 @@ namespace Tests
             Assert.Equal("801", Get<Text>(rows[0], "m_ConIdText").text);
         }
 
-        static MyMessage Row(int i, Transform parent)
-        {
-            var row = Add<MyMessage>("Message" + i, parent);
-            foreach (string t in new[] { "m_TitleText", "m_ContentText", "m_TimeText" })
-                Wire(row, t, Add<Text>(t, row.transform));
-            Wire(row, "m_NotReadMark", Add<Image>("NotRead", row.transform).gameObject);
-            Wire(row, "m_DeleteButton", Btn("Delete", row.transform));
-            return row;
-        }
-
         [Fact]
         public void MessageCentreReadsAllThenDeletesTheReadOnes()
         {
-            StartMain();
-
-            GameObject root = Ui.Root("MessageList");
-            var list = root.AddComponent<MessageList>();
-            var rows = Enumerable.Range(0, 3).Select(i => Row(i, root.transform)).ToList();
-            Wire(list, "m_szpMyMessage", rows);
-            Wire(list, "m_pTurnPage", Add<UITurnPage2>("Pager", root.transform));
-            Wire(list, "m_ScrollRect", Add<ScrollRect>("Scroll", root.transform));
-            Button readAll = Wire(list, "m_OneKeyReadAllButton", Btn("ReadAll", root.transform));
-            Button deleteRead = Wire(list, "m_pRemoveAllReadMsgsBtn", Btn("DeleteRead", root.transform));
+            GameObject root = Part("MessageList");
+            var list = root.GetComponent<MessageList>();
+            var rows = Get<List<MyMessage>>(list, "m_szpMyMessage");
+            Button readAll = Get<Button>(list, "m_OneKeyReadAllButton"), deleteRead = Get<Button>(list, "m_pRemoveAllReadMsgsBtn");
             GameObject unread = Get<GameObject>(rows[0], "m_NotReadMark");
             root.SetActive(true);
             RunUntil(() => Get<Text>(rows[1], "m_TitleText").text == "设计已保存", "messages");
@@ -249,8 +219,8 @@ namespace Tests
         [Fact]
         public void VersionLabelShowsTheClientsVersion()
         {
-            GameObject root = Ui.Root("VersionLabel");
-            Text label = Wire(root.AddComponent<SetVersionOnStart>(), "m_pVersionText", Add<Text>("Text", root.transform));
+            GameObject root = Part("VersionLabel");
+            Text label = Get<Text>(root.GetComponent<SetVersionOnStart>(), "m_pVersionText");
             root.SetActive(true);
             Frames(1);
             Assert.Equal("星图VR客户端：V" + UpdateVersionUI.m_CurVerNum, label.text);
