@@ -38,6 +38,67 @@ namespace Player
         }
     }
 
+    public static partial class Placeholders
+    {
+        /// <summary>The favourites panel (FavorPanelManager) on the favourites screen's prefab: its return and three tab
+        /// buttons with their selected states (each a label) and tab lines, the house grid with the designs' and the
+        /// houses' lists and the product grid with the products' list, each list two cards and its pager.</summary>
+        static GameObject FavorPanel(GameObject screen)
+        {
+            var panel = screen.AddComponent<FavorPanelManager>();
+            foreach (string b in new[] { "mReturnButton", "mDesignButton", "mHouseButton", "mProductButton" })
+                Set(panel, b, ImageButton(b, screen));
+            foreach (string s in new[] { "mDesignButtonState", "mHouseButtonState", "mProductButtonState" })
+            {
+                var state = Node<SelectedButtonState>(s, screen);
+                Set(state, "m_TextList", new System.Collections.Generic.List<Text> { Node<Text>("Label", state.gameObject) });
+                Set(state, "m_ImageList", new System.Collections.Generic.List<Image>());
+                Set(panel, s, state);
+            }
+            foreach (string l in new[] { "mDesignLine", "mHouseLine", "mProductLine" })
+                Set(panel, l, Node<Image>(l, screen).gameObject);
+            GameObject houses = Node("HouseDesignGrid", screen), products = Node("ProductGrid", screen);
+            Set(panel, "mHouseDesignGrid", houses);
+            Set(panel, "mProductGrid", products);
+            Set(panel, "views", new System.Collections.Generic.List<BriefDesignInfoView2>());
+            Set(panel, "mMyFavorDesignListUI2", FavorList<MyFavorDesignListUI2, BriefFavorDesignInfoView>("Designs", houses, c =>
+            {
+                c.designImage = Node<Image>("Image", c.gameObject); c.designImage.gameObject.AddComponent<Button>(); c.loader = c.designImage.gameObject.AddComponent<ImageLoader>();
+                c.favorButton = ImageButton("Favor", c.gameObject); c.selectButton = ImageButton("Select", c.gameObject);
+                c.namesizeText = Node<Text>("Name", c.gameObject); c.briefinfoText = Node<Text>("Brief", c.gameObject);
+            }));
+            Set(panel, "mMyFavorHouseListUI2", FavorList<MyFavorHouseListUI2, BriefFavorHouseInfoView>("Houses", houses, c =>
+            {
+                c.houseImage = Node<Image>("Image", c.gameObject); c.loader = c.houseImage.gameObject.AddComponent<ImageLoader>();
+                c.favorButton = ImageButton("Favor", c.gameObject); c.selectButton = ImageButton("Select", c.gameObject);
+                c.namesizeText = Node<Text>("Name", c.gameObject); c.briefinfoText = Node<Text>("Brief", c.gameObject);
+            }));
+            Set(panel, "mMyFavorProductListUI2", FavorList<MyFavorProductListUI2, BriefFavorProductInfoView>("Products", products, c =>
+            {
+                c.productImage = Node<Image>("Image", c.gameObject); c.productImage.gameObject.AddComponent<Button>();
+                c.loader = c.productImage.gameObject.AddComponent<ImageLoader>();
+                c.favorButton = ImageButton("Favor", c.gameObject); c.selectButton = ImageButton("Select", c.gameObject);
+                c.productNameText = Node<Text>("Name", c.gameObject); c.brandText = Node<Text>("Brand", c.gameObject);
+            }));
+            return screen;
+        }
+
+        static L FavorList<L, C>(string name, GameObject parent, System.Action<C> wire) where L : UIInterface where C : UIInterface
+        {
+            var list = Node<L>(name, parent);
+            var pool = new System.Collections.Generic.List<UIInterface>();
+            for (int i = 0; i < 2; i++)
+            {
+                var card = Node<C>(name + "Card" + i, list.gameObject);
+                wire(card);
+                pool.Add(card);
+            }
+            Set(list, "uis", pool);
+            Set(list, "m_UITurnPage", Node<UITurnPage2>("Pager", list.gameObject));
+            return list;
+        }
+    }
+
     public static partial class Scenes
     {
         /// <summary>The "My" area's parts that the main scene holds hidden (nothing in the tree shows them): the

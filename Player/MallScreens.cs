@@ -140,7 +140,7 @@ namespace Player
     {
         static partial void RegisterMallScreens()
         {
-            Resources.Register("Prefabs/" + PelteVio.PathConst.MyFavorPanelPrefab, Favourites());
+            Resources.Register("Prefabs/" + PelteVio.PathConst.MyFavorPanelPrefab, FavorPanel(Favourites()));
             Resources.Register("Prefabs/" + PelteVio.PathConst.SearchUIPrefab, SearchScreen());
         }
 

@@ -4,7 +4,7 @@
 // The about page opens from the plan editor's settings menu and a my-designs card is made from its prefab, both as
 // the Player holds them; the card with its star, the balance list, the message centre and the version label are
 // shown by nothing in the program: the Player's main scene holds each hidden, and a test shows it. The favourites
-// panel is built here as its prefab would hold it.
+// panel (FavorPanelManager) is the Player's favourites prefab (mui_myfavorites), loaded by its name.
 using System.Collections.Generic;
 using System.Linq;
 using DataNotConfuser;
@@ -53,22 +53,6 @@ namespace Tests
             RunUntil(() => MyRooms().data.list[0].if_collect == "0", "favourite removed");
         }
 
-        /// <summary>A favourites list as its prefab holds it: a pool of cards, the pager.</summary>
-        static L FavorList<L, C>(string name, Transform parent, int cards, System.Action<C> wire) where L : UIInterface where C : UIInterface
-        {
-            var list = Add<L>(name, parent);
-            var pool = new List<UIInterface>();
-            for (int i = 0; i < cards; i++)
-            {
-                var card = Add<C>(name + "Card" + i, list.transform);
-                wire(card);
-                pool.Add(card);
-            }
-            Wire(list, "uis", pool);
-            Wire(list, "m_UITurnPage", Add<UITurnPage2>("Pager", list.transform));
-            return list;
-        }
-
         [Fact]
         public void FavouritesPanelListsTheUsersHousesAndProducts()
         {
@@ -78,42 +62,14 @@ namespace Tests
             RunUntil(() => MyRooms().data.list[0].if_collect == "1", "favourites");
             RunFor(0.5f);
 
-            GameObject root = Ui.Root("mui_myfavorites");
-            var panel = root.AddComponent<FavorPanelManager>();
-            foreach (string b in new[] { "mReturnButton", "mDesignButton", "mHouseButton", "mProductButton" })
-                Wire(panel, b, Btn(b, root.transform));
-            foreach (string s in new[] { "mDesignButtonState", "mHouseButtonState", "mProductButtonState" })
-            {
-                var state = Wire(panel, s, Add<SelectedButtonState>(s, root.transform));
-                Wire(state, "m_TextList", new List<Text> { Add<Text>("Label", state.transform) });
-                Wire(state, "m_ImageList", new List<Image>());
-            }
-            foreach (string l in new[] { "mDesignLine", "mHouseLine", "mProductLine" })
-                Wire(panel, l, Add<Image>(l, root.transform).gameObject);
-            Transform houses = Wire(panel, "mHouseDesignGrid", Ui.Node("HouseDesignGrid", root.transform)).transform;
-            Transform products = Wire(panel, "mProductGrid", Ui.Node("ProductGrid", root.transform)).transform;
-            Wire(panel, "views", new List<BriefDesignInfoView2>());
-            var designs = Wire(panel, "mMyFavorDesignListUI2", FavorList<MyFavorDesignListUI2, BriefFavorDesignInfoView>("Designs", houses, 2, c =>
-            {
-                c.designImage = Add<Image>("Image", c.transform); c.designImage.gameObject.AddComponent<Button>(); c.loader = c.designImage.gameObject.AddComponent<ImageLoader>();
-                c.favorButton = Btn("Favor", c.transform); c.selectButton = Btn("Select", c.transform);
-                c.namesizeText = Add<Text>("Name", c.transform); c.briefinfoText = Add<Text>("Brief", c.transform);
-            }));
-            var houseList = Wire(panel, "mMyFavorHouseListUI2", FavorList<MyFavorHouseListUI2, BriefFavorHouseInfoView>("Houses", houses, 2, c =>
-            {
-                c.houseImage = Add<Image>("Image", c.transform); c.loader = c.houseImage.gameObject.AddComponent<ImageLoader>();
-                c.favorButton = Btn("Favor", c.transform); c.selectButton = Btn("Select", c.transform);
-                c.namesizeText = Add<Text>("Name", c.transform); c.briefinfoText = Add<Text>("Brief", c.transform);
-            }));
-            var goods = Wire(panel, "mMyFavorProductListUI2", FavorList<MyFavorProductListUI2, BriefFavorProductInfoView>("Products", products, 2, c =>
-            {
-                c.productImage = Add<Image>("Image", c.transform); c.productImage.gameObject.AddComponent<Button>();
-                c.loader = c.productImage.gameObject.AddComponent<ImageLoader>();
-                c.favorButton = Btn("Favor", c.transform); c.selectButton = Btn("Select", c.transform);
-                c.productNameText = Add<Text>("Name", c.transform); c.brandText = Add<Text>("Brand", c.transform);
-            }));
-            GalbevelUIManager.Instance.UIDict["mui_myfavorites"] = root;
-            root.SetActive(true);   // opening the panel shows the designs tab
+            // the panel by the name the program gives it (PathConst.MyFavorPanelPrefab); opening it shows the designs tab
+            StartMain();
+            GameObject root = GalbevelUIManager.Instance.LoadUI(PathConst.MyFavorPanelPrefab, CanvasType.normalUICanvas);
+            var panel = root.GetComponent<FavorPanelManager>();
+            var designs = Get<MyFavorDesignListUI2>(panel, "mMyFavorDesignListUI2");
+            var houseList = Get<MyFavorHouseListUI2>(panel, "mMyFavorHouseListUI2");
+            var goods = Get<MyFavorProductListUI2>(panel, "mMyFavorProductListUI2");
+            GameObject houses = Get<GameObject>(panel, "mHouseDesignGrid");
             var designCards = Get<List<UIInterface>>(designs, "uis").Cast<BriefFavorDesignInfoView>().ToList();
             RunUntil(() => designs.listData != null, "favourite designs");
             Assert.Equal("现代两室 86", designCards[0].namesizeText.text);
