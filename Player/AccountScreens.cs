@@ -6,7 +6,9 @@
 // "FeedbackPrefab" (CloseFeedbackUI, which wires nothing). The plan editor's save toolbar, an object of the editor's
 // scene ("PaintHouse3") that wires itself in Start: PaintUIOperation on the editor's toolbar, with its save,
 // complete, back, overwrite and save-as-new buttons (the last two hidden until save offers them) and its settings
-// drop-down.
+// drop-down. The favourites panel (FavorPanelManager) on the favourites prefab "mui_myfavorites". Held hidden in the
+// main scene ("empty"), as nothing in the tree shows them: the version label, the balance list, the message centre
+// (MessageList), a house card, the search bar's city list and the my-designs list (MyDesignListUI2) with its card.
 using ElraNix;
 using ElraNix.UI;
 using UnityEngine;
