@@ -52,10 +52,10 @@ namespace Player
             // the progress bar the 3D house build shows (GalbevelUIManager.LoadUI("ProgressBar"))
             GameObject bar = Asset("ProgressBar");
             var indicator = bar.AddComponent<ElraNix.GalbevelProgressIndicator>();
-            Wire(indicator, "m_ProgressImage", Part(bar, "ProgressImage").AddComponent<Image>());
-            Wire(indicator, "m_ProgressText", Part(bar, "ProgressText").AddComponent<Text>());
-            Wire(indicator, "m_DescText", Part(bar, "DescText").AddComponent<Text>());
-            Wire(indicator, "m_CircleProgressBar", Part(bar, "CircleProgressBar"));
+            Set(indicator, "m_ProgressImage", Part(bar, "ProgressImage").AddComponent<Image>());
+            Set(indicator, "m_ProgressText", Part(bar, "ProgressText").AddComponent<Text>());
+            Set(indicator, "m_DescText", Part(bar, "DescText").AddComponent<Text>());
+            Set(indicator, "m_CircleProgressBar", Part(bar, "CircleProgressBar"));
             Resources.Register("Prefabs/ProgressBar", bar);
 
             // the control view beside selected furniture (ControlView_furniturePut.Show): its move/turn buttons and
@@ -64,8 +64,8 @@ namespace Player
             var view = control.AddComponent<GalbeZo.UIView.ControlView_furniturePut>();
             foreach (string b in new[] { "btn_mov_x", "btn_mov_z", "btn_mov_xz", "btn_mov_y", "btn_rot_xz" })
             {
-                Wire(view, b, Part(control, b).AddComponent<TorlaDex.Components.GalbevelUIButton>());
-                Wire(view, "s" + b, Part(control, "s" + b).AddComponent<TorlaDex.Components.GalbevelUIButton>());
+                Set(view, b, Part(control, b).AddComponent<TorlaDex.Components.GalbevelUIButton>());
+                Set(view, "s" + b, Part(control, "s" + b).AddComponent<TorlaDex.Components.GalbevelUIButton>());
             }
             view.backPanel = Part(control, "backPanel").AddComponent<Image>();
             view.contentPanel = Part(control, "contentPanel");
@@ -119,12 +119,6 @@ namespace Player
             var go = new GameObject(name, typeof(RectTransform));
             go.transform.SetParent(parent.transform, false);
             return go;
-        }
-
-        /// <summary>Sets a script's serialized field, as the prefab has it wired.</summary>
-        static void Wire(Component script, string field, object value)
-        {
-            script.GetType().GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).SetValue(script, value);
         }
 
         static T Model<T>(string folder, string name) where T : LocalModel
