@@ -18,7 +18,11 @@ namespace Player
 
         static partial void RegisterScreens()
         {
-            Resources.Register("Prefabs/" + PelteVio.PathConst.MainUI, ScreenAsset(PelteVio.PathConst.MainUI));
+            // the main screen's prefab holder, with the main part the right sidebar docks under
+            GameObject mainUI = ScreenAsset(PelteVio.PathConst.MainUI);
+            Node("MainUIPrefabMainPart", mainUI);
+            Resources.Register("Prefabs/" + PelteVio.PathConst.MainUI, mainUI);
+            Resources.Register("Prefabs/" + PelteVio.PathConst.MiniMapAndGallery, RightSidebar());
             Resources.Register("Prefabs/" + PelteVio.PathConst.SearchSampleHouseByIdPrefab, FamilySearchPanel());
             Resources.Register("Prefabs/" + PelteVio.PathConst.MyDesignPrefab, DesignCard());
             Resources.Register("Prefabs/" + PelteVio.PathConst.HouseTypeOrSampleHouseDetails, InfoPanel());

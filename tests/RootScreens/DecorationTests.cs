@@ -1,6 +1,7 @@
 // Job 12: the plan editor's "3D decoration" button (DecorationButtonState). It is on once the plan has a room. On
 // the user's own saved plan it asks whether to save the changes before entering 3D; on another user's plan, or a
-// plan never saved, it asks for a save first and its OK opens the save screen as "save as new".
+// plan never saved, it asks for a save first and its OK opens the save screen as "save as new". Entered without saving,
+// the design opens with the right sidebar's mini map and the design's first-use guide.
 using System.Collections.Generic;
 using System.Linq;
 using ElraNix;
@@ -47,6 +48,20 @@ namespace Tests
             SearchSampleRoomsTests.Click(decoration);
             Assert.Equal("进入3D装修之前，保存修改的户型数据么？", Box().txtMessage.text);
             Assert.Empty(saveScreens);
+        }
+
+        [Fact]
+        public void DecorationEntersTheDesignWithItsRightSidebarAndGuide()
+        {
+            GuideNotSeen("UseGuide_DesignUI");
+            Draw("11");
+            SearchSampleRoomsTests.Click(decoration);
+            SearchSampleRoomsTests.Click(Box().btnCancel);     // enter without saving
+            // the design's first-use guide shows its step, and the right sidebar its mini map
+            Until(() => GalbevelUIManager.Instance.GetGameObjectByName(PathConst.UserGuideUI8) != null);
+            var sidebar = Object.FindObjectOfType<Assets.Update_mivivia.Modules.MiaoUI2.Scripts.MiaoUI2_Sidebar_Right>();
+            Assert.True(sidebar.minmap.gameObject.activeInHierarchy);
+            Assert.False(sidebar.album_hosetype.gameObject.activeSelf);
         }
 
         [Fact]

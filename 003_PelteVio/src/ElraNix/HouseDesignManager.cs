@@ -971,8 +971,10 @@ namespace ElraNix
                 UnityEngine.Debug.LogError("无法生成3D户型");
                 yield break;
             }
-            // the scene asked for above loads at the end of this frame: the furniture, sidebar and guide go into it
+            // the scene asked for above loads at the end of a frame: the furniture, sidebar and guide go into it once its
+            // canvas is there
             yield return null;
+            while (GameObject.Find("UICanvas") == null) yield return null;
 
 
 
@@ -1074,10 +1076,10 @@ namespace ElraNix
             }
 
             //加载侧边栏
-			if(Assets.Update_mivivia.Modules.MiaoUI2.Scripts.MiaoUI2_Sidebar_Right.instance!=null)
+			if(Assets.Update_mivivia.Modules.MiaoUI2.Scripts.MiaoUI2_Sidebar_Right.Instance!=null)
             {
                 UnityEngine.Debug.Log("加载侧边栏！");
-                Assets.Update_mivivia.Modules.MiaoUI2.Scripts.MiaoUI2_Sidebar_Right.instance.InitForSceneLoaded();
+                Assets.Update_mivivia.Modules.MiaoUI2.Scripts.MiaoUI2_Sidebar_Right.Instance.InitForSceneLoaded();
             }else
             {
                 UnityEngine.Debug.LogError("侧边栏为空！");
