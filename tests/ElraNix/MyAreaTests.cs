@@ -126,6 +126,10 @@ namespace Tests
             Click(Get<Button>(pager, "mSimplePreviousButton"));
             RunUntil(() => balance.listData != null, "the first page again");
             Assert.Equal("801", Get<Text>(rows[0], "m_ConIdText").text);
+            // set on the last page, as a list's load of it sets it: "next" goes nowhere
+            pager.Init(2, 1);
+            Click(Get<Button>(pager, "mSimpleNextButton"));
+            Assert.Equal(2, Get<int>(pager, "mCurrentSelectPageNum"));
         }
 
         [Fact]

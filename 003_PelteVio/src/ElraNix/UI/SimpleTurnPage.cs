@@ -54,12 +54,11 @@ namespace ElraNix.UI
 
             if (mCurrentSelectPageNum > 1) EnablePreviousButton(); else DisablePreviousButton();
 
-			// With zero or one page the next button is never enabled here, so its look and
-			// listener stay as they were.
 			if (m_nPagNum > mCurrentSelectPageNum)
 			{
 				EnableNextButton();
 			}
+			else DisableNextButton();
         }
 
         /// <summary>
