@@ -69,6 +69,7 @@ namespace Tests
             Assert.Equal(("现代两室 改", "12500"), (AutoInterface.GetSampleHouseInfo("101").name, AutoInterface.GetSampleHouseInfo("101").softdecoration_totalprice));
 
             // a bought room: buy instead of edit, no commission
+            AutoInterface.AddSampleHouseType(new JsonSampleHouse { name = "北欧三室", from_id = "12", is_buy = "1" });
             SearchSampleRoomsTests.Click(list.shop);
             MyDesignListTests.UntilShown(list, "北欧三室");
             p = Details(list, "北欧三室");

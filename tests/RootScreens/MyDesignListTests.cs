@@ -1,7 +1,8 @@
 // Job 35: the "my designs" list (MyDesignListManager with its tabs MyDesignListView, cards MyDesignPrefab and the
 // card's operation panel SampleHousePanelManager). The list shows the signed-in user's designs three to a page
 // (v1705/search/design), the pager counts the pages from 0, shows them from 1 and turns them; a card's delete asks for confirmation, deletes
-// the design on the server and reloads the page; the "bought" tab lists the bought sample rooms.
+// the design on the server and reloads the page; the "published" and "bought" tabs list the user's own published and
+// bought sample rooms; a card's copy shows in the list it refreshes.
 using System.Collections.Generic;
 using System.Linq;
 using ElraNix;
@@ -74,11 +75,26 @@ namespace Tests
             int all;
             Assert.DoesNotContain("设计D", AutoInterface.GetSampleHouseInfoByKeyword(out all, 0, 20, "设计").Select(h => h.name));
 
-            // the bought tab: the bought sample room only, on one page
+            // the published and the bought tabs: the user's own published and bought rooms only, on one page
+            SearchSampleRoomsTests.Click(p.publish);
+            UntilShown(p, "现代两室");
+            Assert.NotNull(AutoInterface.AddSampleHouseType(new JsonSampleHouse { name = "买来的", from_id = "12", is_buy = "1" }));
             SearchSampleRoomsTests.Click(p.shop);
-            UntilShown(p, "北欧三室");
+            UntilShown(p, "买来的");
             Assert.Equal(DisplayListType.DisplayMyShop, MyDesignListManager.m_pType);
             Assert.Equal("1", Pages(p));
+        }
+
+        [Fact]
+        public void ACardsCopyShowsInTheRefreshedList()
+        {
+            Panel p = Build();
+            UntilShown(p, "现代两室");
+            Frames(5);
+            MyDesignPrefabView card = p.container.GetComponentsInChildren<MyDesignPrefabView>(true).First(v => v.gameObject.activeSelf);
+            SearchSampleRoomsTests.Click(card.openPanelButton);
+            SearchSampleRoomsTests.Click((Button)typeof(SampleHousePanelManager).GetField("CopySampleHouseButton", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(card.operationPanel));
+            UntilShown(p, "现代两室", "现代两室");
         }
     }
 }

@@ -243,15 +243,16 @@ namespace ElraNix
                         {
                             Api.PromptBoxView_Show("复制成功！");
                         });
-                        // In the shop list no refresh is sent. Elsewhere the event is raised
-                        // directly from the worker thread, not queued on the main thread.
+                        // In the shop list no refresh is sent.
                         if (MyDesignListManager.m_pType == DisplayListType.DisplayMyShop)
                         {
                             Debug.Log("更新之后不需要刷新");
                         }
                         else
                         {
-                            PelteVio.PelteVio.SendEvent(PelteVio.ConstEventName.RefreshMyDesignList, true);
+                            Loom.QueueOnMainThread(() => {
+                                PelteVio.PelteVio.SendEvent(PelteVio.ConstEventName.RefreshMyDesignList, true);
+                            });
                         }
                     }
                     else

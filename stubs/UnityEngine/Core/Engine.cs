@@ -17,6 +17,8 @@ namespace UnityEngine
         internal static string s_pendingScene;
         internal static bool s_quitRequested;
         internal static int s_errorCount;
+        /// <summary>The thread that runs the frames and loads the scenes: the engine's API answers on it alone.</summary>
+        internal static System.Threading.Thread s_mainThread;
 
         public static void Register(GameObject go) { if (go.transform.parent == null) Root(go); }
         public static void Root(GameObject go) { if (!s_roots.Contains(go) && !go.m_destroyed) s_roots.Add(go); }
@@ -140,6 +142,7 @@ namespace UnityEngine
         /// <summary>Runs one frame that advances time by dt seconds.</summary>
         internal static void Frame(float dt)
         {
+            s_mainThread = System.Threading.Thread.CurrentThread;
             Time.Advance(dt);
             Input.NewFrame();
             GL.NewFrame();
@@ -195,6 +198,7 @@ namespace UnityEngine
         /// <summary>Destroys every object, as a new scene with nothing kept would, and clears the timers.</summary>
         internal static void UnloadScene(bool keepDontDestroyOnLoad)
         {
+            s_mainThread = System.Threading.Thread.CurrentThread;
             foreach (GameObject go in RootObjects())
                 if (!keepDontDestroyOnLoad || !go.m_dontDestroyOnLoad) DestroyNow(go);
             if (!keepDontDestroyOnLoad) s_scheduled.Clear();
