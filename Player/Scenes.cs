@@ -34,6 +34,8 @@ namespace Player
             { "PaintHouse3", new string[] {
                 "PelteVio.Manager.Update.FrameWorkBoxUpdateManager", "PelteVio.DrawBlue.UIGalbevelDrawManage",
                 "Toolbar=UnityEngine.RectTransform,UnityEngine.Canvas", "PaintHouseDataLoader", "UserGuideManager" } },
+            // the developer test screen (demo_ui, started with -scene demo_ui); its camera: WireDemo
+            { "demo_ui", new string[] { "demo_ui" } },
         };
 
         /// <summary>Builds a scene's roots: one GameObject per listed component type, named after it.</summary>
@@ -55,6 +57,7 @@ namespace Player
             }
             if (scene == "empty") { WireMain(); WireLogin(); WireAccountScreens(); WireDesignScreens(); WireMallScreens(); }
             else if (scene == "PaintHouse3") { WireEditor(); WireEditorToolbar(); }
+            else if (scene == "demo_ui") WireDemo();
         }
 
         // What each scene's layout wires beyond its roots (cameras, panels, the references a manager reads), each part
@@ -66,5 +69,6 @@ namespace Player
         static partial void WireDesignScreens();
         static partial void WireMallScreens();
         static partial void WireEditorToolbar();
+        static partial void WireDemo();
     }
 }

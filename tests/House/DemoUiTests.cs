@@ -1,5 +1,5 @@
-// Job 45 (demo_ui, the developer test screen) through its own OnGUI: a scene holds demo_ui (with the Player's
-// start hooks run, so GarlaRia's ReferenceLineHelper is there) and a main camera; its buttons are clicked
+// Job 45 (demo_ui, the developer test screen) through its own OnGUI: the Player's "demo_ui" scene holds demo_ui and
+// a main camera (with the Player's start hooks run, so GarlaRia's ReferenceLineHelper is there); its buttons are clicked
 // through Input's mouse, and the open-file dialog (the console) reads the chosen path from Console.In.
 using System;
 using System.IO;
@@ -22,14 +22,13 @@ namespace Tests
 
         public DemoUiTests()
         {
+            // the Player's "demo_ui" scene, as -scene demo_ui starts it
             Player.Placeholders.Register();
+            UnityEngine.SceneManagement.SceneManager.s_sceneBuilder = Player.Scenes.Build;
+            UnityEngine.SceneManagement.SceneManager.DoLoad("demo_ui");
             // after the first test the helper the start hook made is gone with that test's scene: made again as the hook does
             if (!RunStartHooks()) GarlaRia.ReferenceLineHelper._init();
-            var cam = new GameObject("Main Camera") { tag = "MainCamera" };
-            cam.AddComponent<Camera>();
-            cam.transform.position = new Vector3(2, 10, 1.5f);
-            cam.transform.rotation = Quaternion.Euler(90, 0, 0);
-            m_ui = new GameObject("demo_ui").AddComponent<demo_ui>();
+            m_ui = UnityEngine.Object.FindObjectOfType<demo_ui>();
             Directory.CreateDirectory(m_dir);
             Directory.SetCurrentDirectory(m_dir);
         }
