@@ -200,16 +200,21 @@ namespace Player
         static void SaveToolbar(Transform toolbarCanvas)
         {
             GameObject bar = Node("PaintUIOperation", toolbarCanvas);
+            Place(bar.transform, new Vector2(1, 1), new Vector2(-160, -20), new Vector2(540, 40));   // along the top right
             bar.SetActive(false);
             var toolbar = bar.AddComponent<PaintUIOperation>();
-            foreach (string b in new[] { "SaveButton", "CompleteButton", "ReturnButton", "OverwriteSaveButton", "SaveAsNewButton" })
+            string[] buttons = { "SaveButton", "CompleteButton", "ReturnButton", "OverwriteSaveButton", "SaveAsNewButton" };
+            foreach (string b in buttons)
             {
                 Button button = Add<Button>(b, bar.transform);
+                Place(button.transform, Vector2.zero, new Vector2(90 * System.Array.IndexOf(buttons, b), 0), new Vector2(80, 40));
                 button.gameObject.AddComponent<Image>();
                 button.gameObject.SetActive(b == "SaveButton" || !b.EndsWith("SaveButton"));
                 Placeholders.Set(toolbar, b, button);
             }
-            Placeholders.Set(toolbar, "m_ConfigDropDown", Add<MaterialUI.MaterialDropdown>("m_ConfigDropDown", bar.transform));
+            var config = Add<MaterialUI.MaterialDropdown>("m_ConfigDropDown", bar.transform);
+            Place(config.transform, Vector2.zero, new Vector2(450, 0), new Vector2(80, 40));
+            Placeholders.Set(toolbar, "m_ConfigDropDown", config);
             bar.SetActive(true);
         }
     }

@@ -93,46 +93,83 @@ namespace Player
 
     public static partial class Scenes
     {
-        /// <summary>The plan editor's toolbar, on its canvas (a root of the scene table): the save toolbar, the redo and clear-canvas buttons (each a button with its label and icon), the length unit menu
-        /// (its open, metre and millimetre buttons, the choice panel and the label), the 3D decoration button (its
-        /// image coloured by state), and two panels over the editor, hidden: the mode panel that holds the editor's
-        /// keys and wheel while it shows (CtrlPaintUIKeyOperation), and the scroll list that holds its pan
-        /// (PaintHouseScrollerController).</summary>
+        /// <summary>The plan editor's toolbar, on its canvas (a root of the scene table), each part at the screen's edge:
+        /// along the top the undo, redo and clear-canvas buttons (each a button with its label and icon), the length
+        /// unit menu (its open, metre and millimetre buttons, the choice panel and the label), the save toolbar and the
+        /// 3D decoration button (its image coloured by state); down the left the mode buttons (walls, rooms, the three
+        /// doors, the opening, the three windows, the two pillars: each an image with the outline that marks it chosen)
+        /// and the tools (tape, the two flips, the quarter turn, insert picture); and two panels over the editor,
+        /// hidden: the mode panel that holds the editor's keys and wheel while it shows (CtrlPaintUIKeyOperation), and
+        /// the scroll list that holds its pan (PaintHouseScrollerController).</summary>
         static partial void WireEditorToolbar()
         {
             GameObject toolbar = GameObject.Find("Toolbar");
+            Vector2 topLeft = new Vector2(0, 1), topRight = new Vector2(1, 1), button = new Vector2(80, 40);
             SaveToolbar(toolbar.transform);
-            ToolButton<NextHistoryButton>(toolbar.transform);
-            ToolButton<CleanCanvasButton>(toolbar.transform);
+            Place(ToolButton<PreviousHistoryButton>(toolbar.transform), topLeft, new Vector2(20, -20), button);
+            Place(ToolButton<NextHistoryButton>(toolbar.transform), topLeft, new Vector2(110, -20), button);
+            Place(ToolButton<CleanCanvasButton>(toolbar.transform), topLeft, new Vector2(200, -20), button);
 
             GameObject menu = Node("UnitDropDown", toolbar.transform);
+            Place(menu.transform, topLeft, new Vector2(290, -20), new Vector2(120, 40));
             var unit = menu.AddComponent<UnitDropDownUI>();
             Placeholders.Set(unit, "m_pOpenSelectPanelBtn", Add<UnityEngine.UI.Button>("Open", menu.transform));
             Placeholders.Set(unit, "m_pUseMeterBtn", Add<UnityEngine.UI.Button>("Meter", menu.transform));
             Placeholders.Set(unit, "m_pUseMilimeterBtn", Add<UnityEngine.UI.Button>("MiliMeter", menu.transform));
             Placeholders.Set(unit, "m_pSelectPanel", Node("SelectPanel", menu.transform));
-            Placeholders.Set(unit, "m_pDisplayText", Add<Text>("Label", menu.transform));
+            Placeholders.Set(unit, "m_pDisplayText", Fill(Add<Text>("Label", menu.transform)));
 
             GameObject decoration = Node("DecorationButton", toolbar.transform);
+            Place(decoration.transform, topRight, new Vector2(-20, -20), new Vector2(120, 40));
             var state = decoration.AddComponent<DecorationButtonState>();
             Placeholders.Set(state, "m_pDecorationBtn", decoration.AddComponent<UnityEngine.UI.Button>());
             Placeholders.Set(state, "m_pImage", decoration.AddComponent<Image>());
 
+            GameObject modeButtons = Node("ModeButtons", toolbar.transform);
+            string[] names = { "PaintWallIconButton", "PaintHouseIconButton", "SingleDoorIconButton", "DoubleDoorIconButton",
+                "MoveDoorIconButton", "DoorOpeningIconButton", "WindowIconButton", "BayWindowIconButton", "FrenchWindowIconButton",
+                "RectangularColumnIconButton", "CircleColumnIconButton" };
+            Place(modeButtons.transform, topLeft, new Vector2(10, -70), new Vector2(100, 10 + 50 * names.Length));
+            for (int i = 0; i < names.Length; i++)
+            {
+                GameObject mode = Node(names[i], modeButtons.transform);
+                Place(mode.transform, topLeft, new Vector2(10, -10 - 50 * i), button);
+                mode.AddComponent<Image>();
+                mode.AddComponent<Outline>();
+                mode.AddComponent<PelteVio.UI.DrawBlue.UI.UIGalbevelDraw2DStateButton>();
+            }
+            GameObject toolsPanel = Node("Draw2DToolbar", toolbar.transform);
+            var tools = toolsPanel.AddComponent<PelteVio.DrawBlue.UI.UIGalbevelDraw2DToolbar>();
+            var clicks = new (string, UnityEngine.Events.UnityAction)[] { ("MeasurementButton", tools.Click_Measurement),
+                ("ReversalUpDownButton", tools.Click_ReversalUpDown), ("ReversalLeftRightButton", tools.Click_ReversalLeftRight),
+                ("ReversalRightAngleButton", tools.Click_ReversalRightAngle), ("InsertPictureButton", tools.Click_InsertPicture) };
+            Place(toolsPanel.transform, topLeft, new Vector2(10, -90 - 50 * names.Length), new Vector2(100, 10 + 50 * clicks.Length));
+            for (int i = 0; i < clicks.Length; i++)
+            {
+                var tool = Add<UnityEngine.UI.Button>(clicks[i].Item1, toolsPanel.transform);
+                Place(tool.transform, topLeft, new Vector2(10, -10 - 50 * i), button);
+                tool.gameObject.AddComponent<Image>();
+                tool.onClick.AddListener(clicks[i].Item2);
+            }
+
             GameObject modes = Node("mui_paint_talor", toolbar.transform), list = Node("ScrollList", toolbar.transform);
+            Place(modes.transform, topRight, new Vector2(-20, -80), new Vector2(300, 400));
+            Place(list.transform, Vector2.zero, new Vector2(20, 20), new Vector2(300, 150));
             modes.SetActive(false);
             list.SetActive(false);
             modes.AddComponent<CtrlPaintUIKeyOperation>();
             list.AddComponent<PaintHouseScrollerController>();
         }
 
-        static void ToolButton<T>(Transform toolbar) where T : Component
+        static Transform ToolButton<T>(Transform toolbar) where T : Component
         {
             GameObject go = Node(typeof(T).Name, toolbar);
             go.AddComponent<Image>();
             go.AddComponent<UnityEngine.UI.Button>();
-            Add<Text>("Text", go.transform);
-            Add<VectorImage>("Icon", go.transform);
+            Fill(Add<Text>("Text", go.transform));
+            Fill(Add<VectorImage>("Icon", go.transform));
             go.AddComponent<T>();
+            return go.transform;
         }
     }
 

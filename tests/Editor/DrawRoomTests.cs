@@ -35,5 +35,14 @@ namespace Tests
             Assert.Single(doc.listFloor);
             Assert.Equal(4, doc.listFloor[0].Shape.Points.Count);
         }
+
+        [Fact]
+        public void PressAtTheScreensMiddleReachesThePlan()
+        {
+            EditorScene.DrawRoom(new Vector2(0.2f, 0.15f), new Vector2(2, 1.5f));   // a corner where no toolbar part lies
+
+            Assert.Single(GalbevelDraw2DManage.s_szGalbevelDraw2DRoom);
+            Assert.Contains(GalbevelDraw2DManage.s_szGalbevelDraw2DWallPoint, p => p.GetPostion() == new Vector2(0.2f, 0.15f));
+        }
     }
 }

@@ -32,17 +32,13 @@ namespace Tests
         [Fact]
         public void UndoButtonTurnsOnWithHistoryAndUndoesWhenClicked()
         {
-            Button undo = EditorScene.ToolbarButton<PreviousHistoryButton>(new Vector2(20, 20));
-            Frames(1);
+            Button undo = Object.FindObjectOfType<PreviousHistoryButton>().GetComponent<Button>();
             Assert.False(undo.enabled);                             // nothing to undo yet
             EditorScene.DrawRoom(new Vector2(-3, -1), new Vector2(-1, 1));
             EditorScene.DrawRoom(new Vector2(1, -1), new Vector2(4, 1));
             Assert.True(undo.enabled);
 
-            Input.mousePosition = new Vector3(60, 40, 0);           // on the button
-            Frames(1);
-            Input.SetKey(KeyCode.Mouse0, true); Frames(1);
-            Input.SetKey(KeyCode.Mouse0, false); Frames(1);
+            EditorScene.Press("PreviousHistoryButton");
             Assert.Equal(4, GalbevelDraw2DManage.s_szGalbevelDraw2DWall.Count);
         }
 
@@ -70,7 +66,7 @@ namespace Tests
             EditorScene.DrawRoom(new Vector2(-3, -1), new Vector2(-1, 1));
             EditorScene.DrawRoom(new Vector2(1, -1), new Vector2(4, 1));
             string before = GalbevelDraw2DManage.GetBlueDataJson();
-            GalbevelDraw2DManage.ReversalLeftRight();
+            EditorScene.Press("ReversalLeftRightButton");           // the toolbar's left-right flip
             string flipped = GalbevelDraw2DManage.GetBlueDataJson();
             Assert.NotEqual(before, flipped);
 

@@ -1,8 +1,8 @@
-// Job: doors and windows dragged from the toolbar onto a drawn wall and a pillar put down in the room, kept through
-// save, load, flip and undo. (Mended: a new door was 0.8 mm wide and a reloaded window 1000 times its width.)
+// Job: doors and windows dragged from the toolbar onto a drawn wall and a pillar put down in the room (a click on it
+// opens its pop-up and the frame that turns it), kept through save, load, flip and undo. (Mended: a new door was
+// 0.8 mm wide and a reloaded window 1000 times its width.)
 using System.Linq;
 using PelteVio.DrawBlue;
-using PelteVio.UI.DrawBlue.UI;
 using UnityEngine;
 using Xunit;
 
@@ -23,22 +23,23 @@ namespace Tests
         public void DoorWindowAndPillarFromTheToolbarKeepTheirSizes()
         {
             EditorScene.DrawRoom(new Vector2(-2, -1.5f), new Vector2(2, 1.5f));
-            EditorScene.ToolbarButton<UIGalbevelDraw2DStateButton>(new Vector2(20, 20), "SingleDoorIconButton");
-            EditorScene.ToolbarButton<UIGalbevelDraw2DStateButton>(new Vector2(120, 20), "WindowIconButton");
-            EditorScene.ToolbarButton<UIGalbevelDraw2DStateButton>(new Vector2(220, 20), "RectangularColumnIconButton");
-
-            EditorScene.Drag(new Vector3(60, 40, 0), new Vector2(-1, -1.5f));
+            EditorScene.Drag(EditorScene.ScreenOf("SingleDoorIconButton"), new Vector2(-1, -1.5f));
             GalbevelDraw2DDoor door = Assert.Single(Object.FindObjectsOfType<GalbevelDraw2DDoor>());
             Assert.Equal(0.8f, door.GetWidth(), 3);
             Assert.Equal(0.8f, DoorWidth(), 3);
-            EditorScene.Drag(new Vector3(160, 40, 0), new Vector2(1, 1.5f));
+            EditorScene.Drag(EditorScene.ScreenOf("WindowIconButton"), new Vector2(1, 1.5f));
             float window = WindowWidth();
             Assert.True(window > 0.5f && window < 3f, "window width " + window);
 
             // a pillar follows the mouse from its button and is put down with a click
-            EditorScene.Drag(new Vector3(260, 40, 0), new Vector2(0.5f, 0.5f));
+            EditorScene.Drag(EditorScene.ScreenOf("RectangularColumnIconButton"), new Vector2(0.5f, 0.5f));
             EditorScene.Click(new Vector2(0.5f, 0.5f));
             Assert.Equal(new Vector2(0.5f, 0.5f), Assert.Single(GalbevelDraw2DManage.s_szGalbevelDrawStructural).GetPostion());
+            // once put down (the editor mode comes back 0.1 s later), a click on the pillar opens its pop-up and its frame
+            Frames(10);
+            EditorScene.Click(new Vector2(0.5f, 0.5f));
+            Assert.NotNull(Object.FindObjectOfType<PaintRectangluarColumnEditor>());
+            Assert.Equal(new Vector3(0.5f, 0.5f, 0), GalbevelDrawToolRotate.s_instance.transform.Find("m_pRotatePlane").position);
 
             string json = GalbevelDraw2DManage.GetBlueDataJson();
             GalbevelDraw2DManage.ClearAll();

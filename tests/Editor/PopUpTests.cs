@@ -1,9 +1,8 @@
 // Job: the wall and room pop-ups: a click on a wall opens its pop-up, where it is made a low wall and its height
-// typed; a click on the room's label opens the room's, where it is given a name of its own; a click on a door opens
-// the door's. (Mended: a low wall kept 2.8 m whatever was typed.)
+// typed and its curve button shows the handle that bends it; a click on the room's label opens the room's, where it
+// is given a name of its own; a click on a door or a window opens its pop-up with its width and types. (Mended: a low wall kept 2.8 m whatever was typed.)
 using System.Linq;
 using PelteVio.DrawBlue;
-using PelteVio.UI.DrawBlue.UI;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -18,8 +17,8 @@ namespace Tests
         public void LowWallTakesTheTypedHeightAndRoomItsName()
         {
             EditorScene.DrawRoom(new Vector2(-4, -2.5f), new Vector2(-1, -0.5f));
-            EditorScene.ToolbarButton<UIGalbevelDraw2DStateButton>(new Vector2(20, 20), "SingleDoorIconButton");
-            EditorScene.Drag(new Vector3(60, 40, 0), new Vector2(-3, -0.5f));   // a door onto the top wall
+            EditorScene.Drag(EditorScene.ScreenOf("SingleDoorIconButton"), new Vector2(-3, -0.5f));   // a door onto the top wall
+            EditorScene.Drag(EditorScene.ScreenOf("WindowIconButton"), new Vector2(-1, -1.5f));       // a window onto the right wall
             GalbevelDraw2DManage.SetModeSum(ModeSum.editor);       // the toolbar's select button
             EditorScene.Click(new Vector2(-2, -2.5f));              // on the bottom wall
             Frames(1);
@@ -35,7 +34,6 @@ namespace Tests
             Assert.Equal(1.1f, wall.GetHight(), 3);
             DataBlue blue = GalbevelDraw2DManage.GetBlueData();
             Assert.Equal(1.1f, blue.m_szWall.Single(w => w.m_vWallType == DataWall.wallType.parapet).m_fHeight, 3);
-
             MiaoDraw2DRoom room = GalbevelDraw2DManage.s_szGalbevelDraw2DRoom[0];
             EditorScene.Click(new Vector2(-2.5f, -1.5f));           // on the room's label, at its middle
             Frames(1);
@@ -48,7 +46,28 @@ namespace Tests
 
             EditorScene.Click(new Vector2(-3.2f, -0.5f));           // on the door
             Frames(1);
-            Assert.NotNull(Object.FindObjectOfType<PaintDoorEditor>());
+            PaintDoorEditor doorPopUp = Object.FindObjectOfType<PaintDoorEditor>();
+            Assert.Equal("0.80", doorPopUp.GetComponentInChildren<InputField>().text);
+            Dropdown doorTypes = doorPopUp.GetComponentInChildren<Dropdown>();
+            Assert.Equal("单开门", doorTypes.captionText.text);
+            doorTypes.value = 1;                                    // the double door chosen
+            Assert.Equal(DataDoor.DoorType.tworotatte, Object.FindObjectOfType<GalbevelDraw2DDoor>().GetDoorType());
+
+            EditorScene.Click(new Vector2(-1, -1.5f));              // on the window
+            Frames(1);
+            PaintWindowEditor windowPopUp = Object.FindObjectOfType<PaintWindowEditor>();
+            Assert.Equal(Object.FindObjectOfType<GalbevelDraw2DWindow>().GetWidth().ToString(), windowPopUp.GetComponentInChildren<InputField>().text);
+            Assert.Equal("普通窗", windowPopUp.GetComponentInChildren<Dropdown>().captionText.text);
+
+            // the curve button: the wall's control point shows as a handle; dragged, it bends the wall
+            EditorScene.Click(new Vector2(-2, -2.5f));              // on the bottom wall again
+            Frames(1);
+            popUp = Object.FindObjectOfType<PaintWallInfoEditor>();
+            Tests.UI.Ui.Click(popUp.GetComponentsInChildren<Button>().Single(b => b.name == "m_pCurveBtn"));
+            var handle = Object.FindObjectOfType<MiaoDrawTool2DWallBezierPoint>();
+            Assert.True((wall.GetBezier1Point()[1] - (Vector2)handle.transform.position).magnitude < 1e-3f);
+            EditorScene.Drag(EditorScene.ScreenOf((Vector2)handle.transform.position), new Vector2(-2.5f, -3f));
+            Assert.True((wall.GetBezier1Point()[1] - new Vector2(-2.5f, -3f)).magnitude < 1e-3f, "control point " + wall.GetBezier1Point()[1]);
         }
     }
 }

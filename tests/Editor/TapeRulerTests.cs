@@ -16,7 +16,7 @@ namespace Tests
         [Fact]
         public void TapeMeasuresAndRulerScalesThePicture()
         {
-            GalbevelDraw2DManage.SetModeSum(ModeSum.measurement);  // the toolbar's tape button
+            EditorScene.Press("MeasurementButton");                // the toolbar's tape button
             EditorScene.Click(new Vector2(-1, 0.5f));
             Input.mousePosition = EditorScene.ScreenOf(new Vector2(1.5f, 0.5f));
             Frames(2);

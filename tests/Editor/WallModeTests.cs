@@ -20,7 +20,7 @@ namespace Tests
         [Fact]
         public void ChainedWallsCloseOnFirstPointAndRightClickDropsTheOpenSegment()
         {
-            GalbevelDraw2DManage.SetModeSum(ModeSum.drawWall);      // the toolbar's wall button
+            EditorScene.Press("PaintWallIconButton");              // the toolbar's wall button
             // (away from the plan origin: a new wall's far end waits there until the mouse moves, and a first
             // press within the snap radius of it joins the two)
             EditorScene.Click(new Vector2(-1, -1));
