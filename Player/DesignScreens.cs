@@ -1,10 +1,11 @@
 // The design screens of the main scene ("empty"), as the scene would hold them: the design page (DesignUI,
-// UIManager.m_DesignPage) in the design mode's operation panel, with its buttons and view states, the product
+// UIManager.m_DesignPage) in the design mode's operation panel, with its buttons (the share button among them) and
+// view states, the save panel's style choice it points at (DesignSave, kept with the main screen), the product
 // details panel it opens (ProductDetailsUI2 with its picture strip) and the effect-image sidebar (ImageList); the
 // main screen's house and product details panels (VRRoomMainUI2.m_HomeDetailsUI, HouseDetailPanel2 with its scene
 // download state, and m_ProductDetailsUI) and the inactive holder of the bundles' templates
 // (ModelManager.hideModelHolder), kept with their kept owners across the reloads of "empty". Each part has the
-// fields its script reads set as the scene wires them and nothing more. The prefab: the design's guide step.
+// fields its script reads set as the scene wires them and nothing more. The prefab: the design's first guide step.
 using System.Collections.Generic;
 using Assets.Plugins.GalbevelUI.GalbevelUIComponents;
 using ElraNix;
@@ -27,6 +28,8 @@ namespace Player
             }
             VRRoomMainUI2 main = VRRoomMainUI2.instance;
             if (main.m_HomeDetailsUI == null) main.m_HomeDetailsUI = DetailPanel(main.transform);
+            DesignSave save = main.GetComponentInChildren<DesignSave>(true);
+            if (save == null) save = StyleChoice(main.transform);
             if (main.m_ProductDetailsUI == null) main.m_ProductDetailsUI = ProductDetails(main.transform);
 
             // the design page, under the operation panel that design mode shows
@@ -34,7 +37,7 @@ namespace Player
             page.SetActive(false);
             var design = page.AddComponent<DesignUI>();
             foreach (string b in new[] { "m_SaveWorkDesignButton", "m_SaveSceneButton", "m_SaveAsNewButton", "m_OverwriteSaveButton",
-                "m_ExitDesignButton", "m_ShopButton", "m_pSnapShotBtn", "mTopViewButton", "m3DViewButton" })
+                "m_ExitDesignButton", "m_ShopButton", "m_pSnapShotBtn", "m_pShareQRCode", "mTopViewButton", "m3DViewButton" })
                 Placeholders.Set(design, b, ImageButton(b, page.transform));
             foreach (string s in new[] { "mTopViewState", "m3DViewState" })
             {
@@ -43,6 +46,7 @@ namespace Player
                 Placeholders.Set(state, "m_ImageList", new List<Image> { state.gameObject.AddComponent<Image>() });
                 Placeholders.Set(design, s, state);
             }
+            Placeholders.Set(design, "m_DesignSave", save);
             design.m_ProductDetailsUI2 = ProductDetails(page.transform);
             EffectImages(page.transform);
             page.SetActive(true);
@@ -54,6 +58,19 @@ namespace Player
             var b = Add<Button>(name, parent);
             b.gameObject.AddComponent<Image>();
             return b;
+        }
+
+        /// <summary>The save panel's style choice (DesignSave), kept with the main screen as the design managers are: the
+        /// parent of its style toggles and the toggle (with its label) it copies.</summary>
+        static DesignSave StyleChoice(Transform parent)
+        {
+            var save = Add<DesignSave>("DesignSave", parent);
+            Placeholders.Set(save, "m_StyleParent", Node("Styles", save.transform).transform);
+            var toggle = new GameObject("StyleToggle", typeof(RectTransform));   // a prefab asset, out of the scene
+            Engine.Unroot(toggle);
+            Add<Text>("Label", toggle.transform);
+            Placeholders.Set(save, "m_StyleTogglePrefab", toggle.AddComponent<Toggle>());
+            return save;
         }
 
         /// <summary>The house details panel: texts, the display image with its loader, the close and background
@@ -137,8 +154,11 @@ namespace Player
     {
         static partial void RegisterDesignScreens()
         {
-            // the design's first-use guide step (HouseDesignManager.DisplayUserGuide, under UserGuideParent_ViewUI)
-            Resources.Register("Prefabs/" + PelteVio.PathConst.UserGuideUI8, ScreenAsset(PelteVio.PathConst.UserGuideUI8));
+            // the design's first-use guide step (HouseDesignManager.DisplayUserGuide, under UserGuideParent_ViewUI), its
+            // "got it" button leading on to the next step
+            GameObject mall = ScreenAsset(PelteVio.PathConst.UserGuideUI8);
+            mall.AddComponent<UserGuide_GalbevelMallGuide>().knowButton = ImageButton("knowButton", mall);
+            Resources.Register("Prefabs/" + PelteVio.PathConst.UserGuideUI8, mall);
         }
     }
 }

@@ -1,5 +1,6 @@
-// The main scene's layout ("empty"), as the scene would hold it beyond its table roots: the main camera (the 3D
-// view) and the view manager's bird's-eye camera, the touch-control object the UI manager shows and hides, the full
+// The main scene's layout ("empty"), as the scene would hold it beyond its table roots: the viewer (TransMove, put
+// in the house by the design) with the main camera (the 3D view, with the panoramas' 360 camera) at its eyes, and
+// the view manager's bird's-eye camera, the touch-control object the UI manager shows and hides, the full
 // view (panorama camera and sphere), the event system with the mouse input module, the house design manager's root
 // (under its kept object, so a house placed in it outlives the reload of "empty" that the design's own load asks
 // for), the UI manager's main canvas, the main screen's prefab holder, the cart page that a refused single-product
@@ -29,8 +30,15 @@ namespace Player
     {
         static partial void WireMain()
         {
+            // the viewer: the first-person object that walks the house (TransMove) with the main camera at its eyes,
+            // and the 360 camera on the main camera for panoramas
+            var viewer = new GameObject("FirstPerson");
             var camera = new GameObject("Main Camera") { tag = "MainCamera" };
+            camera.transform.SetParent(viewer.transform, false);
             Camera main = camera.AddComponent<Camera>();
+            camera.AddComponent<LSToolKit.LS360VRCamera>().targetCamera = main;
+            Field(UIManager.instance, "m_TransMove").SetValue(UIManager.instance, viewer.AddComponent<TransMove>());
+            UIManager.instance.m_FirstPersonPrefab = viewer;
             // the camera views the design switches between: the 3D view is the main camera
             Field(SViewManage.instance, "m_D3Camera").SetValue(SViewManage.instance, main);
             Field(SViewManage.instance, "m_BirdViewCamera").SetValue(SViewManage.instance, new GameObject("BirdViewCamera").AddComponent<Camera>());
@@ -49,6 +57,8 @@ namespace Player
 
             // the design's house hangs under the manager's root, which stays with the manager across loads
             HouseDesignManager design = HouseDesignManager.instance;
+            design.firstPersonPrefab = viewer;
+            design.mainCameraObject = camera;
             if (Field(design, "root").GetValue(design) == null)
             {
                 var root = new GameObject("root");

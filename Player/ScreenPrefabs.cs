@@ -37,6 +37,26 @@ namespace Player
             GameObject paint = ScreenAsset("GoToPaintHouseType6");
             paint.AddComponent<UserGuide_GoToPaintHouseType>().GotoPaintHouseButton = Node<Button>("GotoPaintHouseButton", paint);
             Resources.Register("Prefabs/GoToPaintHouseType6", paint);
+            // the steps at the first search result and at the "draw a plan" button: each a button
+            foreach (string step in new[] { PelteVio.PathConst.UserGuideUI4, PelteVio.PathConst.UserGuideUI5 })
+            {
+                GameObject go = ScreenAsset(step);
+                go.AddComponent<Image>();
+                go.AddComponent<Button>();
+                if (step == PelteVio.PathConst.UserGuideUI4) go.AddComponent<UserGuide_SelectHouseType>();
+                else go.AddComponent<UserGuide_PaintHouseType>();
+                Resources.Register("Prefabs/" + step, go);
+            }
+            // the design's steps after the mall (drag, turn: their "got it" buttons) and the last one's decorate button
+            GameObject drag = ScreenAsset(PelteVio.PathConst.UserGuideUI9);
+            drag.AddComponent<UserGuide_GalbevelMallDragGoodsGuide>().knowButton = ImageButton("knowButton", drag);
+            Resources.Register("Prefabs/" + PelteVio.PathConst.UserGuideUI9, drag);
+            GameObject turn = ScreenAsset(PelteVio.PathConst.UserGuideUI10);
+            turn.AddComponent<UserGuide_GalbevelMallLeftRightRotation>().knowButton = ImageButton("knowButton", turn);
+            Resources.Register("Prefabs/" + PelteVio.PathConst.UserGuideUI10, turn);
+            GameObject over = ScreenAsset(PelteVio.PathConst.UserGuideUI11);
+            over.AddComponent<UserGuide_OverUserGuide>().ImmediatelyDecorateButton = ImageButton("ImmediatelyDecorateButton", over);
+            Resources.Register("Prefabs/" + PelteVio.PathConst.UserGuideUI11, over);
             Resources.Register("Prefabs/" + PelteVio.PathConst.SavePaintResultPrefab, SavePlanDialog());
             // the design screen's snapshot panel, and the notice that a design needs an effect image before it is saved
             Resources.Register("Prefabs/SaveImagePanel", SaveImagePanel());
@@ -197,8 +217,9 @@ namespace Player
             return root;
         }
 
-        /// <summary>The address picker, as its prefab holds it: the label and arrow, the drop-down with its three tabs and
-        /// the province, city and county lists, and the hidden item button they copy.</summary>
+        /// <summary>The address picker, as its prefab holds it: the label (showing the placeholder) and arrow, the drop-down
+        /// with its three tabs, the province list with a button per province, the city and county lists, and the hidden
+        /// item button they copy.</summary>
         static TorlaDex.Components.Complex.GalbevelUIAddressInputField_china AddressPicker(GameObject parent)
         {
             GameObject address = Node("addressInfo", parent);
@@ -207,6 +228,7 @@ namespace Player
             a.template_itembutton.gameObject.SetActive(false);
             a.label_text = Add<TorlaDex.Components.GalbevelUILabel>("label", address.transform);
             a.label_text.textView = Add<Text>("Text", a.label_text.transform);
+            a.label_text.Text = a.placeholder;
             a.button_arrow = UiButton("arrow", address.transform);
             a.panel_dropdown_view = Add<TorlaDex.Components.GalbevelUIPanel>("dropdown", address.transform);
             a.panel_dropdown_view.DisplayStatus = TorlaDex.Components.PanelDisplayStatus.Hidden;
@@ -215,6 +237,8 @@ namespace Player
             a.button_city = UiButton("tab_city", dd, "市");
             a.button_country = UiButton("tab_county", dd, "区");
             a.panel_province_content = Add<TorlaDex.Components.GalbevelUIPanel>("provinces", dd);
+            foreach (string province in new[] { "北京市", "浙江省", "广东省", "四川省" })   // those of Resources/address_china
+                UiButton(province, a.panel_province_content.transform, province);
             a.panel_city_content_ScrollView = UiNode("cities_scroll", dd);
             a.panel_city_content = Add<TorlaDex.Components.GalbevelUIPanel>("cities", a.panel_city_content_ScrollView.transform);
             a.panel_county_content_ScrollView = UiNode("counties_scroll", dd);
@@ -281,7 +305,7 @@ namespace Player
 
         /// <summary>The design screen's save dialog (mui_dialog_saveto_mydesign(green)): SaveMyDesignPanel with its close,
         /// save (with the image it colours) and camera buttons, the name and description inputs, the style check list,
-        /// the public and private toggles, the plan's texts, the thumbnail row with its scroll bar, and the thumbnail
+        /// the public and private toggles, the plan's texts, the thumbnail row (a scroll view) with its scroll bar, and the thumbnail
         /// button it copies (its picture and selection mark).</summary>
         static GameObject SaveDesignDialog()
         {
@@ -299,8 +323,11 @@ namespace Player
             d.dropdownStyle = Node("dropdownStyle", root);
             d.dropdownStyles = StyleChecks(d.dropdownStyle);
             d.scrollrectpanel = Node<TorlaDex.Components.GalbevelUIPanel>("scrollrectpanel", root);
+            d.scrollrectpanel.rectTransform.anchoredPosition = new Vector2(0, -200);   // below the dialog's fields
+            d.scrollrectpanel.rectTransform.sizeDelta = new Vector2(600, 100);
             d.content_panel = Node<TorlaDex.Components.GalbevelUIPanel>("content_panel", d.scrollrectpanel.gameObject);
-            d.scrollbar = Node<Scrollbar>("scrollbar", d.scrollrectpanel.gameObject);
+            d.scrollbar = Node<Scrollbar>("Scrollbar", d.scrollrectpanel.gameObject);
+            d.scrollrectpanel.gameObject.AddComponent<ScrollRect>().content = (RectTransform)d.content_panel.transform;
             d.specialCameraButton = UiButton("specialCameraButton", d.content_panel.transform);
             d.template_itemButton_prefab = UiButton("template_itemButton", root.transform);
             d.template_itemButton_prefab.gameObject.AddComponent<Image>();

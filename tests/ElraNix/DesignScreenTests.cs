@@ -1,6 +1,6 @@
 // ElraNix 1.2, the design mode: the design screen (DesignUI: save over the user's own design or as a new one,
-// the camera views, exit to the main page) and the snapshot panel (SaveImagePanelManager: an effect image of the
-// view uploaded to the design), the effect-image sidebar and the Delete key. The scene is the Player's first scene
+// the camera views, exit to the main page, the design's QR code) and the snapshot panel (SaveImagePanelManager: an
+// effect image of the view uploaded to the design, a panorama written and uploaded), the effect-image sidebar and the Delete key. The scene is the Player's first scene
 // ("empty"), which holds the design page in design mode; the floor plan being designed is the one the plan editor
 // handed over (PaintHouseDataLoader).
 using System.Linq;
@@ -61,6 +61,14 @@ namespace Tests
             ClickDesign("m_SaveSceneButton");
             var dialog = GalbevelUIManager.Instance.GetGameObjectByName("mui_dialog_saveto_mydesign(green)").GetComponent<MCtrlSaveDesign>();
             Assert.Equal(SaveType.OverwriteSaveHouseDesign, Get<SaveType>(dialog, "m_SaveType"));
+            // the pointer over the thumbnail row: with a few thumbnails its scroll bar and scrolling are off
+            var panel = dialog.GetComponent<TorlaDex.Components.Complex.SaveMyDesignPanel>();
+            int errors = Errors;
+            Input.mousePosition = panel.specialCameraButton.imageView.rectTransform.position;
+            Frames(1);
+            Assert.Equal(errors, Errors);
+            Assert.False(panel.scrollbar.gameObject.activeSelf);
+            Assert.False(panel.scrollrectpanel.GetComponent<ScrollRect>().enabled);
             Assert.True(dialog.isQuitWhenSave);
             Assert.Same(manager.CurrentHouseDesignContent.jsonSampleHouse, Get<JsonSampleHouse>(dialog, "m_SampleHouse"));
 
@@ -81,6 +89,7 @@ namespace Tests
             Assert.Equal("亲，确定直接退出设计，不进行保存么？", box.txtMessage.text);
             Assert.NotNull(manager.CurrentHouseDesignContent);
             Click(box.btnOK);
+            Assert.False(DesignSave.instance.gameObject.activeSelf);   // the save panel's style choice is put away
             Assert.Null(manager.CurrentHouseDesignContent);
             Assert.Empty(manager.JsonImageList);
             Assert.Equal(InterfaceMode.ViewMode, VRRoomMainUI2.instance.MInterfaceMode);
@@ -121,6 +130,33 @@ namespace Tests
             Assert.NotEqual(image.image_small, image.image_big);
             Frames(1);
             Assert.False(shown);
+        }
+
+        [Fact]
+        public void APanoramaSaveWritesItsPictureAndTheShareButtonShowsTheDesignsQRCode()
+        {
+            OpenDesign();
+            HouseDesignManager.instance.CheckHouseDesignContent();   // the design, made the user's on the server
+            System.IO.File.Delete(Config.PathFullViewImg);
+            ClickDesign("m_pSnapShotBtn");
+            var save = GalbevelUIManager.Instance.GetGameObjectByName("SaveImagePanel").GetComponent<SaveImagePanelManager>();
+            Assert.False(TransMove.instance.enabled);   // the viewer stands still while the panel is open
+            Frames(2);
+            Click(Get<Button>(save, "m_SaveVRImageButton"));
+            Click(save.GetComponentInChildren<SelectedSaveImageType>().GetComponent<Button>());
+            Click(Get<Button>(save, "m_SaveButton"));
+            RunUntil(() => !save, "panorama saved");
+            var png = new Texture2D(2, 2);
+            png.LoadImage(System.IO.File.ReadAllBytes(Config.PathFullViewImg));
+            Assert.Equal((800, 400), (png.width, png.height));
+            Assert.True(TransMove.instance.enabled);
+
+            // the design page's share button shows the design's QR code
+            ClickDesign("m_pShareQRCode");
+            var share = GalbevelUIManager.Instance.GetGameObjectByName("ShareQRCodeUI").GetComponent<ShareQRCodeUI>();
+            Assert.Equal(("house", HouseDesignManager.instance.CurrentHouseDesignContent.jsonSampleHouse.id), (share.type, share.id));
+            RunUntil(() => share.GetComponentInChildren<ImageLoader>().loadState == LoadingState.Loaded, "QR code");
+            Assert.True(share.GetComponentInChildren<Image>().sprite.texture.width > 2);
         }
 
         [Fact]

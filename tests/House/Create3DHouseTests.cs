@@ -1,7 +1,8 @@
 // Job 12 from the start: the Player's first scene ("empty") builds the 3D house when the scene manager hands it a
 // plan (GalbevelSceneManager.GotoLoad3DSceneLoadPaintJson) or a saved 3D JSON (GotoLoad3DScene): the scene is
 // loaded anew, Create3DHouse receives CreateHouse3D, imports and builds the house with the progress bar shown; a
-// plan opened for design (HouseDesignManager.LoadScene) shows the design's first-use guide in the reloaded scene.
+// plan opened for design (HouseDesignManager.LoadScene) puts the viewer in its largest room and shows the design's
+// first-use guide in the reloaded scene.
 using System.Linq;
 using System.Threading;
 using EvteRex;
@@ -67,6 +68,10 @@ namespace Tests
             // opened during a frame, as a click on the design button reaches it
             Engine.Schedule(Time.time, () => ElraNix.HouseDesignManager.instance.LoadScene(ElraNix.DataNotConfuser.HouseDesignContent.GetHouseDesignContent(plan), 1));
             RunUntilBuilt();
+            // the viewer (TransMove, the main camera at its eyes) stands at the centre of the 4 x 3 room, not in a wall
+            Assert.Same(ElraNix.TransMove.instance.transform, Camera.main.transform.parent);
+            Vector3 eye = Camera.main.transform.position;
+            Assert.Equal((2f, 1.66f, 1.5f), ((float)System.Math.Round(eye.x, 2), (float)System.Math.Round(eye.y, 2), (float)System.Math.Round(eye.z, 2)));
             Assert.NotNull(GalbevelUIManager.Instance.GetGameObjectByName(PathConst.UserGuideUI8));
             Assert.True(GameObject.Find("UICanvas").transform.Find("UserGuideParent_ViewUI/" + PathConst.UserGuideUI8));
         }
