@@ -1,6 +1,6 @@
 // ElraNix 1.3: the plan editor's toolbar (PaintUIOperation) in the plan editor's scene, opened from the Player's
 // main scene through the Player's table: save
-// offers the choices the plan's state allows, overwrite stores the drawn plan on the server, back asks first,
+// offers the choices the plan's state allows (the save-as-new dialog with its address picker), overwrite stores the drawn plan on the server, back asks first,
 // and the settings menu clears the bundle cache or signs out.
 using System.Linq;
 using ElraNix;
@@ -59,6 +59,16 @@ namespace Tests
             UIMiaoToolSaveJson dialog = toolbar.GetComponent<UIMiaoToolSaveJson>();
             Assert.Equal(SaveType.SavaAsNewHouseDesign, Get<SaveType>(dialog, "m_pSaveType"));
             Assert.False(B("OverwriteSaveButton").gameObject.activeSelf);
+            // its address picker shows its placeholder, lists the provinces, and a province its cities
+            var address = GalbevelUIManager.Instance.GetGameObjectByName(PathConst.SavePaintResultPrefab).GetComponentInChildren<TorlaDex.Components.Complex.GalbevelUIAddressInputField_china>();
+            Assert.Equal("请选择省市区", address.label_text.textView.text);
+            RunFor(0.5f);
+            Click(address.button_arrow);
+            var provinces = address.panel_province_content.GetComponentsInChildren<TorlaDex.Components.GalbevelUIButton>();
+            Assert.Equal(new[] { "北京市", "浙江省", "广东省", "四川省" }, provinces.Select(b => b.Text));
+            Click(provinces[1]);
+            Assert.Contains("杭州市", address.panel_city_content.GetComponentsInChildren<TorlaDex.Components.GalbevelUIButton>().Select(b => b.Text));
+            Assert.Equal("浙江省", address.label_text.textView.text);
 
             // the user's own plan opened for editing
             string id = AutoInterface.AddHouseType(new JsonHouseType { name = "我的户型", house_2Djson = "{}" });
