@@ -305,8 +305,8 @@ namespace Player
 
         /// <summary>The design screen's save dialog (mui_dialog_saveto_mydesign(green)): SaveMyDesignPanel with its close,
         /// save (with the image it colours) and camera buttons, the name and description inputs, the style check list,
-        /// the public and private toggles, the plan's texts, the thumbnail row (a scroll view) with its scroll bar, and the thumbnail
-        /// button it copies (its picture and selection mark).</summary>
+        /// the public and private toggles, the plan's texts, the thumbnail row (a scroll view below the fields) with its
+        /// scroll bar, and the thumbnail button it copies (its picture and selection mark).</summary>
         static GameObject SaveDesignDialog()
         {
             GameObject root = ScreenAsset("mui_dialog_saveto_mydesign(green)");

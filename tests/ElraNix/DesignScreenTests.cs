@@ -1,8 +1,8 @@
 // ElraNix 1.2, the design mode: the design screen (DesignUI: save over the user's own design or as a new one,
 // the camera views, exit to the main page, the design's QR code) and the snapshot panel (SaveImagePanelManager: an
-// effect image of the view uploaded to the design, a panorama written and uploaded), the effect-image sidebar and the Delete key. The scene is the Player's first scene
-// ("empty"), which holds the design page in design mode; the floor plan being designed is the one the plan editor
-// handed over (PaintHouseDataLoader).
+// effect image of the view uploaded to the design, a panorama written), the save dialog's thumbnail row, the
+// effect-image sidebar and the Delete key. The scene is the Player's first scene ("empty"), which holds the design
+// page in design mode; the floor plan being designed is the one the plan editor handed over (PaintHouseDataLoader).
 using System.Linq;
 using ElraNix;
 using ElraNix.DataNotConfuser;

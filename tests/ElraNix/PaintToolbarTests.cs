@@ -1,7 +1,7 @@
 // ElraNix 1.3: the plan editor's toolbar (PaintUIOperation) in the plan editor's scene, opened from the Player's
 // main scene through the Player's table: save
-// offers the choices the plan's state allows (the save-as-new dialog with its address picker), overwrite stores the drawn plan on the server, back asks first,
-// and the settings menu clears the bundle cache or signs out.
+// offers the choices the plan's state allows (the save-as-new dialog with its address picker), overwrite stores
+// the drawn plan on the server, back asks first, and the settings menu clears the bundle cache or signs out.
 using System.Linq;
 using ElraNix;
 using MaterialUI;
