@@ -190,8 +190,8 @@ namespace Player
         }
 
         /// <summary>The floor-plan search screen (HouseSearchUIManager): two recent-search texts and its result screen,
-        /// hidden until a search: the city, keyword and notice texts, the search box and button, the scroll list, the
-        /// city drop-down (two cities), the page bar, three result cards, the area and bedroom filters and the
+        /// hidden until a search: the city and notice texts, the search box (its text the keyword's) and button, the scroll
+        /// list, the city drop-down (two cities), the page bar, three result cards (a page's size), the area and bedroom filters and the
         /// count banner with its "draw a plan" buttons.</summary>
         static GameObject SearchScreen()
         {
@@ -208,9 +208,15 @@ namespace Player
             GameObject resultGo = Node(PelteVio.PathConst.SearchResultUIPrefab, screen);
             resultGo.SetActive(false);
             var result = resultGo.AddComponent<ElraNix.HouseSearchResultManager>();
-            foreach (var (f, t) in new[] { ("mCityText", typeof(Text)), ("mKeywordText", typeof(Text)), ("mSearchResultNoticesText", typeof(Text)),
+            foreach (var (f, t) in new[] { ("mCityText", typeof(Text)), ("mSearchResultNoticesText", typeof(Text)),
                 ("mInputSearchField", typeof(InputField)), ("mSearchButton", typeof(Button)), ("m_ScrollRect", typeof(ScrollRect)) })
                 Set(result, f, Node(f, resultGo).AddComponent(t));
+            // the keyword text is the search box's own text (what is typed shows there)
+            var box = resultGo.transform.Find("mInputSearchField").GetComponent<InputField>();
+            box.textComponent = Node<Text>("Text", box.gameObject);
+            Set(result, "mKeywordText", box.textComponent);
+            // a page of results is as many plans as its cards
+            Set(result, "page_num", 3);
             var cities = Node<Dropdown>("m_pCityListDropdown", resultGo);
             cities.options = new System.Collections.Generic.List<Dropdown.OptionData> { new Dropdown.OptionData("北京"), new Dropdown.OptionData("上海") };
             Set(result, "m_pCityListDropdown", cities);

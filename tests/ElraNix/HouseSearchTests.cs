@@ -64,14 +64,32 @@ namespace Tests
             Assert.Equal("1", string.Join(" ", new[] { bar.button_ll, bar.button_l_, bar.button_l2, bar.button_l1, bar.button_c, bar.button_r1, bar.button_r2, bar.button_r_, bar.button_rr }
                 .Where(b => b.gameObject.activeSelf).Select(b => b.Text)));   // one page, shown as 1
 
-            // the search button searches the typed keyword in the city shown
-            Get<Text>(search, "mKeywordText").text = "滨江";
+            // the search button searches the keyword typed into the search box in the city shown
+            Get<InputField>(search, "mInputSearchField").text = "滨江";
             Await(() => Click(Get<Button>(search, "mSearchButton")));
             Assert.Equal(new[] { "滨江一号 三室两厅 120㎡" }, Shown());
 
             // a city without the plan finds nothing
             Search("广州", "滨江");
             Assert.Empty(Shown());
+        }
+
+        [Fact]
+        public void APageShowsAsManyPlansAsItsCardsAndTheNextPageTheRest()
+        {
+            foreach (string n in new[] { "绿城", "翠苑", "金沙" })
+                Assert.NotNull(MelviVex.AutoInterface.AddHouseType(new MelviVex._jsonData.JsonHouseType { name = n, area = "45", region_province = "北京", region_city = "北京" }));
+            root.SetActive(true);
+            Frames(1);
+            Search("全国", "");
+            Assert.Equal(3, Shown().Length);
+            var bar = Get<GalbevelUIPaginationView>(search, "galbevelUIPaginationView");
+            Assert.Equal("1 2", string.Join(" ", new[] { bar.button_ll, bar.button_l_, bar.button_l2, bar.button_l1, bar.button_c, bar.button_r1, bar.button_r2, bar.button_r_, bar.button_rr }
+                .Where(b => b.gameObject.activeSelf).Select(b => b.Text)));
+            string[] first = Shown();
+            Await(() => Click(bar.button_r1));
+            Assert.Equal(2, Shown().Length);
+            Assert.Empty(Shown().Intersect(first));
         }
 
         [Fact]
