@@ -57,8 +57,8 @@ namespace Player
         }
 
         /// <summary>The house details panel: texts, the display image with its loader, the close and background
-        /// buttons, the slide tween, and the download state with its buttons and progress image. Hidden until a card
-        /// opens it.</summary>
+        /// buttons, the slide tween, and the download state with its buttons (the "design" one a picture on the downloaded
+        /// holder's button) and progress image. Hidden until a card opens it.</summary>
         static HouseDetailPanel2 DetailPanel(Transform parent)
         {
             GameObject root = Node("HouseDetailPanel2", parent);
@@ -74,7 +74,8 @@ namespace Player
             var download = Add<HouseDesignDownloadState>("DownloadState", root.transform);
             download.m_DownloadButton = ImageButton("Download", download.transform).gameObject;
             download.mDownloadContainter = ImageButton("Downloaded", download.transform).gameObject;
-            download.m_DesignButton = ImageButton("Design", download.transform).gameObject;
+            // the "design" picture lies on the downloaded holder, whose button a click on it reaches
+            download.m_DesignButton = Add<Image>("Design", download.mDownloadContainter.transform).gameObject;
             download.mDownloadProgressImage = Add<Image>("Progress", download.transform);
             download.m_DownloadProgressObj = download.mDownloadProgressImage.gameObject;
             Placeholders.Set(panel, "mHouseDesignDownloadState", download);

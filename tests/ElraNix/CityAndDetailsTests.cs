@@ -83,8 +83,8 @@ namespace Tests
             Assert.Equal(LoadingState.Loaded, HouseDesignManager.instance.IsSceneBundleAvaible(bundle));
             Assert.True(Caching.IsVersionCached(bundle, 0));
 
-            // the design opens: the house of its plan stands in the design scene
-            Click(download.mDownloadContainter.GetComponent<Button>());
+            // its "design" button opens the design: the house of its plan stands in the design scene
+            Ui.ClickOn(download.m_DesignButton.transform);
             RunUntil(() => TorsaNor.SampleHouseDocumentBehaviour.GetLast() is TorsaNor.SampleHouseDocumentBehaviour h
                 && h.transform.Find("wallRoot")?.childCount == 4 && BuildTests.Finished(h), "the plan's house");
             Assert.Equal(InterfaceMode.DesignMode, VRRoomMainUI2.instance.MInterfaceMode);

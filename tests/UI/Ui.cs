@@ -41,6 +41,13 @@ namespace Tests.UI
             ExecuteEvents.Execute(c.gameObject, new PointerEventData(EventSystem.current), ExecuteEvents.pointerClickHandler);
         }
 
+        /// <summary>A left click on the object as the event system delivers one there: to the first object from it up its
+        /// parents that handles clicks.</summary>
+        public static void ClickOn(Component c)
+        {
+            ExecuteEvents.ExecuteHierarchy(c.gameObject, new PointerEventData(EventSystem.current), ExecuteEvents.pointerClickHandler);
+        }
+
         /// <summary>Presses and releases a key (or mouse button) over two frames, as a device would.</summary>
         public static void Tap(KeyCode key)
         {
