@@ -105,7 +105,7 @@ namespace Player
         }
 
         /// <summary>The effect-image sidebar: the list view (cells 130 high, 8 apart) over a cell of the picture with
-        /// its hover buttons, the page and open/close buttons, the layout and the slide tween.</summary>
+        /// its hover (an EventTrigger) and the buttons it shows, the page and open/close buttons, the layout and the slide tween.</summary>
         static void EffectImages(Transform parent)
         {
             GameObject root = Node("ImageList", parent);
@@ -121,8 +121,13 @@ namespace Player
             cell.gameObject.AddComponent<Image>();
             Placeholders.Set(cell, "mImageLoader", cell.gameObject.AddComponent<ImageLoader>());
             Placeholders.Set(cell, "mOutLine", cell.gameObject.AddComponent<Outline>());
-            Placeholders.Set(cell, "mSetAsCoverImageButton", ImageButton("Cover", cell.transform));
-            Placeholders.Set(cell, "mDeleteButton", ImageButton("Delete", cell.transform));
+            // the cover button at the picture's foot and the delete one at its top right, shown while the pointer is over it
+            Button cover = ImageButton("Cover", cell.transform), delete = ImageButton("Delete", cell.transform);
+            Placeholders.Place(cover.GetComponent<Image>(), new Vector2(0, -35), new Vector2(80, 24));
+            Placeholders.Place(delete.GetComponent<Image>(), new Vector2(38, 38), new Vector2(20, 20));
+            Placeholders.Set(cell, "mSetAsCoverImageButton", cover);
+            Placeholders.Set(cell, "mDeleteButton", delete);
+            Placeholders.Hover<RightImageView>(cell.gameObject, v => v.OnPointerEnter(), v => v.OnPointerExit());
             foreach (string b in new[] { "mOpenButton", "mCloseButton", "mMaskButton", "m_NextPageButton", "m_PreviousPageButton" })
                 Placeholders.Set(list, b, ImageButton(b, root.transform));
             Placeholders.Set(list, "mAnimation", root.AddComponent<DG.Tweening.DOTweenAnimation>());

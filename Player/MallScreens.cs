@@ -56,7 +56,7 @@ namespace Player
             messages.AddComponent<mctrl_message>().rootview = root;
 
             // the "my designs" list, hidden: the manager and its tab view, the three tabs with their selected states,
-            // the cards' container (its parent takes the "no data" notices) and the page bar
+            // the cards' container (its parent takes the "no data" notices) and the page bar below the cards
             GameObject designs = Node("MyDesignList", canvas);
             designs.SetActive(false);
             var list = designs.AddComponent<MyDesignListManager>();
@@ -72,6 +72,7 @@ namespace Player
             }
             Placeholders.Set(list, "m_pListContainer", Node("List", designs.transform));
             list.miaoUIPaginationView = Placeholders.Pager(designs.transform);
+            ((RectTransform)list.miaoUIPaginationView.transform).anchoredPosition = new Vector2(0, -200);   // below the cards
 
             // the design screen's category part, hidden until that screen shows: the loader of the category tree and
             // the first-layer view with the holder of its buttons and the button it copies (a label and a button, under a

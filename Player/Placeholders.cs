@@ -121,6 +121,19 @@ namespace Player
             return go;
         }
 
+        /// <summary>A part's hover, as the prefab holds it: an EventTrigger on the part whose pointer enter and exit call
+        /// the actions on the script T over the pointer's object (so a copy of the prefab calls its own).</summary>
+        internal static void Hover<T>(GameObject part, Action<T> enter, Action<T> exit) where T : Component
+        {
+            var trigger = part.AddComponent<UnityEngine.EventSystems.EventTrigger>();
+            foreach (var (id, act) in new[] { (UnityEngine.EventSystems.EventTriggerType.PointerEnter, enter), (UnityEngine.EventSystems.EventTriggerType.PointerExit, exit) })
+            {
+                var entry = new UnityEngine.EventSystems.EventTrigger.Entry { eventID = id };
+                entry.callback.AddListener(d => act(((UnityEngine.EventSystems.PointerEventData)d).pointerEnter.GetComponentInParent<T>()));
+                trigger.triggers.Add(entry);
+            }
+        }
+
         static T Model<T>(string folder, string name) where T : LocalModel
         {
             GameObject go = Asset(name);

@@ -142,19 +142,27 @@ namespace Player
         }
 
         /// <summary>A card of the "my designs" list: its control and view (cover, name, the button that opens the
-        /// operation panel, the hover button, the download progress) and the operation panel, a direct child, with
-        /// its four buttons.</summary>
+        /// operation panel, the hover button that the card's hover shows, the download progress) and the operation
+        /// panel, a direct child, with its four buttons.</summary>
         static GameObject DesignCard()
         {
             GameObject card = ScreenAsset(PelteVio.PathConst.MyDesignPrefab);
             var view = card.AddComponent<MyDesignPrefabView>();
             var control = card.AddComponent<ElraNix.MyDesignPrefabControl>();
             Set(control, "view", view);
+            // the card 300 x 260: the cover over it, the name along its foot, the panel's button at its top right and the
+            // hover button over the cover's middle, shown while the pointer is over the card
+            ((RectTransform)card.transform).sizeDelta = new Vector2(300, 260);
             view.houseImage = Node<Image>("houseImage", card);
+            Place(view.houseImage, Vector2.zero, new Vector2(300, 260));
             view.openPanelButton = Node<Button>("openPanelButton", card);
-            view.openPanelButton.gameObject.AddComponent<Image>();
+            Place(view.openPanelButton.gameObject.AddComponent<Image>(), new Vector2(130, 110), new Vector2(40, 40));
             view.onHoverButton = Node<Button>("onHoverButton", card);
-            Set(view, "nameText", Node<Text>("nameText", card));
+            Place(view.onHoverButton.gameObject.AddComponent<Image>(), Vector2.zero, new Vector2(120, 40));
+            Text name = Node<Text>("nameText", card);
+            Place(name, new Vector2(0, -110), new Vector2(300, 40));
+            Set(view, "nameText", name);
+            Hover<MyDesignPrefabView>(card, v => v.onHoverButton.gameObject.SetActive(true), v => v.onHoverButton.gameObject.SetActive(false));
             Set(view, "downloadProgress", Node("downloadProgress", card));
             GameObject ops = Node("operationPanel", card);
             view.operationPanel = ops.AddComponent<SampleHousePanelManager>();
@@ -318,6 +326,13 @@ namespace Player
             c.laberText = Node<Text>("laberText", styles);
             c.onclickButton = Node<Button>("onclickButton", styles);
             return c;
+        }
+
+        /// <summary>Puts a graphic at a point of its parent (from its centre) with a size.</summary>
+        internal static void Place(Graphic g, Vector2 at, Vector2 size)
+        {
+            g.rectTransform.anchoredPosition = at;
+            g.rectTransform.sizeDelta = size;
         }
 
         static Button LabelledButton(string name, GameObject parent)

@@ -40,6 +40,7 @@ namespace Tests
         {
             PaintHouseDataLoader.m_pJsonHouseType = null;
             SelectedSaveImageType.m_SelectedSaveImageType = null;
+            Input.mousePosition = Vector3.zero;
             base.Dispose();
         }
 
@@ -142,8 +143,12 @@ namespace Tests
             Assert.Equal(169f, list.rootLayout.preferredHeight);
             Assert.False(list.buttonRoom.gameObject.activeSelf);
 
-            // hovering shows the cover and delete buttons; the cover becomes the design's picture
-            shown.OnPointerEnter();
+            // the pointer over the picture shows the cover and delete buttons; the cover becomes the design's picture
+            Assert.False(Get<Button>(shown, "mDeleteButton").gameObject.activeSelf);
+            Input.mousePosition = new Vector3(shown.transform.position.x, shown.transform.position.y, 0);
+            Frames(1);
+            Assert.True(Get<Button>(shown, "mSetAsCoverImageButton").gameObject.activeSelf);
+            Assert.True(Get<Button>(shown, "mDeleteButton").gameObject.activeSelf);
             Click(Get<Button>(shown, "mSetAsCoverImageButton"));
             RunUntil(() => App1<HouseListData>(UrlManager.GetDesignListUrl()).data.list.Single(h => h.house_id == room).img_house == image.image_big, "cover set");
 

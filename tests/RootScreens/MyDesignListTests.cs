@@ -1,7 +1,8 @@
 // Job 35: the "my designs" list (MyDesignListManager with its tabs MyDesignListView, cards MyDesignPrefab and the
 // card's operation panel SampleHousePanelManager). The list shows the signed-in user's designs three to a page
 // (v1705/search/design), the pager counts the pages from 0, shows them from 1 and turns them; a card's delete asks for confirmation, deletes
-// the design on the server and reloads the page; the "bought" tab lists the bought sample rooms.
+// the design on the server and reloads the page; the "bought" tab lists the bought sample rooms. The pointer over a
+// card shows its hover button, which opens the design.
 using System.Collections.Generic;
 using System.Linq;
 using ElraNix;
@@ -16,7 +17,7 @@ namespace Tests
 {
     public class MyDesignListTests : RootRun
     {
-        public override void Dispose() { MyDesignListManager.m_pType = DisplayListType.DisplayMyDesign; base.Dispose(); }
+        public override void Dispose() { MyDesignListManager.m_pType = DisplayListType.DisplayMyDesign; Input.mousePosition = Vector3.zero; base.Dispose(); }
 
         internal class Panel { public MyDesignListManager list; public Button design, publish, shop; public GalbevelUIPaginationView pager; public GameObject container; }
 
@@ -47,6 +48,27 @@ namespace Tests
                 .Where(b => b.gameObject.activeSelf).Select(b => b.Text));
         }
         internal static void UntilShown(Panel p, params string[] names) { Until(() => Shown(p).SequenceEqual(names), () => string.Join(",", Shown(p))); }
+
+        [Fact]
+        public void TheCardsHoverButtonShowsUnderThePointerAndOpensTheDesignsHouse()
+        {
+            AutoInterface.UpdateJsonHouseType("11", new JsonHouseType { house_2Djson = House.PlanJson });
+            Panel p = Build();
+            UntilShown(p, "现代两室");
+            Frames(5);
+            MyDesignPrefabView card = p.container.GetComponentInChildren<MyDesignPrefabView>();
+            Assert.False(card.onHoverButton.gameObject.activeSelf);
+
+            // the pointer over the card shows its button; a click there opens the design's plan in the 3D scene
+            Vector3 at = card.onHoverButton.transform.position;
+            Input.mousePosition = new Vector3(at.x, at.y, 0);
+            Frames(1);
+            Assert.True(card.onHoverButton.gameObject.activeSelf);
+            Frames(1);
+            UI.Ui.Tap(KeyCode.Mouse0);
+            Assert.Equal(House.PlanJson, Create3DHouse.blueJson);
+            Until(() => UnityEngine.SceneManagement.SceneManager.GetActiveScene().name == "empty" && Engine.s_pendingScene == null);
+        }
 
         [Fact]
         public void DesignsShowThreeToAPageTurnAndDeleteFromTheirCard()

@@ -1,8 +1,9 @@
 // Stand-in for UnityEngine.EventSystems: EventSystem (current, the selected object (selecting one sends it OnSelect
 // and the one before OnDeselect), RaycastAll over the UI graphics under the pointer), the pointer data, the handler
 // interfaces, ExecuteEvents (delivers an event to the enabled handlers on an object, or the first object up the
-// hierarchy that has one) and StandaloneInputModule (turns Input's mouse into enter/exit, down/up/click, drag
-// (begin/drag/end, then drop) and scroll events). On a screen-space overlay canvas a graphic's world rect is its
+// hierarchy that has one), EventTrigger (calls its entries' callbacks for the events it takes) and
+// StandaloneInputModule (turns Input's mouse into enter/exit, down/up/click, drag (begin/drag/end, then drop) and
+// scroll events). On a screen-space overlay canvas a graphic's world rect is its
 // screen rect; on a camera or world-space canvas the pointer is cast through the canvas's worldCamera onto the
 // graphic's rect. A graphic's ICanvasRaycastFilter components then decide (given that camera, null for overlay).
 // Overlay graphics sort before camera and world canvases'. A PhysicsRaycaster on a camera adds the 3D colliders
@@ -269,6 +270,50 @@ namespace UnityEngine.EventSystems
             foreach (GameObject go in chain)
                 if (!data.hovered.Contains(go)) { data.hovered.Add(go); ExecuteEvents.Execute(go, data, ExecuteEvents.pointerEnterHandler); }
         }
+    }
+
+    public enum EventTriggerType
+    {
+        PointerEnter = 0, PointerExit = 1, PointerDown = 2, PointerUp = 3, PointerClick = 4, Drag = 5, Drop = 6, Scroll = 7,
+        UpdateSelected = 8, Select = 9, Deselect = 10, Move = 11, InitializePotentialDrag = 12, BeginDrag = 13, EndDrag = 14,
+        Submit = 15, Cancel = 16
+    }
+
+    /// <summary>Receives the event system's events and calls, for each, the callbacks of its entries in `triggers`. As
+    /// Unity documents it, an object with an EventTrigger takes all these events (with or without an entry for them),
+    /// so none of them goes on to its parents.</summary>
+    public class EventTrigger : MonoBehaviour, IPointerEnterHandler, IPointerExitHandler, IPointerDownHandler, IPointerUpHandler,
+        IPointerClickHandler, IBeginDragHandler, IDragHandler, IEndDragHandler, IDropHandler, IScrollHandler, ISelectHandler,
+        IDeselectHandler, IMoveHandler
+    {
+        [Serializable] public class TriggerEvent : Events.UnityEvent<BaseEventData> { }
+        [Serializable]
+        public class Entry
+        {
+            public EventTriggerType eventID = EventTriggerType.PointerClick;
+            public TriggerEvent callback = new TriggerEvent();
+        }
+        [SerializeField] List<Entry> m_Delegates;
+        public List<Entry> triggers { get { return m_Delegates ?? (m_Delegates = new List<Entry>()); } set { m_Delegates = value; } }
+
+        void Execute(EventTriggerType id, BaseEventData eventData)
+        {
+            foreach (Entry e in triggers.ToArray())
+                if (e.eventID == id && e.callback != null) e.callback.Invoke(eventData);
+        }
+        public virtual void OnPointerEnter(PointerEventData eventData) { Execute(EventTriggerType.PointerEnter, eventData); }
+        public virtual void OnPointerExit(PointerEventData eventData) { Execute(EventTriggerType.PointerExit, eventData); }
+        public virtual void OnPointerDown(PointerEventData eventData) { Execute(EventTriggerType.PointerDown, eventData); }
+        public virtual void OnPointerUp(PointerEventData eventData) { Execute(EventTriggerType.PointerUp, eventData); }
+        public virtual void OnPointerClick(PointerEventData eventData) { Execute(EventTriggerType.PointerClick, eventData); }
+        public virtual void OnBeginDrag(PointerEventData eventData) { Execute(EventTriggerType.BeginDrag, eventData); }
+        public virtual void OnDrag(PointerEventData eventData) { Execute(EventTriggerType.Drag, eventData); }
+        public virtual void OnEndDrag(PointerEventData eventData) { Execute(EventTriggerType.EndDrag, eventData); }
+        public virtual void OnDrop(PointerEventData eventData) { Execute(EventTriggerType.Drop, eventData); }
+        public virtual void OnScroll(PointerEventData eventData) { Execute(EventTriggerType.Scroll, eventData); }
+        public virtual void OnSelect(BaseEventData eventData) { Execute(EventTriggerType.Select, eventData); }
+        public virtual void OnDeselect(BaseEventData eventData) { Execute(EventTriggerType.Deselect, eventData); }
+        public virtual void OnMove(AxisEventData eventData) { Execute(EventTriggerType.Move, eventData); }
     }
 
     public static class ExecuteEvents
