@@ -1,7 +1,8 @@
 // The design screens of the main scene ("empty"), as the scene would hold them: the design page (DesignUI,
-// UIManager.m_DesignPage) in the design mode's operation panel, with its buttons and view states, the product
-// details panel it opens (ProductDetailsUI2 with its picture strip) and the effect-image sidebar (ImageList); the
-// main screen's house and product details panels (VRRoomMainUI2.m_HomeDetailsUI, HouseDetailPanel2 with its scene
+// UIManager.m_DesignPage) in the design mode's operation panel, a bar along the screen's top with its buttons and
+// view states, the product details panel it opens (ProductDetailsUI2 with its picture strip) and the effect-image
+// sidebar (ImageList) at the screen's right edge; the main screen's house and product details panels
+// (VRRoomMainUI2.m_HomeDetailsUI, HouseDetailPanel2 with its scene
 // download state, and m_ProductDetailsUI) and the inactive holder of the bundles' templates
 // (ModelManager.hideModelHolder), kept with their kept owners across the reloads of "empty". Each part has the
 // fields its script reads set as the scene wires them and nothing more. The prefab: the design's guide step.
@@ -32,6 +33,11 @@ namespace Player
             // the design page, under the operation panel that design mode shows
             GameObject page = Node("DesignUI", main.mOperaiontPanel.transform);
             page.SetActive(false);
+            // a bar along the screen's top, where its buttons and view states stand, clear of the 3D view
+            var bar = (RectTransform)page.transform;
+            bar.anchorMin = new Vector2(0, 1);
+            bar.anchorMax = bar.pivot = Vector2.one;
+            bar.sizeDelta = new Vector2(0, 100);
             var design = page.AddComponent<DesignUI>();
             foreach (string b in new[] { "m_SaveWorkDesignButton", "m_SaveSceneButton", "m_SaveAsNewButton", "m_OverwriteSaveButton",
                 "m_ExitDesignButton", "m_ShopButton", "m_pSnapShotBtn", "mTopViewButton", "m3DViewButton" })
@@ -113,7 +119,8 @@ namespace Player
             var view = list.listview = root.AddComponent<GalbevelUIListview_Vertical>();
             view.itemHeight = 130;
             view.spacing = 8;
-            ((RectTransform)root.transform).anchorMin = ((RectTransform)root.transform).anchorMax = Vector2.zero;
+            ((RectTransform)root.transform).anchorMin = ((RectTransform)root.transform).anchorMax = new Vector2(1, 0);
+            ((RectTransform)root.transform).anchoredPosition = new Vector2(-60, -440);   // at the screen's right edge, below the bar
             view.content = (RectTransform)Node("Content", root.transform).transform;
             view.cache = (RectTransform)Node("Cache", root.transform).transform;
             view.ItemPrefab = (RectTransform)Node("Item", root.transform).transform;

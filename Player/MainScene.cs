@@ -3,8 +3,8 @@
 // view (panorama camera and sphere), the event system with the mouse input module, the house design manager's root
 // (under its kept object, so a house placed in it outlives the reload of "empty" that the design's own load asks
 // for), the UI manager's main canvas, the main screen's prefab holder, the cart page that a refused single-product
-// order closes, and the design mode's operation panel (VRRoomMainUI2.mOperaiontPanel) with the left sidebar: tab
-// buttons, the mall panel (catalogue tree, product tiles, page bar, search box, favourites button, brand and price
+// order closes, and the design mode's operation panel (VRRoomMainUI2.mOperaiontPanel, over the screen) with the left
+// sidebar at the screen's left edge: tab buttons, the mall panel (catalogue tree, product tiles, page bar, search box, favourites button, brand and price
 // drop-downs) and the show-flat panel (search box, style drop-down, sliding list of sample-house tiles). Each part
 // has the fields its script reads set as the scene wires them and nothing more; the sidebar is built under an
 // inactive object, so its scripts wake with their fields set.
@@ -64,6 +64,11 @@ namespace Player
             // scene in design mode (the design's own reload) finds it shown, as the main screen keeps it
             GameObject operation = Node("OperationPanel", canvas);
             operation.SetActive(false);
+            // it spans the screen, so that its parts stand at the screen's edges, clear of the 3D view
+            var span = (RectTransform)operation.transform;
+            span.anchorMin = Vector2.zero;
+            span.anchorMax = Vector2.one;
+            span.sizeDelta = Vector2.zero;
             LeftSidebar(operation.transform).SetActive(true);
             VRRoomMainUI2.instance.mOperaiontPanel = operation;
             if (VRRoomMainUI2.instance.MInterfaceMode == InterfaceMode.DesignMode) operation.SetActive(true);
@@ -79,11 +84,17 @@ namespace Player
         {
             GameObject root = Node("leftsidebar", canvas);
             root.SetActive(false);
+            // at the screen's left edge, 400 px wide and the screen's height: shown at x 0, slid out to -400 (mui_leftsidebar)
+            var place = (RectTransform)root.transform;
+            place.anchorMin = place.anchorMax = place.pivot = new Vector2(0, 0.5f);
+            place.sizeDelta = new Vector2(400, 1080);
             var view = root.AddComponent<mui_leftsidebar>();
             view.galbevel_mallButton = Button("galbevel_mallButton", root.transform, "商城");
             view.galbevel_yangbanjian_Button = Button("galbevel_yangbanjian_Button", root.transform, "样板间");
+            // the strip the pointer brings the sidebar back over: at the middle of its right edge, on screen while it is slid out
             view.detector = Add<GalbevelUIPanel>("detector", root.transform);
-            Add<Image>("area", view.detector.transform);
+            view.detector.LocalPosition = new Vector2(210, 0);
+            Add<Image>("area", view.detector.transform).rectTransform.sizeDelta = new Vector2(20, 400);
             var mall = MallPanel(root.transform);
             var showFlats = ShowFlatPanel(root.transform);
             view.galbevel_mallPanel = mall;
@@ -101,8 +112,9 @@ namespace Player
             mall.button_favorites = Button("button_favorites", mall.transform, "我的收藏");
             Colours(mall.button_favorites.gameObject, mall.button_favorites.imageView);
             mall.galbevelUITreeView_catalog = Tree(mall.transform);
+            mall.galbevelUITreeView_catalog.LocalPosition = new Vector2(0, 250); // the sidebar's upper part
             var grid = mall.mui_collectionview_commodity = Add<mui_collectionview_commodity>("collectionview", mall.transform);
-            grid.LocalPosition = new Vector2(-700, 0); // at the screen's left, clear of the rest
+            grid.LocalPosition = new Vector2(0, -200); // the sidebar's lower part, clear of the rest
             for (int i = 0; i < 2; i++) Tile(grid.transform, i).LocalPosition = new Vector2(0, 65 - 130 * i);
             mall.galbevelUIPaginationView = T3Pager(mall.transform); // its pages count from 1, as the mall's offsets do
             mall.searchButton = Button("searchButton", mall.transform, "搜索");

@@ -1,8 +1,8 @@
 // ElraNix 1.2, the design mode: the design screen (DesignUI: save over the user's own design or as a new one,
 // the camera views, exit to the main page) and the snapshot panel (SaveImagePanelManager: an effect image of the
-// view uploaded to the design), the effect-image sidebar and the Delete key. The scene is the Player's first scene
-// ("empty"), which holds the design page in design mode; the floor plan being designed is the one the plan editor
-// handed over (PaintHouseDataLoader).
+// view uploaded to the design), the effect-image sidebar, a press in the 3D view (the panels at the screen's edges)
+// and the Delete key. The scene is the Player's first scene ("empty"), which holds the design page in design mode;
+// the floor plan being designed is the one the plan editor handed over (PaintHouseDataLoader).
 using System.Linq;
 using ElraNix;
 using ElraNix.DataNotConfuser;
@@ -170,6 +170,21 @@ namespace Tests
             model.AddComponent<ProductBaseDataBehaviour>().setData(product);
             HouseDesignManager.instance.saveGameObject2Dict(product, model);
             return model;
+        }
+
+        [Fact]
+        public void APressInTheMiddleOfThe3DViewReachesItPastThePanels()
+        {
+            OpenDesign();
+            GameObject sofa = Placed(new ProductBaseData { goods_id = "502", model_name = "sofa_502" });
+            sofa.transform.position = new Vector3(3, 0, 3);   // off the view's middle
+            var target = sofa.GetComponent<Assets.Plugins.GalbevelObjectPlacement.Scripts.Targets.Target_UnityBoxCollider>();
+            target.IsSelected = true;
+            Frames(1);
+            // a press on the empty middle of the 3D view (no panel over it) lets the selected sofa go
+            Input.mousePosition = new Vector3(Screen.width / 2f, Screen.height / 2f, 0);
+            Ui.Tap(KeyCode.Mouse0);
+            Assert.False(target.IsSelected);
         }
 
         [Fact]
