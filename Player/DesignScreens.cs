@@ -2,10 +2,10 @@
 // UIManager.m_DesignPage) in the design mode's operation panel, a bar along the screen's top with its buttons and
 // view states, the product details panel it opens (ProductDetailsUI2 with its picture strip) and the effect-image
 // sidebar (ImageList) at the screen's right edge; the main screen's house and product details panels
-// (VRRoomMainUI2.m_HomeDetailsUI, HouseDetailPanel2 with its scene
-// download state, and m_ProductDetailsUI) and the inactive holder of the bundles' templates
-// (ModelManager.hideModelHolder), kept with their kept owners across the reloads of "empty". Each part has the
-// fields its script reads set as the scene wires them and nothing more. The prefab: the design's guide step.
+// (VRRoomMainUI2.m_HomeDetailsUI, HouseDetailPanel2 with its scene download state, and m_ProductDetailsUI) and the
+// inactive holder of the bundles' templates (ModelManager.hideModelHolder), kept with their kept owners across the
+// reloads of "empty". Each part has the fields its script reads set as the scene wires them and nothing more. The
+// prefab: the design's guide step.
 using System.Collections.Generic;
 using Assets.Plugins.GalbevelUI.GalbevelUIComponents;
 using ElraNix;
@@ -111,7 +111,8 @@ namespace Player
         }
 
         /// <summary>The effect-image sidebar: the list view (cells 130 high, 8 apart) over a cell of the picture with
-        /// its hover (an EventTrigger) and the buttons it shows, the page and open/close buttons, the layout and the slide tween.</summary>
+        /// its hover (an EventTrigger) and the buttons it shows, the page and open/close buttons, the layout and the slide
+        /// tween; at the screen's right edge.</summary>
         static void EffectImages(Transform parent)
         {
             GameObject root = Node("ImageList", parent);

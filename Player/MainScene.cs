@@ -4,10 +4,10 @@
 // (under its kept object, so a house placed in it outlives the reload of "empty" that the design's own load asks
 // for), the UI manager's main canvas, the main screen's prefab holder, the cart page that a refused single-product
 // order closes, and the design mode's operation panel (VRRoomMainUI2.mOperaiontPanel, over the screen) with the left
-// sidebar at the screen's left edge: tab buttons, the mall panel (catalogue tree, product tiles, page bar, search box, favourites button, brand and price
-// drop-downs) and the show-flat panel (search box, style drop-down, sliding list of sample-house tiles). Each part
-// has the fields its script reads set as the scene wires them and nothing more; the sidebar is built under an
-// inactive object, so its scripts wake with their fields set.
+// sidebar at the screen's left edge: tab buttons, the mall panel (catalogue tree, product tiles, page bar, search box,
+// favourites button, brand and price drop-downs) and the show-flat panel (search box, style drop-down, sliding list
+// of sample-house tiles). Each part has the fields its script reads set as the scene wires them and nothing more;
+// the sidebar is built under an inactive object, so its scripts wake with their fields set.
 using System.Reflection;
 using DraveVex;
 using ElraNix;
