@@ -37,6 +37,7 @@ namespace Tests.Mall
         [Fact]
         public void TheUserGuideFixesItOnTheMallAndOnceReleasedItSlidesOutAndBackOnHover()
         {
+            Input.mousePosition = new Vector3(1800, 1000, 0);   // the pointer off the sidebar (at the screen's left edge)
             StartMain();
             Sidebar s = MallUi.Build();
             Frames(2);
