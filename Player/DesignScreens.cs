@@ -1,11 +1,12 @@
 // The design screens of the main scene ("empty"), as the scene would hold them: the design page (DesignUI,
-// UIManager.m_DesignPage) in the design mode's operation panel, with its buttons (the share button among them) and
-// view states, the save panel's style choice it points at (DesignSave, kept with the main screen), the product
-// details panel it opens (ProductDetailsUI2 with its picture strip) and the effect-image sidebar (ImageList); the
-// main screen's house and product details panels (VRRoomMainUI2.m_HomeDetailsUI, HouseDetailPanel2 with its scene
-// download state, and m_ProductDetailsUI) and the inactive holder of the bundles' templates
-// (ModelManager.hideModelHolder), kept with their kept owners across the reloads of "empty". Each part has the
-// fields its script reads set as the scene wires them and nothing more. The prefab: the design's first guide step.
+// UIManager.m_DesignPage) in the design mode's operation panel, a bar along the screen's top with its buttons (the
+// share button among them) and view states, the save panel's style choice it points at (DesignSave, kept with the
+// main screen), the product details panel it opens (ProductDetailsUI2 with its picture strip) and the effect-image
+// sidebar (ImageList) at the screen's right edge; the main screen's house and product details panels
+// (VRRoomMainUI2.m_HomeDetailsUI, HouseDetailPanel2 with its scene download state, and m_ProductDetailsUI) and the
+// inactive holder of the bundles' templates (ModelManager.hideModelHolder), kept with their kept owners across the
+// reloads of "empty". Each part has the fields its script reads set as the scene wires them and nothing more. The
+// prefab: the design's first guide step.
 using System.Collections.Generic;
 using Assets.Plugins.GalbevelUI.GalbevelUIComponents;
 using ElraNix;
@@ -35,6 +36,11 @@ namespace Player
             // the design page, under the operation panel that design mode shows
             GameObject page = Node("DesignUI", main.mOperaiontPanel.transform);
             page.SetActive(false);
+            // a bar along the screen's top, where its buttons and view states stand, clear of the 3D view
+            var bar = (RectTransform)page.transform;
+            bar.anchorMin = new Vector2(0, 1);
+            bar.anchorMax = bar.pivot = Vector2.one;
+            bar.sizeDelta = new Vector2(0, 100);
             var design = page.AddComponent<DesignUI>();
             foreach (string b in new[] { "m_SaveWorkDesignButton", "m_SaveSceneButton", "m_SaveAsNewButton", "m_OverwriteSaveButton",
                 "m_ExitDesignButton", "m_ShopButton", "m_pSnapShotBtn", "m_pShareQRCode", "mTopViewButton", "m3DViewButton" })
@@ -74,8 +80,8 @@ namespace Player
         }
 
         /// <summary>The house details panel: texts, the display image with its loader, the close and background
-        /// buttons, the slide tween, and the download state with its buttons and progress image. Hidden until a card
-        /// opens it.</summary>
+        /// buttons, the slide tween, and the download state with its buttons (the "design" one a picture on the downloaded
+        /// holder's button) and progress image. Hidden until a card opens it.</summary>
         static HouseDetailPanel2 DetailPanel(Transform parent)
         {
             GameObject root = Node("HouseDetailPanel2", parent);
@@ -91,7 +97,8 @@ namespace Player
             var download = Add<HouseDesignDownloadState>("DownloadState", root.transform);
             download.m_DownloadButton = ImageButton("Download", download.transform).gameObject;
             download.mDownloadContainter = ImageButton("Downloaded", download.transform).gameObject;
-            download.m_DesignButton = ImageButton("Design", download.transform).gameObject;
+            // the "design" picture lies on the downloaded holder, whose button a click on it reaches
+            download.m_DesignButton = Add<Image>("Design", download.mDownloadContainter.transform).gameObject;
             download.mDownloadProgressImage = Add<Image>("Progress", download.transform);
             download.m_DownloadProgressObj = download.mDownloadProgressImage.gameObject;
             Placeholders.Set(panel, "mHouseDesignDownloadState", download);
@@ -121,7 +128,8 @@ namespace Player
         }
 
         /// <summary>The effect-image sidebar: the list view (cells 130 high, 8 apart) over a cell of the picture with
-        /// its hover buttons, the page and open/close buttons, the layout and the slide tween.</summary>
+        /// its hover (an EventTrigger) and the buttons it shows, the page and open/close buttons, the layout and the slide
+        /// tween; at the screen's right edge.</summary>
         static void EffectImages(Transform parent)
         {
             GameObject root = Node("ImageList", parent);
@@ -129,7 +137,8 @@ namespace Player
             var view = list.listview = root.AddComponent<GalbevelUIListview_Vertical>();
             view.itemHeight = 130;
             view.spacing = 8;
-            ((RectTransform)root.transform).anchorMin = ((RectTransform)root.transform).anchorMax = Vector2.zero;
+            ((RectTransform)root.transform).anchorMin = ((RectTransform)root.transform).anchorMax = new Vector2(1, 0);
+            ((RectTransform)root.transform).anchoredPosition = new Vector2(-60, -440);   // at the screen's right edge, below the bar
             view.content = (RectTransform)Node("Content", root.transform).transform;
             view.cache = (RectTransform)Node("Cache", root.transform).transform;
             view.ItemPrefab = (RectTransform)Node("Item", root.transform).transform;
@@ -137,8 +146,13 @@ namespace Player
             cell.gameObject.AddComponent<Image>();
             Placeholders.Set(cell, "mImageLoader", cell.gameObject.AddComponent<ImageLoader>());
             Placeholders.Set(cell, "mOutLine", cell.gameObject.AddComponent<Outline>());
-            Placeholders.Set(cell, "mSetAsCoverImageButton", ImageButton("Cover", cell.transform));
-            Placeholders.Set(cell, "mDeleteButton", ImageButton("Delete", cell.transform));
+            // the cover button at the picture's foot and the delete one at its top right, shown while the pointer is over it
+            Button cover = ImageButton("Cover", cell.transform), delete = ImageButton("Delete", cell.transform);
+            Placeholders.Place(cover.GetComponent<Image>(), new Vector2(0, -35), new Vector2(80, 24));
+            Placeholders.Place(delete.GetComponent<Image>(), new Vector2(38, 38), new Vector2(20, 20));
+            Placeholders.Set(cell, "mSetAsCoverImageButton", cover);
+            Placeholders.Set(cell, "mDeleteButton", delete);
+            Placeholders.Hover<RightImageView>(cell.gameObject, v => v.OnPointerEnter(), v => v.OnPointerExit());
             foreach (string b in new[] { "mOpenButton", "mCloseButton", "mMaskButton", "m_NextPageButton", "m_PreviousPageButton" })
                 Placeholders.Set(list, b, ImageButton(b, root.transform));
             Placeholders.Set(list, "mAnimation", root.AddComponent<DG.Tweening.DOTweenAnimation>());

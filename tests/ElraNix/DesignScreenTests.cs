@@ -1,8 +1,9 @@
 // ElraNix 1.2, the design mode: the design screen (DesignUI: save over the user's own design or as a new one,
 // the camera views, exit to the main page, the design's QR code) and the snapshot panel (SaveImagePanelManager: an
 // effect image of the view uploaded to the design, a panorama written), the save dialog's thumbnail row, the
-// effect-image sidebar and the Delete key. The scene is the Player's first scene ("empty"), which holds the design
-// page in design mode; the floor plan being designed is the one the plan editor handed over (PaintHouseDataLoader).
+// effect-image sidebar, a press in the 3D view (the panels at the screen's edges) and the Delete key. The scene is
+// the Player's first scene ("empty"), which holds the design page in design mode; the floor plan being designed is
+// the one the plan editor handed over (PaintHouseDataLoader).
 using System.Linq;
 using ElraNix;
 using ElraNix.DataNotConfuser;
@@ -40,6 +41,7 @@ namespace Tests
         {
             PaintHouseDataLoader.m_pJsonHouseType = null;
             SelectedSaveImageType.m_SelectedSaveImageType = null;
+            Input.mousePosition = Vector3.zero;
             base.Dispose();
         }
 
@@ -178,8 +180,12 @@ namespace Tests
             Assert.Equal(169f, list.rootLayout.preferredHeight);
             Assert.False(list.buttonRoom.gameObject.activeSelf);
 
-            // hovering shows the cover and delete buttons; the cover becomes the design's picture
-            shown.OnPointerEnter();
+            // the pointer over the picture shows the cover and delete buttons; the cover becomes the design's picture
+            Assert.False(Get<Button>(shown, "mDeleteButton").gameObject.activeSelf);
+            Input.mousePosition = new Vector3(shown.transform.position.x, shown.transform.position.y, 0);
+            Frames(1);
+            Assert.True(Get<Button>(shown, "mSetAsCoverImageButton").gameObject.activeSelf);
+            Assert.True(Get<Button>(shown, "mDeleteButton").gameObject.activeSelf);
             Click(Get<Button>(shown, "mSetAsCoverImageButton"));
             RunUntil(() => App1<HouseListData>(UrlManager.GetDesignListUrl()).data.list.Single(h => h.house_id == room).img_house == image.image_big, "cover set");
 
@@ -201,6 +207,21 @@ namespace Tests
             model.AddComponent<ProductBaseDataBehaviour>().setData(product);
             HouseDesignManager.instance.saveGameObject2Dict(product, model);
             return model;
+        }
+
+        [Fact]
+        public void APressInTheMiddleOfThe3DViewReachesItPastThePanels()
+        {
+            OpenDesign();
+            GameObject sofa = Placed(new ProductBaseData { goods_id = "502", model_name = "sofa_502" });
+            sofa.transform.position = new Vector3(3, 0, 3);   // off the view's middle
+            var target = sofa.GetComponent<Assets.Plugins.GalbevelObjectPlacement.Scripts.Targets.Target_UnityBoxCollider>();
+            target.IsSelected = true;
+            Frames(1);
+            // a press on the empty middle of the 3D view (no panel over it) lets the selected sofa go
+            Input.mousePosition = new Vector3(Screen.width / 2f, Screen.height / 2f, 0);
+            Ui.Tap(KeyCode.Mouse0);
+            Assert.False(target.IsSelected);
         }
 
         [Fact]
