@@ -148,8 +148,8 @@ namespace Player
             Placeholders.Set(cell, "mOutLine", cell.gameObject.AddComponent<Outline>());
             // the cover button at the picture's foot and the delete one at its top right, shown while the pointer is over it
             Button cover = ImageButton("Cover", cell.transform), delete = ImageButton("Delete", cell.transform);
-            Placeholders.Place(cover.GetComponent<Image>(), new Vector2(0, -35), new Vector2(80, 24));
-            Placeholders.Place(delete.GetComponent<Image>(), new Vector2(38, 38), new Vector2(20, 20));
+            Place(cover.transform, Placeholders.Centre, new Vector2(0, -35), new Vector2(80, 24));
+            Place(delete.transform, Placeholders.Centre, new Vector2(38, 38), new Vector2(20, 20));
             Placeholders.Set(cell, "mSetAsCoverImageButton", cover);
             Placeholders.Set(cell, "mDeleteButton", delete);
             Placeholders.Hover<RightImageView>(cell.gameObject, v => v.OnPointerEnter(), v => v.OnPointerExit());

@@ -16,6 +16,8 @@ namespace Player
     public static partial class Placeholders
     {
         static bool s_done;
+        /// <summary>A part's anchor and pivot at its parent's centre.</summary>
+        internal static readonly Vector2 Centre = new Vector2(0.5f, 0.5f);
 
         /// <summary>Registers the placeholders once per run (the model loader reads them once per run).</summary>
         public static void Register()

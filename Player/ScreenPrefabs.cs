@@ -178,13 +178,13 @@ namespace Player
             // hover button over the cover's middle, shown while the pointer is over the card
             ((RectTransform)card.transform).sizeDelta = new Vector2(300, 260);
             view.houseImage = Node<Image>("houseImage", card);
-            Place(view.houseImage, Vector2.zero, new Vector2(300, 260));
+            Scenes.Place(view.houseImage.transform, Centre, Vector2.zero, new Vector2(300, 260));
             view.openPanelButton = Node<Button>("openPanelButton", card);
-            Place(view.openPanelButton.gameObject.AddComponent<Image>(), new Vector2(130, 110), new Vector2(40, 40));
+            Scenes.Place(view.openPanelButton.gameObject.AddComponent<Image>().transform, Centre, new Vector2(130, 110), new Vector2(40, 40));
             view.onHoverButton = Node<Button>("onHoverButton", card);
-            Place(view.onHoverButton.gameObject.AddComponent<Image>(), Vector2.zero, new Vector2(120, 40));
+            Scenes.Place(view.onHoverButton.gameObject.AddComponent<Image>().transform, Centre, Vector2.zero, new Vector2(120, 40));
             Text name = Node<Text>("nameText", card);
-            Place(name, new Vector2(0, -110), new Vector2(300, 40));
+            Scenes.Place(name.transform, Centre, new Vector2(0, -110), new Vector2(300, 40));
             Set(view, "nameText", name);
             Hover<MyDesignPrefabView>(card, v => v.onHoverButton.gameObject.SetActive(true), v => v.onHoverButton.gameObject.SetActive(false));
             Set(view, "downloadProgress", Node("downloadProgress", card));
@@ -357,13 +357,6 @@ namespace Player
             c.laberText = Node<Text>("laberText", styles);
             c.onclickButton = Node<Button>("onclickButton", styles);
             return c;
-        }
-
-        /// <summary>Puts a graphic at a point of its parent (from its centre) with a size.</summary>
-        internal static void Place(Graphic g, Vector2 at, Vector2 size)
-        {
-            g.rectTransform.anchoredPosition = at;
-            g.rectTransform.sizeDelta = size;
         }
 
         static Button LabelledButton(string name, GameObject parent)
