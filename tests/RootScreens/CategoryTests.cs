@@ -12,8 +12,13 @@ namespace Tests
 {
     public class CategoryTests : RootRun
     {
-        // a sign-in of an earlier test (LoginUI.OnAnyLoginEvent) may have loaded the tree already
-        public CategoryTests() { Reset(); }
+        // a sign-in of an earlier test (LoginUI.OnAnyLoginEvent) may have loaded the tree already, and this test's own
+        // sign-in starts its load: it ends before the test starts its own
+        public CategoryTests()
+        {
+            if (CategorySystem.s_token == LoginUI.userData.data.token) Until(() => CategorySystem.s_sourcedata_changed);
+            Reset();
+        }
         public override void Dispose()
         {
             Reset();
