@@ -75,10 +75,7 @@ namespace Player
             GameObject operation = Node("OperationPanel", canvas);
             operation.SetActive(false);
             // it spans the screen, so that its parts stand at the screen's edges, clear of the 3D view
-            var span = (RectTransform)operation.transform;
-            span.anchorMin = Vector2.zero;
-            span.anchorMax = Vector2.one;
-            span.sizeDelta = Vector2.zero;
+            Fill(operation.transform);
             LeftSidebar(operation.transform).SetActive(true);
             VRRoomMainUI2.instance.mOperaiontPanel = operation;
             if (VRRoomMainUI2.instance.MInterfaceMode == InterfaceMode.DesignMode) operation.SetActive(true);
@@ -95,9 +92,7 @@ namespace Player
             GameObject root = Node("leftsidebar", canvas);
             root.SetActive(false);
             // at the screen's left edge, 400 px wide and the screen's height: shown at x 0, slid out to -400 (mui_leftsidebar)
-            var place = (RectTransform)root.transform;
-            place.anchorMin = place.anchorMax = place.pivot = new Vector2(0, 0.5f);
-            place.sizeDelta = new Vector2(400, 1080);
+            Place(root.transform, new Vector2(0, 0.5f), Vector2.zero, new Vector2(400, 1080));
             var view = root.AddComponent<mui_leftsidebar>();
             view.galbevel_mallButton = Button("galbevel_mallButton", root.transform, "商城");
             view.galbevel_yangbanjian_Button = Button("galbevel_yangbanjian_Button", root.transform, "样板间");
