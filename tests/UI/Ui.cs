@@ -48,6 +48,25 @@ namespace Tests.UI
             ExecuteEvents.ExecuteHierarchy(c.gameObject, new PointerEventData(EventSystem.current), ExecuteEvents.pointerClickHandler);
         }
 
+        /// <summary>The screen point at the centre of a UI part (seen through its canvas's camera, unless an overlay).</summary>
+        public static Vector3 CentreOf(Component c)
+        {
+            var rt = (RectTransform)c.transform;
+            Canvas root = c.GetComponentInParent<Canvas>()?.rootCanvas;
+            Camera cam = root == null || root.renderMode == RenderMode.ScreenSpaceOverlay ? null : root.worldCamera;
+            Vector2 p = RectTransformUtility.WorldToScreenPoint(cam, rt.TransformPoint(rt.rect.center));
+            return new Vector3(p.x, p.y, 0);
+        }
+
+        /// <summary>Moves the mouse to the centre of a UI part, then presses and releases the left button there, as a
+        /// device would (the event system delivers the press to whatever the pointer reaches).</summary>
+        public static void Press(Component c)
+        {
+            Input.mousePosition = CentreOf(c);
+            Engine.Frame(1f / 60);
+            Tap(KeyCode.Mouse0);
+        }
+
         /// <summary>Presses and releases a key (or mouse button) over two frames, as a device would.</summary>
         public static void Tap(KeyCode key)
         {

@@ -1,7 +1,7 @@
 // Stand-in for UnityEngine.EventSystems: EventSystem (current, the selected object (selecting one sends it OnSelect
 // and the one before OnDeselect), RaycastAll over the UI graphics under the pointer), the pointer data, the handler
 // interfaces, ExecuteEvents (delivers an event to the enabled handlers on an object, or the first object up the
-// hierarchy that has one), EventTrigger (calls its entries' callbacks for the events it takes) and
+// hierarchy that has one; the layout pass runs before the hit test), EventTrigger (calls its entries' callbacks for the events it takes) and
 // StandaloneInputModule (turns Input's mouse into enter/exit, down/up/click, drag (begin/drag/end, then drop) and
 // scroll events). On a screen-space overlay canvas a graphic's world rect is its
 // screen rect; on a camera or world-space canvas the pointer is cast through the canvas's worldCamera onto the
@@ -109,6 +109,7 @@ namespace UnityEngine.EventSystems
         public void RaycastAll(PointerEventData eventData, List<RaycastResult> raycastResults)
         {
             raycastResults.Clear();
+            UI.LayoutGroup.LayoutAll();
             var corners = new Vector3[4];
             int depth = 0;
             Vector2 p = eventData.position;

@@ -1,6 +1,6 @@
 // Stand-in for UnityEngine.UI's graphics and layout components: Graphic (colour, raycast target), Image,
 // RawImage, Text, Shadow/Outline, LayoutElement and the layout groups. They keep what a script sets; nothing is
-// drawn and the layout groups do not move their children. A graphic's UpdateGeometry fills a VertexHelper through
+// drawn. The layout pass, run before the event system's hit test, has each grid group place its active children. A graphic's UpdateGeometry fills a VertexHelper through
 // OnPopulateMesh and keeps it (`vertexHelper`), as the engine does before it hands the mesh to the renderer.
 using System.Collections.Generic;
 using UnityEngine.EventSystems;
@@ -87,11 +87,29 @@ namespace UnityEngine.UI
     [RequireComponent(typeof(RectTransform))]
     public abstract class LayoutGroup : UIBehaviour
     {
-        /// <summary>The layout system's passes; children are not laid out here (nothing is drawn).</summary>
+        /// <summary>The layout system's passes: SetLayoutHorizontal and SetLayoutVertical place the group's children.</summary>
         public virtual void CalculateLayoutInputHorizontal() { }
         public abstract void CalculateLayoutInputVertical();
         public abstract void SetLayoutHorizontal();
         public abstract void SetLayoutVertical();
+
+        /// <summary>The engine's layout pass (run before the event system's hit test): every enabled group on an
+        /// active object places its children.</summary>
+        internal static void LayoutAll()
+        {
+            foreach (LayoutGroup g in FindObjectsOfType<LayoutGroup>()) { g.SetLayoutHorizontal(); g.SetLayoutVertical(); }
+        }
+        /// <summary>The active children that the group places.</summary>
+        protected List<RectTransform> rectChildren
+        {
+            get
+            {
+                var list = new List<RectTransform>();
+                for (int i = 0; i < transform.childCount; i++)
+                    if (transform.GetChild(i) is RectTransform c && c.gameObject.activeSelf) list.Add(c);
+                return list;
+            }
+        }
     }
 
     public abstract class HorizontalOrVerticalLayoutGroup : LayoutGroup
@@ -101,11 +119,27 @@ namespace UnityEngine.UI
         public override void SetLayoutVertical() { }
     }
 
+    /// <summary>Places the active children in cells of cellSize, spacing apart, a row after another from the top left,
+    /// as many to a row as the group's width holds (at least one).</summary>
     public class GridLayoutGroup : LayoutGroup
     {
         public Vector2 cellSize { get; set; } = new Vector2(100, 100);
+        public Vector2 spacing { get; set; }
         public override void CalculateLayoutInputVertical() { }
-        public override void SetLayoutHorizontal() { }
-        public override void SetLayoutVertical() { }
+        public override void SetLayoutHorizontal() { Place(); }
+        public override void SetLayoutVertical() { Place(); }
+        void Place()
+        {
+            int perRow = Mathf.Max(1, Mathf.FloorToInt((((RectTransform)transform).rect.width + spacing.x) / (cellSize.x + spacing.x)));
+            List<RectTransform> children = rectChildren;
+            for (int i = 0; i < children.Count; i++)
+            {
+                RectTransform c = children[i];
+                c.anchorMin = c.anchorMax = new Vector2(0, 1);
+                c.sizeDelta = cellSize;
+                c.anchoredPosition = new Vector2(i % perRow * (cellSize.x + spacing.x) + cellSize.x * c.pivot.x,
+                    -(i / perRow) * (cellSize.y + spacing.y) - cellSize.y * (1 - c.pivot.y));
+            }
+        }
     }
 }
