@@ -1,6 +1,6 @@
 // Job: a drawn plan saved from the editor's local save panel as JSON and PNG thumbnail, cleared, loaded back by
-// name and imported as a 3D house document. (Mended: the load read another folder than the save wrote; the PNG
-// was 0 bytes.)
+// name and imported as a 3D house document; the panel's Save, Clear and Load buttons pressed through the pointer.
+// (Mended: the load read another folder than the save wrote; the PNG was 0 bytes.)
 using System.IO;
 using EvteRex;
 using EvteRex.Documents.Importer;
@@ -23,7 +23,7 @@ namespace Tests
             UIMiaoToolSaveJson panel = Object.FindObjectOfType<UIMiaoToolSaveJson>();
             string name = "plan-" + System.Environment.ProcessId;
             panel.GetComponentInChildren<InputField>().text = name;   // typed into the name field
-            panel.Click_Save();
+            UI.Ui.Press(panel.transform.Find("Save"));
             Frames(3);                                                // the thumbnail is taken over frames
             string path = MiaoDraw2DConfig.pathSaveData + name;
             try
@@ -33,9 +33,9 @@ namespace Tests
                 Assert.Equal(new byte[] { 137, 80, 78, 71, 13, 10, 26, 10 }, png[..8]);
                 Assert.Equal(400, System.Buffers.Binary.BinaryPrimitives.ReadInt32BigEndian(new System.ReadOnlySpan<byte>(png, 16, 4)));   // the IHDR width
 
-                panel.Click_Clear();
+                UI.Ui.Press(panel.transform.Find("Clear"));
                 Assert.Empty(GalbevelDraw2DManage.s_szGalbevelDraw2DWall);
-                panel.Click_Load();
+                UI.Ui.Press(panel.transform.Find("Load"));
                 Assert.Equal("保存成功", panel.GetComponentInChildren<Text>().text);
                 Assert.Single(GalbevelDraw2DManage.s_szGalbevelDraw2DRoom);
                 string loaded = GalbevelDraw2DManage.GetBlueDataJson();
@@ -46,7 +46,7 @@ namespace Tests
                 Assert.Equal(4, doc.listSingleWall.Count);
                 Assert.Single(doc.listFloor);
             }
-            finally { File.Delete(path + ".json"); File.Delete(path + ".png"); }
+            finally { File.Delete(path + ".json"); File.Delete(path + ".png"); Input.mousePosition = Vector3.zero; }
         }
     }
 }
