@@ -1,5 +1,6 @@
 // Job (a): a room drawn in the editor's room mode with two clicks through the event system, its plan JSON read
-// back (GalbevelDraw2DManage.GetBlueDataJson) and imported as a 3D house document.
+// back (GalbevelDraw2DManage.GetBlueDataJson) and imported as a 3D house document; a right click back to editor
+// mode clears the room button's mark.
 using System.Linq;
 using EvteRex;
 using EvteRex.Documents.Importer;
@@ -34,6 +35,18 @@ namespace Tests
             Assert.Equal(4, doc.listSingleWall.Count);
             Assert.Single(doc.listFloor);
             Assert.Equal(4, doc.listFloor[0].Shape.Points.Count);
+        }
+
+        [Fact]
+        public void RightClickBackToEditorModeClearsTheRoomButtonsMark()
+        {
+            EditorScene.DrawRoom(new Vector2(-2, -1.5f), new Vector2(2, 1.5f));
+            var mark = GameObject.Find("PaintHouseIconButton").GetComponent<UnityEngine.UI.Outline>();
+            Assert.True(mark.enabled);
+            EditorScene.Click(new Vector2(1, -1), 1);               // right click: back to editor mode
+
+            Assert.Equal(ModeSum.editor, GalbevelDraw2DManage.modeSum);
+            Assert.False(mark.enabled);
         }
 
         [Fact]

@@ -1275,7 +1275,11 @@ namespace PelteVio.DrawBlue
             ModeDrawRoomEvent -= RefRoomWithMode;
             ModeDrawWallEvent += RefRoomWithMode;
             ModeDrawRoomEvent += RefRoomWithMode;
+            // The mode buttons and the pillars hear a change of mode as the bus's "ChangeEditorMode".
+            ModeSumEvent -= SendChangeEditorMode;
+            ModeSumEvent += SendChangeEditorMode;
         }
+        static void SendChangeEditorMode(object[] paras) { PelteVio.SendEvent(ConstEventName.ChangeEditorMode, paras); }
         public static void RefRoomWithMode(ModeDrawWall mode)
         {
             // Rooms are recomputed only once a wall drawing ends, not at every intermediate state.
