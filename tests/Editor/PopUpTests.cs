@@ -1,6 +1,7 @@
 // Job: the wall and room pop-ups: a click on a wall opens its pop-up, where it is made a low wall and its height
 // typed and its curve button shows the handle that bends it; a click on the room's label opens the room's, where it
-// is given a name of its own; a click on a door or a window opens its pop-up with its width and types. (Mended: a low wall kept 2.8 m whatever was typed.)
+// is given a name of its own; a click on a door or a window opens its pop-up with its width and types, on an opening
+// with its height. (Mended: a low wall kept 2.8 m whatever was typed; a 2.2 m opening showed 1 in its height.)
 using System.Linq;
 using PelteVio.DrawBlue;
 using UnityEngine;
@@ -68,6 +69,18 @@ namespace Tests
             Assert.True((wall.GetBezier1Point()[1] - (Vector2)handle.transform.position).magnitude < 1e-3f);
             EditorScene.Drag(EditorScene.ScreenOf((Vector2)handle.transform.position), new Vector2(-2.5f, -3f));
             Assert.True((wall.GetBezier1Point()[1] - new Vector2(-2.5f, -3f)).magnitude < 1e-3f, "control point " + wall.GetBezier1Point()[1]);
+        }
+
+        [Fact]
+        public void OpeningPopUpShowsItsHeight()
+        {
+            EditorScene.DrawRoom(new Vector2(-2, -1.5f), new Vector2(2, 1.5f));
+            EditorScene.Drag(EditorScene.ScreenOf("DoorOpeningIconButton"), new Vector2(-1, -1.5f));   // a 2.2 m opening
+            EditorScene.Click(new Vector2(-1, -1.5f));              // on the opening
+            Frames(1);
+            SliderInputBind height = Object.FindObjectOfType<DoorWayInfoEditor>().GetComponentsInChildren<SliderInputBind>().Single(b => b.name == "m_pHeightSliderInputBind");
+            Assert.Equal(2.2f, height.m_pSlider.value, 3);
+            Assert.Equal("2.2", height.m_pInputField.text);
         }
     }
 }

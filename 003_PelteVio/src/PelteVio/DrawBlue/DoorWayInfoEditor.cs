@@ -57,12 +57,14 @@ namespace PelteVio.DrawBlue
         public void SetDoor(GalbevelDraw2DDoor _draw2DDoor, float _min = 0.1f, float _max = 3)
         {
             draw2DDoor = _draw2DDoor;
-            m_pHeightSliderInputBind.InputFieldToSlider(_draw2DDoor.GetHeight().ToString());
+            // Each range is set before its value, because InputFieldToSlider clamps to the current
+            // slider bounds.
             m_pHeightSliderInputBind.SetSliderArea(0.1f,
                 _draw2DDoor.GetBelongWall().GetHight());
-            m_pWidthSliderInputBind.InputFieldToSlider(_draw2DDoor.GetWidth().ToString());
+            m_pHeightSliderInputBind.InputFieldToSlider(_draw2DDoor.GetHeight().ToString());
             m_pWidthSliderInputBind.SetSliderArea(1.2f,
                 _draw2DDoor.GetBelongWall().GetLength());
+            m_pWidthSliderInputBind.InputFieldToSlider(_draw2DDoor.GetWidth().ToString());
         }
 
         public void SetData(float _length, float _width)
