@@ -19,12 +19,18 @@ namespace Player
             var page = new GameObject("LogInPage", typeof(RectTransform));
             page.transform.SetParent(canvas.transform, false);
             page.SetActive(LoginUI.userData == null);
+            Fill(page.transform);
             LoginUI login = page.AddComponent<LoginUI>();
+            // at the screen's centre, one below the other: the fields, the button, the message under them
             login.m_UserNameInput = Part<InputField>(page, "UserName");
+            Place(login.m_UserNameInput.transform, new Vector2(0.5f, 0.5f), new Vector2(0, 90), new Vector2(300, 40));
             login.m_PasswordInput = Part<InputField>(page, "Password");
+            Place(login.m_PasswordInput.transform, new Vector2(0.5f, 0.5f), new Vector2(0, 40), new Vector2(300, 40));
             login.m_LoginButton = Part<Button>(page, "LoginButton");
             login.m_LoginButton.gameObject.AddComponent<Image>();
+            Place(login.m_LoginButton.transform, new Vector2(0.5f, 0.5f), new Vector2(0, -10), new Vector2(160, 40));
             login.m_MessageText = Part<Text>(page, "Message");
+            Place(login.m_MessageText.transform, new Vector2(0.5f, 0.5f), new Vector2(0, -60), new Vector2(300, 40));
             ui.LogInPage = page;
         }
 

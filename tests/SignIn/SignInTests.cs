@@ -1,5 +1,5 @@
 // The login page from the Player's start: the first scene ("empty", through the Player's scene table) shows the page
-// while no one is signed in; a test types into its fields and clicks its button, against a fresh backend stand-in
+// while no one is signed in; a test types into its fields and presses its button with the mouse, against a fresh backend stand-in
 // (RestRun). Signing in sets the session and hides the page, a refusal shows the server's message, signing out and
 // a second sign-in of the same user elsewhere bring the page back, and an old client gets the update screen.
 using System;
@@ -38,17 +38,19 @@ namespace Tests.SignIn
             LoginUI.userData = null;
             AutoInterface.Logout();
             UpdateVersionUI.m_CurVerNum = Application.version;
+            Input.mousePosition = Vector3.zero;
             base.Dispose();
         }
 
-        /// <summary>Types the user name and password into the page's fields and clicks its sign-in button, then runs
-        /// frames until the server has answered (the session set or a message shown).</summary>
+        /// <summary>Types the user name and password into the page's fields and presses its sign-in button with the
+        /// mouse (at the button's centre), then runs frames until the server has answered (the session set or a
+        /// message shown).</summary>
         void SignIn(string user, string password)
         {
             page.m_MessageText.text = "";
             page.m_UserNameInput.text = user;
             page.m_PasswordInput.text = password;
-            Ui.Click(page.m_LoginButton);
+            Ui.Press(page.m_LoginButton);
             Until(() => LoginUI.userData != null || page.m_MessageText.text != "");
         }
 
