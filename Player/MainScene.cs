@@ -44,7 +44,7 @@ namespace Player
             Field(SViewManage.instance, "m_BirdViewCamera").SetValue(SViewManage.instance, new GameObject("BirdViewCamera").AddComponent<Camera>());
             // the 3D view's gesture object: a right-button drag turns the main camera
             UIManager.instance.m_EasyTouch = new GameObject("EasyTouch");
-            UIManager.instance.m_EasyTouch.AddComponent<HedgehogTeam.EasyTouch.EasyTouch>().view = camera.transform;
+            UIManager.instance.m_EasyTouch.AddComponent<EasyTouch>().view = camera.transform;
             // the full view (panorama): its camera and the sphere it shows the picture on
             var full = new GameObject("FullView").AddComponent<FullView>();
             GameObject sphere = GameObject.CreatePrimitive(PrimitiveType.Sphere);

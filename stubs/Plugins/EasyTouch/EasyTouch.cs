@@ -6,27 +6,24 @@
 // A right click without a drag turns nothing.
 using UnityEngine;
 
-namespace HedgehogTeam.EasyTouch
+public class EasyTouch : MonoBehaviour
 {
-    public class EasyTouch : MonoBehaviour
-    {
-        /// <summary>The camera the drag turns.</summary>
-        public Transform view;
-        public float degreesPerPixel = 0.2f, dragThreshold = 10f;
-        Vector3 m_last;
-        bool m_dragging;
+    /// <summary>The camera the drag turns.</summary>
+    public Transform view;
+    public float degreesPerPixel = 0.2f, dragThreshold = 10f;
+    Vector3 m_last;
+    bool m_dragging;
 
-        void Update()
-        {
-            if (Input.GetMouseButtonDown(1)) { m_last = Input.mousePosition; m_dragging = false; }
-            if (!Input.GetMouseButton(1)) return;
-            Vector3 d = Input.mousePosition - m_last;
-            if (!m_dragging && d.magnitude < dragThreshold) return;
-            m_dragging = true;
-            m_last = Input.mousePosition;
-            Vector3 e = view.eulerAngles;
-            float pitch = Mathf.Clamp((e.x > 180 ? e.x - 360 : e.x) - d.y * degreesPerPixel, -89, 89);
-            view.rotation = Quaternion.Euler(pitch, e.y + d.x * degreesPerPixel, 0);
-        }
+    void Update()
+    {
+        if (Input.GetMouseButtonDown(1)) { m_last = Input.mousePosition; m_dragging = false; }
+        if (!Input.GetMouseButton(1)) return;
+        Vector3 d = Input.mousePosition - m_last;
+        if (!m_dragging && d.magnitude < dragThreshold) return;
+        m_dragging = true;
+        m_last = Input.mousePosition;
+        Vector3 e = view.eulerAngles;
+        float pitch = Mathf.Clamp((e.x > 180 ? e.x - 360 : e.x) - d.y * degreesPerPixel, -89, 89);
+        view.rotation = Quaternion.Euler(pitch, e.y + d.x * degreesPerPixel, 0);
     }
 }
