@@ -56,7 +56,8 @@ namespace Player
             messages.AddComponent<mctrl_message>().rootview = root;
 
             // the "my designs" list, hidden: the manager and its tab view, the three tabs with their selected states,
-            // the cards' container (its parent takes the "no data" notices) and the page bar below the cards
+            // the cards' container, three cards side by side (its parent takes the "no data" notices), and the page bar
+            // below the cards
             GameObject designs = Node("MyDesignList", canvas);
             designs.SetActive(false);
             var list = designs.AddComponent<MyDesignListManager>();
@@ -70,7 +71,10 @@ namespace Player
                 Placeholders.Set(tabs, state, selected);
                 Placeholders.Set(list, tab, button);
             }
-            Placeholders.Set(list, "m_pListContainer", Node("List", designs.transform));
+            GameObject cards = Node("List", designs.transform);
+            Place(cards.transform, Placeholders.Centre, Vector2.zero, new Vector2(940, 260));
+            Grid(cards.transform, new Vector2(300, 260), new Vector2(20, 20));   // the card's size
+            Placeholders.Set(list, "m_pListContainer", cards);
             list.miaoUIPaginationView = Placeholders.Pager(designs.transform);
             ((RectTransform)list.miaoUIPaginationView.transform).anchoredPosition = new Vector2(0, -200);   // below the cards
 
@@ -160,6 +164,16 @@ namespace Player
             list.SetActive(false);
             modes.AddComponent<CtrlPaintUIKeyOperation>();
             list.AddComponent<PaintHouseScrollerController>();
+        }
+
+        /// <summary>A container's layout group, as its prefab holds it: the cards or rows the code fills it with in cells
+        /// of the given size, spacing apart, rows from the top left.</summary>
+        internal static GridLayoutGroup Grid(Transform container, Vector2 cell, Vector2 spacing)
+        {
+            var grid = container.gameObject.AddComponent<GridLayoutGroup>();
+            grid.cellSize = cell;
+            grid.spacing = spacing;
+            return grid;
         }
 
         static Transform ToolButton<T>(Transform toolbar) where T : Component

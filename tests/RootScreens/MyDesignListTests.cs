@@ -3,7 +3,7 @@
 // (v1705/search/design), the pager counts the pages from 0, shows them from 1 and turns them; a card's delete asks for confirmation, deletes
 // the design on the server and reloads the page; the "published" and "bought" tabs list the user's own published and
 // bought sample rooms; a card's copy shows in the list it refreshes. The pointer over a card shows its hover button,
-// which opens the design.
+// which opens the design: the pointer reaches each card, as the list lays them side by side.
 using System.Collections.Generic;
 using System.Linq;
 using ElraNix;
@@ -51,22 +51,23 @@ namespace Tests
         internal static void UntilShown(Panel p, params string[] names) { Until(() => Shown(p).SequenceEqual(names), () => string.Join(",", Shown(p))); }
 
         [Fact]
-        public void TheCardsHoverButtonShowsUnderThePointerAndOpensTheDesignsHouse()
+        public void ACardsHoverButtonShowsUnderThePointerAndOpensItsDesignsHouse()
         {
-            AutoInterface.UpdateJsonHouseType("11", new JsonHouseType { house_2Djson = House.PlanJson });
+            // three designs side by side: the middle one made from a drawn plan, the others from a plan without a drawing
+            string plan = AutoInterface.AddHouseType(new JsonHouseType { name = "画好的", house_2Djson = House.PlanJson });
+            Assert.NotNull(AutoInterface.AddSampleHouseType(new JsonSampleHouse { name = "设计A", from_id = plan }));
+            Assert.NotNull(AutoInterface.AddSampleHouseType(new JsonSampleHouse { name = "设计B", from_id = "11" }));
             Panel p = Build();
-            UntilShown(p, "现代两室");
+            UntilShown(p, "现代两室", "设计A", "设计B");
             Frames(5);
-            MyDesignPrefabView card = p.container.GetComponentInChildren<MyDesignPrefabView>();
+            MyDesignPrefabView card = p.container.GetComponentsInChildren<MyDesignPrefabView>().ElementAt(1);
             Assert.False(card.onHoverButton.gameObject.activeSelf);
 
-            // the pointer over the card shows its button; a click there opens the design's plan in the 3D scene
-            Vector3 at = card.onHoverButton.transform.position;
-            Input.mousePosition = new Vector3(at.x, at.y, 0);
+            // the pointer over the card shows its button; a press there opens the design's plan in the 3D scene
+            Input.mousePosition = UI.Ui.CentreOf(card.onHoverButton);
             Frames(1);
             Assert.True(card.onHoverButton.gameObject.activeSelf);
-            Frames(1);
-            UI.Ui.Tap(KeyCode.Mouse0);
+            UI.Ui.Press(card.onHoverButton);
             Assert.Equal(House.PlanJson, Create3DHouse.blueJson);
             Until(() => UnityEngine.SceneManagement.SceneManager.GetActiveScene().name == "empty" && Engine.s_pendingScene == null);
         }
