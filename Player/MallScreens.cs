@@ -243,7 +243,7 @@ namespace Player
 
         /// <summary>The floor-plan search screen (HouseSearchUIManager): two recent-search texts and its result screen,
         /// hidden until a search: the city and notice texts, the search box (its text the keyword's) and button, the scroll
-        /// list, the city drop-down (two cities), the page bar, three result cards (a page's size), the area and bedroom filters and the
+        /// list, the city drop-down (two cities), the page bar, three result cards side by side (a page's size), the area and bedroom filters and the
         /// count banner with its "draw a plan" buttons.</summary>
         static GameObject SearchScreen()
         {
@@ -273,17 +273,22 @@ namespace Player
             cities.options = new System.Collections.Generic.List<Dropdown.OptionData> { new Dropdown.OptionData("北京"), new Dropdown.OptionData("上海") };
             Set(result, "m_pCityListDropdown", cities);
             Set(result, "galbevelUIPaginationView", Pager(resultGo.transform));
-            // three result cards (picture, star, name and brief texts)
+            // three result cards side by side below the bar (picture over the card, star at its top right, name and
+            // brief texts along its foot)
             var cards = new System.Collections.Generic.List<ElraNix.UIInterface>();
             for (int i = 0; i < 3; i++)
             {
                 var card = Node<ElraNix.BriefDesignInfoView>("Card" + i, resultGo);
-                card.designImage = Node<Image>("Image", card.gameObject);
+                Scenes.Place(card.transform, Centre, new Vector2(320 * (i - 1), -250), new Vector2(300, 200));
+                card.designImage = Scenes.Fill(Node<Image>("Image", card.gameObject));
                 card.designImage.gameObject.AddComponent<Button>();
                 card.favorButton = ImageButton("Favor", card.gameObject);
+                Scenes.Place(card.favorButton.transform, Vector2.one, new Vector2(-10, -10), new Vector2(40, 40));
                 card.favorButton.gameObject.AddComponent<ElraNix.FavorStateSetting>();
                 card.namesizeText = Node<Text>("NameSize", card.gameObject);
+                Scenes.Place(card.namesizeText.transform, new Vector2(0.5f, 0), new Vector2(0, 30), new Vector2(300, 30));
                 card.briefinfoText = Node<Text>("Brief", card.gameObject);
+                Scenes.Place(card.briefinfoText.transform, new Vector2(0.5f, 0), Vector2.zero, new Vector2(300, 30));
                 cards.Add(card);
             }
             Set(result, "uis", cards);

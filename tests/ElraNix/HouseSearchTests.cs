@@ -1,6 +1,6 @@
 // ElraNix 1.1: the floor-plan search (HouseSearchResultManager over AutoInterface's house-type search), its area
 // and bedroom filter buttons (HouseSearchComplementPara) and the "no result: draw a plan" add-on
-// (HouseSearchResultPlusFunction). The search screen is the Player's prefab (SearchUIPrefab) with its result screen.
+// (HouseSearchResultPlusFunction); a press on a card opens its plan. The search screen is the Player's prefab (SearchUIPrefab) with its result screen.
 using System.Collections.Generic;
 using System.Linq;
 using ElraNix;
@@ -87,6 +87,12 @@ namespace Tests
             Assert.Equal("1 2", string.Join(" ", new[] { bar.button_ll, bar.button_l_, bar.button_l2, bar.button_l1, bar.button_c, bar.button_r1, bar.button_r2, bar.button_r_, bar.button_rr }
                 .Where(b => b.gameObject.activeSelf).Select(b => b.Text)));
             string[] first = Shown();
+
+            // a press on the middle card opens its plan's panel (the cards stand side by side)
+            UI.Ui.Press(cards[1].designImage);
+            var plan = PelteVio.GalbevelUIManager.Instance.GetGameObjectByName(PelteVio.PathConst.SearchSampleHouseByIdPrefab).GetComponent<Mui_FamilySearch>();
+            RunUntil(() => plan.dicts.Count > 0 && plan.dicts[0].house_id == Get<HouseBaseData>(cards[1], "basedata").house_id, "the middle card's plan");
+
             Await(() => Click(bar.button_r1));
             Assert.Equal(2, Shown().Length);
             Assert.Empty(Shown().Intersect(first));
