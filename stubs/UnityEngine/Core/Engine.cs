@@ -1,5 +1,5 @@
 // Stand-in for the engine's player loop (not a Unity API): the scene's objects, the script lifecycle
-// (Awake, OnEnable, Start, FixedUpdate, Update, coroutines, LateUpdate, OnPostRender, OnGUI, end-of-frame destroys), Invoke timers
+// (Awake, OnEnable, Start, FixedUpdate, Update, coroutines, LateUpdate, the canvases' update, OnPostRender, OnGUI, end-of-frame destroys), Invoke timers
 // and scene loads. The Player and the tests drive it through Frame().
 using System;
 using System.Collections.Generic;
@@ -158,6 +158,7 @@ namespace UnityEngine
             Call("Update");
             StepCoroutines(false);
             Call("LateUpdate");
+            Canvas.RenderCanvases();
             PostRender();
             Call("OnGUI");
             StepCoroutines(true);

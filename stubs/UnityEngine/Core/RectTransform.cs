@@ -1,4 +1,4 @@
-// Stand-ins for UnityEngine's RectTransform, Canvas, CanvasGroup and CanvasRenderer. A RectTransform keeps
+// Stand-ins for UnityEngine's RectTransform, Canvas (with willRenderCanvases, raised at each frame's end), CanvasGroup and CanvasRenderer. A RectTransform keeps
 // anchors, pivot and sizeDelta; its rect is worked out from the parent's rect as the engine documents, and
 // changing a rect keeps the anchoredPosition of the children. A root Canvas spans the screen when added, so world
 // positions under an overlay canvas are screen pixels; a world-space canvas takes the rect its scene gives it.
@@ -101,6 +101,10 @@ namespace UnityEngine
                 return root;
             }
         }
+        public delegate void WillRenderCanvases();
+        /// <summary>Raised as the canvases are about to render, at each frame's end (the UI's layout pass listens).</summary>
+        public static event WillRenderCanvases willRenderCanvases;
+        internal static void RenderCanvases() { willRenderCanvases?.Invoke(); }
         /// <summary>A root overlay canvas spans the screen, with its pivot at the screen's centre.</summary>
         internal override void OnAddedToGameObject()
         {

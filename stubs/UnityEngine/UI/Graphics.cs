@@ -1,6 +1,6 @@
 // Stand-in for UnityEngine.UI's graphics and layout components: Graphic (colour, raycast target), Image,
 // RawImage, Text, Shadow/Outline, LayoutElement and the layout groups. They keep what a script sets; nothing is
-// drawn. The layout pass, run before the event system's hit test, has each grid group place its active children. A graphic's UpdateGeometry fills a VertexHelper through
+// drawn. The layout pass, run at each frame's end (Canvas.willRenderCanvases) and before the event system's hit test, has each grid group place its active children. A graphic's UpdateGeometry fills a VertexHelper through
 // OnPopulateMesh and keeps it (`vertexHelper`), as the engine does before it hands the mesh to the renderer.
 using System.Collections.Generic;
 using UnityEngine.EventSystems;
@@ -93,8 +93,9 @@ namespace UnityEngine.UI
         public abstract void SetLayoutHorizontal();
         public abstract void SetLayoutVertical();
 
-        /// <summary>The engine's layout pass (run before the event system's hit test): every enabled group on an
-        /// active object places its children.</summary>
+        static LayoutGroup() { Canvas.willRenderCanvases += LayoutAll; }
+        /// <summary>The engine's layout pass (run as the canvases render, at each frame's end, and before the event system's
+        /// hit test): every enabled group on an active object places its children.</summary>
         internal static void LayoutAll()
         {
             foreach (LayoutGroup g in FindObjectsOfType<LayoutGroup>()) { g.SetLayoutHorizontal(); g.SetLayoutVertical(); }
