@@ -230,8 +230,8 @@ namespace Player
         }
 
         /// <summary>The address picker, as its prefab holds it: the label (showing the placeholder) and arrow, the drop-down
-        /// with its three tabs, the province list with a button per province, the city and county lists, and the hidden
-        /// item button they copy.</summary>
+        /// with its three tabs, the province list with a button per province, the city and county lists (each list a grid
+        /// below the tabs), and the hidden item button they copy.</summary>
         static TorlaDex.Components.Complex.GalbevelUIAddressInputField_china AddressPicker(GameObject parent)
         {
             GameObject address = Node("addressInfo", parent);
@@ -252,9 +252,14 @@ namespace Player
             foreach (string province in new[] { "北京市", "浙江省", "广东省", "四川省" })   // those of Resources/address_china
                 UiButton(province, a.panel_province_content.transform, province);
             a.panel_city_content_ScrollView = UiNode("cities_scroll", dd);
-            a.panel_city_content = Add<TorlaDex.Components.GalbevelUIPanel>("cities", a.panel_city_content_ScrollView.transform);
+            a.panel_city_content = Scenes.Fill(Add<TorlaDex.Components.GalbevelUIPanel>("cities", a.panel_city_content_ScrollView.transform));
             a.panel_county_content_ScrollView = UiNode("counties_scroll", dd);
-            a.panel_county_content = Add<TorlaDex.Components.GalbevelUIPanel>("counties", a.panel_county_content_ScrollView.transform);
+            a.panel_county_content = Scenes.Fill(Add<TorlaDex.Components.GalbevelUIPanel>("counties", a.panel_county_content_ScrollView.transform));
+            // the three lists (one shows at a time) below the tabs, each a grid of its buttons
+            foreach (Transform list in new[] { a.panel_province_content.transform, a.panel_city_content_ScrollView.transform, a.panel_county_content_ScrollView.transform })
+                Scenes.Place(list, Centre, new Vector2(0, -110), new Vector2(430, 110));
+            foreach (Component list in new Component[] { a.panel_province_content, a.panel_city_content, a.panel_county_content })
+                Scenes.Grid(list.transform, new Vector2(100, 40), new Vector2(10, 10));
             return a;
         }
 
@@ -375,8 +380,8 @@ namespace Player
         static TorlaDex.Components.GalbevelUIButton UiButton(string name, Transform parent, string text = null)
         {
             var b = Add<TorlaDex.Components.GalbevelUIButton>(name, parent);
-            b.imageView = Add<Image>("Image", b.transform);
-            b.textView = Add<Text>("Text", b.transform);
+            b.imageView = Scenes.Fill(Add<Image>("Image", b.transform));
+            b.textView = Scenes.Fill(Add<Text>("Text", b.transform));
             if (text != null) b.Text = text;
             return b;
         }

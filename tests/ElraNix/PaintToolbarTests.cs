@@ -1,6 +1,6 @@
 // ElraNix 1.3: the plan editor's toolbar (PaintUIOperation) in the plan editor's scene, opened from the Player's
 // main scene through the Player's table: save
-// offers the choices the plan's state allows (the save-as-new dialog with its address picker), overwrite stores
+// offers the choices the plan's state allows (the save-as-new dialog with its address picker, pressed by pointer), overwrite stores
 // the drawn plan on the server, back asks first, and the settings menu clears the bundle cache or signs out.
 using System.Linq;
 using ElraNix;
@@ -63,12 +63,14 @@ namespace Tests
             var address = GalbevelUIManager.Instance.GetGameObjectByName(PathConst.SavePaintResultPrefab).GetComponentInChildren<TorlaDex.Components.Complex.GalbevelUIAddressInputField_china>();
             Assert.Equal("请选择省市区", address.label_text.textView.text);
             RunFor(0.5f);
-            Click(address.button_arrow);
+            Ui.Press(address.button_arrow);
             var provinces = address.panel_province_content.GetComponentsInChildren<TorlaDex.Components.GalbevelUIButton>();
             Assert.Equal(new[] { "北京市", "浙江省", "广东省", "四川省" }, provinces.Select(b => b.Text));
-            Click(provinces[1]);
-            Assert.Contains("杭州市", address.panel_city_content.GetComponentsInChildren<TorlaDex.Components.GalbevelUIButton>().Select(b => b.Text));
-            Assert.Equal("浙江省", address.label_text.textView.text);
+            // a press by pointer on a province, then on one of its cities and one of that city's counties (not the last)
+            Ui.Press(provinces[1]);
+            Ui.Press(address.panel_city_content.GetComponentsInChildren<TorlaDex.Components.GalbevelUIButton>().First(b => b.Text == "杭州市"));
+            Ui.Press(address.panel_county_content.GetComponentsInChildren<TorlaDex.Components.GalbevelUIButton>().First(b => b.Text == "西湖区"));
+            Assert.Equal("浙江省/杭州市/西湖区", address.label_text.textView.text);
 
             // the user's own plan opened for editing
             string id = AutoInterface.AddHouseType(new JsonHouseType { name = "我的户型", house_2Djson = "{}" });
