@@ -139,26 +139,43 @@ namespace Player
                 Placeholders.Set(pager, "m" + side + "InnerImage", Add<MaterialUI.VectorImage>("Icon", b.transform));
             }
 
-            // the message centre: three message rows (title, content, time, unread mark, delete), its pager, scroll
-            // list and the read-all and delete-read buttons
+            // the message centre: its scroll list, whose content lays out a page's fifteen message rows (MessageList's
+            // page size) one under another (unread mark, title, content and time in a line, delete at the row's right
+            // end), its pager and the read-all and delete-read buttons below the list
             GameObject messagesGo = Node("MessageList", canvas);
             messagesGo.SetActive(false);
             var messages = messagesGo.AddComponent<MessageList>();
+            var scroll = Add<ScrollRect>("Scroll", messagesGo.transform);
+            Place(scroll.transform, Placeholders.Centre, new Vector2(0, 40), new Vector2(800, 670));
+            scroll.content = (RectTransform)Fill(Node("Content", scroll.transform).transform);
+            Grid(scroll.content, new Vector2(800, 40), new Vector2(0, 5));
             var messageRows = new System.Collections.Generic.List<MyMessage>();
-            for (int i = 0; i < 3; i++)
+            for (int i = 0; i < 15; i++)
             {
-                var row = Add<MyMessage>("Message" + i, messagesGo.transform);
-                foreach (string t in new[] { "m_TitleText", "m_ContentText", "m_TimeText" })
-                    Placeholders.Set(row, t, Add<Text>(t, row.transform));
-                Placeholders.Set(row, "m_NotReadMark", Add<Image>("NotRead", row.transform).gameObject);
-                Placeholders.Set(row, "m_DeleteButton", ImageButton("Delete", row.transform));
+                var row = Add<MyMessage>("Message" + i, scroll.content);
+                string[] texts = { "m_TitleText", "m_ContentText", "m_TimeText" };
+                foreach (string t in texts)
+                {
+                    Text text = Add<Text>(t, row.transform);
+                    Place(text.transform, new Vector2(0, 0.5f), new Vector2(40 + 230 * System.Array.IndexOf(texts, t), 0), new Vector2(220, 40));
+                    Placeholders.Set(row, t, text);
+                }
+                Image unread = Add<Image>("NotRead", row.transform);
+                Place(unread.transform, new Vector2(0, 0.5f), new Vector2(10, 0), new Vector2(20, 20));
+                Placeholders.Set(row, "m_NotReadMark", unread.gameObject);
+                Button delete = ImageButton("Delete", row.transform);
+                Place(delete.transform, new Vector2(1, 0.5f), new Vector2(-10, 0), new Vector2(60, 30));
+                Placeholders.Set(row, "m_DeleteButton", delete);
                 messageRows.Add(row);
             }
             Placeholders.Set(messages, "m_szpMyMessage", messageRows);
             Placeholders.Set(messages, "m_pTurnPage", Add<UITurnPage2>("Pager", messagesGo.transform));
-            Placeholders.Set(messages, "m_ScrollRect", Add<ScrollRect>("Scroll", messagesGo.transform));
-            Placeholders.Set(messages, "m_OneKeyReadAllButton", ImageButton("ReadAll", messagesGo.transform));
-            Placeholders.Set(messages, "m_pRemoveAllReadMsgsBtn", ImageButton("DeleteRead", messagesGo.transform));
+            Placeholders.Set(messages, "m_ScrollRect", scroll);
+            Button readAll = ImageButton("ReadAll", messagesGo.transform), deleteRead = ImageButton("DeleteRead", messagesGo.transform);
+            Place(readAll.transform, Placeholders.Centre, new Vector2(-100, -340), new Vector2(160, 40));
+            Place(deleteRead.transform, Placeholders.Centre, new Vector2(100, -340), new Vector2(160, 40));
+            Placeholders.Set(messages, "m_OneKeyReadAllButton", readAll);
+            Placeholders.Set(messages, "m_pRemoveAllReadMsgsBtn", deleteRead);
 
             // a house card: its picture (a button, with its loader), its star, the name and brief texts
             GameObject houseGo = Node("HouseCard", canvas);

@@ -71,11 +71,15 @@ namespace Player
             share.AddComponent<ElraNix.ShareQRCodeUI>();
             Node<Image>("QRCode", share).gameObject.AddComponent<ImageLoader>();
             Resources.Register("Prefabs/ShareQRCodeUI", share);
-            // the message centre's confirmation (TwoCallBackDialog): its confirm and cancel buttons and its text
+            // the message centre's confirmation (TwoCallBackDialog): its confirm and cancel buttons side by side and its text
             GameObject dialog = ScreenAsset("TwoCallBackDialog");
             var twoCalls = dialog.AddComponent<TwoCallBacksDialog>();
-            Set(twoCalls, "m_pConffirmButton", ImageButton("m_pConffirmButton", dialog));
-            Set(twoCalls, "m_pCancelButton", ImageButton("m_pCancelButton", dialog));
+            foreach (string b in new[] { "m_pConffirmButton", "m_pCancelButton" })
+            {
+                Button button = ImageButton(b, dialog);
+                Scenes.Place(button.transform, Centre, new Vector2(b == "m_pCancelButton" ? 80 : -80, -60), new Vector2(120, 40));
+                Set(twoCalls, b, button);
+            }
             Set(twoCalls, "m_pAlertMsgText", Node<Text>("Alert", dialog));
             Resources.Register("Prefabs/TwoCallBackDialog", dialog);
 

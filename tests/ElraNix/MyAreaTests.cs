@@ -1,8 +1,8 @@
 // ElraNix 1.4, the "My" area: a card's favourite star (APIConnection.changeFavorState), the favourites panel's tabs
-// (FavorPanelManager over the VirtualListUI2 lists, each tab its type of favourites), the balance list (BalanceListUI), the message centre
-// (MessageList with its MyMessage rows), the about page (MyInfoUI) and the version label (SetVersionOnStart).
+// (FavorPanelManager over the VirtualListUI2 lists, each tab its type of favourites), the balance list (BalanceListUI),
+// the about page (MyInfoUI) and the version label (SetVersionOnStart); the message centre's MessageList: tests/Mall/MessageTests.cs.
 // The about page opens from the plan editor's settings menu and a my-designs card is made from its prefab, both as
-// the Player holds them; the card with its star, the balance list, the message centre and the version label are
+// the Player holds them; the card with its star, the balance list and the version label are
 // shown by nothing in the program: the Player's main scene holds each hidden, and a test shows it. The favourites
 // panel (FavorPanelManager) is the Player's favourites prefab (mui_myfavorites), loaded by its name.
 using System.Collections.Generic;
@@ -130,31 +130,6 @@ namespace Tests
             pager.Init(2, 1);
             Click(Get<Button>(pager, "mSimpleNextButton"));
             Assert.Equal(2, Get<int>(pager, "mCurrentSelectPageNum"));
-        }
-
-        [Fact]
-        public void MessageCentreReadsAllThenDeletesTheReadOnes()
-        {
-            GameObject root = Part("MessageList");
-            var list = root.GetComponent<MessageList>();
-            var rows = Get<List<MyMessage>>(list, "m_szpMyMessage");
-            Button readAll = Get<Button>(list, "m_OneKeyReadAllButton"), deleteRead = Get<Button>(list, "m_pRemoveAllReadMsgsBtn");
-            GameObject unread = Get<GameObject>(rows[0], "m_NotReadMark");
-            root.SetActive(true);
-            RunUntil(() => Get<Text>(rows[1], "m_TitleText").text == "设计已保存", "messages");
-            Assert.Equal("欢迎", Get<Text>(rows[0], "m_TitleText").text);
-            Assert.True(unread.activeSelf);
-            Assert.False(rows[2].gameObject.activeSelf);
-
-            Click(readAll);
-            RunUntil(() => !unread.activeSelf, "all read");
-
-            Click(deleteRead);
-            var confirm = GalbevelUIManager.Instance.GetGameObjectByName("TwoCallBackDialog").GetComponent<TwoCallBacksDialog>();
-            Assert.Equal("是否删除所有已读消息？", Get<Text>(confirm, "m_pAlertMsgText").text);
-            Click(Get<Button>(confirm, "m_pConffirmButton"));
-            RunUntil(() => !rows[0].gameObject.activeSelf, "read messages deleted");
-            Assert.False(rows[1].gameObject.activeSelf);
         }
 
         [Fact]

@@ -2,6 +2,10 @@
 // messages in the list's slots (title, read or unread), the page bar over all of them; a click opens a message and
 // loads its text (the server then counts it read); a slot's delete button asks first, then deletes; "mark all
 // read" and "delete all read". The user has five messages; the list has two slots, so three pages.
+// Job 31: the main scene's other message list (ElraNix's MessageList with its MyMessage rows) shows a page of fifteen
+// messages, one row each, and sets its pager; a row's delete, pressed by pointer, deletes its message; "read all" marks
+// them read, and "delete read", asked first, deletes them.
+using System.Collections.Generic;
 using System.Linq;
 using ElneNix;
 using GalbeZo.UIView;
@@ -52,6 +56,33 @@ namespace Tests.Mall
             // two pages back: the first message is read now that it was opened
             Ui.Click(root.mui_paginationview.button_l2);
             Until(() => Titles().Length == 2 && Slots[0].icon_readed.activeSelf, "the first page, read");
+        }
+
+        static T Field<T>(object o, string name)
+        {
+            return (T)o.GetType().GetField(name, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(o);
+        }
+
+        [Fact]
+        public void TheMessageListShowsAllItsPagesMessagesAndARowsDeleteRemovesItsMessage()
+        {
+            root.gameObject.SetActive(false);   // the list in its place, shown (nothing in the tree opens it)
+            var list = GameObject.Find("UICanvas").transform.Find("MessageList").GetComponent<ElraNix.MessageList>();
+            var rows = Field<List<ElraNix.MyMessage>>(list, "m_szpMyMessage");
+            list.gameObject.SetActive(true);
+            string[] Shown() { return rows.Where(r => r.gameObject.activeSelf).Select(r => Field<Text>(r, "m_TitleText").text).ToArray(); }
+            Until(() => Shown().SequenceEqual(new[] { "欢迎", "设计已保存", "订单3", "订单4", "订单5" }), "the five messages");
+            Assert.Equal(1, Field<int>(Field<ElraNix.UI.UITurnPage2>(list, "m_pTurnPage"), "m_nPagNum"));   // one page of fifteen
+
+            Ui.Press(Field<Button>(rows[3], "m_DeleteButton"));
+            Until(() => Shown().SequenceEqual(new[] { "欢迎", "设计已保存", "订单3", "订单5" }), "the fourth message deleted");
+            Ui.Press(Field<Button>(list, "m_OneKeyReadAllButton"));
+            Until(() => rows.Where(r => r.gameObject.activeSelf).All(r => !Field<GameObject>(r, "m_NotReadMark").activeSelf), "all read");
+            Ui.Press(Field<Button>(list, "m_pRemoveAllReadMsgsBtn"));
+            var confirm = PelteVio.GalbevelUIManager.Instance.GetGameObjectByName("TwoCallBackDialog").GetComponent<TwoCallBacksDialog>();
+            Assert.Equal("是否删除所有已读消息？", Field<Text>(confirm, "m_pAlertMsgText").text);
+            Ui.Press(Field<Button>(confirm, "m_pConffirmButton"));
+            Until(() => Shown().Length == 0, "read messages deleted");
         }
 
         [Fact]
