@@ -139,20 +139,19 @@ namespace Player
                 Placeholders.Set(pager, "m" + side + "InnerImage", Add<MaterialUI.VectorImage>("Icon", b.transform));
             }
 
-            // the message centre: its scroll list, whose content lays out a page's fifteen message rows (MessageList's
-            // page size) one under another (unread mark, title, content and time in a line, delete at the row's right
-            // end), its pager and the read-all and delete-read buttons below the list
+            // the message centre: fifteen message rows (a page of MessageList's) laid out one under another in the list's
+            // content (each row's unread mark, title, content and time in a line, its delete at the right end), its
+            // pager, scroll list and the read-all and delete-read buttons
             GameObject messagesGo = Node("MessageList", canvas);
             messagesGo.SetActive(false);
             var messages = messagesGo.AddComponent<MessageList>();
-            var scroll = Add<ScrollRect>("Scroll", messagesGo.transform);
-            Place(scroll.transform, Placeholders.Centre, new Vector2(0, 40), new Vector2(800, 670));
-            scroll.content = (RectTransform)Fill(Node("Content", scroll.transform).transform);
-            Grid(scroll.content, new Vector2(800, 40), new Vector2(0, 5));
+            Transform content = Node("Content", messagesGo.transform).transform;
+            Place(content, Placeholders.Centre, new Vector2(0, 40), new Vector2(800, 670));
+            Grid(content, new Vector2(800, 40), new Vector2(0, 5));
             var messageRows = new System.Collections.Generic.List<MyMessage>();
             for (int i = 0; i < 15; i++)
             {
-                var row = Add<MyMessage>("Message" + i, scroll.content);
+                var row = Add<MyMessage>("Message" + i, content);
                 string[] texts = { "m_TitleText", "m_ContentText", "m_TimeText" };
                 foreach (string t in texts)
                 {
@@ -170,12 +169,12 @@ namespace Player
             }
             Placeholders.Set(messages, "m_szpMyMessage", messageRows);
             Placeholders.Set(messages, "m_pTurnPage", Add<UITurnPage2>("Pager", messagesGo.transform));
-            Placeholders.Set(messages, "m_ScrollRect", scroll);
-            Button readAll = ImageButton("ReadAll", messagesGo.transform), deleteRead = ImageButton("DeleteRead", messagesGo.transform);
-            Place(readAll.transform, Placeholders.Centre, new Vector2(-100, -340), new Vector2(160, 40));
-            Place(deleteRead.transform, Placeholders.Centre, new Vector2(100, -340), new Vector2(160, 40));
-            Placeholders.Set(messages, "m_OneKeyReadAllButton", readAll);
-            Placeholders.Set(messages, "m_pRemoveAllReadMsgsBtn", deleteRead);
+            Placeholders.Set(messages, "m_ScrollRect", Add<ScrollRect>("Scroll", messagesGo.transform));
+            Placeholders.Set(messages, "m_OneKeyReadAllButton", ImageButton("ReadAll", messagesGo.transform));
+            Placeholders.Set(messages, "m_pRemoveAllReadMsgsBtn", ImageButton("DeleteRead", messagesGo.transform));
+            // the read-all and delete-read buttons side by side at the screen's top, clear of the rows
+            Place(messagesGo.transform.Find("ReadAll"), Placeholders.Centre, new Vector2(-100, 480), new Vector2(180, 40));
+            Place(messagesGo.transform.Find("DeleteRead"), Placeholders.Centre, new Vector2(100, 480), new Vector2(180, 40));
 
             // a house card: its picture (a button, with its loader), its star, the name and brief texts
             GameObject houseGo = Node("HouseCard", canvas);

@@ -56,8 +56,7 @@ namespace Player
             messages.AddComponent<mctrl_message>().rootview = root;
 
             // the "my designs" list, hidden: the manager and its tab view, the three tabs with their selected states,
-            // the cards' container, three cards side by side (its parent takes the "no data" notices), and the page bar
-            // below the cards
+            // the cards' container (its parent takes the "no data" notices) and the page bar below the cards
             GameObject designs = Node("MyDesignList", canvas);
             designs.SetActive(false);
             var list = designs.AddComponent<MyDesignListManager>();
@@ -73,7 +72,7 @@ namespace Player
             }
             GameObject cards = Node("List", designs.transform);
             Place(cards.transform, Placeholders.Centre, Vector2.zero, new Vector2(940, 260));
-            Grid(cards.transform, new Vector2(300, 260), new Vector2(20, 20));   // the card's size
+            Grid(cards.transform, new Vector2(300, 260), new Vector2(20, 20));   // three cards (300 x 260) side by side
             Placeholders.Set(list, "m_pListContainer", cards);
             list.miaoUIPaginationView = Placeholders.Pager(designs.transform);
             ((RectTransform)list.miaoUIPaginationView.transform).anchoredPosition = new Vector2(0, -200);   // below the cards
