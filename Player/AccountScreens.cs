@@ -139,19 +139,32 @@ namespace Player
                 Placeholders.Set(pager, "m" + side + "InnerImage", Add<MaterialUI.VectorImage>("Icon", b.transform));
             }
 
-            // the message centre: three message rows (title, content, time, unread mark, delete), its pager, scroll
-            // list and the read-all and delete-read buttons
+            // the message centre: fifteen message rows (a page of MessageList's) laid out one under another in the list's
+            // content (each row's unread mark, title, content and time in a line, its delete at the right end), its
+            // pager, scroll list and the read-all and delete-read buttons
             GameObject messagesGo = Node("MessageList", canvas);
             messagesGo.SetActive(false);
             var messages = messagesGo.AddComponent<MessageList>();
+            Transform content = Node("Content", messagesGo.transform).transform;
+            Place(content, Placeholders.Centre, new Vector2(0, 40), new Vector2(800, 670));
+            Grid(content, new Vector2(800, 40), new Vector2(0, 5));
             var messageRows = new System.Collections.Generic.List<MyMessage>();
-            for (int i = 0; i < 3; i++)
+            for (int i = 0; i < 15; i++)
             {
-                var row = Add<MyMessage>("Message" + i, messagesGo.transform);
-                foreach (string t in new[] { "m_TitleText", "m_ContentText", "m_TimeText" })
-                    Placeholders.Set(row, t, Add<Text>(t, row.transform));
-                Placeholders.Set(row, "m_NotReadMark", Add<Image>("NotRead", row.transform).gameObject);
-                Placeholders.Set(row, "m_DeleteButton", ImageButton("Delete", row.transform));
+                var row = Add<MyMessage>("Message" + i, content);
+                string[] texts = { "m_TitleText", "m_ContentText", "m_TimeText" };
+                foreach (string t in texts)
+                {
+                    Text text = Add<Text>(t, row.transform);
+                    Place(text.transform, new Vector2(0, 0.5f), new Vector2(40 + 230 * System.Array.IndexOf(texts, t), 0), new Vector2(220, 40));
+                    Placeholders.Set(row, t, text);
+                }
+                Image unread = Add<Image>("NotRead", row.transform);
+                Place(unread.transform, new Vector2(0, 0.5f), new Vector2(10, 0), new Vector2(20, 20));
+                Placeholders.Set(row, "m_NotReadMark", unread.gameObject);
+                Button delete = ImageButton("Delete", row.transform);
+                Place(delete.transform, new Vector2(1, 0.5f), new Vector2(-10, 0), new Vector2(60, 30));
+                Placeholders.Set(row, "m_DeleteButton", delete);
                 messageRows.Add(row);
             }
             Placeholders.Set(messages, "m_szpMyMessage", messageRows);
@@ -159,6 +172,9 @@ namespace Player
             Placeholders.Set(messages, "m_ScrollRect", Add<ScrollRect>("Scroll", messagesGo.transform));
             Placeholders.Set(messages, "m_OneKeyReadAllButton", ImageButton("ReadAll", messagesGo.transform));
             Placeholders.Set(messages, "m_pRemoveAllReadMsgsBtn", ImageButton("DeleteRead", messagesGo.transform));
+            // the read-all and delete-read buttons side by side at the screen's top, clear of the rows
+            Place(messagesGo.transform.Find("ReadAll"), Placeholders.Centre, new Vector2(-100, 480), new Vector2(180, 40));
+            Place(messagesGo.transform.Find("DeleteRead"), Placeholders.Centre, new Vector2(100, 480), new Vector2(180, 40));
 
             // a house card: its picture (a button, with its loader), its star, the name and brief texts
             GameObject houseGo = Node("HouseCard", canvas);

@@ -70,7 +70,10 @@ namespace Player
                 Placeholders.Set(tabs, state, selected);
                 Placeholders.Set(list, tab, button);
             }
-            Placeholders.Set(list, "m_pListContainer", Node("List", designs.transform));
+            GameObject cards = Node("List", designs.transform);
+            Place(cards.transform, Placeholders.Centre, Vector2.zero, new Vector2(940, 260));
+            Grid(cards.transform, new Vector2(300, 260), new Vector2(20, 20));   // three cards (300 x 260) side by side
+            Placeholders.Set(list, "m_pListContainer", cards);
             list.miaoUIPaginationView = Placeholders.Pager(designs.transform);
             ((RectTransform)list.miaoUIPaginationView.transform).anchoredPosition = new Vector2(0, -200);   // below the cards
 
@@ -162,6 +165,16 @@ namespace Player
             list.AddComponent<PaintHouseScrollerController>();
         }
 
+        /// <summary>A container's layout group, as its prefab holds it: the cards or rows the code fills it with in cells
+        /// of the given size, spacing apart, rows from the top left.</summary>
+        internal static GridLayoutGroup Grid(Transform container, Vector2 cell, Vector2 spacing)
+        {
+            var grid = container.gameObject.AddComponent<GridLayoutGroup>();
+            grid.cellSize = cell;
+            grid.spacing = spacing;
+            return grid;
+        }
+
         static Transform ToolButton<T>(Transform toolbar) where T : Component
         {
             GameObject go = Node(typeof(T).Name, toolbar);
@@ -229,7 +242,7 @@ namespace Player
 
         /// <summary>The floor-plan search screen (HouseSearchUIManager): two recent-search texts and its result screen,
         /// hidden until a search: the city and notice texts, the search box (its text the keyword's) and button, the scroll
-        /// list, the city drop-down (two cities), the page bar, three result cards (a page's size), the area and bedroom filters and the
+        /// list, the city drop-down (two cities), the page bar, three result cards side by side (a page's size), the area and bedroom filters and the
         /// count banner with its "draw a plan" buttons.</summary>
         static GameObject SearchScreen()
         {
@@ -259,17 +272,22 @@ namespace Player
             cities.options = new System.Collections.Generic.List<Dropdown.OptionData> { new Dropdown.OptionData("北京"), new Dropdown.OptionData("上海") };
             Set(result, "m_pCityListDropdown", cities);
             Set(result, "galbevelUIPaginationView", Pager(resultGo.transform));
-            // three result cards (picture, star, name and brief texts)
+            // three result cards side by side below the bar (picture over the card, star at its top right, name and
+            // brief texts along its foot)
             var cards = new System.Collections.Generic.List<ElraNix.UIInterface>();
             for (int i = 0; i < 3; i++)
             {
                 var card = Node<ElraNix.BriefDesignInfoView>("Card" + i, resultGo);
-                card.designImage = Node<Image>("Image", card.gameObject);
+                Scenes.Place(card.transform, Centre, new Vector2(320 * (i - 1), -250), new Vector2(300, 200));
+                card.designImage = Scenes.Fill(Node<Image>("Image", card.gameObject));
                 card.designImage.gameObject.AddComponent<Button>();
                 card.favorButton = ImageButton("Favor", card.gameObject);
+                Scenes.Place(card.favorButton.transform, Vector2.one, new Vector2(-10, -10), new Vector2(40, 40));
                 card.favorButton.gameObject.AddComponent<ElraNix.FavorStateSetting>();
                 card.namesizeText = Node<Text>("NameSize", card.gameObject);
+                Scenes.Place(card.namesizeText.transform, new Vector2(0.5f, 0), new Vector2(0, 30), new Vector2(300, 30));
                 card.briefinfoText = Node<Text>("Brief", card.gameObject);
+                Scenes.Place(card.briefinfoText.transform, new Vector2(0.5f, 0), Vector2.zero, new Vector2(300, 30));
                 cards.Add(card);
             }
             Set(result, "uis", cards);

@@ -71,11 +71,15 @@ namespace Player
             share.AddComponent<ElraNix.ShareQRCodeUI>();
             Node<Image>("QRCode", share).gameObject.AddComponent<ImageLoader>();
             Resources.Register("Prefabs/ShareQRCodeUI", share);
-            // the message centre's confirmation (TwoCallBackDialog): its confirm and cancel buttons and its text
+            // the message centre's confirmation (TwoCallBackDialog): its confirm and cancel buttons side by side and its text
             GameObject dialog = ScreenAsset("TwoCallBackDialog");
             var twoCalls = dialog.AddComponent<TwoCallBacksDialog>();
-            Set(twoCalls, "m_pConffirmButton", ImageButton("m_pConffirmButton", dialog));
-            Set(twoCalls, "m_pCancelButton", ImageButton("m_pCancelButton", dialog));
+            foreach (string b in new[] { "m_pConffirmButton", "m_pCancelButton" })
+            {
+                Button button = ImageButton(b, dialog);
+                Scenes.Place(button.transform, Centre, new Vector2(b == "m_pCancelButton" ? 80 : -80, -60), new Vector2(120, 40));
+                Set(twoCalls, b, button);
+            }
             Set(twoCalls, "m_pAlertMsgText", Node<Text>("Alert", dialog));
             Resources.Register("Prefabs/TwoCallBackDialog", dialog);
 
@@ -230,8 +234,8 @@ namespace Player
         }
 
         /// <summary>The address picker, as its prefab holds it: the label (showing the placeholder) and arrow, the drop-down
-        /// with its three tabs, the province list with a button per province, the city and county lists, and the hidden
-        /// item button they copy.</summary>
+        /// with its three tabs, the province list with a button per province, the city and county lists (each list a grid
+        /// below the tabs), and the hidden item button they copy.</summary>
         static TorlaDex.Components.Complex.GalbevelUIAddressInputField_china AddressPicker(GameObject parent)
         {
             GameObject address = Node("addressInfo", parent);
@@ -248,6 +252,13 @@ namespace Player
             a.button_province = UiButton("tab_province", dd, "省");
             a.button_city = UiButton("tab_city", dd, "市");
             a.button_country = UiButton("tab_county", dd, "区");
+            // the label over the picker with the arrow at its right end, the drop-down below it: the tabs along its top,
+            // the province, city and county lists (one shows at a time) under them
+            Scenes.Fill(a.label_text);
+            Scenes.Place(a.button_arrow.transform, new Vector2(1, 0.5f), Vector2.zero, new Vector2(40, 40));
+            Scenes.Place(dd, Vector2.zero, new Vector2(0, -300), new Vector2(400, 300));
+            foreach (var (tab, x) in new[] { (a.button_province, 0), (a.button_city, 130), (a.button_country, 260) })
+                Scenes.Place(tab.transform, new Vector2(0, 1), new Vector2(x, 0), new Vector2(120, 40));
             a.panel_province_content = Add<TorlaDex.Components.GalbevelUIPanel>("provinces", dd);
             foreach (string province in new[] { "北京市", "浙江省", "广东省", "四川省" })   // those of Resources/address_china
                 UiButton(province, a.panel_province_content.transform, province);
@@ -255,6 +266,13 @@ namespace Player
             a.panel_city_content = Add<TorlaDex.Components.GalbevelUIPanel>("cities", a.panel_city_content_ScrollView.transform);
             a.panel_county_content_ScrollView = UiNode("counties_scroll", dd);
             a.panel_county_content = Add<TorlaDex.Components.GalbevelUIPanel>("counties", a.panel_county_content_ScrollView.transform);
+            foreach (Transform list in new[] { a.panel_province_content.transform, a.panel_city_content_ScrollView.transform, a.panel_county_content_ScrollView.transform })
+                Scenes.Place(list, new Vector2(0, 1), new Vector2(0, -80), new Vector2(400, 220));
+            Scenes.Fill(a.panel_city_content);
+            Scenes.Fill(a.panel_county_content);
+            // each list a grid of its buttons
+            foreach (Component list in new Component[] { a.panel_province_content, a.panel_city_content, a.panel_county_content })
+                Scenes.Grid(list.transform, new Vector2(120, 40), new Vector2(10, 10));
             return a;
         }
 
@@ -375,8 +393,8 @@ namespace Player
         static TorlaDex.Components.GalbevelUIButton UiButton(string name, Transform parent, string text = null)
         {
             var b = Add<TorlaDex.Components.GalbevelUIButton>(name, parent);
-            b.imageView = Add<Image>("Image", b.transform);
-            b.textView = Add<Text>("Text", b.transform);
+            b.imageView = Scenes.Fill(Add<Image>("Image", b.transform));
+            b.textView = Scenes.Fill(Add<Text>("Text", b.transform));
             if (text != null) b.Text = text;
             return b;
         }
