@@ -3,10 +3,10 @@
 // share button among them) and view states, the save panel's style choice it points at (DesignSave, kept with the
 // main screen), the product details panel it opens (ProductDetailsUI2 with its picture strip) and the effect-image
 // sidebar (ImageList) at the screen's right edge; the main screen's house and product details panels
-// (VRRoomMainUI2.m_HomeDetailsUI, HouseDetailPanel2 with its scene download state, and m_ProductDetailsUI) and the
-// inactive holder of the bundles' templates (ModelManager.hideModelHolder), kept with their kept owners across the
-// reloads of "empty". Each part has the fields its script reads set as the scene wires them and nothing more. The
-// prefab: the design's first guide step.
+// (VRRoomMainUI2.m_HomeDetailsUI, HouseDetailPanel2 with its scene download state, and m_ProductDetailsUI, on a canvas
+// of their own at the screen's top right) and the inactive holder of the bundles' templates
+// (ModelManager.hideModelHolder), kept with their kept owners across the reloads of "empty". Each part has the
+// fields its script reads set as the scene wires them and nothing more. The prefab: the design's first guide step.
 using System.Collections.Generic;
 using Assets.Plugins.GalbevelUI.GalbevelUIComponents;
 using ElraNix;
@@ -28,10 +28,15 @@ namespace Player
                 models.hideModelHolder.transform.SetParent(models.transform, false);
             }
             VRRoomMainUI2 main = VRRoomMainUI2.instance;
-            if (main.m_HomeDetailsUI == null) main.m_HomeDetailsUI = DetailPanel(main.transform);
+            // the details panels stand on a canvas of their own under the kept root (which has none), at the screen's top right
+            if (main.m_HomeDetailsUI == null) main.m_HomeDetailsUI = DetailPanel(ScreenCanvas("DetailsCanvas", main.transform));
             DesignSave save = main.GetComponentInChildren<DesignSave>(true);
             if (save == null) save = StyleChoice(main.transform);
-            if (main.m_ProductDetailsUI == null) main.m_ProductDetailsUI = ProductDetails(main.transform);
+            if (main.m_ProductDetailsUI == null)
+            {
+                main.m_ProductDetailsUI = ProductDetails(main.m_HomeDetailsUI.transform.parent);
+                Place(main.m_ProductDetailsUI.transform, Vector2.one, Vector2.zero, new Vector2(400, 420));
+            }
 
             // the design page, under the operation panel that design mode shows
             GameObject page = Node("DesignUI", main.mOperaiontPanel.transform);
@@ -52,6 +57,9 @@ namespace Player
                 Placeholders.Set(state, "m_ImageList", new List<Image> { state.gameObject.AddComponent<Image>() });
                 Placeholders.Set(design, s, state);
             }
+            // the buttons and view states side by side along the bar, clear of the left sidebar and the details panels
+            for (int i = 0; i < page.transform.childCount; i++)
+                Place(page.transform.GetChild(i), new Vector2(0, 0.5f), new Vector2(410 + 90 * i, 0), new Vector2(80, 80));
             Placeholders.Set(design, "m_DesignSave", save);
             design.m_ProductDetailsUI2 = ProductDetails(page.transform);
             EffectImages(page.transform);
@@ -64,6 +72,14 @@ namespace Player
             var b = Add<Button>(name, parent);
             b.gameObject.AddComponent<Image>();
             return b;
+        }
+
+        /// <summary>A screen-space canvas under parent: made as a root, it spans the screen, as the engine drives a root canvas.</summary>
+        static Transform ScreenCanvas(string name, Transform parent)
+        {
+            var canvas = new GameObject(name, typeof(RectTransform), typeof(Canvas));
+            canvas.transform.SetParent(parent, false);
+            return canvas.transform;
         }
 
         /// <summary>The save panel's style choice (DesignSave), kept with the main screen as the design managers are: the
@@ -81,25 +97,35 @@ namespace Player
 
         /// <summary>The house details panel: texts, the display image with its loader, the close and background
         /// buttons, the slide tween, and the download state with its buttons (the "design" one a picture on the downloaded
-        /// holder's button) and progress image. Hidden until a card opens it.</summary>
+        /// holder's button) and progress image. Hidden until a card opens it; 400 x 420 at its canvas's top right, its
+        /// background button under its parts, the close button at its corner, picture, text and download state down it.</summary>
         static HouseDetailPanel2 DetailPanel(Transform parent)
         {
             GameObject root = Node("HouseDetailPanel2", parent);
             root.SetActive(false);
+            Place(root.transform, Vector2.one, Vector2.zero, new Vector2(400, 420));
             root.AddComponent<OnViewModeChange>();
             var panel = root.AddComponent<HouseDetailPanel2>();
+            panel.mBGImage = Fill(ImageButton("BG", root.transform));
             panel.displayImage = Add<Image>("DisplayImage", root.transform);
+            Place(panel.displayImage.transform, new Vector2(0.5f, 1), new Vector2(0, -50), new Vector2(360, 220));
             panel.displayImage.gameObject.AddComponent<ImageLoader>();
             panel.mDescriptionText = Add<Text>("Description", root.transform);
+            Place(panel.mDescriptionText.transform, new Vector2(0.5f, 1), new Vector2(0, -280), new Vector2(360, 50));
             panel.mCloseButton = ImageButton("Close", root.transform);
-            panel.mBGImage = ImageButton("BG", root.transform);
+            Place(panel.mCloseButton.transform, Vector2.one, new Vector2(-10, -10), new Vector2(30, 30));
             Placeholders.Set(panel, "mDoTweenAnimation", root.AddComponent<DG.Tweening.DOTweenAnimation>());
             var download = Add<HouseDesignDownloadState>("DownloadState", root.transform);
+            Place(download.transform, new Vector2(0.5f, 0), new Vector2(0, 10), new Vector2(360, 70));
             download.m_DownloadButton = ImageButton("Download", download.transform).gameObject;
             download.mDownloadContainter = ImageButton("Downloaded", download.transform).gameObject;
+            // the download button and the downloaded holder (one shown at a time) on one spot, the progress bar under them
+            foreach (GameObject b in new[] { download.m_DownloadButton, download.mDownloadContainter })
+                Place(b.transform, Placeholders.Centre, new Vector2(0, 10), new Vector2(200, 40));
             // the "design" picture lies on the downloaded holder, whose button a click on it reaches
-            download.m_DesignButton = Add<Image>("Design", download.mDownloadContainter.transform).gameObject;
+            download.m_DesignButton = Fill(Add<Image>("Design", download.mDownloadContainter.transform)).gameObject;
             download.mDownloadProgressImage = Add<Image>("Progress", download.transform);
+            Place(download.mDownloadProgressImage.transform, new Vector2(0.5f, 0), new Vector2(0, 4), new Vector2(360, 10));
             download.m_DownloadProgressObj = download.mDownloadProgressImage.gameObject;
             Placeholders.Set(panel, "mHouseDesignDownloadState", download);
             return panel;
@@ -133,8 +159,10 @@ namespace Player
         static void EffectImages(Transform parent)
         {
             GameObject root = Node("ImageList", parent);
+            // the list view first: the engine wakes the components in their order, and the list's OnEnable fills the view
+            var view = root.AddComponent<GalbevelUIListview_Vertical>();
             var list = root.AddComponent<ElraNix.ImageList.ImageList>();
-            var view = list.listview = root.AddComponent<GalbevelUIListview_Vertical>();
+            list.listview = view;
             view.itemHeight = 130;
             view.spacing = 8;
             ((RectTransform)root.transform).anchorMin = ((RectTransform)root.transform).anchorMax = new Vector2(1, 0);

@@ -12,6 +12,12 @@ namespace Tests
 {
     public class CityAndDetailsTests : ElraNixRun
     {
+        public override void Dispose()
+        {
+            Input.mousePosition = Vector3.zero;
+            base.Dispose();
+        }
+
         [Fact]
         public void CityDropdownFillsWithTheServersCitiesAndShanghai()
         {
@@ -73,7 +79,7 @@ namespace Tests
             Assert.True(download.m_DownloadButton.activeSelf);
             Assert.False(download.m_DesignButton.activeSelf);
 
-            Click(download.m_DownloadButton.GetComponent<Button>());
+            Ui.Press(download.m_DownloadButton.transform);
             RunUntil(() => download.m_IsLoadScene, "scene bundle download");
 
             Assert.True(download.m_DesignButton.activeSelf);
@@ -84,7 +90,7 @@ namespace Tests
             Assert.True(Caching.IsVersionCached(bundle, 0));
 
             // its "design" button opens the design: the house of its plan stands in the design scene
-            Ui.ClickOn(download.m_DesignButton.transform);
+            Ui.Press(download.m_DesignButton.transform);
             RunUntil(() => TorsaNor.SampleHouseDocumentBehaviour.GetLast() is TorsaNor.SampleHouseDocumentBehaviour h
                 && h.transform.Find("wallRoot")?.childCount == 4 && BuildTests.Finished(h), "the plan's house");
             Assert.Equal(InterfaceMode.DesignMode, VRRoomMainUI2.instance.MInterfaceMode);

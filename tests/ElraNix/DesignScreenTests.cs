@@ -79,10 +79,10 @@ namespace Tests
             ClickDesign("m_SaveSceneButton");
             Assert.Equal(SaveType.SavaAsNewHouseDesign, Get<SaveType>(dialog, "m_SaveType"));
 
-            // bird's-eye and back to 3D
-            ClickDesign("mTopViewButton");
+            // bird's-eye and back to 3D, pressed on the bar through the pointer
+            Ui.Press(Get<Button>(design, "mTopViewButton"));
             Assert.Equal(SViewManage.view.BridView, SViewManage.instance.GetViewMode());
-            ClickDesign("m3DViewButton");
+            Ui.Press(Get<Button>(design, "m3DViewButton"));
             Assert.Equal(SViewManage.view.D3, SViewManage.instance.GetViewMode());
 
             // exit asks first; on OK the design is dropped and the main page loads

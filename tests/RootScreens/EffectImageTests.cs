@@ -1,7 +1,7 @@
 // Job 20: an effect picture removed from the design screen's picture list (ImageList sends RemoveEffectImage with
 // the picture's id) is taken out of the loaded design (HouseDesignManager.JsonImageList) and deleted from the
 // sample room's album on the server by HouseDesignImageManager, which tells the user "删除成功！"; an id that is not
-// one of the design's pictures deletes nothing.
+// one of the design's pictures deletes nothing. The design opened again lists its picture in the design page's sidebar.
 using System.Linq;
 using ElraNix;
 using ElraNix.DataNotConfuser;
@@ -44,6 +44,15 @@ namespace Tests
             Frames(20);
             Assert.True(InAlbum(other.id));
             Assert.True(InAlbum("701"));
+
+            // the design opened again, from its plan's drawing: its load reloads the scene in design mode, and the sidebar
+            // wakes listing the picture with nothing thrown (the one error logged is the load's own "RefreshHouseDesignStyle!!!")
+            JsonHouseType plan = AutoInterface.GetHouseTypeInfo("11");
+            plan.house_2Djson = House.PlanJson;
+            int errors = Errors;
+            HouseDesignManager.instance.LoadScene(HouseDesignContent.GetHouseDesignContent(plan, AutoInterface.GetSampleHouseInfo("101")), 3);
+            Until(() => ElraNix.ImageList.ImageList.Instance && ElraNix.ImageList.ImageList.Instance.listview.content.GetComponentInChildren<ElraNix.ImageList.RightImageView>());
+            Assert.Equal(errors + 1, Errors);
         }
     }
 }
