@@ -18,15 +18,17 @@ namespace Player
         public static readonly Dictionary<string, string[]> Table = new Dictionary<string, string[]>
         {
             // the main screen and 3D design scene (GalbevelSceneManager loads it and sends CreateHouse3D): its root, the
-            // canvas the screens load into, the managers of the REST calls, models and house (the last two kept under
-            // the main screen's root, as a design's load reloads this scene), the camera views and the house builder;
-            // the first-use guide's manager, the deleter of the design's effect pictures and the Delete key's handler
+            // canvas the screens load into, the managers of the REST calls, models and house (kept under the main
+            // screen's root, as a design's load reloads this scene while its requests run), the camera views and the house
+            // builder; the first-use guide's manager, the deleter of the design's effect pictures, the Delete key's handler
+            // and the loader of the style names
             { "empty", new string[] {
-                "UICanvas=UnityEngine.RectTransform,UnityEngine.Canvas", "ElraNix.VRRoomMainUI2", "ElraNix.UIManager", "ElraNix.APIConnection",
+                "UICanvas=UnityEngine.RectTransform,UnityEngine.Canvas", "ElraNix.VRRoomMainUI2", "ElraNix.UIManager",
+                "VRRoomMainUI2/APIConnection=ElraNix.APIConnection",
                 "VRRoomMainUI2/ModelManager=ElraNix.ModelManager,ElraNix.AssetBundleDownloader",
                 "VRRoomMainUI2/HouseDesignManager=ElraNix.HouseDesignManager",
                 "ElraNix.SViewManage", "Create3DHouse", "UserGuideManager", "HouseDesignImageManager", "MiaoHoseManager",
-                "LocalSerchHouseType" } },
+                "LocalSerchHouseType", "StyleDropdownListLoader" } },
             // the 2D plan editor (GalbevelSceneManager loads it): the update manager first (the planes register
             // with it when enabled), the editor's UI manager (ruler pop-up, back to editor mode), the loader of the plan
             // handed to the scene and the first-use guide's manager; cameras, planes and canvases: WireEditor; the toolbar

@@ -1,9 +1,10 @@
 // ElraNix 1.2, the design mode: the design screen (DesignUI: save over the user's own design or as a new one,
 // the camera views, exit to the main page, the design's QR code) and the snapshot panel (SaveImagePanelManager: an
 // effect image of the view uploaded to the design, a panorama written), the save dialog's thumbnail row, the
-// effect-image sidebar, a press in the 3D view (the panels at the screen's edges) and the Delete key. The scene is
-// the Player's first scene ("empty"), which holds the design page in design mode; the floor plan being designed is
-// the one the plan editor handed over (PaintHouseDataLoader).
+// effect-image sidebar, a press in the 3D view (the panels at the screen's edges), the Delete key and the save
+// panel's style choice (DesignSave) of a design opened from a plan. The scene is the Player's first scene ("empty"),
+// which holds the design page in design mode; the floor plan being designed is the one the plan editor handed over
+// (PaintHouseDataLoader).
 using System.Linq;
 using ElraNix;
 using ElraNix.DataNotConfuser;
@@ -195,6 +196,17 @@ namespace Tests
             Assert.Empty(manager.JsonImageList);
             RunFor(0.2f);
             Assert.Empty(view.content.GetComponentsInChildren<RightImageView>());
+        }
+
+        [Fact]
+        public void ADesignOpenedFromAPlanTicksItsHousesStylesOnTheSavePanel()
+        {
+            // a design opened from a plan whose house has the styles 1 and 3 (its load reloads the scene)
+            string plan = AutoInterface.AddHouseType(new JsonHouseType { name = "两种风格", house_2Djson = House.PlanJson, style = "1,3" });
+            HouseDesignManager.instance.LoadScene(HouseDesignContent.GetHouseDesignContent(AutoInterface.GetHouseTypeInfo(plan), null), 1);
+            RunUntil(() => DesignSave.instance.m_IsStyleLoaded, "the save panel's styles");
+            var toggles = Get<Transform>(DesignSave.instance, "m_StyleParent").GetComponentsInChildren<Toggle>(true);
+            Assert.Equal(new[] { ("1", true), ("2", false), ("3", true) }, toggles.Select(t => (t.name, t.isOn)));
         }
 
         /// <summary>A model placed as the mall places it: its box collider and placement target, its product, and

@@ -1523,10 +1523,10 @@ namespace ElraNix
         public List<string> GetHouseSelectedStyleList()
         {
             List<string> StyleList = new List<string>();
-            // Throws if m_HouseMessage has not been set.
-            if (instance.m_HouseMessage.style != null)
+            // The house the design was opened with (LoadScene); throws before a design is loaded.
+            if (instance.m_HouseDesignContent.housemessage.style != null)
             {
-                StyleList = new List<string>( instance.m_HouseMessage.style.Split(','));              
+                StyleList = new List<string>( instance.m_HouseDesignContent.housemessage.style.Split(','));              
             }
 
             return StyleList;
