@@ -119,9 +119,9 @@ namespace Player
             Place(download.transform, new Vector2(0.5f, 0), new Vector2(0, 10), new Vector2(360, 70));
             download.m_DownloadButton = ImageButton("Download", download.transform).gameObject;
             download.mDownloadContainter = ImageButton("Downloaded", download.transform).gameObject;
-            // the download button and the downloaded holder (one shown at a time) on one spot, the progress bar under them
-            foreach (GameObject b in new[] { download.m_DownloadButton, download.mDownloadContainter })
-                Place(b.transform, Placeholders.Centre, new Vector2(0, 10), new Vector2(200, 40));
+            // the download button and the downloaded holder side by side, the progress bar under them
+            Place(download.m_DownloadButton.transform, Placeholders.Centre, new Vector2(-90, 10), new Vector2(160, 40));
+            Place(download.mDownloadContainter.transform, Placeholders.Centre, new Vector2(90, 10), new Vector2(160, 40));
             // the "design" picture lies on the downloaded holder, whose button a click on it reaches
             download.m_DesignButton = Fill(Add<Image>("Design", download.mDownloadContainter.transform)).gameObject;
             download.mDownloadProgressImage = Add<Image>("Progress", download.transform);
