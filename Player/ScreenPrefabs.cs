@@ -370,7 +370,10 @@ namespace Player
         {
             var c = styles.AddComponent<DropdownCheckbox>();
             c.content = (RectTransform)Node("content", styles).transform;
+            Scenes.Grid(c.content, new Vector2(160, 30), Vector2.zero);   // the rows one under another
             c.template = (RectTransform)Node("template", styles).transform;
+            Node<Text>("Label", Node<Toggle>("Toggle", c.template.gameObject).gameObject);   // a row: its check box and name
+            c.template.gameObject.SetActive(false);   // the hidden row the list copies
             c.scrollRectView = (RectTransform)Node("scrollRectView", styles).transform;
             c.laberText = Node<Text>("laberText", styles);
             c.onclickButton = Node<Button>("onclickButton", styles);

@@ -199,7 +199,7 @@ namespace Tests
         }
 
         [Fact]
-        public void ADesignOpenedFromAPlanTicksItsHousesStylesOnTheSavePanel()
+        public void ADesignOpenedFromAPlanTicksItsHousesStylesOnTheSavePanelAndSaveAsNewListsTheStyleNames()
         {
             // a design opened from a plan whose house has the styles 1 and 3 (its load reloads the scene)
             string plan = AutoInterface.AddHouseType(new JsonHouseType { name = "两种风格", house_2Djson = House.PlanJson, style = "1,3" });
@@ -207,6 +207,12 @@ namespace Tests
             RunUntil(() => DesignSave.instance.m_IsStyleLoaded, "the save panel's styles");
             var toggles = Get<Transform>(DesignSave.instance, "m_StyleParent").GetComponentsInChildren<Toggle>(true);
             Assert.Equal(new[] { ("1", true), ("2", false), ("3", true) }, toggles.Select(t => (t.name, t.isOn)));
+            // the save-as-new dialog's style list holds the server's style names
+            RunUntil(() => DesignUI.instance && DesignUI.instance.isActiveAndEnabled, "the design page");
+            Ui.Press(Get<Button>(DesignUI.instance, "m_SaveAsNewButton"));
+            var dialog = GalbevelUIManager.Instance.GetGameObjectByName("mui_dialog_saveto_mydesign(green)").GetComponent<TorlaDex.Components.Complex.SaveMyDesignPanel>();
+            RunUntil(() => dialog.dropdownStyles.checkBoxData.Count > 0, "the dialog's styles");
+            Assert.Equal(new[] { "现代", "北欧", "中式" }, dialog.dropdownStyles.checkBoxData.Keys.Select(t => t.text));
         }
 
         /// <summary>A model placed as the mall places it: its box collider and placement target, its product, and
