@@ -114,11 +114,15 @@ namespace Player
             GameObject menu = Node("UnitDropDown", toolbar.transform);
             Place(menu.transform, topLeft, new Vector2(290, -20), new Vector2(120, 40));
             var unit = menu.AddComponent<UnitDropDownUI>();
-            Placeholders.Set(unit, "m_pOpenSelectPanelBtn", Add<UnityEngine.UI.Button>("Open", menu.transform));
-            Placeholders.Set(unit, "m_pUseMeterBtn", Add<UnityEngine.UI.Button>("Meter", menu.transform));
-            Placeholders.Set(unit, "m_pUseMilimeterBtn", Add<UnityEngine.UI.Button>("MiliMeter", menu.transform));
+            // the open button is the menu's face under its label (which takes no press); the two choices below it
+            Placeholders.Set(unit, "m_pOpenSelectPanelBtn", Fill(ImageButton("Open", menu.transform)));
+            Placeholders.Set(unit, "m_pUseMeterBtn", ImageButton("Meter", menu.transform));
+            Placeholders.Set(unit, "m_pUseMilimeterBtn", ImageButton("MiliMeter", menu.transform));
+            Place(menu.transform.Find("Meter"), Vector2.zero, new Vector2(0, -40), new Vector2(120, 40));
+            Place(menu.transform.Find("MiliMeter"), Vector2.zero, new Vector2(0, -80), new Vector2(120, 40));
             Placeholders.Set(unit, "m_pSelectPanel", Node("SelectPanel", menu.transform));
             Placeholders.Set(unit, "m_pDisplayText", Fill(Add<Text>("Label", menu.transform)));
+            menu.transform.Find("Label").GetComponent<Text>().raycastTarget = false;
 
             GameObject decoration = Node("DecorationButton", toolbar.transform);
             Place(decoration.transform, topRight, new Vector2(-20, -20), new Vector2(120, 40));
