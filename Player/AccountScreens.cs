@@ -159,6 +159,9 @@ namespace Player
             Placeholders.Set(messages, "m_ScrollRect", Add<ScrollRect>("Scroll", messagesGo.transform));
             Placeholders.Set(messages, "m_OneKeyReadAllButton", ImageButton("ReadAll", messagesGo.transform));
             Placeholders.Set(messages, "m_pRemoveAllReadMsgsBtn", ImageButton("DeleteRead", messagesGo.transform));
+            // the read-all and delete-read buttons side by side at the screen's top, clear of the rows
+            Place(messagesGo.transform.Find("ReadAll"), Placeholders.Centre, new Vector2(-100, 480), new Vector2(180, 40));
+            Place(messagesGo.transform.Find("DeleteRead"), Placeholders.Centre, new Vector2(100, 480), new Vector2(180, 40));
 
             // a house card: its picture (a button, with its loader), its star, the name and brief texts
             GameObject houseGo = Node("HouseCard", canvas);

@@ -55,15 +55,19 @@ namespace Player
             root.mui_paginationview = Placeholders.Pager(messages.transform);
             messages.AddComponent<mctrl_message>().rootview = root;
 
-            // the "my designs" list, hidden: the manager and its tab view, the three tabs with their selected states,
-            // the cards' container (its parent takes the "no data" notices) and the page bar below the cards
+            // the "my designs" list, hidden: the manager and its tab view, the three tabs (side by side above the cards)
+            // with their selected states, the cards' container (its parent takes the "no data" notices) and the page bar
+            // below the cards
             GameObject designs = Node("MyDesignList", canvas);
             designs.SetActive(false);
             var list = designs.AddComponent<MyDesignListManager>();
             var tabs = designs.AddComponent<MyDesignListView>();
+            float x = -200;
             foreach (var (tab, state) in new[] { ("MyDesignButton", "MyDesignButtonState"), ("MyPublishButton", "MyUploadButtonState"), ("MyShopButton", "MyShopButtonState") })
             {
-                var button = Add<UnityEngine.UI.Button>(tab, designs.transform);
+                var button = ImageButton(tab, designs.transform);
+                Place(button.transform, Placeholders.Centre, new Vector2(x, 200), new Vector2(180, 40));
+                x += 200;
                 var selected = button.gameObject.AddComponent<SelectedButtonState>();
                 Placeholders.Set(selected, "m_TextList", new System.Collections.Generic.List<Text>());
                 Placeholders.Set(selected, "m_ImageList", new System.Collections.Generic.List<Image>());
