@@ -128,8 +128,8 @@ namespace Player
         }
 
         /// <summary>The effect-image sidebar: the list view (cells 130 high, 8 apart) over a cell of the picture with
-        /// its hover (an EventTrigger) and the buttons it shows, the page and open/close buttons, the layout and the slide
-        /// tween; at the screen's right edge.</summary>
+        /// its hover (an EventTrigger) and the buttons it shows, the page and open/close buttons (in a row above it),
+        /// the layout and the slide tween; at the screen's right edge.</summary>
         static void EffectImages(Transform parent)
         {
             GameObject root = Node("ImageList", parent);
@@ -153,8 +153,12 @@ namespace Player
             Placeholders.Set(cell, "mSetAsCoverImageButton", cover);
             Placeholders.Set(cell, "mDeleteButton", delete);
             Placeholders.Hover<RightImageView>(cell.gameObject, v => v.OnPointerEnter(), v => v.OnPointerExit());
-            foreach (string b in new[] { "mOpenButton", "mCloseButton", "mMaskButton", "m_NextPageButton", "m_PreviousPageButton" })
+            string[] buttons = { "mOpenButton", "mCloseButton", "mMaskButton", "m_NextPageButton", "m_PreviousPageButton" };
+            foreach (string b in buttons)   // in a row above the list, clear of its cells
+            {
                 Placeholders.Set(list, b, ImageButton(b, root.transform));
+                Place(root.transform.Find(b), new Vector2(0, 1), new Vector2(-100 + 40 * System.Array.IndexOf(buttons, b), 50), new Vector2(36, 36));
+            }
             Placeholders.Set(list, "mAnimation", root.AddComponent<DG.Tweening.DOTweenAnimation>());
             list.buttonRoom = (RectTransform)Node("ButtonRoom", root.transform).transform;
             list.rootLayout = root.AddComponent<LayoutElement>();
