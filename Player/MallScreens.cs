@@ -31,28 +31,34 @@ namespace Player
             ((RectTransform)panel.transform).sizeDelta = new Vector2(400, 1080);
             Add<Image>("product", panel.transform).gameObject.AddComponent<BriefProductInfoView2>();
 
-            // the message centre, hidden: its buttons, the list of two message slots and the page bar
+            // the message centre, hidden: its buttons (at the screen's top), the list of two message slots (one below the
+            // other, each with its delete button at its right end) and the page bar (at the screen's foot)
             GameObject messages = Node("mui_message_rootview", canvas);
             messages.SetActive(false);
             var root = messages.AddComponent<mui_message_rootview>();
             root.btn_mark_all_as_readed = Add<Image>("mark_all_read", messages.transform).gameObject.AddComponent<UnityEngine.UI.Button>();
             root.btn_delete_all_readed = Add<Image>("delete_all_read", messages.transform).gameObject.AddComponent<UnityEngine.UI.Button>();
+            Place(root.btn_mark_all_as_readed.transform, Placeholders.Centre, new Vector2(-100, 480), new Vector2(180, 40));
+            Place(root.btn_delete_all_readed.transform, Placeholders.Centre, new Vector2(100, 480), new Vector2(180, 40));
             root.mui_listview = Add<mui_message_listview>("listview", messages.transform);
             for (int i = 0; i < 2; i++)
             {
                 var v = Add<mui_message_view>("message" + i, root.mui_listview.transform);
+                Place(v.transform, Placeholders.Centre, new Vector2(0, 300 - 120 * i), new Vector2(600, 100));
                 v.obj_open = Node("open", v.transform);
                 v.obj_close = Node("close", v.transform);
                 v.title_open = Add<Text>("title", v.obj_open.transform);
                 v.content = Add<Text>("content", v.obj_open.transform);
                 v.title_close = Add<Text>("title", v.obj_close.transform);
                 v.btn_delete = Add<Image>("delete", v.transform).gameObject.AddComponent<UnityEngine.UI.Button>();
+                Place(v.btn_delete.transform, new Vector2(1, 0.5f), new Vector2(-10, 0), new Vector2(40, 40));
                 v.icon_readed = Add<VectorImage>("readed", v.transform).gameObject;
                 v.icon_noreaded = Add<VectorImage>("noreaded", v.transform).gameObject;
                 v.color_selected = Color.green;
                 v.color_noselected = Color.black;
             }
             root.mui_paginationview = Placeholders.Pager(messages.transform);
+            ((RectTransform)root.mui_paginationview.transform).anchoredPosition = new Vector2(0, -400);
             messages.AddComponent<mctrl_message>().rootview = root;
 
             // the "my designs" list, hidden: the manager and its tab view, the three tabs (side by side above the cards)
