@@ -308,12 +308,16 @@ namespace Player
             return screen;
         }
 
-        /// <summary>The nine-button page bar (GalbevelUIPaginationView; its pages count from 0).</summary>
+        /// <summary>The nine-button page bar (GalbevelUIPaginationView; its pages count from 0), its buttons in a row.</summary>
         internal static GalbevelUIPaginationView Pager(Transform parent)
         {
             var bar = Add<GalbevelUIPaginationView>("pagination", parent);
-            foreach (string b in new[] { "button_ll", "button_l_", "button_l2", "button_l1", "button_c", "button_r1", "button_r2", "button_r_", "button_rr" })
+            string[] buttons = { "button_ll", "button_l_", "button_l2", "button_l1", "button_c", "button_r1", "button_r2", "button_r_", "button_rr" };
+            foreach (string b in buttons)   // in a row
+            {
                 typeof(GalbevelUIPaginationView).GetField(b).SetValue(bar, UiButton(b, bar.transform));
+                Scenes.Place(bar.transform.Find(b), Centre, new Vector2(110 * (System.Array.IndexOf(buttons, b) - 4), 0), new Vector2(100, 40));
+            }
             return bar;
         }
     }
