@@ -305,6 +305,15 @@ namespace Player
             Set(plus, "m_pSearchResultText", Node<Text>("Banner", plus.gameObject));
             Set(plus, "m_pNoSearchResultText", Node<Text>("None", plus.gameObject));
             Set(search, "mSearchResultManager", result);
+            // along the screen's top the city, its drop-down, the search box and button, the notice and the recent
+            // keywords, the filters below them; the page bar and the count banner with its buttons at the screen's foot
+            foreach (string n in new[] { "m_pCityListDropdown", "mInputSearchField", "mSearchButton" }) resultGo.transform.Find(n).gameObject.AddComponent<Image>();
+            foreach (var (part, x, y, w) in new[] { ("mCityText", -800, 480, 160), ("m_pCityListDropdown", -620, 480, 160), ("mInputSearchField", -300, 480, 400),
+                ("mSearchButton", -40, 480, 100), ("mSearchResultNoticesText", 300, 480, 400), ("Filters", 0, 400, 800), ("Filters/AllArea", -300, 0, 180),
+                ("Filters/100+", -100, 0, 180), ("Filters/AllRooms", 100, 0, 180), ("Filters/3Rooms", 300, 0, 180), ("pagination", 0, -400, 1000),
+                ("Plus", 0, -470, 800), ("Plus/Banner", -200, 0, 380), ("Plus/None", -200, 0, 380), ("Plus/Paint", 150, 0, 120), ("Plus/Paint2", 290, 0, 120),
+                ("../Recent0", 600, 480, 140), ("../Recent1", 760, 480, 140) })
+                Scenes.Place(part.StartsWith("../") ? screen.transform.Find(part.Substring(3)) : resultGo.transform.Find(part), Centre, new Vector2(x, y), new Vector2(w, 40));
             return screen;
         }
 
