@@ -48,17 +48,32 @@ namespace Player
         static GameObject FavorPanel(GameObject screen)
         {
             var panel = screen.AddComponent<FavorPanelManager>();
+            // along the screen's top the return button and the three tabs, each tab's selected state (its label) and line
+            // below it; the designs' list above the houses' one, the products' list in the designs' place
+            float x = -800;
             foreach (string b in new[] { "mReturnButton", "mDesignButton", "mHouseButton", "mProductButton" })
+            {
                 Set(panel, b, ImageButton(b, screen));
+                Scenes.Place(screen.transform.Find(b), Centre, new Vector2(x, 480), new Vector2(180, 40));
+                x += 200;
+            }
+            x = -600;
             foreach (string s in new[] { "mDesignButtonState", "mHouseButtonState", "mProductButtonState" })
             {
                 var state = Node<SelectedButtonState>(s, screen);
-                Set(state, "m_TextList", new System.Collections.Generic.List<Text> { Node<Text>("Label", state.gameObject) });
+                Scenes.Place(state.transform, Centre, new Vector2(x, 440), new Vector2(180, 20));
+                x += 200;
+                Set(state, "m_TextList", new System.Collections.Generic.List<Text> { Scenes.Fill(Node<Text>("Label", state.gameObject)) });
                 Set(state, "m_ImageList", new System.Collections.Generic.List<Image>());
                 Set(panel, s, state);
             }
+            x = -600;
             foreach (string l in new[] { "mDesignLine", "mHouseLine", "mProductLine" })
+            {
                 Set(panel, l, Node<Image>(l, screen).gameObject);
+                Scenes.Place(screen.transform.Find(l), Centre, new Vector2(x, 415), new Vector2(180, 4));
+                x += 200;
+            }
             GameObject houses = Node("HouseDesignGrid", screen), products = Node("ProductGrid", screen);
             Set(panel, "mHouseDesignGrid", houses);
             Set(panel, "mProductGrid", products);
@@ -75,6 +90,8 @@ namespace Player
                 c.favorButton = ImageButton("Favor", c.gameObject); c.selectButton = ImageButton("Select", c.gameObject);
                 c.namesizeText = Node<Text>("Name", c.gameObject); c.briefinfoText = Node<Text>("Brief", c.gameObject);
             }));
+            ((RectTransform)houses.transform.Find("Designs")).anchoredPosition = new Vector2(0, 150);
+            ((RectTransform)houses.transform.Find("Houses")).anchoredPosition = new Vector2(0, -150);
             Set(panel, "mMyFavorProductListUI2", FavorList<MyFavorProductListUI2, BriefFavorProductInfoView>("Products", products, c =>
             {
                 c.productImage = Node<Image>("Image", c.gameObject); c.productImage.gameObject.AddComponent<Button>();
@@ -94,6 +111,12 @@ namespace Player
                 var card = Node<C>(name + "Card" + i, list.gameObject);
                 wire(card);
                 pool.Add(card);
+                // side by side, 300 x 260: the picture over the card, its select and star buttons at its top corners,
+                // the name and brief (or brand) along its foot
+                Scenes.Place(card.transform, Centre, new Vector2(-170 + 340 * i, 0), new Vector2(300, 260));
+                foreach (var (part, x, y, w, h) in new[] { ("Image", 0, 20, 300, 220), ("Select", -120, 100, 40, 40), ("Favor", 120, 100, 40, 40),
+                    ("Name", -75, -115, 150, 30), ("Brief", 75, -115, 150, 30), ("Brand", 75, -115, 150, 30) })
+                    if (card.transform.Find(part) != null) Scenes.Place(card.transform.Find(part), Centre, new Vector2(x, y), new Vector2(w, h));
             }
             Set(list, "uis", pool);
             Set(list, "m_UITurnPage", Node<UITurnPage2>("Pager", list.gameObject));

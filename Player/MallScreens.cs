@@ -209,7 +209,13 @@ namespace Player
             view.line_myfurniture = Node<Image>("line_myfurniture", screen);
             view.btn_previous = LabelledButton("btn_previous", screen);
             view.btn_next = LabelledButton("btn_next", screen);
-            foreach (Button b in new[] { view.btn_mysamplehouse, view.btn_myfurniture, view.btn_previous, view.btn_next }) b.gameObject.AddComponent<Image>();
+            float x = 200;
+            foreach (Button b in new[] { view.btn_mysamplehouse, view.btn_myfurniture, view.btn_previous, view.btn_next })
+            {
+                b.gameObject.AddComponent<Image>();
+                Scenes.Place(b.transform, Centre, new Vector2(x, 480), new Vector2(180, 40));   // along the screen's top right
+                x += 200;
+            }
             view.mui_samplehouse_gridview = Node<mui_myfavorites_samplehouse_gridview>("samplehouse_grid", screen);
             var house = Node<mui_myfavorites_samplehouse_itemview>("house", view.mui_samplehouse_gridview.gameObject);
             house.img_display = Node<Image>("img", house.gameObject);
