@@ -36,6 +36,18 @@ namespace Tests
         }
 
         static string PathOf(Transform t) { return t.parent == null ? t.name : PathOf(t.parent) + "/" + t.name; }
+        /// <summary>Whether a part shows to the pointer: no canvas group over it hides it (alpha 0) or lets the pointer through.</summary>
+        static bool Shown(Transform t)
+        {
+            for (; t != null; t = t.parent)
+            {
+                CanvasGroup g = t.GetComponent<CanvasGroup>();
+                if (g == null || !g.enabled) continue;
+                if (!g.blocksRaycasts || g.alpha == 0) return false;
+                if (g.ignoreParentGroups) return true;
+            }
+            return true;
+        }
 
         /// <summary>Points at the centre of each active part of the screen that a user presses or points at.</summary>
         void Walk(string screen, GameObject root)
@@ -44,7 +56,7 @@ namespace Tests
             foreach (Behaviour part in Object.FindObjectsOfType<Selectable>().Cast<Behaviour>().Concat(Object.FindObjectsOfType<EventTrigger>())
                 .Concat(Object.FindObjectsOfType<TorlaDex.Components.GalbevelUIButton>()))
             {
-                if (!part.isActiveAndEnabled || !part.transform.IsChildOf(root.transform)) continue;
+                if (!part.isActiveAndEnabled || !part.transform.IsChildOf(root.transform) || !Shown(part.transform)) continue;
                 EventSystem.current.RaycastAll(new PointerEventData(EventSystem.current) { position = Ui.CentreOf(part) }, hits);
                 if (hits.Count == 0 || !hits[0].gameObject.transform.IsChildOf(part.transform))
                     unreached.Add(screen + ": " + PathOf(part.transform) + " (the pointer reaches " + (hits.Count == 0 ? "nothing" : PathOf(hits[0].gameObject.transform)) + ")");
