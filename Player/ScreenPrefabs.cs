@@ -248,6 +248,13 @@ namespace Player
             a.button_province = UiButton("tab_province", dd, "省");
             a.button_city = UiButton("tab_city", dd, "市");
             a.button_country = UiButton("tab_county", dd, "区");
+            // the label over the picker with the arrow at its right end, the drop-down below it: the tabs along its top,
+            // the province, city and county lists (one shows at a time) under them
+            Scenes.Fill(a.label_text);
+            Scenes.Place(a.button_arrow.transform, new Vector2(1, 0.5f), Vector2.zero, new Vector2(40, 40));
+            Scenes.Place(dd, Vector2.zero, new Vector2(0, -300), new Vector2(400, 300));
+            foreach (var (tab, x) in new[] { (a.button_province, 0), (a.button_city, 130), (a.button_country, 260) })
+                Scenes.Place(tab.transform, new Vector2(0, 1), new Vector2(x, 0), new Vector2(120, 40));
             a.panel_province_content = Add<TorlaDex.Components.GalbevelUIPanel>("provinces", dd);
             foreach (string province in new[] { "北京市", "浙江省", "广东省", "四川省" })   // those of Resources/address_china
                 UiButton(province, a.panel_province_content.transform, province);
@@ -255,6 +262,10 @@ namespace Player
             a.panel_city_content = Add<TorlaDex.Components.GalbevelUIPanel>("cities", a.panel_city_content_ScrollView.transform);
             a.panel_county_content_ScrollView = UiNode("counties_scroll", dd);
             a.panel_county_content = Add<TorlaDex.Components.GalbevelUIPanel>("counties", a.panel_county_content_ScrollView.transform);
+            foreach (Transform list in new[] { a.panel_province_content.transform, a.panel_city_content_ScrollView.transform, a.panel_county_content_ScrollView.transform })
+                Scenes.Place(list, new Vector2(0, 1), new Vector2(0, -80), new Vector2(400, 220));
+            Scenes.Fill(a.panel_city_content);
+            Scenes.Fill(a.panel_county_content);
             return a;
         }
 
