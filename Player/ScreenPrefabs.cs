@@ -288,6 +288,18 @@ namespace Player
             d.privateTog = Node<Toggle>("privateTog", root);
             d.selectinfo = AddressPicker(root);
             d.changeStatusButton = Node<Button>("changeStatusButton", root);
+            // the form: each part in a place of its own, a field, toggle or button with its background; the picker's
+            // drop-down opens over the parts below it
+            foreach (var (part, x, y, w, h) in new[] { ("closeBtn", 380, 300, 40, 40), ("inputDesignName", 0, 250, 400, 40), ("bedRoom", -150, 190, 80, 40),
+                ("livingRoom", -50, 190, 80, 40), ("kitchen", 50, 190, 80, 40), ("toilet", 150, 190, 80, 40), ("housing_estate", 0, 130, 400, 40),
+                ("bulidingArea", -100, 70, 200, 40), ("insideSpace", 150, 70, 200, 40), ("coverImage", -350, 150, 120, 120), ("addressInfo", 0, 10, 400, 40),
+                ("designDescription", 0, -60, 400, 80), ("publishTog", -100, -130, 120, 40), ("privateTog", 100, -130, 120, 40),
+                ("saveBtn", -100, -200, 160, 40), ("changeStatusButton", 100, -200, 160, 40) })
+            {
+                Transform t = root.transform.Find(part);
+                Scenes.Place(t, Centre, new Vector2(x, y), new Vector2(w, h));
+                if (t.GetComponent<Selectable>() != null && t.GetComponent<Graphic>() == null) t.gameObject.AddComponent<Image>();
+            }
             return root;
         }
 
