@@ -96,6 +96,9 @@ namespace Player
             var view = root.AddComponent<mui_leftsidebar>();
             view.galbevel_mallButton = Button("galbevel_mallButton", root.transform, "商城");
             view.galbevel_yangbanjian_Button = Button("galbevel_yangbanjian_Button", root.transform, "样板间");
+            // the two tabs side by side along the sidebar's top
+            Place(view.galbevel_mallButton.transform, Placeholders.Centre, new Vector2(-100, 510), new Vector2(180, 40));
+            Place(view.galbevel_yangbanjian_Button.transform, Placeholders.Centre, new Vector2(100, 510), new Vector2(180, 40));
             // the strip the pointer brings the sidebar back over: at the middle of its right edge, on screen while it is slid out
             view.detector = Add<GalbevelUIPanel>("detector", root.transform);
             view.detector.LocalPosition = new Vector2(210, 0);
@@ -131,6 +134,11 @@ namespace Player
             control.leftsidebar_galbevel = mall;
             control.brands = Drop("brands", mall.transform);
             control.prices = Drop("prices", mall.transform);
+            // below the tabs: the favourites button, the search box and button, the brand and price drop-downs
+            mall.inputSearchInfo.gameObject.AddComponent<Image>();
+            foreach (var (part, x, y, w) in new[] { ((Component)mall.button_favorites, -100, 460, 180), (mall.inputSearchInfo, -60, 400, 260),
+                (mall.searchButton, 130, 400, 100), (control.brands, -100, 340, 180), (control.prices, 100, 340, 180) })
+                Place(part.transform, Placeholders.Centre, new Vector2(x, y), new Vector2(w, 40));
             return mall;
         }
 
@@ -189,7 +197,8 @@ namespace Player
         static Dropdown Drop(string name, Transform parent)
         {
             var d = Add<Dropdown>(name, parent);
-            d.captionText = Add<Text>("Label", d.transform);
+            d.gameObject.AddComponent<Image>();
+            d.captionText = Fill(Add<Text>("Label", d.transform));
             return d;
         }
 
@@ -202,6 +211,12 @@ namespace Player
             sh.search_SampleHouseInfo_InputField = Add<InputField>("search", panel.transform);
             sh.search_SampleHouseInfo_Button = Add<Image>("searchButton", panel.transform).gameObject.AddComponent<Button>();
             sh.search_SampleHouseInfo_style = Drop("style", panel.transform);
+            // below the tabs: the search box and button and the style drop-down; the tiles two to a row under them, the
+            // scrollbar and the page bar at the sidebar's foot
+            sh.search_SampleHouseInfo_InputField.gameObject.AddComponent<Image>();
+            Place(sh.search_SampleHouseInfo_InputField.transform, Placeholders.Centre, new Vector2(-60, 450), new Vector2(260, 40));
+            Place(sh.search_SampleHouseInfo_Button.transform, Placeholders.Centre, new Vector2(130, 450), new Vector2(100, 40));
+            Place(sh.search_SampleHouseInfo_style.transform, Placeholders.Centre, new Vector2(0, 400), new Vector2(360, 40));
 
             GameObject list = Node("list", panel.transform);
             var move = sh.control_SampleHouseInfo_Switch = list.AddComponent<ControlMove>();
@@ -213,7 +228,10 @@ namespace Player
             move.itemTemplate_Prefab = Node("itemTemplate", list.transform).GetComponent<RectTransform>();
             move.itemTemplate_Prefab.sizeDelta = new Vector2(347, 260);
             move.scrollbar = Add<Scrollbar>("scrollbar", list.transform);
+            move.scrollbar.gameObject.AddComponent<Image>();
+            Place(move.scrollbar.transform, Placeholders.Centre, new Vector2(0, -370), new Vector2(360, 20));
             move.mPagino = T3Pager(list.transform);
+            ((RectTransform)move.mPagino.transform).anchoredPosition = new Vector2(0, -420);
 
             panel.AddComponent<mctrl_leftsidebar_samplehouse>().miao_SampleHouse = sh;
             return sh;
@@ -224,6 +242,9 @@ namespace Player
         static void HouseTile(Transform parent, int i)
         {
             GameObject go = Node("house" + i, parent);
+            // 170 x 220, two to a row: the star at its top right, the two download buttons along its foot (the old one's
+            // download and downloaded buttons side by side, its progress a bar below them)
+            Place(go.transform, Placeholders.Centre, new Vector2(-90 + 180 * (i % 2), 230 - 230 * (i / 2)), new Vector2(170, 220));
             go.AddComponent<Image>();
             go.AddComponent<Button>();
             Add<Text>("Text", go.transform);
@@ -236,6 +257,9 @@ namespace Player
             t.text_tooltip = Add<Text>("text", t.panel_tooltip.transform);
             t.downloader_now = Add<Image>("downloader_now", go.transform).gameObject.AddComponent<Button>();
             t.downloader_old = Node("downloader_old", go.transform);
+            Place(t.favoriteButton.transform, Placeholders.Centre, new Vector2(65, 90), new Vector2(30, 30));
+            Place(t.downloader_now.transform, Placeholders.Centre, new Vector2(-45, -90), new Vector2(70, 30));
+            Place(t.downloader_old.transform, Placeholders.Centre, new Vector2(45, -90), new Vector2(70, 30));
             var state = t.downloader_old.AddComponent<HouseDesignDownloadState>();
             state.m_DownloadButton = Add<Image>("download", t.downloader_old.transform).gameObject;
             state.m_DownloadButton.AddComponent<Button>();
@@ -244,21 +268,26 @@ namespace Player
             state.m_DownloadProgressObj = Node("progress", t.downloader_old.transform);
             state.mDownloadProgressImage = state.m_DownloadProgressObj.AddComponent<Image>();
             state.m_DesignButton = Node("design", t.downloader_old.transform);
+            Place(state.m_DownloadButton.transform, Placeholders.Centre, new Vector2(-18, 0), new Vector2(34, 30));
+            Place(state.mDownloadContainter.transform, Placeholders.Centre, new Vector2(18, 0), new Vector2(34, 30));
+            Place(state.m_DownloadProgressObj.transform, new Vector2(0.5f, 0), new Vector2(0, -6), new Vector2(70, 4));
         }
 
         /// <summary>The three-page bar of the mall and the show-flats.</summary>
         static GalbevelUIPaginationView_t3_f14 T3Pager(Transform parent)
         {
             var bar = Add<GalbevelUIPaginationView_t3_f14>("pagination", parent);
-            foreach (string b in new[] { "page_start", "page_end", "page_last", "page_next", "page_current_l", "page_current_c", "page_current_r" })
+            string[] buttons = { "page_start", "page_end", "page_last", "page_next", "page_current_l", "page_current_c", "page_current_r" };
+            foreach (string b in buttons)   // in a row, each label and icon over its button
             {
                 GameObject go = Node(b, bar.transform);
+                Place(go.transform, Placeholders.Centre, new Vector2(-150 + 50 * System.Array.IndexOf(buttons, b), 0), new Vector2(44, 40));
                 go.AddComponent<Image>();
                 go.AddComponent<Button>();
                 go.AddComponent<LayoutElement>();
                 go.AddComponent<Outline>();
-                Add<Text>("Text", go.transform);
-                Add<Image>("Image", go.transform);
+                Fill(Add<Text>("Text", go.transform));
+                Fill(Add<Image>("Image", go.transform));
                 typeof(GalbevelUIPaginationView_t3_f14).GetField(b).SetValue(bar, go);
             }
             return bar;
@@ -284,8 +313,8 @@ namespace Player
         static GalbevelUIButton Button(string name, Transform parent, string text)
         {
             var b = Add<GalbevelUIButton>(name, parent);
-            b.imageView = Add<Image>("Image", b.transform);
-            b.textView = Add<Text>("Text", b.transform);
+            b.imageView = Fill(Add<Image>("Image", b.transform));
+            b.textView = Fill(Add<Text>("Text", b.transform));
             b.Text = text;
             return b;
         }

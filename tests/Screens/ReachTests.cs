@@ -130,6 +130,10 @@ namespace Tests
             UIManager.instance.gotoDesign();
             Frames(2);
             Walk("design page", GameObject.Find("UICanvas"));
+            var sidebar = Object.FindObjectOfType<TorsaNor.UI.sidebar.mui_leftsidebar>();
+            Click(sidebar.galbevel_mallButton);     // the sidebar's mall tab
+            Frames(2);
+            Walk("design page, mall", sidebar.gameObject);
             AllReached();
         }
 
