@@ -57,6 +57,7 @@ namespace Tests
                 .Concat(Object.FindObjectsOfType<TorlaDex.Components.GalbevelUIButton>()))
             {
                 if (!part.isActiveAndEnabled || !part.transform.IsChildOf(root.transform) || !Shown(part.transform)) continue;
+                if (!(part.transform is RectTransform)) { unreached.Add(screen + ": " + PathOf(part.transform) + " (no place on a canvas)"); continue; }
                 EventSystem.current.RaycastAll(new PointerEventData(EventSystem.current) { position = Ui.CentreOf(part) }, hits);
                 if (hits.Count == 0 || !hits[0].gameObject.transform.IsChildOf(part.transform))
                     unreached.Add(screen + ": " + PathOf(part.transform) + " (the pointer reaches " + (hits.Count == 0 ? "nothing" : PathOf(hits[0].gameObject.transform)) + ")");
@@ -116,8 +117,10 @@ namespace Tests
 
             Held("MyDesignList", root => root.GetComponentsInChildren<MyDesignPrefabView>().Length == 3);
             Screen(PathConst.MyFavorPanelPrefab, root => { }, root => Get<MyFavorDesignListUI2>(root.GetComponent<FavorPanelManager>(), "mMyFavorDesignListUI2").listData != null);
-            Held("MessageList", root => root.GetComponentsInChildren<MyMessage>().Length > 1);
-            Held("mui_message_rootview", root => root.GetComponentInChildren<mui_message_listview>().FindAllDisplayedItemView().Length > 1);
+            Screen(PathConst.MyFavorPanelPrefab, root => { Frames(1); Click(Get<Button>(root.GetComponent<FavorPanelManager>(), "mProductButton")); },   // its products tab
+                root => Get<MyFavorProductListUI2>(root.GetComponent<FavorPanelManager>(), "mMyFavorProductListUI2").listData != null);
+            Held("MessageList", root => root.GetComponentsInChildren<MyMessage>().Count(m => Get<Text>(m, "m_TitleText").text != "") > 1);
+            Held("mui_message_rootview", root => root.GetComponentInChildren<mui_message_listview>().FindAllDisplayedItemView().Count(v => v.title_close.text != "") > 1);
             AllReached();
         }
 
