@@ -98,7 +98,7 @@ namespace Player
         /// <summary>The house details panel: texts, the display image with its loader, the close and background
         /// buttons, the slide tween, and the download state with its buttons (the "design" one a picture on the downloaded
         /// holder's button) and progress image. Hidden until a card opens it; 400 x 420 at its canvas's top right, its
-        /// background button under its parts, the close button at its corner, picture, text and download state down it.</summary>
+        /// background button (the screen outside it) under its parts, the close button at its corner, picture, text and download state down it.</summary>
         static HouseDetailPanel2 DetailPanel(Transform parent)
         {
             GameObject root = Node("HouseDetailPanel2", parent);
@@ -106,7 +106,9 @@ namespace Player
             Place(root.transform, Vector2.one, Vector2.zero, new Vector2(400, 420));
             root.AddComponent<OnViewModeChange>();
             var panel = root.AddComponent<HouseDetailPanel2>();
-            panel.mBGImage = Fill(ImageButton("BG", root.transform));
+            // the background: the screen outside the panel, under its parts (a press on it closes the panel)
+            panel.mBGImage = ImageButton("BG", root.transform);
+            Place(panel.mBGImage.transform, Vector2.one, Vector2.zero, new Vector2(Screen.width, Screen.height));
             panel.displayImage = Add<Image>("DisplayImage", root.transform);
             Place(panel.displayImage.transform, new Vector2(0.5f, 1), new Vector2(0, -50), new Vector2(360, 220));
             panel.displayImage.gameObject.AddComponent<ImageLoader>();
@@ -154,8 +156,8 @@ namespace Player
         }
 
         /// <summary>The effect-image sidebar: the list view (cells 130 high, 8 apart) over a cell of the picture with
-        /// its hover (an EventTrigger) and the buttons it shows, the page and open/close buttons, the layout and the slide
-        /// tween; at the screen's right edge.</summary>
+        /// its hover (an EventTrigger) and the buttons it shows, the page and open/close buttons (in a row above it),
+        /// the layout and the slide tween; at the screen's right edge.</summary>
         static void EffectImages(Transform parent)
         {
             GameObject root = Node("ImageList", parent);
@@ -181,8 +183,12 @@ namespace Player
             Placeholders.Set(cell, "mSetAsCoverImageButton", cover);
             Placeholders.Set(cell, "mDeleteButton", delete);
             Placeholders.Hover<RightImageView>(cell.gameObject, v => v.OnPointerEnter(), v => v.OnPointerExit());
-            foreach (string b in new[] { "mOpenButton", "mCloseButton", "mMaskButton", "m_NextPageButton", "m_PreviousPageButton" })
+            string[] buttons = { "mOpenButton", "mCloseButton", "mMaskButton", "m_NextPageButton", "m_PreviousPageButton" };
+            foreach (string b in buttons)   // in a row above the list, clear of its cells
+            {
                 Placeholders.Set(list, b, ImageButton(b, root.transform));
+                Place(root.transform.Find(b), new Vector2(0, 1), new Vector2(-100 + 40 * System.Array.IndexOf(buttons, b), 50), new Vector2(36, 36));
+            }
             Placeholders.Set(list, "mAnimation", root.AddComponent<DG.Tweening.DOTweenAnimation>());
             list.buttonRoom = (RectTransform)Node("ButtonRoom", root.transform).transform;
             list.rootLayout = root.AddComponent<LayoutElement>();

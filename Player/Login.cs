@@ -26,6 +26,7 @@ namespace Player
             Place(login.m_UserNameInput.transform, new Vector2(0.5f, 0.5f), new Vector2(0, 90), new Vector2(300, 40));
             login.m_PasswordInput = Part<InputField>(page, "Password");
             Place(login.m_PasswordInput.transform, new Vector2(0.5f, 0.5f), new Vector2(0, 40), new Vector2(300, 40));
+            foreach (InputField field in new[] { login.m_UserNameInput, login.m_PasswordInput }) field.gameObject.AddComponent<Image>();   // their backgrounds
             login.m_LoginButton = Part<Button>(page, "LoginButton");
             login.m_LoginButton.gameObject.AddComponent<Image>();
             Place(login.m_LoginButton.transform, new Vector2(0.5f, 0.5f), new Vector2(0, -10), new Vector2(160, 40));

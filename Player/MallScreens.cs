@@ -31,39 +31,49 @@ namespace Player
             ((RectTransform)panel.transform).sizeDelta = new Vector2(400, 1080);
             Add<Image>("product", panel.transform).gameObject.AddComponent<BriefProductInfoView2>();
 
-            // the message centre, hidden: its buttons, the list of two message slots and the page bar
+            // the message centre, hidden: its buttons (at the screen's top), the list of two message slots (one below the
+            // other, each with its delete button at its right end) and the page bar (at the screen's foot)
             GameObject messages = Node("mui_message_rootview", canvas);
             messages.SetActive(false);
             var root = messages.AddComponent<mui_message_rootview>();
             root.btn_mark_all_as_readed = Add<Image>("mark_all_read", messages.transform).gameObject.AddComponent<UnityEngine.UI.Button>();
             root.btn_delete_all_readed = Add<Image>("delete_all_read", messages.transform).gameObject.AddComponent<UnityEngine.UI.Button>();
+            Place(root.btn_mark_all_as_readed.transform, Placeholders.Centre, new Vector2(-100, 480), new Vector2(180, 40));
+            Place(root.btn_delete_all_readed.transform, Placeholders.Centre, new Vector2(100, 480), new Vector2(180, 40));
             root.mui_listview = Add<mui_message_listview>("listview", messages.transform);
             for (int i = 0; i < 2; i++)
             {
                 var v = Add<mui_message_view>("message" + i, root.mui_listview.transform);
+                Place(v.transform, Placeholders.Centre, new Vector2(0, 300 - 120 * i), new Vector2(600, 100));
                 v.obj_open = Node("open", v.transform);
                 v.obj_close = Node("close", v.transform);
                 v.title_open = Add<Text>("title", v.obj_open.transform);
                 v.content = Add<Text>("content", v.obj_open.transform);
                 v.title_close = Add<Text>("title", v.obj_close.transform);
                 v.btn_delete = Add<Image>("delete", v.transform).gameObject.AddComponent<UnityEngine.UI.Button>();
+                Place(v.btn_delete.transform, new Vector2(1, 0.5f), new Vector2(-10, 0), new Vector2(40, 40));
                 v.icon_readed = Add<VectorImage>("readed", v.transform).gameObject;
                 v.icon_noreaded = Add<VectorImage>("noreaded", v.transform).gameObject;
                 v.color_selected = Color.green;
                 v.color_noselected = Color.black;
             }
             root.mui_paginationview = Placeholders.Pager(messages.transform);
+            ((RectTransform)root.mui_paginationview.transform).anchoredPosition = new Vector2(0, -400);
             messages.AddComponent<mctrl_message>().rootview = root;
 
-            // the "my designs" list, hidden: the manager and its tab view, the three tabs with their selected states,
-            // the cards' container (its parent takes the "no data" notices) and the page bar below the cards
+            // the "my designs" list, hidden: the manager and its tab view, the three tabs (side by side above the cards)
+            // with their selected states, the cards' container (its parent takes the "no data" notices) and the page bar
+            // below the cards
             GameObject designs = Node("MyDesignList", canvas);
             designs.SetActive(false);
             var list = designs.AddComponent<MyDesignListManager>();
             var tabs = designs.AddComponent<MyDesignListView>();
+            float x = -200;
             foreach (var (tab, state) in new[] { ("MyDesignButton", "MyDesignButtonState"), ("MyPublishButton", "MyUploadButtonState"), ("MyShopButton", "MyShopButtonState") })
             {
-                var button = Add<UnityEngine.UI.Button>(tab, designs.transform);
+                var button = ImageButton(tab, designs.transform);
+                Place(button.transform, Placeholders.Centre, new Vector2(x, 200), new Vector2(180, 40));
+                x += 200;
                 var selected = button.gameObject.AddComponent<SelectedButtonState>();
                 Placeholders.Set(selected, "m_TextList", new System.Collections.Generic.List<Text>());
                 Placeholders.Set(selected, "m_ImageList", new System.Collections.Generic.List<Image>());
@@ -117,11 +127,15 @@ namespace Player
             GameObject menu = Node("UnitDropDown", toolbar.transform);
             Place(menu.transform, topLeft, new Vector2(290, -20), new Vector2(120, 40));
             var unit = menu.AddComponent<UnitDropDownUI>();
-            Placeholders.Set(unit, "m_pOpenSelectPanelBtn", Add<UnityEngine.UI.Button>("Open", menu.transform));
-            Placeholders.Set(unit, "m_pUseMeterBtn", Add<UnityEngine.UI.Button>("Meter", menu.transform));
-            Placeholders.Set(unit, "m_pUseMilimeterBtn", Add<UnityEngine.UI.Button>("MiliMeter", menu.transform));
+            // the open button is the menu's face under its label (which takes no press); the two choices below it
+            Placeholders.Set(unit, "m_pOpenSelectPanelBtn", Fill(ImageButton("Open", menu.transform)));
+            Placeholders.Set(unit, "m_pUseMeterBtn", ImageButton("Meter", menu.transform));
+            Placeholders.Set(unit, "m_pUseMilimeterBtn", ImageButton("MiliMeter", menu.transform));
+            Place(menu.transform.Find("Meter"), Vector2.zero, new Vector2(0, -40), new Vector2(120, 40));
+            Place(menu.transform.Find("MiliMeter"), Vector2.zero, new Vector2(0, -80), new Vector2(120, 40));
             Placeholders.Set(unit, "m_pSelectPanel", Node("SelectPanel", menu.transform));
             Placeholders.Set(unit, "m_pDisplayText", Fill(Add<Text>("Label", menu.transform)));
+            menu.transform.Find("Label").GetComponent<Text>().raycastTarget = false;
 
             GameObject decoration = Node("DecorationButton", toolbar.transform);
             Place(decoration.transform, topRight, new Vector2(-20, -20), new Vector2(120, 40));
@@ -208,7 +222,13 @@ namespace Player
             view.line_myfurniture = Node<Image>("line_myfurniture", screen);
             view.btn_previous = LabelledButton("btn_previous", screen);
             view.btn_next = LabelledButton("btn_next", screen);
-            foreach (Button b in new[] { view.btn_mysamplehouse, view.btn_myfurniture, view.btn_previous, view.btn_next }) b.gameObject.AddComponent<Image>();
+            float x = 200;
+            foreach (Button b in new[] { view.btn_mysamplehouse, view.btn_myfurniture, view.btn_previous, view.btn_next })
+            {
+                b.gameObject.AddComponent<Image>();
+                Scenes.Place(b.transform, Centre, new Vector2(x, 480), new Vector2(180, 40));   // along the screen's top right
+                x += 200;
+            }
             view.mui_samplehouse_gridview = Node<mui_myfavorites_samplehouse_gridview>("samplehouse_grid", screen);
             var house = Node<mui_myfavorites_samplehouse_itemview>("house", view.mui_samplehouse_gridview.gameObject);
             house.img_display = Node<Image>("img", house.gameObject);
@@ -309,15 +329,28 @@ namespace Player
             Set(plus, "m_pSearchResultText", Node<Text>("Banner", plus.gameObject));
             Set(plus, "m_pNoSearchResultText", Node<Text>("None", plus.gameObject));
             Set(search, "mSearchResultManager", result);
+            // along the screen's top the city, its drop-down, the search box and button, the notice and the recent
+            // keywords, the filters below them; the page bar and the count banner with its buttons at the screen's foot
+            foreach (string n in new[] { "m_pCityListDropdown", "mInputSearchField", "mSearchButton" }) resultGo.transform.Find(n).gameObject.AddComponent<Image>();
+            foreach (var (part, x, y, w) in new[] { ("mCityText", -800, 480, 160), ("m_pCityListDropdown", -620, 480, 160), ("mInputSearchField", -300, 480, 400),
+                ("mSearchButton", -40, 480, 100), ("mSearchResultNoticesText", 300, 480, 400), ("Filters", 0, 400, 800), ("Filters/AllArea", -300, 0, 180),
+                ("Filters/100+", -100, 0, 180), ("Filters/AllRooms", 100, 0, 180), ("Filters/3Rooms", 300, 0, 180), ("pagination", 0, -400, 1000),
+                ("Plus", 0, -470, 800), ("Plus/Banner", -200, 0, 380), ("Plus/None", -200, 0, 380), ("Plus/Paint", 150, 0, 120), ("Plus/Paint2", 290, 0, 120),
+                ("../Recent0", 600, 480, 140), ("../Recent1", 760, 480, 140) })
+                Scenes.Place(part.StartsWith("../") ? screen.transform.Find(part.Substring(3)) : resultGo.transform.Find(part), Centre, new Vector2(x, y), new Vector2(w, 40));
             return screen;
         }
 
-        /// <summary>The nine-button page bar (GalbevelUIPaginationView; its pages count from 0).</summary>
+        /// <summary>The nine-button page bar (GalbevelUIPaginationView; its pages count from 0), its buttons in a row.</summary>
         internal static GalbevelUIPaginationView Pager(Transform parent)
         {
             var bar = Add<GalbevelUIPaginationView>("pagination", parent);
-            foreach (string b in new[] { "button_ll", "button_l_", "button_l2", "button_l1", "button_c", "button_r1", "button_r2", "button_r_", "button_rr" })
+            string[] buttons = { "button_ll", "button_l_", "button_l2", "button_l1", "button_c", "button_r1", "button_r2", "button_r_", "button_rr" };
+            foreach (string b in buttons)   // in a row
+            {
                 typeof(GalbevelUIPaginationView).GetField(b).SetValue(bar, UiButton(b, bar.transform));
+                Scenes.Place(bar.transform.Find(b), Centre, new Vector2(110 * (System.Array.IndexOf(buttons, b) - 4), 0), new Vector2(100, 40));
+            }
             return bar;
         }
     }
