@@ -31,7 +31,7 @@ namespace Player
             // the details panels stand on a canvas of their own under the kept root (which has none), at the screen's top right
             if (main.m_HomeDetailsUI == null) main.m_HomeDetailsUI = DetailPanel(ScreenCanvas("DetailsCanvas", main.transform));
             DesignSave save = main.GetComponentInChildren<DesignSave>(true);
-            if (save == null) save = StyleChoice(main.transform);
+            if (save == null) save = StyleChoice(main.m_HomeDetailsUI.transform.parent);
             if (main.m_ProductDetailsUI == null)
             {
                 main.m_ProductDetailsUI = ProductDetails(main.m_HomeDetailsUI.transform.parent);
@@ -82,12 +82,16 @@ namespace Player
             return canvas.transform;
         }
 
-        /// <summary>The save panel's style choice (DesignSave), kept with the main screen as the design managers are: the
-        /// parent of its style toggles and the toggle (with its label) it copies.</summary>
+        /// <summary>The save panel's style choice (DesignSave), kept with the main screen as the design managers are, at the
+        /// screen's foot: the parent of its style toggles (side by side) and the toggle (with its label) it copies.</summary>
         static DesignSave StyleChoice(Transform parent)
         {
             var save = Add<DesignSave>("DesignSave", parent);
-            Placeholders.Set(save, "m_StyleParent", Node("Styles", save.transform).transform);
+            Place(save.transform, new Vector2(0.5f, 0), new Vector2(0, 20), new Vector2(400, 40));   // at the screen's foot
+            GameObject styles = Node("Styles", save.transform);
+            Fill(styles.transform);
+            Grid(styles.transform, new Vector2(100, 40), Vector2.zero);   // the toggles side by side
+            Placeholders.Set(save, "m_StyleParent", styles.transform);
             var toggle = new GameObject("StyleToggle", typeof(RectTransform));   // a prefab asset, out of the scene
             Engine.Unroot(toggle);
             Add<Text>("Label", toggle.transform);

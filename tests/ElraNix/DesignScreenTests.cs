@@ -207,6 +207,8 @@ namespace Tests
             RunUntil(() => DesignSave.instance.m_IsStyleLoaded, "the save panel's styles");
             var toggles = Get<Transform>(DesignSave.instance, "m_StyleParent").GetComponentsInChildren<Toggle>(true);
             Assert.Equal(new[] { ("1", true), ("2", false), ("3", true) }, toggles.Select(t => (t.name, t.isOn)));
+            Ui.Press(toggles[1]);   // the user ticks the second style too
+            Assert.True(toggles[1].isOn);
             // the save-as-new dialog's style list holds the server's style names
             RunUntil(() => DesignUI.instance && DesignUI.instance.isActiveAndEnabled, "the design page");
             Ui.Press(Get<Button>(DesignUI.instance, "m_SaveAsNewButton"));
