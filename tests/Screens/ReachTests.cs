@@ -137,6 +137,11 @@ namespace Tests
             Click(sidebar.galbevel_mallButton);     // the sidebar's mall tab
             Frames(2);
             Walk("design page, mall", sidebar.gameObject);
+            HouseDesignManager.instance.LoadScene(HouseDesignContent.GetHouseDesignContent(MelviVex.AutoInterface.GetHouseTypeInfo("11"), null), 1);
+            RunUntil(() => DesignSave.instance.m_IsStyleLoaded, "the design's load");
+            Frames(2);
+            Walk("design", GameObject.Find("UICanvas"));
+            Walk("design, details canvas", GameObject.Find("DetailsCanvas"));
             AllReached();
         }
 
