@@ -41,13 +41,6 @@ namespace Tests.UI
             ExecuteEvents.Execute(c.gameObject, new PointerEventData(EventSystem.current), ExecuteEvents.pointerClickHandler);
         }
 
-        /// <summary>A left click on the object as the event system delivers one there: to the first object from it up its
-        /// parents that handles clicks.</summary>
-        public static void ClickOn(Component c)
-        {
-            ExecuteEvents.ExecuteHierarchy(c.gameObject, new PointerEventData(EventSystem.current), ExecuteEvents.pointerClickHandler);
-        }
-
         /// <summary>The screen point at the centre of a UI part (seen through its canvas's camera, unless an overlay).</summary>
         public static Vector3 CentreOf(Component c)
         {
