@@ -113,6 +113,7 @@ namespace UnityEngine.EventSystems
             var corners = new Vector3[4];
             int depth = 0;
             Vector2 p = eventData.position;
+            if (p.x < 0 || p.y < 0 || p.x > Screen.width || p.y > Screen.height) return;   // a pointer off the screen reaches nothing
             foreach (UI.Graphic g in FindObjectsOfType<UI.Graphic>())
             {
                 depth++;
