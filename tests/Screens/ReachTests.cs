@@ -49,6 +49,14 @@ namespace Tests
             return true;
         }
 
+        /// <summary>Whether a mask over the part (RectMask2D: a list's window) clips its centre away, out of view.</summary>
+        static bool Clipped(Component part)
+        {
+            for (Transform t = part.transform; t != null; t = t.parent)
+                if (t.GetComponent<RectMask2D>() is RectMask2D m && m.enabled && !m.IsRaycastLocationValid(Ui.CentreOf(part), null)) return true;
+            return false;
+        }
+
         /// <summary>Points at the centre of each active part of the screen that a user presses or points at.</summary>
         void Walk(string screen, GameObject root)
         {
@@ -56,7 +64,7 @@ namespace Tests
             foreach (Behaviour part in Object.FindObjectsOfType<Selectable>().Cast<Behaviour>().Concat(Object.FindObjectsOfType<EventTrigger>())
                 .Concat(Object.FindObjectsOfType<TorlaDex.Components.GalbevelUIButton>()))
             {
-                if (!part.isActiveAndEnabled || !part.transform.IsChildOf(root.transform) || !Shown(part.transform)) continue;
+                if (!part.isActiveAndEnabled || !part.transform.IsChildOf(root.transform) || !Shown(part.transform) || Clipped(part)) continue;
                 if (!(part.transform is RectTransform)) { unreached.Add(screen + ": " + PathOf(part.transform) + " (no place on a canvas)"); continue; }
                 EventSystem.current.RaycastAll(new PointerEventData(EventSystem.current) { position = Ui.CentreOf(part) }, hits);
                 if (hits.Count == 0 || !hits[0].gameObject.transform.IsChildOf(part.transform))

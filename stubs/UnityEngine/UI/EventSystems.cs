@@ -5,7 +5,8 @@
 // StandaloneInputModule (turns Input's mouse into enter/exit, down/up/click, drag (begin/drag/end, then drop) and
 // scroll events). On a screen-space overlay canvas a graphic's world rect is its
 // screen rect; on a camera or world-space canvas the pointer is cast through the canvas's worldCamera onto the
-// graphic's rect. A graphic's ICanvasRaycastFilter components then decide (given that camera, null for overlay).
+// graphic's rect. A graphic's ICanvasRaycastFilter components then decide (given that camera, null for overlay), and a
+// RectMask2D over it clips it to the mask's rect.
 // Overlay graphics sort before camera and world canvases'. A PhysicsRaycaster on a camera adds the 3D colliders
 // under the pointer (nearest first) after the UI graphics. The pointer's enter and press cameras are the camera
 // of the canvas (or PhysicsRaycaster) hit.
@@ -124,6 +125,7 @@ namespace UnityEngine.EventSystems
                 g.rectTransform.GetWorldCorners(corners);
                 if (cam == null ? p.x < corners[0].x || p.x > corners[2].x || p.y < corners[0].y || p.y > corners[2].y : !OnScreenQuad(corners, cam, p)) continue;
                 if (g.gameObject.GetComponents<Component>().Any(c => c is UI.ICanvasRaycastFilter f && (!(c is Behaviour b) || b.enabled) && !f.IsRaycastLocationValid(p, cam))) continue;
+                if (Clipped(g.transform, p, cam)) continue;
                 raycastResults.Add(new RaycastResult { gameObject = g.gameObject, depth = depth, screenPosition = p, worldNormal = -g.transform.forward, eventCamera = cam });
             }
             raycastResults.Sort((a, b) => a.eventCamera == null != (b.eventCamera == null) ? (a.eventCamera == null ? -1 : 1) : b.depth.CompareTo(a.depth));
@@ -149,6 +151,13 @@ namespace UnityEngine.EventSystems
                 if (cross > 0) left = true; else if (cross < 0) right = true;
             }
             return left != right;
+        }
+        /// <summary>Whether a RectMask2D over t clips the point away.</summary>
+        static bool Clipped(Transform t, Vector2 p, Camera cam)
+        {
+            for (; t != null; t = t.parent)
+                if (t.GetComponent<UI.RectMask2D>() is UI.RectMask2D m && m.enabled && !m.IsRaycastLocationValid(p, cam)) return true;
+            return false;
         }
         static bool BlocksRaycasts(Transform t)
         {

@@ -1,5 +1,5 @@
 // Stand-in for UnityEngine.UI's graphics and layout components: Graphic (colour, raycast target), Image,
-// RawImage, Text, Shadow/Outline, LayoutElement and the layout groups. They keep what a script sets; nothing is
+// RawImage, Text, Shadow/Outline, RectMask2D, LayoutElement and the layout groups. They keep what a script sets; nothing is
 // drawn. The layout pass, run at each frame's end (Canvas.willRenderCanvases) and before the event system's hit test, has each grid group place its active children. A graphic's UpdateGeometry fills a VertexHelper through
 // OnPopulateMesh and keeps it (`vertexHelper`), as the engine does before it hands the mesh to the renderer.
 using System.Collections.Generic;
@@ -77,6 +77,17 @@ namespace UnityEngine.UI
     }
 
     public class Outline : Shadow { }
+
+    /// <summary>Clips its children to its rect (on an overlay canvas): a graphic's part outside it takes no pointer.</summary>
+    public class RectMask2D : UIBehaviour, ICanvasRaycastFilter
+    {
+        public bool IsRaycastLocationValid(Vector2 sp, Camera eventCamera)
+        {
+            var c = new Vector3[4];
+            ((RectTransform)transform).GetWorldCorners(c);
+            return sp.x >= c[0].x && sp.x <= c[2].x && sp.y >= c[0].y && sp.y <= c[2].y;
+        }
+    }
 
     public class LayoutElement : UIBehaviour
     {
