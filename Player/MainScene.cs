@@ -119,6 +119,7 @@ namespace Player
         static mui_sidebar_left_mall MallPanel(Transform parent)
         {
             var mall = Add<mui_sidebar_left_mall>("galbevel_mallPanel", parent);
+            Fill(mall.transform);   // it spans the sidebar: its parts stand from the sidebar's centre
             mall.button_favorites = Button("button_favorites", mall.transform, "我的收藏");
             Colours(mall.button_favorites.gameObject, mall.button_favorites.imageView);
             mall.galbevelUITreeView_catalog = Tree(mall.transform);
@@ -127,6 +128,8 @@ namespace Player
             grid.LocalPosition = new Vector2(0, -200); // the sidebar's lower part, clear of the rest
             for (int i = 0; i < 2; i++) Tile(grid.transform, i).LocalPosition = new Vector2(0, 65 - 130 * i);
             mall.galbevelUIPaginationView = T3Pager(mall.transform); // its pages count from 1, as the mall's offsets do
+            // the page bar at the sidebar's foot, under the tiles
+            Place(mall.galbevelUIPaginationView.transform, Placeholders.Centre, new Vector2(0, -500), new Vector2(360, 40));
             mall.searchButton = Button("searchButton", mall.transform, "搜索");
             mall.inputSearchInfo = Add<InputField>("inputSearchInfo", mall.transform);
             foreach (string n in new[] { "add", "sub", "jiajv", "dengjv", "dimian", "qiangmian", "chuanglian", "zhuangshilei", "shenghuolei" })
@@ -209,6 +212,7 @@ namespace Player
         static Miao_SampleHouse ShowFlatPanel(Transform parent)
         {
             GameObject panel = Node("galbevel_yangbanjianPanel", parent);
+            Fill(panel.transform);   // it spans the sidebar: its parts stand from the sidebar's centre
             var sh = panel.AddComponent<Miao_SampleHouse>();
             sh.search_SampleHouseInfo_InputField = Add<InputField>("search", panel.transform);
             sh.search_SampleHouseInfo_Button = Add<Image>("searchButton", panel.transform).gameObject.AddComponent<Button>();
@@ -221,6 +225,9 @@ namespace Player
             Place(sh.search_SampleHouseInfo_style.transform, Placeholders.Centre, new Vector2(0, 400), new Vector2(360, 40));
 
             GameObject list = Node("list", panel.transform);
+            // its window over the tiles, scrollbar and page bar: the container slid out of it (the other page) is clipped
+            Place(list.transform, Placeholders.Centre, Vector2.zero, new Vector2(360, 880));
+            list.AddComponent<RectMask2D>();
             var move = sh.control_SampleHouseInfo_Switch = list.AddComponent<ControlMove>();
             move._grid = Node("grid", list.transform);
             move.currentItem = Node("currentItem", move._grid.transform);
