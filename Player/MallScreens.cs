@@ -109,7 +109,7 @@ namespace Player
     {
         /// <summary>The plan editor's toolbar, on its canvas (a root of the scene table), each part at the screen's edge:
         /// along the top the undo, redo and clear-canvas buttons (each a button with its label and icon), the length
-        /// unit menu (its open, metre and millimetre buttons, the choice panel and the label), the save toolbar and the
+        /// unit menu (its open button, the choice panel with the metre and millimetre buttons, and the label), the save toolbar and the
         /// 3D decoration button (its image coloured by state); down the left the mode buttons (walls, rooms, the three
         /// doors, the opening, the three windows, the two pillars: each an image with the outline that marks it chosen)
         /// and the tools (tape, the two flips, the quarter turn, insert picture); and two panels over the editor,
@@ -127,13 +127,16 @@ namespace Player
             GameObject menu = Node("UnitDropDown", toolbar.transform);
             Place(menu.transform, topLeft, new Vector2(290, -20), new Vector2(120, 40));
             var unit = menu.AddComponent<UnitDropDownUI>();
-            // the open button is the menu's face under its label (which takes no press); the two choices below it
+            // the open button is the menu's face under its label (which takes no press); the choice panel below it
+            // holds the two choices, one under the other
             Placeholders.Set(unit, "m_pOpenSelectPanelBtn", Fill(ImageButton("Open", menu.transform)));
-            Placeholders.Set(unit, "m_pUseMeterBtn", ImageButton("Meter", menu.transform));
-            Placeholders.Set(unit, "m_pUseMilimeterBtn", ImageButton("MiliMeter", menu.transform));
-            Place(menu.transform.Find("Meter"), Vector2.zero, new Vector2(0, -40), new Vector2(120, 40));
-            Place(menu.transform.Find("MiliMeter"), Vector2.zero, new Vector2(0, -80), new Vector2(120, 40));
-            Placeholders.Set(unit, "m_pSelectPanel", Node("SelectPanel", menu.transform));
+            GameObject choices = Node("SelectPanel", menu.transform);
+            Place(choices.transform, Vector2.zero, new Vector2(0, -80), new Vector2(120, 80));
+            Placeholders.Set(unit, "m_pUseMeterBtn", ImageButton("Meter", choices.transform));
+            Placeholders.Set(unit, "m_pUseMilimeterBtn", ImageButton("MiliMeter", choices.transform));
+            Place(choices.transform.Find("Meter"), Vector2.zero, new Vector2(0, 40), new Vector2(120, 40));
+            Place(choices.transform.Find("MiliMeter"), Vector2.zero, Vector2.zero, new Vector2(120, 40));
+            Placeholders.Set(unit, "m_pSelectPanel", choices);
             Placeholders.Set(unit, "m_pDisplayText", Fill(Add<Text>("Label", menu.transform)));
             menu.transform.Find("Label").GetComponent<Text>().raycastTarget = false;
 

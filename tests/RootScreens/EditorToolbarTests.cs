@@ -69,7 +69,7 @@ namespace Tests
         public void UnitMenuChoosesMetresOrMillimetres()
         {
             Transform menu = Object.FindObjectOfType<UnitDropDownUI>().transform;
-            Button open = menu.Find("Open").GetComponent<Button>(), metre = menu.Find("Meter").GetComponent<Button>(), mm = menu.Find("MiliMeter").GetComponent<Button>();
+            Button open = menu.Find("Open").GetComponent<Button>(), metre = menu.Find("SelectPanel/Meter").GetComponent<Button>(), mm = menu.Find("SelectPanel/MiliMeter").GetComponent<Button>();
             GameObject panel = menu.Find("SelectPanel").gameObject;
             Text label = menu.Find("Label").GetComponent<Text>();
             EditorScene.DrawRoom(new Vector2(0, 0), new Vector2(4, 3));
