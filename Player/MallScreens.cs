@@ -89,18 +89,22 @@ namespace Player
 
             // the design screen's category part, hidden until that screen shows: the loader of the category tree and
             // the first-layer view with the holder of its buttons and the button it copies (a label and a button, under a
-            // hidden holder)
+            // hidden holder); a row under the design page's top bar, clear of the left sidebar, its buttons side by side
             GameObject categories = Node("ProductCategory", canvas);
             categories.SetActive(false);
+            Place(categories.transform, new Vector2(0, 1), new Vector2(410, -110), new Vector2(800, 40));
             categories.AddComponent<ProductCategoryUI>();
             var layer1 = categories.AddComponent<CategoryView_layer1>();
             layer1.CategoryRootUI = Node("Buttons", categories.transform).transform;
+            Fill(layer1.CategoryRootUI);
+            Grid(layer1.CategoryRootUI, new Vector2(120, 40), new Vector2(10, 0));
             GameObject templates = Node("Templates", categories.transform);
             templates.SetActive(false);
             GameObject template = Node("CategoryButton", templates.transform);
             var categoryButton = template.AddComponent<CategoryView_layer1_Button>();
+            template.AddComponent<Image>();
             categoryButton.button = template.AddComponent<UnityEngine.UI.Button>();
-            categoryButton.nameText = Add<Text>("Text", template.transform);
+            categoryButton.nameText = Fill(Add<Text>("Text", template.transform));
             layer1.CategoryRootPrfab = categoryButton;
         }
     }
