@@ -248,6 +248,17 @@ namespace Player
             state.m_DownloadProgressObj = Node("progress", house.btn_download_old.gameObject);
             state.mDownloadProgressImage = state.m_DownloadProgressObj.AddComponent<Image>();
             state.m_DesignButton = Node("design", house.btn_download_old.gameObject);
+            // the tiles right of the screen's centre, clear of the favourites panel's cards: the house tile's picture over
+            // it, its delete button at its top right, the two download buttons along its foot (the old one's download and
+            // downloaded buttons side by side, its progress a bar below them)
+            Scenes.Place(house.transform, Centre, new Vector2(650, 150), new Vector2(300, 260));
+            Scenes.Fill(house.img_display);
+            Scenes.Place(house.btn_del.transform, Vector2.one, new Vector2(-10, -10), new Vector2(40, 40));
+            Scenes.Place(house.btn_download_now.transform, new Vector2(0.5f, 0), new Vector2(-75, 10), new Vector2(140, 40));
+            Scenes.Place(house.btn_download_old, new Vector2(0.5f, 0), new Vector2(75, 10), new Vector2(140, 40));
+            Scenes.Place(state.m_DownloadButton.transform, Vector2.zero, Vector2.zero, new Vector2(68, 40));
+            Scenes.Place(state.mDownloadContainter.transform, new Vector2(1, 0), Vector2.zero, new Vector2(68, 40));
+            Scenes.Place(state.m_DownloadProgressObj.transform, new Vector2(0.5f, 0), new Vector2(0, -6), new Vector2(140, 4));
             view.mui_furniture_gridview = Node<mui_myfavorites_furniture_gridview>("furniture_grid", screen);
             for (int i = 0; i < 2; i++)
             {
@@ -255,6 +266,11 @@ namespace Player
                 item.img_display = Node<Image>("img", item.gameObject);
                 item.btn_delete = ImageButton("delete", item.gameObject);
                 item.btn_info = ImageButton("info", item.gameObject);
+                // side by side in the house tile's place: the picture over the tile, delete at its top right, info below
+                Scenes.Place(item.transform, Centre, new Vector2(500 + 300 * i, 150), new Vector2(280, 260));
+                Scenes.Fill(item.img_display);
+                Scenes.Place(item.btn_delete.transform, Vector2.one, new Vector2(-10, -10), new Vector2(40, 40));
+                Scenes.Place(item.btn_info.transform, new Vector2(1, 0), new Vector2(-10, 10), new Vector2(40, 40));
             }
             var samplehouses = screen.AddComponent<mctrl_myfavorites_samplehouse>();
             samplehouses.mui_myfavorites = view;
