@@ -176,5 +176,36 @@ namespace Tests
             Walk("address picker, counties", address.gameObject);
             AllReached();
         }
+
+        [Fact]
+        public void CategoryPartFavouritesScreenAndUnitMenuAreReachedByThePointer()
+        {
+            SignIn();
+            foreach (string id in new[] { "101", "102" }) MelviVex.AutoInterface.SetSampleHouseFavoriteState(id, true);
+            foreach (string id in new[] { "501", "502" }) MelviVex.AutoInterface.SetCommodityFavoriteState(id, true);
+            StartMain();
+            Frames(2);
+            // the design screen's category part, shown with its load (DesignUI.InitUI): a button per top category
+            GameObject part = GameObject.Find("UICanvas").transform.Find("ProductCategory").gameObject;
+            part.SetActive(true);
+            part.GetComponent<ProductCategoryUI>().LoadCatagoryData();
+            RunUntil(() => part.GetComponentsInChildren<CategoryView_layer1_Button>().Length == 2, "the category buttons");
+            Walk("category part", part);
+            // the 3D favourites screen: its house tile, then its products tab's two tiles
+            Screen(PathConst.MyFavorPanelPrefab, root => { }, root => !root.GetComponent<mui_myfavorites_view>().btn_previous.interactable
+                && root.GetComponent<mui_myfavorites_view>().mui_samplehouse_gridview.FindItemView(0).btn_download_old.gameObject.activeInHierarchy);
+            Screen(PathConst.MyFavorPanelPrefab, root => { Frames(1); Ui.Press(root.GetComponent<mui_myfavorites_view>().btn_myfurniture); },
+                root => root.GetComponent<mui_myfavorites_view>().mui_furniture_gridview.FindAllDisplayedItemView().Length == 2);
+
+            // the editor's unit menu: closed, a press where the millimetre choice stands picks nothing; open, its choices
+            UnityEngine.SceneManagement.SceneManager.LoadScene("PaintHouse3");
+            Frames(2);
+            var menu = Object.FindObjectOfType<UnitDropDownUI>();
+            Ui.Press(Get<Button>(menu, "m_pUseMilimeterBtn"));
+            Assert.Equal("", Get<Text>(menu, "m_pDisplayText").text);
+            Ui.Press(Get<Button>(menu, "m_pOpenSelectPanelBtn"));
+            Walk("unit menu, open", menu.gameObject);
+            AllReached();
+        }
     }
 }
