@@ -26,10 +26,11 @@ namespace Tests
             GalbevelDraw2DWall wall = GalbevelDraw2DManage.s_szGalbevelDraw2DWall.Single(w => w.m_pStartPoint.GetPostion().y == -2.5f && w.m_pEndPoint.GetPostion().y == -2.5f);
             PaintWallInfoEditor popUp = Object.FindObjectOfType<PaintWallInfoEditor>();
             Toggle low = popUp.GetComponentsInChildren<Toggle>().Single(t => t.name == "m_pLowWallToggle");
-            low.isOn = true;                                        // the "low wall" choice
+            Tests.UI.Ui.Press(low);                                 // the "low wall" choice
             Assert.Equal(DataWall.wallType.parapet, wall.GetWallType());
 
             InputField height = popUp.GetComponentsInChildren<SliderInputBind>().Single(b => b.name == "m_heightBind").m_pInputField;
+            Tests.UI.Ui.Press(height);
             height.text = "1.1";
             height.DeactivateInputField();                          // typing ends
             Assert.Equal(1.1f, wall.GetHight(), 3);
@@ -39,9 +40,10 @@ namespace Tests
             EditorScene.Click(new Vector2(-2.5f, -1.5f));           // on the room's label, at its middle
             Frames(1);
             DropdownSetting names = Object.FindObjectOfType<RoomInfoEditor>().GetComponentInChildren<DropdownSetting>();
-            Tests.UI.Ui.Click(names.GetComponentsInChildren<Button>().Single(b => b.name == "m_customPanel"));
+            Tests.UI.Ui.Press(names.GetComponentsInChildren<Button>().Single(b => b.name == "m_customPanel"));
+            Tests.UI.Ui.Press(names.m_rInputFiled);
             names.m_rInputFiled.text = "书房";
-            Tests.UI.Ui.Click(names.GetComponentsInChildren<Button>().Single(b => b.name == "m_affirmCus"));
+            Tests.UI.Ui.Press(names.GetComponentsInChildren<Button>().Single(b => b.name == "m_affirmCus"));
             Assert.Equal("书房", room.GetRoomName());
             Assert.Equal("书房", GalbevelDraw2DManage.GetBlueData().m_szRoom[0].m_sName);
 
@@ -51,6 +53,7 @@ namespace Tests
             Assert.Equal("0.80", doorPopUp.GetComponentInChildren<InputField>().text);
             Dropdown doorTypes = doorPopUp.GetComponentInChildren<Dropdown>();
             Assert.Equal("单开门", doorTypes.captionText.text);
+            Tests.UI.Ui.Press(doorTypes);
             doorTypes.value = 1;                                    // the double door chosen
             Assert.Equal(DataDoor.DoorType.tworotatte, Object.FindObjectOfType<GalbevelDraw2DDoor>().GetDoorType());
 
@@ -64,7 +67,7 @@ namespace Tests
             EditorScene.Click(new Vector2(-2, -2.5f));              // on the bottom wall again
             Frames(1);
             popUp = Object.FindObjectOfType<PaintWallInfoEditor>();
-            Tests.UI.Ui.Click(popUp.GetComponentsInChildren<Button>().Single(b => b.name == "m_pCurveBtn"));
+            Tests.UI.Ui.Press(popUp.GetComponentsInChildren<Button>().Single(b => b.name == "m_pCurveBtn"));
             var handle = Object.FindObjectOfType<MiaoDrawTool2DWallBezierPoint>();
             Assert.True((wall.GetBezier1Point()[1] - (Vector2)handle.transform.position).magnitude < 1e-3f);
             EditorScene.Drag(EditorScene.ScreenOf((Vector2)handle.transform.position), new Vector2(-2.5f, -3f));

@@ -31,8 +31,9 @@ namespace Tests
             Frames(2);
             EditorScene.Click(new Vector2(1, -0.5f));
             var scale = Object.FindObjectOfType<PelteVio.DrawBlue.UI.UIGalbevelDrawToolRulerSet>();
+            UI.Ui.Press(scale.m_pInputSize);
             scale.m_pInputSize.text = "3000";                       // typed: the line is 3 m
-            scale.Click_OK();
+            UI.Ui.Press(scale.transform.Find("Buttons/OK"));
             Assert.Equal(1.5f, GalbevelDrawToolRulerPicture.instance.GetScale().x, 3);
             Assert.Equal(ModeSum.editor, GalbevelDraw2DManage.modeSum);
         }

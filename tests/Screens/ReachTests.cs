@@ -168,5 +168,52 @@ namespace Tests
             Walk("address picker, counties", address.gameObject);
             AllReached();
         }
+
+        /// <summary>The editor's guide on a first use, then a pop-up of each kind opened as a user opens it: a click on a
+        /// wall, a door, an opening, a window, the room's label and the two pillars, a ruler line drawn over a picture
+        /// (the scale), and the picture's transparency (as a loaded picture opens it).</summary>
+        [Fact]
+        public void EditorsGuideAndPopUpsAreReachedByThePointer()
+        {
+            SignIn();
+            StartMain();
+            PlayerPrefs.DeleteKey("UseGuide_PaintUI");
+            GalbevelSceneManager.GotoPaintHouseSceneFromView();     // as the search screen's "draw a plan" button
+            Frames(2);
+            GameObject guide = GalbevelUIManager.Instance.GetGameObjectByName("UserGuidePaintUI_Canvas");
+            Walk("editor's guide", guide);
+            Ui.Press(guide.GetComponent<UserGuide_ExitGuide>().exitButton);
+            Assert.True(guide == null);
+            EditorScene.DrawRoom(new Vector2(-3, -1), new Vector2(3, 2.5f));
+            EditorScene.Drag(EditorScene.ScreenOf("SingleDoorIconButton"), new Vector2(-1.5f, -1));
+            EditorScene.Drag(EditorScene.ScreenOf("DoorOpeningIconButton"), new Vector2(-3, 0.5f));
+            EditorScene.Drag(EditorScene.ScreenOf("WindowIconButton"), new Vector2(3, 0.5f));
+            foreach (var (pillar, at) in new[] { ("RectangularColumnIconButton", new Vector2(-1.5f, 1)), ("CircleColumnIconButton", new Vector2(1, 1.5f)) })
+            {
+                EditorScene.Drag(EditorScene.ScreenOf(pillar), at);
+                EditorScene.Click(at);
+                Frames(10);
+            }
+            // each click above the pop-up before it (which opens at the pointer, down and to the right)
+            foreach (var (kind, at) in new[] { ("wall", new Vector2(1.5f, -1)), ("door", new Vector2(-1.5f, -1)), ("opening", new Vector2(-3, 0.5f)),
+                ("window", new Vector2(3, 0.5f)), ("room", new Vector2(0, 0.75f)), ("square pillar", new Vector2(-1.5f, 1)), ("round pillar", new Vector2(1, 1.5f)) })
+            {
+                EditorScene.Click(at);
+                Frames(1);
+                GameObject popUp = Object.FindObjectsOfType<PelteVio.BasePopUIForm>().Single(f => f.isActiveAndEnabled).gameObject;
+                Walk(kind + " pop-up " + popUp.name, popUp);
+            }
+            PelteVio.DrawBlue.GalbevelDraw2DManage.SetModeSum(PelteVio.DrawBlue.ModeSum.reuler);     // the ruler over a loaded picture
+            PelteVio.DrawBlue.GalbevelDraw2DManage.modeRuler = PelteVio.DrawBlue.ModeReuler.copyok;
+            EditorScene.Click(new Vector2(-2, -1.2f));
+            Input.mousePosition = EditorScene.ScreenOf(new Vector2(0, -1.2f));
+            Frames(2);
+            EditorScene.Click(new Vector2(0, -1.2f));
+            Walk("scale pop-up", Object.FindObjectOfType<PelteVio.DrawBlue.UI.UIGalbevelDrawToolRulerSet>().gameObject);
+            PelteVio.DrawBlue.GalbevelDrawToolRulerPicture.instance.LoadAlphaSettingUI();
+            Frames(1);
+            Walk("transparency pop-up", Object.FindObjectOfType<CopyPictureAlphaSettingEditor>().gameObject);
+            AllReached();
+        }
     }
 }
