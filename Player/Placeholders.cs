@@ -60,22 +60,31 @@ namespace Player
             Set(indicator, "m_CircleProgressBar", Part(bar, "CircleProgressBar"));
             Resources.Register("Prefabs/ProgressBar", bar);
 
-            // the control view beside selected furniture (ControlView_furniturePut.Show): its move/turn buttons and
-            // their selected twins, the back panel and the content panel
+            // the control view beside selected furniture (ControlView_furniturePut.Show), on a canvas of its own over the
+            // screen: the content panel, its corner at the screen point the view sets (100 px right of the item), holds the
+            // back panel behind a column of the move/turn buttons, each with its selected twin on its spot
             GameObject control = Asset("ControlView_furniturePut");
+            control.AddComponent<RectTransform>();
+            control.AddComponent<Canvas>();
             var view = control.AddComponent<GalbeZo.UIView.ControlView_furniturePut>();
-            foreach (string b in new[] { "btn_mov_x", "btn_mov_z", "btn_mov_xz", "btn_mov_y", "btn_rot_xz" })
-            {
-                Set(view, b, Part(control, b).AddComponent<TorlaDex.Components.GalbevelUIButton>());
-                Set(view, "s" + b, Part(control, "s" + b).AddComponent<TorlaDex.Components.GalbevelUIButton>());
-            }
-            view.backPanel = Part(control, "backPanel").AddComponent<Image>();
             view.contentPanel = Part(control, "contentPanel");
-            view.contentPanel.AddComponent<RectTransform>();
+            Scenes.Place(view.contentPanel.transform, Vector2.zero, Vector2.zero, new Vector2(60, 300));
+            view.backPanel = Scenes.Fill(Part(view.contentPanel, "backPanel").AddComponent<Image>());
+            string[] moves = { "btn_mov_x", "btn_mov_z", "btn_mov_xz", "btn_mov_y", "btn_rot_xz" };
+            foreach (string b in moves)
+                foreach (string name in new[] { b, "s" + b })
+                {
+                    var button = UiButton(name, view.contentPanel.transform);
+                    Scenes.Place(button.transform, new Vector2(0.5f, 1), new Vector2(0, -60 * Array.IndexOf(moves, b)), new Vector2(60, 60));
+                    Set(view, name, button);
+                }
             Resources.Register("UIView/ControlView_furniturePut", control);
 
-            // the facade's message box, modal or not (title, message, OK / cancel / close, back and content panels) and its
-            // timed prompt (GalbeZo.Api.MessageBox_Show*, PromptBoxView_Show)
+            // the facade's message box, modal or not, and its timed prompt (GalbeZo.Api.MessageBox_Show*, PromptBoxView_Show).
+            // The box is on a canvas of its own over the screen (made last, it is drawn over the others): the back panel
+            // (the modal one's over the whole screen, taking the presses behind the box; the other's behind the box only)
+            // and the content panel at the screen's centre, the box: the title along its top with the close button at its
+            // top right, the message in its middle, OK and cancel side by side at its foot
             foreach (string name in new[] { "MessageBoxView", "MessageBoxViewModal" })
             {
                 GameObject box = Asset(name);
