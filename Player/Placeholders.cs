@@ -89,14 +89,23 @@ namespace Player
             {
                 GameObject box = Asset(name);
                 box.AddComponent<RectTransform>();
+                box.AddComponent<Canvas>();
                 var boxView = box.AddComponent<GalbeZo.UIView.MessageBoxView>();
-                boxView.txtTitle = Part(box, "title").AddComponent<Text>();
-                boxView.txtMessage = Part(box, "message").AddComponent<Text>();
-                boxView.btnOK = Part(box, "ok").AddComponent<Button>();
-                boxView.btnCancel = Part(box, "cancel").AddComponent<Button>();
-                boxView.btnClose = Part(box, "close").AddComponent<Button>();
                 boxView.backPanel = Part(box, "backPanel").AddComponent<Image>();
                 boxView.contentPanel = Part(box, "contentPanel");
+                foreach (Transform t in new[] { boxView.contentPanel.transform, boxView.backPanel.transform })
+                    Scenes.Place(t, Centre, Vector2.zero, new Vector2(400, 200));
+                if (name == "MessageBoxViewModal") Scenes.Fill(boxView.backPanel);
+                boxView.txtTitle = Part(boxView.contentPanel, "title").AddComponent<Text>();
+                boxView.txtMessage = Part(boxView.contentPanel, "message").AddComponent<Text>();
+                boxView.btnOK = ImageButton("ok", boxView.contentPanel);
+                boxView.btnCancel = ImageButton("cancel", boxView.contentPanel);
+                boxView.btnClose = ImageButton("close", boxView.contentPanel);
+                Scenes.Place(boxView.txtTitle.transform, new Vector2(0.5f, 1), Vector2.zero, new Vector2(300, 40));
+                Scenes.Place(boxView.btnClose.transform, Vector2.one, Vector2.zero, new Vector2(40, 40));
+                Scenes.Place(boxView.txtMessage.transform, Centre, new Vector2(0, 10), new Vector2(360, 80));
+                Scenes.Place(boxView.btnOK.transform, new Vector2(0.5f, 0), new Vector2(-80, 20), new Vector2(120, 40));
+                Scenes.Place(boxView.btnCancel.transform, new Vector2(0.5f, 0), new Vector2(80, 20), new Vector2(120, 40));
                 Resources.Register("UIView/" + name, box);
             }
             GameObject prompt = Asset("PromptBoxView");
