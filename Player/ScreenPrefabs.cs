@@ -83,15 +83,18 @@ namespace Player
             Set(twoCalls, "m_pAlertMsgText", Node<Text>("Alert", dialog));
             Resources.Register("Prefabs/TwoCallBackDialog", dialog);
 
-            // the product pop-up at each corner: the favourites' info view as its content
+            // the product pop-up at each corner, on a canvas of its own over the screen: the back mask over the whole
+            // screen (a press beside the pop-up closes it) and over it the favourites' info view as its content
             foreach (string corner in new[] { "left_down", "right_down", "right_up" })
             {
                 GameObject info = Asset("furniture_info_view_" + corner);
                 info.AddComponent<RectTransform>();
+                info.AddComponent<Canvas>();
                 var view = info.AddComponent<mui_furniture_infoview>();
+                Button mask = Scenes.Fill(ImageButton("backMask", info));
                 GameObject content = Part(info, "content");
                 var c = content.AddComponent<mui_myfavorites_furniture_infoview>();
-                c.backMaskButton = Part(content, "backMask").AddComponent<Button>();
+                c.backMaskButton = mask;
                 c.ProductImage = Part(content, "ProductImage").AddComponent<Image>();
                 c.GoodsTitle = Part(content, "GoodsTitle").AddComponent<Text>();
                 c.InventoryNo = Part(content, "InventoryNo").AddComponent<Text>();
