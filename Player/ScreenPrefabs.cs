@@ -313,31 +313,41 @@ namespace Player
             return root;
         }
 
-        /// <summary>The design screen's snapshot panel (SaveImagePanel): the effect/panorama switch (with their gradients),
-        /// the title, the preview, save, cancel and mask buttons, the two option holders and one image size option.</summary>
+        /// <summary>The design screen's snapshot panel (SaveImagePanel): the effect/panorama switch (with their gradients
+        /// and labels), the title, the preview, save, cancel and mask buttons, the two option holders and one image size
+        /// option.</summary>
         static GameObject SaveImagePanel()
         {
             GameObject panel = ScreenAsset("SaveImagePanel");
             var save = panel.AddComponent<ElraNix.SaveImagePanelManager>();
-            foreach (string b in new[] { "m_SaveEffectImageButton", "m_SaveVRImageButton" })
+            // over the whole screen the mask (a press beside the panel cancels), the panel's parts in a column at the
+            // screen's right edge: the title, the switch side by side, the preview, the size option and save beside cancel
+            Scenes.Fill(panel.transform);
+            Set(save, "m_MaskImageButton", Scenes.Fill(ImageButton("m_MaskImageButton", panel)));
+            foreach (var (b, label) in new[] { ("m_SaveEffectImageButton", "m_EffectText"), ("m_SaveVRImageButton", "m_VRImageText") })
             {
                 Button button = ImageButton(b, panel);
                 button.gameObject.AddComponent<UiEffect.GradientColor>();
                 Set(save, b, button);
+                Set(save, label, Scenes.Fill(Node<Text>(label, button.gameObject)));
             }
-            foreach (string b in new[] { "m_SaveButton", "m_CancelButton", "m_MaskImageButton" })
+            foreach (string b in new[] { "m_SaveButton", "m_CancelButton" })
                 Set(save, b, ImageButton(b, panel));
-            foreach (string t in new[] { "m_EffectText", "m_VRImageText", "m_TitleText" })
-                Set(save, t, Node<Text>(t, panel));
+            Set(save, "m_TitleText", Node<Text>("m_TitleText", panel));
             Set(save, "m_DisplayCaptureResult", Node<Image>("Preview", panel));
             Set(save, "m_EffectImageExternalObject", Node("EffectOptions", panel));
             Set(save, "m_VRImageExternalObject", Node("VROptions", panel));
             Set(save, "m_PreviewSize", new Vector2(160, 120));
             var size = Node<ElraNix.SelectedSaveImageType>("Size800x600", panel);
+            size.gameObject.AddComponent<Image>();
             Set(size, "m_ThisButton", size.gameObject.AddComponent<Button>());
             Set(size, "m_Outline", size.gameObject.AddComponent<Outline>());
-            Set(size, "m_ResolutionText", Node<Text>("Resolution", size.gameObject));
-            Set(size, "m_PayTypeText", Node<Text>("PayType", size.gameObject));
+            Set(size, "m_ResolutionText", Scenes.Fill(Node<Text>("Resolution", size.gameObject)));
+            Set(size, "m_PayTypeText", Scenes.Fill(Node<Text>("PayType", size.gameObject)));
+            foreach (var (part, x, y, w, h) in new[] { ("m_TitleText", -20, 300, 320, 40), ("m_SaveEffectImageButton", -180, 240, 150, 40),
+                ("m_SaveVRImageButton", -20, 240, 150, 40), ("Preview", -100, 110, 160, 120), ("EffectOptions", -20, -20, 320, 60),
+                ("VROptions", -20, -20, 320, 60), ("Size800x600", -200, -20, 140, 50), ("m_SaveButton", -180, -100, 150, 40), ("m_CancelButton", -20, -100, 150, 40) })
+                Scenes.Place(panel.transform.Find(part), new Vector2(1, 0.5f), new Vector2(x, y), new Vector2(w, h));
             return panel;
         }
 
@@ -377,21 +387,42 @@ namespace Player
             d.template_itemButton_prefab = UiButton("template_itemButton", root.transform);
             d.template_itemButton_prefab.gameObject.AddComponent<Image>();
             Node("template_selectImageState", d.template_itemButton_prefab.gameObject).SetActive(false);
+            // the form: each part in a place of its own, a field, toggle or button with its background; the thumbnail
+            // row's content a row of thumbnails at its left (the camera button in its first cell, as the row's layout
+            // places it), its scroll bar along its foot, the template left of the row
+            foreach (var (part, x, y, w, h) in new[] { ("closeBtn", 380, 300, 40, 40), ("inputDesignName", 0, 250, 400, 40),
+                ("regionInfoText", -100, 200, 190, 30), ("housingestateNameText", 100, 200, 190, 30), ("bedRoominfo", -100, 165, 190, 30),
+                ("areaInfoText", 100, 165, 190, 30), ("insideSpace", 0, 130, 400, 30), ("dropdownStyle", 0, 80, 400, 40),
+                ("designDescription", 0, 10, 400, 80), ("publishTog", -100, -70, 120, 40), ("privateTog", 100, -70, 120, 40),
+                ("template_itemButton", -360, -200, 80, 80), ("saveBtn", 0, -300, 160, 40) })
+            {
+                Transform t = root.transform.Find(part);
+                Scenes.Place(t, Centre, new Vector2(x, y), new Vector2(w, h));
+                if (t.GetComponent<Selectable>() != null && t.GetComponent<Graphic>() == null) t.gameObject.AddComponent<Image>();
+            }
+            Scenes.Place(d.content_panel.transform, new Vector2(0, 0.5f), Vector2.zero, new Vector2(600, 80));
+            Scenes.Grid(d.content_panel.transform, new Vector2(80, 80), new Vector2(10, 0));
+            Scenes.Place(d.specialCameraButton.transform, new Vector2(0, 1), Vector2.zero, new Vector2(80, 80));
+            Scenes.Place(d.scrollbar.transform, new Vector2(0.5f, 0), Vector2.zero, new Vector2(600, 16));
+            d.scrollbar.gameObject.AddComponent<Image>();
             return root;
         }
 
-        /// <summary>The style check list (DropdownCheckbox): its content, row template, scroll view, label and button.</summary>
+        /// <summary>The style check list (DropdownCheckbox): its row template, scroll view (at the right of the list's label,
+        /// holding the content its rows go to; the button and a pointer leaving the list hide it), label and the button
+        /// over the label.</summary>
         static DropdownCheckbox StyleChecks(GameObject styles)
         {
             var c = styles.AddComponent<DropdownCheckbox>();
-            c.content = (RectTransform)Node("content", styles).transform;
-            Scenes.Grid(c.content, new Vector2(160, 30), Vector2.zero);   // the rows one under another
             c.template = (RectTransform)Node("template", styles).transform;
-            Node<Text>("Label", Node<Toggle>("Toggle", c.template.gameObject).gameObject);   // a row: its check box and name
+            Scenes.Fill(Node<Text>("Label", Scenes.Fill(Node<Toggle>("Toggle", c.template.gameObject)).gameObject));   // a row: its check box and name
             c.template.gameObject.SetActive(false);   // the hidden row the list copies
             c.scrollRectView = (RectTransform)Node("scrollRectView", styles).transform;
-            c.laberText = Node<Text>("laberText", styles);
-            c.onclickButton = Node<Button>("onclickButton", styles);
+            Scenes.Place(c.scrollRectView, Vector2.one, new Vector2(160, 0), new Vector2(160, 90));
+            c.content = Scenes.Fill((RectTransform)Node("content", c.scrollRectView.gameObject).transform);
+            Scenes.Grid(c.content, new Vector2(160, 30), Vector2.zero);   // the rows one under another
+            c.laberText = Scenes.Fill(Node<Text>("laberText", styles));
+            c.onclickButton = Scenes.Fill(ImageButton("onclickButton", styles));
             return c;
         }
 

@@ -168,5 +168,71 @@ namespace Tests
             Walk("address picker, counties", address.gameObject);
             AllReached();
         }
+
+        /// <summary>A placed furniture (a model with its box collider, placement target and product, saved in the design), as a
+        /// drop from the mall leaves it, standing at the middle of the 3D view.</summary>
+        static GameObject PlacedAtTheViewsMiddle()
+        {
+            var product = new ProductBaseData { goods_id = "502", model_name = "sofa_502" };
+            var model = new GameObject(product.model_name);
+            model.AddComponent<BoxCollider>();
+            model.AddComponent<Assets.Plugins.GalbevelObjectPlacement.Scripts.Targets.Target_UnityBoxCollider>();
+            model.AddComponent<ProductBaseDataBehaviour>().setData(product);
+            HouseDesignManager.instance.saveGameObject2Dict(product, model);
+            model.transform.position = Camera.main.ScreenPointToRay(new Vector3(UnityEngine.Screen.width / 2f, UnityEngine.Screen.height / 2f, 0)).GetPoint(3);
+            return model;
+        }
+
+        [Fact]
+        public void TheDesignsPopUpsPanelsAndMessageBoxAreReachedByThePointer()
+        {
+            SignIn();
+            StartMain();
+            RunStartHooks();     // the facade's furniture selection hook
+            PaintHouseDataLoader.m_pJsonHouseType = MelviVex.AutoInterface.GetHouseTypeInfo("11");
+            UIManager.instance.gotoDesign();
+            HouseDesignManager.instance.LoadScene(HouseDesignContent.GetHouseDesignContent(MelviVex.AutoInterface.GetHouseTypeInfo("11"), null), 1);
+            RunUntil(() => DesignSave.instance.m_IsStyleLoaded, "the design's load");
+            Frames(2);
+            DesignUI design = DesignUI.instance;
+            // the mall's product pop-up, from a tile's info button; its back mask closes it
+            var sidebar = Object.FindObjectOfType<TorsaNor.UI.sidebar.mui_leftsidebar>();
+            Ui.Press(sidebar.galbevel_mallButton);
+            TorsaNor.UI.itemview.mui_itemview_commodity tile = null;
+            RunUntil(() => (tile = sidebar.GetComponentsInChildren<TorsaNor.UI.itemview.mui_itemview_commodity>().FirstOrDefault()) != null, "the mall's tiles");
+            RunUntil(() => tile.iconview.sprite != null, "the tile's product");
+            Ui.Press(tile.infoButton);
+            var info = Object.FindObjectOfType<GalbeZo.UIView.mui_furniture_infoview>();
+            Walk("product pop-up", info.gameObject);
+            Ui.Press(info.content.backMaskButton);
+            Assert.False(info);
+            // the snapshot panel: an effect image saved through it, then the save dialog
+            Ui.Press(Get<Button>(design, "m_pSnapShotBtn"));
+            GameObject snapshot = GalbevelUIManager.Instance.GetGameObjectByName("SaveImagePanel");
+            Frames(2);
+            Walk("snapshot panel", snapshot);
+            Ui.Press(snapshot.GetComponentInChildren<SelectedSaveImageType>());
+            Ui.Press(Get<Button>(snapshot.GetComponent<SaveImagePanelManager>(), "m_SaveButton"));
+            RunUntil(() => HouseDesignManager.instance.JsonImageList.Count == 1, "the effect image saved");
+            Frames(2);
+            Ui.Press(Get<Button>(design, "m_SaveSceneButton"));
+            GameObject dialog = GalbevelUIManager.Instance.GetGameObjectByName("mui_dialog_saveto_mydesign(green)");
+            Frames(2);
+            Walk("save dialog", dialog);
+            Ui.Press(dialog.GetComponent<TorlaDex.Components.Complex.SaveMyDesignPanel>().closeBtn);
+            Assert.False(dialog);
+            // a placed furniture pressed: the control view beside it
+            PlacedAtTheViewsMiddle();
+            Input.mousePosition = new Vector3(UnityEngine.Screen.width / 2f, UnityEngine.Screen.height / 2f, 0);
+            Frames(1);
+            Ui.Tap(KeyCode.Mouse0);
+            var control = Object.FindObjectOfType<GalbeZo.UIView.ControlView_furniturePut>();
+            Frames(2);
+            Walk("furniture control view", control.gameObject);
+            // the exit's question (the facade's message box)
+            Ui.Press(Get<Button>(design, "m_ExitDesignButton"));
+            Walk("message box", Object.FindObjectOfType<GalbeZo.UIView.MessageBoxView>().gameObject);
+            AllReached();
+        }
     }
 }
