@@ -75,7 +75,6 @@ namespace UnityEngine
             float r = WorldRadius, b = Vector3.Dot(oc, ray.direction), disc = b * b - (oc.sqrMagnitude - r * r);
             if (disc < 0) return false;
             float sq = (float)Math.Sqrt(disc), d = -b - sq;
-            if (d < 0) d = -b + sq;
             if (d < 0) return false;
             hit.point = ray.origin + ray.direction * d;
             hit.normal = (hit.point - c).normalized;
