@@ -91,6 +91,10 @@ namespace UnityEngine
     {
         public RenderMode renderMode { get; set; }
         public Camera worldCamera { get; set; }
+        /// <summary>A nested canvas that overrides sorting draws at its own sortingOrder, not within its parent canvas;
+        /// a higher order draws over a lower (a root canvas sorts by its own).</summary>
+        public bool overrideSorting { get; set; }
+        public int sortingOrder { get; set; }
         public bool isRootCanvas { get { return transform.parent == null || transform.parent.GetComponentInParent<Canvas>() == null; } }
         public Canvas rootCanvas
         {

@@ -77,6 +77,8 @@ namespace UnityEngine.EventSystems
         public float distance { get; set; }
         public int index { get; set; }
         public int depth { get; set; }
+        /// <summary>The sortingOrder of the canvas the graphic draws in (its nearest that overrides sorting, or its root).</summary>
+        public int sortingOrder { get; set; }
         public Vector2 screenPosition { get; set; }
         /// <summary>Where a 3D hit met its collider, and the surface normal there; a UI hit leaves the position zero
         /// and faces the normal back out of the graphic.</summary>
@@ -105,7 +107,8 @@ namespace UnityEngine.EventSystems
         protected virtual void Update() { if (current == this) GetComponent<BaseInputModule>()?.Process(); }
 
         /// <summary>The raycast-target graphics under the pointer (inside a Canvas, not behind a CanvasGroup that
-        /// blocks no raycasts, passed by their raycast filters), overlay canvases first, each topmost (drawn last) first.</summary>
+        /// blocks no raycasts, passed by their raycast filters), overlay canvases first, then the higher sorting order
+        /// first, each topmost (drawn last) first.</summary>
         public void RaycastAll(PointerEventData eventData, List<RaycastResult> raycastResults)
         {
             raycastResults.Clear();
@@ -124,9 +127,12 @@ namespace UnityEngine.EventSystems
                 g.rectTransform.GetWorldCorners(corners);
                 if (cam == null ? p.x < corners[0].x || p.x > corners[2].x || p.y < corners[0].y || p.y > corners[2].y : !OnScreenQuad(corners, cam, p)) continue;
                 if (g.gameObject.GetComponents<Component>().Any(c => c is UI.ICanvasRaycastFilter f && (!(c is Behaviour b) || b.enabled) && !f.IsRaycastLocationValid(p, cam))) continue;
-                raycastResults.Add(new RaycastResult { gameObject = g.gameObject, depth = depth, screenPosition = p, worldNormal = -g.transform.forward, eventCamera = cam });
+                Canvas sorting = canvas;
+                while (!sorting.overrideSorting && sorting != root) sorting = sorting.transform.parent.GetComponentInParent<Canvas>();
+                raycastResults.Add(new RaycastResult { gameObject = g.gameObject, depth = depth, sortingOrder = sorting.sortingOrder, screenPosition = p, worldNormal = -g.transform.forward, eventCamera = cam });
             }
-            raycastResults.Sort((a, b) => a.eventCamera == null != (b.eventCamera == null) ? (a.eventCamera == null ? -1 : 1) : b.depth.CompareTo(a.depth));
+            raycastResults.Sort((a, b) => a.eventCamera == null != (b.eventCamera == null) ? (a.eventCamera == null ? -1 : 1)
+                : a.sortingOrder != b.sortingOrder ? b.sortingOrder.CompareTo(a.sortingOrder) : b.depth.CompareTo(a.depth));
             foreach (PhysicsRaycaster pr in FindObjectsOfType<PhysicsRaycaster>())
             {
                 Camera cam = pr.GetComponent<Camera>();
