@@ -55,6 +55,7 @@ namespace Tests.Mall
             APIConnection api = APIConnection.instance;
             api.StartCoroutine(api.ReLoginThread("13000000001", "house-one"));
             Until(() => LoginUI.userData != null);
+            UIManager.instance.LogInPage.SetActive(false);   // signed in: the page hides, as its own sign-in hides it
         }
 
         /// <summary>Runs frames (letting the worker threads of the screens' calls run) until the condition holds: at

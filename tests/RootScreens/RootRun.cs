@@ -37,6 +37,7 @@ namespace Tests
             Frames(1);
             APIConnection.instance.ReLogin(User, Password);
             Until(() => LoginUI.userData != null);
+            UIManager.instance.LogInPage.SetActive(false);   // signed in: the page hides, as its own sign-in hides it
         }
 
         public override void Dispose()
