@@ -136,8 +136,8 @@ namespace Player
             version.SetActive(false);
             Placeholders.Set(version.AddComponent<SetVersionOnStart>(), "m_pVersionText", Add<Text>("Text", version.transform));
 
-            // the balance list: its balance text, three spending rows and its pager (previous and next, each an
-            // outer image and an inner icon)
+            // the balance list: its balance text, three spending rows and its pager (previous and next side by side at the
+            // screen's foot, each an outer image and an inner icon)
             GameObject balanceGo = Node("BalanceList", canvas);
             balanceGo.SetActive(false);
             var balance = balanceGo.AddComponent<BalanceListUI>();
@@ -153,10 +153,12 @@ namespace Player
             Placeholders.Set(balance, "uis", rows);
             Placeholders.Set(balance, "page_num", 1);
             var pager = Add<SimpleTurnPage>("Pager", balanceGo.transform);
+            Place(pager.transform, Placeholders.Centre, new Vector2(0, -400), new Vector2(200, 40));
             Placeholders.Set(balance, "m_UITurnPage", pager);
             foreach (string side in new[] { "Previous", "Next" })
             {
                 Button b = ImageButton(side, pager.transform);
+                Place(b.transform, new Vector2(side == "Previous" ? 0 : 1, 0.5f), Vector2.zero, new Vector2(90, 40));
                 Placeholders.Set(pager, "mSimple" + side + "Button", b);
                 Placeholders.Set(pager, "m" + side + "OuterImage", b.GetComponent<Image>());
                 Placeholders.Set(pager, "m" + side + "InnerImage", Add<MaterialUI.VectorImage>("Icon", b.transform));

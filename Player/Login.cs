@@ -1,7 +1,7 @@
 // The login page of the first scene and the update screen's prefab: the page (UIManager.LogInPage) under the
-// scene's canvas, holding its script (LoginUI) with the user-name and password fields, the sign-in button and the
-// message text it has wired, shown while no one is signed in; and "UpdateBG" (UpdateVersionUI), the screen the
-// version check loads for an old client into UIManager's main canvas.
+// scene's canvas, on a canvas of its own drawn over every other, holding its script (LoginUI) with the user-name and
+// password fields, the sign-in button and the message text it has wired, shown while no one is signed in; and
+// "UpdateBG" (UpdateVersionUI), the screen the version check loads for an old client into UIManager's main canvas.
 using ElraNix;
 using UnityEngine;
 using UnityEngine.UI;
@@ -20,6 +20,10 @@ namespace Player
             page.transform.SetParent(canvas.transform, false);
             page.SetActive(LoginUI.userData == null);
             Fill(page.transform);
+            // a canvas of its own drawn over every canvas (the details panels' one too), as it comes back over any screen
+            var over = page.AddComponent<Canvas>();
+            over.overrideSorting = true;
+            over.sortingOrder = 100;
             LoginUI login = page.AddComponent<LoginUI>();
             // at the screen's centre, one below the other: the fields, the button, the message under them
             login.m_UserNameInput = Part<InputField>(page, "UserName");

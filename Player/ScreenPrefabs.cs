@@ -31,6 +31,10 @@ namespace Player
 
             // the first-use guides of the main screen: the shared parent with its skip button, and the steps it points at
             GameObject parent = ScreenAsset("UserGuideParent_ViewUI");
+            // on a canvas of its own drawn over the plan panel's, whose buttons its steps point at
+            var guides = parent.AddComponent<Canvas>();
+            guides.overrideSorting = true;
+            guides.sortingOrder = 2;
             parent.AddComponent<UserGuide_ExitGuide>().exitButton = Node<Button>("exitButton", parent);
             Resources.Register("Prefabs/UserGuideParent_ViewUI", parent);
             GameObject decorate = ScreenAsset("PaintedHouse3D7");
@@ -142,6 +146,7 @@ namespace Player
             var bar = d.DecorationButton.gameObject.AddComponent<DownloadProgressBar>();
             bar.m_pStartDownloadBtn = d.DecorationButton;
             bar.m_pFinishDownloadBtn = Node<Button>("FinishDownloadButton", d.DecorationButton.gameObject);
+            bar.m_pFinishDownloadBtn.gameObject.SetActive(false);   // hidden: nothing shows it, the decoration button takes the presses
             Set(bar, "m_pProgressImage", Node<Image>("ProgressImage", d.DecorationButton.gameObject));
             Set(bar, "m_pText", d.DecorationButton.transform.Find("Text").GetComponent<Text>());
 
@@ -166,6 +171,23 @@ namespace Player
             item.collectImage.gameObject.SetActive(false);
             rows.itemTemplate = (RectTransform)card.transform;
             search.controlitemMove = rows;
+
+            // a canvas of its own drawn over the screens (it opens under the main screen's prefab holder, over the
+            // search screen it was opened from), at the screen's centre: the details at its left (700 x 700), the rows at
+            // its right (300 x 600); in the details the breadcrumb buttons along the top, the buy, draw and decoration
+            // buttons along the foot, each with its background
+            var canvas = root.AddComponent<Canvas>();
+            canvas.overrideSorting = true;
+            canvas.sortingOrder = 1;
+            Scenes.Place(info.transform, Centre, new Vector2(-250, 0), new Vector2(700, 700));
+            Scenes.Place(list.transform, Centre, new Vector2(400, 0), new Vector2(300, 600));
+            foreach (var (part, x, y) in new[] { ("searchHouseButton", -250, 320), ("familyTypeNameButton", -50, 320), ("styleNameButton", 150, 320),
+                ("buyButton", -230, -280), ("drawingHouseTypeButton", 0, -280), ("DecorationButton", 230, -280) })
+            {
+                Transform t = info.transform.Find(part);
+                Scenes.Place(t, Centre, new Vector2(x, y), new Vector2(180, 40));
+                if (t.GetComponent<Graphic>() == null) t.gameObject.AddComponent<Image>();
+            }
             return root;
         }
 
@@ -192,10 +214,14 @@ namespace Player
             Set(view, "nameText", name);
             Hover<MyDesignPrefabView>(card, v => v.onHoverButton.gameObject.SetActive(true), v => v.onHoverButton.gameObject.SetActive(false));
             Set(view, "downloadProgress", Node("downloadProgress", card));
+            // the operation panel: a column under the panel's button at the card's right, clear of the hover button, its
+            // buttons one under another
             GameObject ops = Node("operationPanel", card);
+            Scenes.Place(ops.transform, Centre, new Vector2(105, -20), new Vector2(80, 160));
+            Scenes.Grid(ops.transform, new Vector2(80, 35), new Vector2(0, 5));
             view.operationPanel = ops.AddComponent<SampleHousePanelManager>();
             foreach (string b in new[] { "DeleteButton", "CopyHouseButton", "CopySampleHouseButton", "ViewInfoButton" })
-                Set(view.operationPanel, b, Node<Button>(b, ops));
+                Set(view.operationPanel, b, ImageButton(b, ops));
             return card;
         }
 
@@ -230,6 +256,21 @@ namespace Player
             p.checkBox = StyleChecks(Node("checkBox", edit));
 
             p.addressInfo = AddressPicker(edit);
+
+            // a canvas of its own drawn over the screens (it opens under the main screen's prefab holder, over the
+            // my-designs list it was opened from), at the screen's centre: in the details view the property toggles side
+            // by side below the centre, and the details, design and edit-or-buy buttons along the foot, each with its
+            // background
+            var canvas = root.AddComponent<Canvas>();
+            canvas.overrideSorting = true;
+            canvas.sortingOrder = 1;
+            foreach (var (part, x, y, w, h) in new[] { ("publishToggle", -100, -100, 160, 40), ("privateToggle", 100, -100, 160, 40),
+                ("detailViewButton", -250, -200, 200, 50), ("EnterDesignButton", 0, -200, 200, 50), ("EditorOrBuy", 250, -200, 200, 50) })
+            {
+                Transform t = details.transform.Find(part);
+                Scenes.Place(t, Centre, new Vector2(x, y), new Vector2(w, h));
+                t.gameObject.AddComponent<Image>();
+            }
             return root;
         }
 

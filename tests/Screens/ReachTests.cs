@@ -168,5 +168,59 @@ namespace Tests
             Walk("address picker, counties", address.gameObject);
             AllReached();
         }
+
+        /// <summary>The pop-ups of the main screen and the account, opened as the jobs open them: the plan panel over the
+        /// search screen (a search card's press), a my-designs card hovered with its operation buttons, and the info panel
+        /// its info button opens, the balance list's pager, and the login page come back ("signed in elsewhere") over an
+        /// open house details panel.</summary>
+        [Fact]
+        public void PlanPanelDesignCardInfoPanelBalancePagerAndReLoginPageAreReachedByThePointer()
+        {
+            SignIn();
+            StartMain();
+            Frames(2);
+            GameObject screen = GalbevelUIManager.Instance.LoadUI(PathConst.SearchUIPrefab, CanvasType.normalUICanvas);
+            var search = screen.GetComponentInChildren<HouseSearchResultManager>(true);
+            search.LoadSearchResultUI("", "", "");
+            RunUntil(() => Get<HouseListData>(search, "listData")?.data.count != null, "search");
+            Ui.Press(((BriefDesignInfoView)Get<List<UIInterface>>(search, "uis")[0]).designImage);
+            var plan = GalbevelUIManager.Instance.GetGameObjectByName(PathConst.SearchSampleHouseByIdPrefab).GetComponent<Mui_FamilySearch>();
+            RunUntil(() => plan.controlitemMove._transDict.Count == 2, "the plan's rows");
+            Input.mousePosition = Ui.CentreOf(plan.controlitemMove._transDict[1]);   // a row hovered shows its star
+            Frames(1);
+            Walk("plan panel", plan.gameObject);
+            GalbevelUIManager.Instance.DestoryUI(plan.gameObject);
+            GalbevelUIManager.Instance.DestoryUI(screen);
+
+            foreach (string n in new[] { "设计A", "设计B" })     // three designs, the middle one at the screen's centre
+                MelviVex.AutoInterface.AddSampleHouseType(new MelviVex._jsonData.JsonSampleHouse { name = n, from_id = "11" });
+            GameObject designs = GameObject.Find("UICanvas").transform.Find("MyDesignList").gameObject;
+            designs.SetActive(true);
+            RunUntil(() => designs.GetComponentsInChildren<MyDesignPrefabView>().Length == 3, "my designs");
+            Frames(5);
+            MyDesignPrefabView card = designs.GetComponentsInChildren<MyDesignPrefabView>()[1];
+            Ui.Press(card.openPanelButton);
+            Walk("my designs card", card.gameObject);
+            Ui.Press(Get<Button>(card.operationPanel, "ViewInfoButton"));
+            Walk("info panel", GalbevelUIManager.Instance.GetGameObjectByName(PathConst.HouseTypeOrSampleHouseDetails));
+            GalbevelUIManager.Instance.DestoryUI(PathConst.HouseTypeOrSampleHouseDetails);
+            designs.SetActive(false);
+
+            var balance = GameObject.Find("UICanvas").transform.Find("BalanceList").GetComponent<BalanceListUI>();
+            balance.gameObject.SetActive(true);
+            balance.loadData(0);
+            RunUntil(() => balance.listData != null, "balance");
+            Walk("balance list", balance.gameObject);
+            balance.gameObject.SetActive(false);
+
+            HouseDetailPanel2 details = VRRoomMainUI2.instance.m_HomeDetailsUI;
+            details.loadDataById("101", 1);     // as a house card asks
+            RunUntil(() => details.m_DisplayImageId != null, "house details");
+            Assert.True(MelviVex.AutoInterface.Login("13000000001", "house-one"));    // the same user signs in elsewhere
+            MelviVex.AutoInterface.ReadAllMessage();     // this client's next request
+            RunUntil(() => UIManager.instance.LogInPage.activeInHierarchy, "the login page");
+            Walk("login page again", UIManager.instance.LogInPage);
+            AllReached();
+        }
     }
 }
