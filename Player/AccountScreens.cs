@@ -7,8 +7,8 @@
 // scene ("PaintHouse3") that wires itself in Start: PaintUIOperation on the editor's toolbar, with its save,
 // complete, back, overwrite and save-as-new buttons (the last two hidden until save offers them) and its settings
 // drop-down. The favourites panel (FavorPanelManager) on the favourites prefab "mui_myfavorites". Held hidden in the
-// main scene ("empty"), as nothing in the tree shows them: the version label, the balance list, the message centre
-// (MessageList), a house card, the search bar's city list and the my-designs list (MyDesignListUI2) with its card.
+// main scene ("empty") until the title bar's buttons show them (Player/TitleBar.cs): the version label, the balance list,
+// the message centre (MessageList); and a house card and the my-designs list (MyDesignListUI2) with its card.
 using ElraNix;
 using ElraNix.UI;
 using UnityEngine;
@@ -126,9 +126,9 @@ namespace Player
 
     public static partial class Scenes
     {
-        /// <summary>The "My" area's parts that the main scene holds hidden (nothing in the tree shows them): the
-        /// version label, the balance list, the message centre (MessageList), a house card with its star, the city
-        /// list of the search bar and the my-designs list (MyDesignListUI2) with its card.</summary>
+        /// <summary>The "My" area's parts that the main scene holds hidden (the title bar shows the first three): the
+        /// version label, the balance list, the message centre (MessageList), a house card with its star and the
+        /// my-designs list (MyDesignListUI2) with its card.</summary>
         static partial void WireAccountScreens()
         {
             Transform canvas = GameObject.Find("UICanvas").transform;
@@ -191,7 +191,20 @@ namespace Player
                 messageRows.Add(row);
             }
             Placeholders.Set(messages, "m_szpMyMessage", messageRows);
-            Placeholders.Set(messages, "m_pTurnPage", Add<UITurnPage2>("Pager", messagesGo.transform));
+            // its pager below the rows, bound to the list: previous and next side by side, each an outer image and an
+            // inner icon
+            var messagePager = Add<SimpleTurnPage>("Pager", messagesGo.transform);
+            Place(messagePager.transform, Placeholders.Centre, new Vector2(0, -330), new Vector2(250, 40));
+            Placeholders.Set(messagePager, "mVirtualListUI", messages);
+            foreach (string side in new[] { "Previous", "Next" })
+            {
+                Button b = ImageButton(side, messagePager.transform);
+                Place(b.transform, Placeholders.Centre, new Vector2(side == "Previous" ? -65 : 65, 0), new Vector2(120, 40));
+                Placeholders.Set(messagePager, "mSimple" + side + "Button", b);
+                Placeholders.Set(messagePager, "m" + side + "OuterImage", b.GetComponent<Image>());
+                Placeholders.Set(messagePager, "m" + side + "InnerImage", Add<MaterialUI.VectorImage>("Icon", b.transform));
+            }
+            Placeholders.Set(messages, "m_pTurnPage", messagePager);
             Placeholders.Set(messages, "m_ScrollRect", Add<ScrollRect>("Scroll", messagesGo.transform));
             Placeholders.Set(messages, "m_OneKeyReadAllButton", ImageButton("ReadAll", messagesGo.transform));
             Placeholders.Set(messages, "m_pRemoveAllReadMsgsBtn", ImageButton("DeleteRead", messagesGo.transform));
@@ -210,15 +223,6 @@ namespace Player
             house.favorButton.gameObject.AddComponent<FavorStateSetting>();
             house.namesizeText = Add<Text>("NameSize", houseGo.transform);
             house.briefinfoText = Add<Text>("Brief", houseGo.transform);
-
-            // the search bar's city drop-down (its loader) and the shared city list, each hidden
-            GameObject bar = Node("SearchBar", canvas);
-            bar.SetActive(false);
-            bar.AddComponent<ProvinceCityDropdownListLoader>();
-            Add<Dropdown>("Dropdown", bar.transform);
-            GameObject cities = Node("CityDropdownList", canvas);
-            cities.SetActive(false);
-            cities.AddComponent<CityDropdownList>();
 
             // the my-designs list (MyDesignListUI2) with its one card
             GameObject designsGo = Node("MyDesignListUI2", canvas);

@@ -261,8 +261,8 @@ namespace Player
         }
 
         /// <summary>The floor-plan search screen (HouseSearchUIManager): two recent-search texts and its result screen,
-        /// hidden until a search: the city and notice texts, the search box (its text the keyword's) and button, the scroll
-        /// list, the city drop-down (two cities), the page bar, three result cards side by side (a page's size), the area and bedroom filters and the
+        /// shown with it (a search starts from its box and button, or its city drop-down): the city and notice texts, the search box (its text the keyword's) and button, the scroll
+        /// list, the city drop-down (the server's cities), the page bar, three result cards side by side (a page's size), the area and bedroom filters and the
         /// count banner with its "draw a plan" buttons.</summary>
         static GameObject SearchScreen()
         {
@@ -277,19 +277,21 @@ namespace Player
             }
             Set(search, "mRecentKeywordTexts", texts);
             GameObject resultGo = Node(PelteVio.PathConst.SearchResultUIPrefab, screen);
-            resultGo.SetActive(false);
             var result = resultGo.AddComponent<ElraNix.HouseSearchResultManager>();
             foreach (var (f, t) in new[] { ("mCityText", typeof(Text)), ("mSearchResultNoticesText", typeof(Text)),
                 ("mInputSearchField", typeof(InputField)), ("mSearchButton", typeof(Button)), ("m_ScrollRect", typeof(ScrollRect)) })
                 Set(result, f, Node(f, resultGo).AddComponent(t));
-            // the keyword text is the search box's own text (what is typed shows there)
+            // the keyword text is the search box's own text (what is typed shows there), spread over the box
             var box = resultGo.transform.Find("mInputSearchField").GetComponent<InputField>();
-            box.textComponent = Node<Text>("Text", box.gameObject);
+            box.textComponent = Scenes.Fill(Node<Text>("Text", box.gameObject));
             Set(result, "mKeywordText", box.textComponent);
             // a page of results is as many plans as its cards
             Set(result, "page_num", 3);
+            // the city drop-down is its loader's, filled from the shared city list (CityDropdownList, on the title bar)
+            // once that has loaded; a city chosen is searched
             var cities = Node<Dropdown>("m_pCityListDropdown", resultGo);
-            cities.options = new System.Collections.Generic.List<Dropdown.OptionData> { new Dropdown.OptionData("北京"), new Dropdown.OptionData("上海") };
+            cities.gameObject.AddComponent<ElraNix.ProvinceCityDropdownListLoader>();
+            cities.gameObject.AddComponent<ElraNix.SearchResultCitySelected>();
             Set(result, "m_pCityListDropdown", cities);
             Set(result, "galbevelUIPaginationView", Pager(resultGo.transform));
             // three result cards side by side below the bar (picture over the card, star at its top right, name and

@@ -57,7 +57,7 @@ namespace Player
                 foreach (string typeName in typeNames)
                     go.AddComponent(code.GetType(typeName) ?? typeof(GameObject).Assembly.GetType(typeName, true));
             }
-            if (scene == "empty") { WireMain(); WireLogin(); WireAccountScreens(); WireDesignScreens(); WireMallScreens(); }
+            if (scene == "empty") { WireMain(); WireLogin(); WireAccountScreens(); WireDesignScreens(); WireMallScreens(); WireTitleBar(); }
             else if (scene == "PaintHouse3") { WireEditor(); WireEditorToolbar(); }
             else if (scene == "demo_ui") WireDemo();
         }
@@ -70,6 +70,7 @@ namespace Player
         static partial void WireAccountScreens();
         static partial void WireDesignScreens();
         static partial void WireMallScreens();
+        static partial void WireTitleBar();
         static partial void WireEditorToolbar();
         static partial void WireDemo();
     }
