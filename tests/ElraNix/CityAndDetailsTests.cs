@@ -1,5 +1,5 @@
-// ElraNix 1.1: the city list the search's drop-downs share (CityDropdownList, ProvinceCityDropdownListLoader) and
-// the house detail side panel (HouseDetailPanel2) with its scene download state (HouseDesignDownloadState, 1.2).
+// ElraNix 1.1: the house detail side panel (HouseDetailPanel2) with its scene download state (HouseDesignDownloadState, 1.2); the
+// city list the search's drop-down shares: tests/ElraNix/HouseSearchTests.cs.
 using ElraNix;
 using ElraNix.DataNotConfuser;
 using PelteVio;
@@ -16,29 +16,6 @@ namespace Tests
         {
             Input.mousePosition = Vector3.zero;
             base.Dispose();
-        }
-
-        [Fact]
-        public void CityDropdownFillsWithTheServersCitiesAndShanghai()
-        {
-            SignIn();
-            // the search bar's loader starts first and waits for the shared list's loaded event
-            StartMain();
-            Transform canvas = GameObject.Find("UICanvas").transform;
-            GameObject bar = canvas.Find("SearchBar").gameObject;
-            var loader = bar.GetComponent<ProvinceCityDropdownListLoader>();
-            Dropdown drop = bar.GetComponentInChildren<Dropdown>(true);
-            bar.SetActive(true);
-            Frames(1);
-            Assert.Empty(drop.options);
-
-            canvas.Find("CityDropdownList").gameObject.SetActive(true);
-            RunUntil(() => loader.loadState == LoadingState.Loaded, "city list");
-
-            Assert.Equal(new[] { "全国", "北京", "上海", "广州" }, drop.options.ConvertAll(o => o.text));
-            Assert.Equal(2, drop.value);
-            Assert.Equal("310100", CityDropdownList.mCityStrDict["上海"]);
-            Assert.Equal(string.Empty, CityDropdownList.mCityStrDict["全国"]);
         }
 
         /// <summary>The Player's main scene, its user signed in, and its house detail panel.</summary>

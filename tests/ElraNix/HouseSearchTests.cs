@@ -1,6 +1,7 @@
 // ElraNix 1.1: the floor-plan search (HouseSearchResultManager over AutoInterface's house-type search), its area
 // and bedroom filter buttons (HouseSearchComplementPara) and the "no result: draw a plan" add-on
-// (HouseSearchResultPlusFunction); a press on a card opens its plan. The search screen is the Player's prefab (SearchUIPrefab) with its result screen.
+// (HouseSearchResultPlusFunction); a press on a card opens its plan. The search screen is the Player's prefab (SearchUIPrefab) with its result screen,
+// opened through the title bar; its city drop-down lists the server's cities (CityDropdownList) and searches the one chosen.
 using System.Collections.Generic;
 using System.Linq;
 using ElraNix;
@@ -22,16 +23,19 @@ namespace Tests
         {
             SignIn();
             StartMain();
-            // the search screen the Player holds (nothing in the tree opens it) and its result screen, hidden
-            GameObject screen = PelteVio.GalbevelUIManager.Instance.LoadUI(PelteVio.PathConst.SearchUIPrefab, PelteVio.CanvasType.normalUICanvas);
+            // the search screen, opened through the title bar, and its result screen
+            GameObject screen = TitleBar.Open(PelteVio.PathConst.SearchUIPrefab);
             search = screen.GetComponentInChildren<HouseSearchResultManager>(true);
             root = search.gameObject;
             cards = Get<List<UIInterface>>(search, "uis").Cast<BriefDesignInfoView>().ToList();
+            RunUntil(() => Get<Dropdown>(search, "m_pCityListDropdown").options.Count == 4, "the server's cities");
         }
 
         public override void Dispose()
         {
             HouseSearchResultManager.search_area_id = HouseSearchResultManager.search_area_name = string.Empty;
+            AppRunData.SearchCity = AppRunData.SearchKeyword = AppRunData.SearchCityId = string.Empty;
+            Input.mousePosition = Vector3.zero;
             HouseSearchComplementPara.Instance = null;
             foreach (var f in typeof(HouseSearchComplementPara).GetFields().Where(f => f.IsStatic && f.FieldType == typeof(string)))
                 f.SetValue(null, string.Empty);
@@ -72,6 +76,21 @@ namespace Tests
             // a city without the plan finds nothing
             Search("广州", "滨江");
             Assert.Empty(Shown());
+        }
+
+        [Fact]
+        public void CityDropDownListsTheServersCitiesAndAChosenCityIsSearched()
+        {
+            // the shared list loads once signed in (上海 chosen first); a city chosen in the drop-down is searched
+            Dropdown cities = Get<Dropdown>(search, "m_pCityListDropdown");
+            Assert.Equal(new[] { "全国", "北京", "上海", "广州" }, cities.options.ConvertAll(o => o.text));
+            Assert.Equal(("上海", "310100"), (cities.options[cities.value].text, CityDropdownList.mCityStrDict["上海"]));
+            UI.Ui.Press(cities);
+            Await(() => cities.value = 1);
+            Assert.Equal(new[] { "阳光花园 两室一厅 86㎡" }, Shown());
+            UI.Ui.Press(cities);
+            Await(() => cities.value = 2);
+            Assert.Equal(new[] { "滨江一号 三室两厅 120㎡" }, Shown());
         }
 
         [Fact]

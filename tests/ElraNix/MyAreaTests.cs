@@ -2,9 +2,9 @@
 // (FavorPanelManager over the VirtualListUI2 lists, each tab its type of favourites), the balance list (BalanceListUI),
 // the about page (MyInfoUI) and the version label (SetVersionOnStart); the message centre's MessageList: tests/Mall/MessageTests.cs.
 // The about page opens from the plan editor's settings menu and a my-designs card is made from its prefab, both as
-// the Player holds them; the card with its star, the balance list and the version label are
-// shown by nothing in the program: the Player's main scene holds each hidden, and a test shows it. The favourites
-// panel (FavorPanelManager) is the Player's favourites prefab (mui_myfavorites), loaded by its name.
+// the Player holds them; the card with its star is shown by nothing in the program: the Player's main scene holds it
+// hidden, and a test shows it. The balance list, the version label and the favourites panel (FavorPanelManager, the
+// Player's favourites prefab mui_myfavorites, loaded by its name) open through the title bar.
 using System.Collections.Generic;
 using System.Linq;
 using DataNotConfuser;
@@ -62,9 +62,9 @@ namespace Tests
             RunUntil(() => MyRooms().data.list[0].if_collect == "1", "favourites");
             RunFor(0.5f);
 
-            // the panel by the name the program gives it (PathConst.MyFavorPanelPrefab); opening it shows the designs tab
+            // the panel, opened through the title bar (loaded by the name PathConst.MyFavorPanelPrefab), shows the designs tab
             StartMain();
-            GameObject root = GalbevelUIManager.Instance.LoadUI(PathConst.MyFavorPanelPrefab, CanvasType.normalUICanvas);
+            GameObject root = TitleBar.Open(PathConst.MyFavorPanelPrefab);
             var panel = root.GetComponent<FavorPanelManager>();
             var designs = Get<MyFavorDesignListUI2>(panel, "mMyFavorDesignListUI2");
             var houseList = Get<MyFavorHouseListUI2>(panel, "mMyFavorHouseListUI2");
@@ -101,14 +101,12 @@ namespace Tests
         [Fact]
         public void BalanceListShowsTheBalanceAndTheSpendingRows()
         {
-            GameObject root = Part("BalanceList");
+            StartMain();
+            GameObject root = TitleBar.Open("BalanceList");   // its button loads the first page
             var balance = root.GetComponent<BalanceListUI>();
             Text text = Get<Text>(balance, "m_BalanceText");
             var rows = Get<List<UIInterface>>(balance, "uis");
             var pager = Get<SimpleTurnPage>(balance, "m_UITurnPage");
-            root.SetActive(true);
-
-            balance.loadData(0);
             RunUntil(() => balance.listData != null, "balance");
             Assert.Equal("余额: <color=#ff5d5d> <size=24><b>80.00</b></size></color> 元", text.text);
             Assert.Equal(("801", "高清效果图 现代两室"), (Get<Text>(rows[0], "m_ConIdText").text, Get<Text>(rows[0], "m_CostDescText").text));
@@ -154,9 +152,9 @@ namespace Tests
         [Fact]
         public void VersionLabelShowsTheClientsVersion()
         {
-            GameObject root = Part("VersionLabel");
+            StartMain();
+            GameObject root = TitleBar.Open("VersionLabel");
             Text label = Get<Text>(root.GetComponent<SetVersionOnStart>(), "m_pVersionText");
-            root.SetActive(true);
             Frames(1);
             Assert.Equal("星图VR客户端：V" + UpdateVersionUI.m_CurVerNum, label.text);
         }

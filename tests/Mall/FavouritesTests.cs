@@ -24,11 +24,12 @@ namespace Tests.Mall
         public FavouritesTests()
         {
             StartMain();
+            Tests.TitleBar.SignIn();
             foreach (string id in new[] { "101", "102" }) AutoInterface.SetSampleHouseFavoriteState(id, true);
             foreach (string product in new[] { "501", "502", "503" }) AutoInterface.SetCommodityFavoriteState(product, true);
 
-            // the screen by the name the program gives it (PathConst.MyFavorPanelPrefab; nothing in the tree opens it)
-            screen = PelteVio.GalbevelUIManager.Instance.LoadUI(PelteVio.PathConst.MyFavorPanelPrefab, PelteVio.CanvasType.normalUICanvas);
+            // the screen, opened through the title bar (loaded by the name PathConst.MyFavorPanelPrefab)
+            screen = Tests.TitleBar.Open(PelteVio.PathConst.MyFavorPanelPrefab);
             view = screen.GetComponent<mui_myfavorites_view>();
             Frames(1);
         }

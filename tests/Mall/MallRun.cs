@@ -1,6 +1,6 @@
 // Test helpers for the design screen's sidebar, mall, show-flats, messages, favourites and the model loader: a fresh
 // backend stand-in (stubs/Server) for each test, on the shipped data plus the mall's material products (wallpaper,
-// floor boards, skirting), a wall picture, a curtain, a product without a model and three more messages; the
+// floor boards, skirting), a wall picture, a curtain, a product without a model, three more messages and seventeen of the second user's; the
 // session signed in through the program's own calls (AutoInterface.Login for the v1705 client, APIConnection's
 // login for LoginUI); and frames run until a condition holds, as the worker threads of the screens' calls take
 // their time.
@@ -99,6 +99,12 @@ namespace Tests.Mall
                     {
                         ["message_id"] = "90" + i, ["user_id"] = "1", ["message_type"] = "user", ["msgTitle"] = "订单" + i,
                         ["content"] = "第" + i + "条消息", ["is_read"] = "0", ["add_time"] = "2026-12-0" + i + " 10:00:00"
+                    });
+                for (int i = 1; i <= 17; i++)   // the second user's seventeen, past a page of the message list
+                    messages.Add(new JObject
+                    {
+                        ["message_id"] = (910 + i).ToString(), ["user_id"] = "2", ["message_type"] = "user", ["msgTitle"] = "消息" + i,
+                        ["content"] = "第" + i + "条", ["is_read"] = "0", ["add_time"] = "2026-12-10 10:00:00"
                     });
                 File.WriteAllText(file, db.ToString());
                 return file;

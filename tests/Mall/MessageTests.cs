@@ -3,8 +3,9 @@
 // loads its text (the server then counts it read); a slot's delete button asks first, then deletes; "mark all
 // read" and "delete all read". The user has five messages; the list has two slots, so three pages.
 // Job 31: the main scene's other message list (ElraNix's MessageList with its MyMessage rows) shows a page of fifteen
-// messages, one row each, and sets its pager; a row's delete, pressed by pointer, deletes its message; "read all" marks
-// them read, and "delete read", asked first, deletes them.
+// messages, one row each, and its pager (previous and next) turns to the next; a row's delete, pressed by pointer,
+// deletes its message; "read all" marks them read, and "delete read", asked first, deletes them. Both are opened
+// through the title bar after a sign-in by pointer.
 using System.Collections.Generic;
 using System.Linq;
 using ElneNix;
@@ -21,15 +22,15 @@ namespace Tests.Mall
 {
     public class MessageTests : MallRun
     {
-        readonly mui_message_rootview root;
+        mui_message_rootview root;
 
-        public MessageTests()
+        public MessageTests() { StartMain(); }
+
+        /// <summary>Signs in on the login page by pointer and opens the message centre through the title bar.</summary>
+        void OpenCentre()
         {
-            StartMain();
-            SignInApp1();
-            // the main scene's message centre, shown (nothing in the tree opens it)
-            root = GameObject.Find("UICanvas").transform.Find("mui_message_rootview").GetComponent<mui_message_rootview>();
-            root.gameObject.SetActive(true);
+            Tests.TitleBar.SignIn();
+            root = Tests.TitleBar.Open("mui_message_rootview").GetComponent<mui_message_rootview>();
         }
 
         mui_message_view[] Slots { get { return root.mui_listview.FindAllDisplayedItemView(); } }
@@ -38,6 +39,7 @@ namespace Tests.Mall
         [Fact]
         public void APageOfMessagesIsListedAndAClickOpensOneWithItsText()
         {
+            OpenCentre();
             Until(() => Titles().SequenceEqual(new[] { "欢迎", "设计已保存" }), "the first page");
             Assert.Equal((0, 2), (root.mui_paginationview.MinPageNumber, root.mui_paginationview.MaxPageNumber));
             Assert.True(Slots[0].icon_noreaded.activeSelf);
@@ -66,16 +68,20 @@ namespace Tests.Mall
         [Fact]
         public void TheMessageListShowsAllItsPagesMessagesAndARowsDeleteRemovesItsMessage()
         {
-            root.gameObject.SetActive(false);   // the list in its place, shown (nothing in the tree opens it)
-            var list = GameObject.Find("UICanvas").transform.Find("MessageList").GetComponent<ElraNix.MessageList>();
+            // the second user's seventeen messages: fifteen on the first page; one deleted, the sixteenth is on the
+            // second page, reached through the list's pager by pointer
+            Tests.TitleBar.SignIn("13000000002", "house-two");
+            var list = Tests.TitleBar.Open("MessageList").GetComponent<ElraNix.MessageList>();
             var rows = Field<List<ElraNix.MyMessage>>(list, "m_szpMyMessage");
-            list.gameObject.SetActive(true);
+            var pager = Field<ElraNix.UI.UITurnPage2>(list, "m_pTurnPage");
             string[] Shown() { return rows.Where(r => r.gameObject.activeSelf).Select(r => Field<Text>(r, "m_TitleText").text).ToArray(); }
-            Until(() => Shown().SequenceEqual(new[] { "欢迎", "设计已保存", "订单3", "订单4", "订单5" }), "the five messages");
-            Assert.Equal(1, Field<int>(Field<ElraNix.UI.UITurnPage2>(list, "m_pTurnPage"), "m_nPagNum"));   // one page of fifteen
+            Until(() => Shown().Length == 15 && Shown()[3] == "消息4", "the first page");
 
             Ui.Press(Field<Button>(rows[3], "m_DeleteButton"));
-            Until(() => Shown().SequenceEqual(new[] { "欢迎", "设计已保存", "订单3", "订单5" }), "the fourth message deleted");
+            Until(() => Shown().Length == 15 && Shown()[3] == "消息5", "the fourth message deleted");
+            Assert.Equal(2, Field<int>(pager, "m_nPagNum"));
+            Ui.Press(Field<Button>(pager, "mSimpleNextButton"));
+            Until(() => Shown().SequenceEqual(new[] { "消息17" }), "the sixteenth message");
             Ui.Press(Field<Button>(list, "m_OneKeyReadAllButton"));
             Until(() => rows.Where(r => r.gameObject.activeSelf).All(r => !Field<GameObject>(r, "m_NotReadMark").activeSelf), "all read");
             Ui.Press(Field<Button>(list, "m_pRemoveAllReadMsgsBtn"));
@@ -88,6 +94,7 @@ namespace Tests.Mall
         [Fact]
         public void DeleteAsksFirstAndTheAllReadButtonsMarkAndClear()
         {
+            OpenCentre();
             Until(() => Titles().SequenceEqual(new[] { "欢迎", "设计已保存" }), "the first page");
             Ui.Click(Slots[1].btn_delete);
             MessageBoxView ask = Object.FindObjectsOfType<MessageBoxView>().Single();

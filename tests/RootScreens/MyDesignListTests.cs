@@ -22,18 +22,17 @@ namespace Tests
 
         internal class Panel { public MyDesignListManager list; public Button design, publish, shop; public GalbevelUIPaginationView pager; public GameObject container; }
 
-        /// <summary>The main scene's list, shown (nothing in the tree opens it), and its tabs, pager and cards' container.</summary>
+        /// <summary>The main scene's list, opened through the title bar, and its tabs, pager and cards' container.</summary>
         internal static Panel Build()
         {
             var p = new Panel();
-            GameObject root = GameObject.Find("UICanvas").transform.Find("MyDesignList").gameObject;
+            GameObject root = TitleBar.Open("MyDesignList");
             p.list = root.GetComponent<MyDesignListManager>();
             p.design = root.transform.Find("MyDesignButton").GetComponent<Button>();
             p.publish = root.transform.Find("MyPublishButton").GetComponent<Button>();
             p.shop = root.transform.Find("MyShopButton").GetComponent<Button>();
             p.container = root.transform.Find("List").gameObject;
             p.pager = p.list.miaoUIPaginationView;
-            root.SetActive(true);
             return p;
         }
 

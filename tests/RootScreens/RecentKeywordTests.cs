@@ -32,19 +32,19 @@ namespace Tests
         public void ClickedRecentSearchRunsAgainAndComesFirst()
         {
             PlayerPrefs.SetString(Key, "北京/两室\n上海/滨江");
-            // the search screen (nothing in the tree opens it), with its two recent-search texts and its result screen
-            GameObject screen = GalbevelUIManager.Instance.LoadUI(PathConst.SearchUIPrefab, CanvasType.normalUICanvas);
+            // the search screen, opened through the title bar, with its two recent-search texts and its result screen
+            GameObject screen = TitleBar.Open(PathConst.SearchUIPrefab);
             List<Text> texts = screen.GetComponentsInChildren<RecentSearchKeyWord>(true).Select(r => r.GetComponent<Text>()).ToList();
             GameObject resultGo = screen.transform.Find(PathConst.SearchResultUIPrefab).gameObject;
             Dropdown cities = resultGo.GetComponentInChildren<Dropdown>(true);
-            Frames(2);
+            Until(() => cities.options.Count == 4);   // the server's cities
             Assert.Equal(new[] { "北京/两室", "上海/滨江" }, texts.Select(t => t.text));
 
             SearchSampleRoomsTests.Click(texts[1]);
             Until(() => found.Count == 1);
             Assert.True(resultGo.activeSelf);
             Assert.Equal(("上海", "滨江"), (AppRunData.SearchCity, AppRunData.SearchKeyword));
-            Assert.Equal(1, cities.value);
+            Assert.Equal("上海", cities.options[cities.value].text);
             Assert.Equal(1, found[0]);      // 滨江一号 三室两厅
             Assert.Equal("上海/滨江\n北京/两室", PlayerPrefs.GetString(Key));
         }

@@ -1,6 +1,7 @@
 // Test helpers for the root folder's screens: a fresh backend stand-in (RestRun), the Player's scene table for the
 // main scene "empty" and the plan editor's scene "PaintHouse3"; the user signed in through the program's own
-// paths (APIConnection's sign-in sets LoginUI.userData, AutoInterface.Login the REST client's session). The
+// paths (the login page, by pointer, sets LoginUI.userData and shows the title bar; AutoInterface.Login the REST
+// client's session). The
 // first-use guides' PlayerPrefs are kept off (guide seen in this version) unless a test asks, and
 // restored afterwards, since PlayerPrefs outlive the run.
 using System;
@@ -35,8 +36,7 @@ namespace Tests
             Assert.True(AutoInterface.Login(User, Password));
             SceneManager.DoLoad(Player.Scenes.First);
             Frames(1);
-            APIConnection.instance.ReLogin(User, Password);
-            Until(() => LoginUI.userData != null);
+            TitleBar.SignIn(User, Password);   // on the login page, by pointer
         }
 
         public override void Dispose()

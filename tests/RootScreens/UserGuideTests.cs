@@ -58,10 +58,9 @@ namespace Tests
         public void ASearchWithResultsGuidesToTheFirstPlanAndOneWithoutToDrawingOne()
         {
             GuideNotSeen("UseGuide_ViewUI");
-            // the search screen the Player holds (nothing in the tree opens it), its result screen shown
-            GameObject screen = GalbevelUIManager.Instance.LoadUI(PathConst.SearchUIPrefab, CanvasType.normalUICanvas);
+            // the search screen, opened through the title bar, its result screen shown with it
+            GameObject screen = TitleBar.Open(PathConst.SearchUIPrefab);
             var search = screen.GetComponentInChildren<HouseSearchResultManager>(true);
-            search.gameObject.SetActive(true);
             Frames(1);
             SearchSampleRoomsTests.Click(Field<Button>(search, "mSearchButton"));
             GameObject select = Step(PathConst.UserGuideUI4);

@@ -28,6 +28,7 @@ namespace Tests
             var clock = System.Diagnostics.Stopwatch.StartNew();
             while (LoginUI.userData == null && clock.Elapsed.TotalSeconds < 30) { Engine.Frame(1f / 60); System.Threading.Thread.Sleep(1); }
             Assert.NotNull(LoginUI.userData);
+            Input.mousePosition = Vector3.zero;
         }
 
         /// <summary>Presses the title bar's button of a screen (the name it is held or loaded by) with the pointer and
