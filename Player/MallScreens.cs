@@ -261,8 +261,9 @@ namespace Player
         }
 
         /// <summary>The floor-plan search screen (HouseSearchUIManager): two recent-search texts and its result screen,
-        /// shown with it (a search starts from its box and button, or its city drop-down): the city and notice texts, the search box (its text the keyword's) and button, the scroll
-        /// list, the city drop-down (the server's cities), the page bar, three result cards side by side (a page's size), the area and bedroom filters and the
+        /// shown with it (a search starts from its box and button, or its city drop-down): the city and notice texts,
+        /// the search box (its text the keyword's) and button, the scroll list, the city drop-down (the server's
+        /// cities), the page bar, three result cards side by side (a page's size), the area and bedroom filters and the
         /// count banner with its "draw a plan" buttons.</summary>
         static GameObject SearchScreen()
         {
