@@ -82,24 +82,25 @@ namespace Tests
             AllReached();
         }
 
-        /// <summary>A screen by the name the program loads it with, walked once its list has answered, then closed.</summary>
+        /// <summary>A screen by the name the program loads it with, opened by its title bar button, walked once its list
+        /// has answered, then closed.</summary>
         void Screen(string name, System.Action<GameObject> start, System.Func<GameObject, bool> shown)
         {
-            GameObject root = GalbevelUIManager.Instance.LoadUI(name, CanvasType.normalUICanvas);
+            GameObject root = TitleBar.Open(name);
             start(root);
             RunUntil(() => shown(root), name);
             Walk(name, root);
             GalbevelUIManager.Instance.DestoryUI(root);
             Frames(1);
         }
-        /// <summary>A screen the main scene holds hidden, shown, walked once its list has answered, and hidden again.</summary>
+        /// <summary>A screen the main scene holds hidden, shown by its title bar button, walked once its list has
+        /// answered, and hidden again.</summary>
         void Held(string name, System.Func<GameObject, bool> shown)
         {
-            GameObject root = GameObject.Find("UICanvas").transform.Find(name).gameObject;
-            root.SetActive(true);
+            GameObject root = TitleBar.Open(name);
             RunUntil(() => shown(root), name);
             Walk(name, root);
-            root.SetActive(false);
+            TitleBar.Open(name);
         }
 
         [Fact]
