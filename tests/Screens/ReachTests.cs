@@ -60,6 +60,7 @@ namespace Tests
         /// <summary>Points at the centre of each active part of the screen that a user presses or points at.</summary>
         void Walk(string screen, GameObject root)
         {
+            Frames(1);   // the screen as drawn once what a refresh destroyed is gone (the stand-in destroys after its layout pass)
             var hits = new List<RaycastResult>();
             foreach (Behaviour part in Object.FindObjectsOfType<Selectable>().Cast<Behaviour>().Concat(Object.FindObjectsOfType<EventTrigger>())
                 .Concat(Object.FindObjectsOfType<TorlaDex.Components.GalbevelUIButton>()))
