@@ -1,6 +1,6 @@
 // ElraNix 1.1: the floor-plan search (HouseSearchResultManager over AutoInterface's house-type search), its area
 // and bedroom filter buttons (HouseSearchComplementPara) and the "no result: draw a plan" add-on
-// (HouseSearchResultPlusFunction); a press on a card opens its plan. The search screen is the Player's prefab (SearchUIPrefab) with its result screen,
+// (HouseSearchResultPlusFunction); a press on a card opens its plan, its star adds or removes the favourite. The search screen is the Player's prefab (SearchUIPrefab) with its result screen,
 // opened through the title bar; its city drop-down lists the server's cities (CityDropdownList) and searches the one chosen.
 using System.Collections.Generic;
 using System.Linq;
@@ -91,6 +91,32 @@ namespace Tests
             UI.Ui.Press(cities);
             Await(() => cities.value = 2);
             Assert.Equal(new[] { "滨江一号 三室两厅 120㎡" }, Shown());
+
+            // after a search typed into the result screen's own box, a city chosen is searched with that keyword
+            UI.Ui.Press(Get<InputField>(search, "mInputSearchField"));
+            Get<InputField>(search, "mInputSearchField").text = "滨江";
+            Await(() => UI.Ui.Press(Get<Button>(search, "mSearchButton")));
+            UI.Ui.Press(cities);
+            Await(() => cities.value = 1);
+            Assert.Empty(Shown());
+        }
+
+        [Fact]
+        public void ACardsStarAddsAndRemovesTheDesignFavourite()
+        {
+            string[] Favourites()
+            {
+                var list = App1<HouseListData>(UrlManager.GetFavorListUrl(), "type", "3");
+                return list.data?.list == null ? new string[0] : list.data.list.Select(h => h.house_id).ToArray();
+            }
+            root.SetActive(true);
+            Frames(1);
+            Search("全国", "");
+            string id = Get<HouseBaseData>(cards[1], "basedata").house_id;
+            UI.Ui.Press(cards[1].favorButton);
+            RunUntil(() => Favourites().Contains(id), "favourite added");
+            UI.Ui.Press(cards[1].favorButton);
+            RunUntil(() => !Favourites().Contains(id), "favourite removed");
         }
 
         [Fact]

@@ -82,6 +82,8 @@ namespace Tests.Mall
             Assert.Equal(2, Field<int>(pager, "m_nPagNum"));
             Ui.Press(Field<Button>(pager, "mSimpleNextButton"));
             Until(() => Shown().SequenceEqual(new[] { "消息17" }), "the sixteenth message");
+            Ui.Press(Field<Button>(pager, "mSimplePreviousButton"));
+            Until(() => Shown().Length == 15 && Shown()[3] == "消息5", "the first page again");
             Ui.Press(Field<Button>(list, "m_OneKeyReadAllButton"));
             Until(() => rows.Where(r => r.gameObject.activeSelf).All(r => !Field<GameObject>(r, "m_NotReadMark").activeSelf), "all read");
             Ui.Press(Field<Button>(list, "m_pRemoveAllReadMsgsBtn"));

@@ -34,6 +34,7 @@ namespace ElraNix
         {
             designImage.GetComponent<Button> ()
                 .onClick.AddListener (SearchSampleHouseByHouseId);
+            favorButton.onClick.AddListener (setFavorState);
         }
 
         /// <summary>

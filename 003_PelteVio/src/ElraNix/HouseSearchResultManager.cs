@@ -332,6 +332,7 @@ namespace ElraNix
     private void OnClickSearchButton()
     {
         search_name = mKeywordText.text;
+        AppRunData.SearchKeyword = search_name;
         loadData();
     }
 

@@ -23,10 +23,11 @@ namespace ElraNix.UI
             mVirtualListUI = _list;
         }
 
-        /// <summary>The list has maxNum pages and shows the first.</summary>
+        /// <summary>The list has maxNum pages and shows the page the pager has turned to (a list calls this after each
+        /// page it loads).</summary>
         public void Init(int maxNum)
         {
-            Init(maxNum, 0);
+            Init(maxNum, mCurrentSelectPageNum - 1);
         }
 
         /// <summary>The list has maxNum pages and shows page currentNum (counted from 0).</summary>
