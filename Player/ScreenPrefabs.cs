@@ -120,7 +120,7 @@ namespace Player
         }
 
         /// <summary>The panel of a floor plan and the sample rooms made from it: Mui_FamilySearch with its details
-        /// panel (breadcrumb buttons, texts, the price row, the buy, draw and decoration buttons) and the row list
+        /// panel (breadcrumb buttons, texts, the price row, the buy, draw and decoration buttons, its close) and the row list
         /// (a scroll list whose row is a card: picture, default picture, outline and the favourite button with its
         /// two icons).</summary>
         static GameObject FamilySearchPanel()
@@ -191,6 +191,8 @@ namespace Player
                 Scenes.Place(t, Centre, new Vector2(x, y), new Vector2(180, 40));
                 if (t.GetComponent<Graphic>() == null) t.gameObject.AddComponent<Image>();
             }
+            // its close at the details' top right, right of the breadcrumb buttons
+            Scenes.Place(CloseButton(info, root).transform, Centre, new Vector2(320, 320), new Vector2(40, 40));
             return root;
         }
 
@@ -230,7 +232,7 @@ namespace Player
 
         /// <summary>The details panel of a design, Mui_HouseType_Infor_Panel: the details view and the edit view with
         /// their texts and inputs, the property toggles, the address picker and the style check list, the buttons
-        /// (the edit-or-buy one with its label), the rows it shows or hides and the tip with its text.</summary>
+        /// (the edit-or-buy one with its label), the rows it shows or hides, the tip with its text and its close.</summary>
         static GameObject InfoPanel()
         {
             GameObject root = ScreenAsset(PelteVio.PathConst.HouseTypeOrSampleHouseDetails);
@@ -241,7 +243,7 @@ namespace Player
             p.ModifyHouseTypeData_Panel = edit;
             GameObject tips = Node("tips", root);
             tips.AddComponent<CanvasGroup>();
-            Node<Text>("Text", tips);
+            Node<Text>("Text", tips).raycastTarget = false;   // a message over the views: it takes no press
             p.tips = tips.transform;
             foreach (FieldInfo f in typeof(Mui_HouseType_Infor_Panel).GetFields(BindingFlags.Instance | BindingFlags.Public))
             {
@@ -252,8 +254,9 @@ namespace Player
                     f.SetValue(p, Node(f.Name, holder).AddComponent(f.FieldType));
                 else if (f.FieldType == typeof(Button)) f.SetValue(p, LabelledButton(f.Name, holder));
             }
+            // the room counts in the rooms' row, which the code shows for a plan and hides for a sample room
             foreach (string input in new[] { "houseTypeNameInputField", "housingestateInputField", "bedRoom", "livingRoom", "kitchen", "toilet", "buildingAreaInputField" })
-                ((Component)typeof(Mui_HouseType_Infor_Panel).GetField(input).GetValue(p)).transform.SetParent(edit.transform, false);
+                ((Component)typeof(Mui_HouseType_Infor_Panel).GetField(input).GetValue(p)).transform.SetParent(input.EndsWith("InputField") ? edit.transform : p.m_bedRoomInfoManager.transform, false);
             Node<Text>("EditorOrBuyText", p.EditorOrBuy.gameObject);
 
             p.checkBox = StyleChecks(Node("checkBox", edit));
@@ -263,7 +266,7 @@ namespace Player
             // a canvas of its own drawn over the screens (it opens under the main screen's prefab holder, over the
             // my-designs list it was opened from), at the screen's centre: in the details view the property toggles side
             // by side below the centre, and the details, design and edit-or-buy buttons along the foot, each with its
-            // background
+            // background, and its close at its top right
             var canvas = root.AddComponent<Canvas>();
             canvas.overrideSorting = true;
             canvas.sortingOrder = 1;
@@ -274,7 +277,43 @@ namespace Player
                 Scenes.Place(t, Centre, new Vector2(x, y), new Vector2(w, h));
                 t.gameObject.AddComponent<Image>();
             }
+            Scenes.Place(CloseButton(details, root).transform, Centre, new Vector2(330, 230), new Vector2(40, 40));
+            // the edit view, a form: each part in a place of its own, one under another (a field, or button with its
+            // background): the name, the rooms' row (its four counts side by side), the estate, the area beside the inside
+            // area, the address picker (its drop-down opens over the parts below it), the style checks (their list at
+            // their right), the description, the designer beside the price, back beside complete; a sample room's
+            // read-only region, estate, rooms and area stand in the place of the inputs the code hides for it
+            foreach (var (part, x, y, w, h) in new[] { ("houseTypeNameInputField", 0, 250, 400, 40), ("m_bedRoomInfoManager", 0, 190, 400, 40),
+                ("m_bedroomInfoText", 0, 190, 400, 40), ("housingestateInputField", 0, 130, 400, 40), ("m_housingestateText", 0, 130, 400, 40),
+                ("buildingAreaInputField", -100, 70, 200, 40), ("m_buildingareaInfoText", -100, 70, 200, 40), ("modifyInsideSpace", 100, 70, 200, 40),
+                ("addressInfo", 0, 10, 400, 40), ("m_regionInfoText", 0, 10, 400, 40), ("checkBox", 0, -50, 400, 40),
+                ("modifyDescriptionOfDesign", 0, -120, 400, 60), ("modifyHouseTypeDesigner", -100, -175, 200, 30), ("modifyTotalPrice", 100, -175, 200, 30),
+                ("modify_backButton", -100, -230, 160, 40), ("modify_completeButton", 100, -230, 160, 40) })
+            {
+                Transform t = edit.transform.Find(part);
+                Scenes.Place(t, Centre, new Vector2(x, y), new Vector2(w, h));
+                if (t.GetComponent<Selectable>() != null && t.GetComponent<Graphic>() == null) t.gameObject.AddComponent<Image>();
+            }
+            InputField[] rooms = { p.bedRoom, p.livingRoom, p.kitchen, p.toilet };
+            for (int i = 0; i < rooms.Length; i++)
+            {
+                Scenes.Place(rooms[i].transform, Centre, new Vector2(-150 + 100 * i, 0), new Vector2(80, 40));
+                rooms[i].gameObject.AddComponent<Image>();
+            }
             return root;
+        }
+
+        /// <summary>A pop-up's close, as its prefab holds it where its code has no close of its own: a button whose click
+        /// calls the ActiveOrDisactive beside it, which hides the pop-up (a later LoadUI of its name shows it again).</summary>
+        static Button CloseButton(GameObject parent, GameObject popUp)
+        {
+            Button close = ImageButton("closeButton", parent);
+            var hide = close.gameObject.AddComponent<ActiveOrDisactive>();
+            Set(hide, "obj", popUp);
+            var call = close.gameObject.AddComponent<ClickCall>();
+            call.target = hide;
+            call.method = "DisActive";
+            return close;
         }
 
         /// <summary>The address picker, as its prefab holds it: the label (showing the placeholder) and arrow, the drop-down

@@ -376,5 +376,59 @@ namespace Tests
             Walk("login page again", UIManager.instance.LogInPage);
             AllReached();
         }
+
+        /// <summary>The plan panel and the info panel close by a part of their own: the plan panel opened from a search
+        /// card, closed, then a second card's plan opened; the info panel's edit view (a sample room's, as its card opens
+        /// it, and a plan's, as the list asks for a plan) walked, then the panel closed and opened again from the card.</summary>
+        [Fact]
+        public void PlanPanelAndInfoPanelCloseAndTheInfoPanelsEditViewIsReachedByThePointer()
+        {
+            SignIn();
+            foreach (string n in new[] { "设计A", "设计B" })     // three designs, the middle one at the screen's centre
+                MelviVex.AutoInterface.AddSampleHouseType(new MelviVex._jsonData.JsonSampleHouse { name = n, from_id = "11" });
+            StartMain();
+            Frames(2);
+            GameObject screen = TitleBar.Open(PathConst.SearchUIPrefab);
+            var search = screen.GetComponentInChildren<HouseSearchResultManager>(true);
+            search.LoadSearchResultUI("", "", "");
+            RunUntil(() => Get<HouseListData>(search, "listData")?.data.count != null, "search");
+            Frames(1);
+            var cards = Get<List<UIInterface>>(search, "uis").Cast<BriefDesignInfoView>().ToArray();
+            Ui.Press(cards[0].designImage);
+            var plan = GalbevelUIManager.Instance.GetGameObjectByName(PathConst.SearchSampleHouseByIdPrefab).GetComponent<Mui_FamilySearch>();
+            RunUntil(() => plan.dicts.Count > 0 && plan.dicts[0].house_id == Get<HouseBaseData>(cards[0], "basedata").house_id, "the first card's plan");
+            Ui.Press(plan.datas.transform.Find("closeButton").GetComponent<Button>());
+            Assert.False(plan.gameObject.activeSelf);
+            Ui.Press(cards[1].designImage);     // the second card, under where the panel stood
+            Assert.True(plan.gameObject.activeSelf);
+            RunUntil(() => plan.dicts.Count > 0 && plan.dicts[0].house_id == Get<HouseBaseData>(cards[1], "basedata").house_id, "the second card's plan");
+            Ui.Press(plan.datas.transform.Find("closeButton").GetComponent<Button>());
+            TitleBar.Open(PathConst.SearchUIPrefab);
+
+            GameObject designs = TitleBar.Open("MyDesignList");
+            RunUntil(() => designs.GetComponentsInChildren<MyDesignPrefabView>().Length == 3, "my designs");
+            Frames(5);
+            MyDesignPrefabView card = designs.GetComponentsInChildren<MyDesignPrefabView>()[1];
+            Ui.Press(card.openPanelButton);
+            Ui.Press(Get<Button>(card.operationPanel, "ViewInfoButton"));
+            var info = GalbevelUIManager.Instance.GetGameObjectByName(PathConst.HouseTypeOrSampleHouseDetails).GetComponent<Mui_HouseType_Infor_Panel>();
+            RunUntil(() => info.houseTypeNameText.text == "设计A", "the design's details");
+            Ui.Press(info.EditorOrBuy);
+            Assert.True(info.ModifyHouseTypeData_Panel.activeSelf);
+            Walk("info panel, a sample room's edit view", info.ModifyHouseTypeData_Panel);
+            Ui.Press(info.modify_backButton);
+            info.GetComponent<MCtrlHouseplusInfo>().DisplayHouseInfoById("11", 1);     // as a plan's card asks (the list here holds sample rooms)
+            RunUntil(() => info.houseTypeNameText.text == "阳光花园 两室一厅", "the plan's details");
+            Ui.Press(info.EditorOrBuy);
+            Walk("info panel, a plan's edit view", info.ModifyHouseTypeData_Panel);
+            Ui.Press(info.modify_backButton);
+            Assert.True(info.HouseTypeData_Panel.activeSelf);
+            Ui.Press(info.HouseTypeData_Panel.transform.Find("closeButton").GetComponent<Button>());
+            Assert.False(info.gameObject.activeSelf);
+            Ui.Press(Get<Button>(card.operationPanel, "ViewInfoButton"));    // the card's info button (still open), under where the panel stood
+            Assert.True(info.gameObject.activeSelf);
+            RunUntil(() => info.houseTypeNameText.text == "设计A", "the design's details again");
+            AllReached();
+        }
     }
 }
