@@ -61,21 +61,25 @@ namespace Player
             Resources.Register("Prefabs/ProgressBar", bar);
 
             // the control view beside selected furniture (ControlView_furniturePut.Show), on a canvas of its own over the
-            // screen: the content panel, its corner at the screen point the view sets (100 px right of the item), holds the
-            // back panel behind a column of the move/turn buttons, each with its selected twin on its spot
+            // screen: the content panel, the middle of its left edge at the screen point the view sets (100 px right of the
+            // item), holds the back panel behind a column of the move/turn buttons, each with its selected twin on its spot;
+            // the column reaches 100 px above and below the item's height, so that it stands on the screen for an item
+            // anywhere in the 3D view below the design page's 100 px bar, but in the screen's bottom 100 px (the view sets
+            // only the point, so no fixed layout keeps the column on screen for every point)
             GameObject control = Asset("ControlView_furniturePut");
             control.AddComponent<RectTransform>();
             control.AddComponent<Canvas>();
             var view = control.AddComponent<GalbeZo.UIView.ControlView_furniturePut>();
             view.contentPanel = Part(control, "contentPanel");
-            Scenes.Place(view.contentPanel.transform, Vector2.zero, Vector2.zero, new Vector2(60, 300));
+            Scenes.Place(view.contentPanel.transform, Vector2.zero, Vector2.zero, new Vector2(40, 200));
+            ((RectTransform)view.contentPanel.transform).pivot = new Vector2(0, 0.5f);
             view.backPanel = Scenes.Fill(Part(view.contentPanel, "backPanel").AddComponent<Image>());
             string[] moves = { "btn_mov_x", "btn_mov_z", "btn_mov_xz", "btn_mov_y", "btn_rot_xz" };
             foreach (string b in moves)
                 foreach (string name in new[] { b, "s" + b })
                 {
                     var button = UiButton(name, view.contentPanel.transform);
-                    Scenes.Place(button.transform, new Vector2(0.5f, 1), new Vector2(0, -60 * Array.IndexOf(moves, b)), new Vector2(60, 60));
+                    Scenes.Place(button.transform, new Vector2(0.5f, 1), new Vector2(0, -40 * Array.IndexOf(moves, b)), new Vector2(40, 40));
                     Set(view, name, button);
                 }
             Resources.Register("UIView/ControlView_furniturePut", control);

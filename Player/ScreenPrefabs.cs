@@ -66,9 +66,25 @@ namespace Player
             over.AddComponent<UserGuide_OverUserGuide>().ImmediatelyDecorateButton = ImageButton("ImmediatelyDecorateButton", over);
             Resources.Register("Prefabs/" + PelteVio.PathConst.UserGuideUI11, over);
             Resources.Register("Prefabs/" + PelteVio.PathConst.SavePaintResultPrefab, SavePlanDialog());
-            // the design screen's snapshot panel, and the notice that a design needs an effect image before it is saved
+            // the design screen's snapshot panel, and the notice that a design needs an effect image before it is saved:
+            // a box at the screen's centre over the design page, its text in its middle (no code sets it) and its close at
+            // its top right, whose click hides the notice (ActiveOrDisactive.DisActive, as the inspector wires it), so that
+            // the next save without an effect image shows it again (LoadUI shows the one it keeps)
             Resources.Register("Prefabs/SaveImagePanel", SaveImagePanel());
-            Resources.Register("Prefabs/NoticePanelPrefab", ScreenAsset("NoticePanelPrefab"));
+            GameObject effectNotice = ScreenAsset(PelteVio.PathConst.NoEffectImagePrefab);
+            Scenes.Place(effectNotice.transform, Centre, Vector2.zero, new Vector2(400, 200));
+            effectNotice.AddComponent<Image>();
+            Text noticeText = Node<Text>("Text", effectNotice);
+            noticeText.text = "保存前请先生成效果图！";
+            Scenes.Place(noticeText.transform, Centre, Vector2.zero, new Vector2(360, 80));
+            Button close = ImageButton("CloseButton", effectNotice);
+            Scenes.Place(close.transform, Vector2.one, Vector2.zero, new Vector2(40, 40));
+            var hide = close.gameObject.AddComponent<ActiveOrDisactive>();
+            Set(hide, "obj", effectNotice);
+            var closeCall = close.gameObject.AddComponent<ClickCall>();
+            closeCall.target = hide;
+            closeCall.method = "DisActive";
+            Resources.Register("Prefabs/" + PelteVio.PathConst.NoEffectImagePrefab, effectNotice);
             Resources.Register("Prefabs/mui_dialog_saveto_mydesign(green)", SaveDesignDialog());
             // the share pop-up of a saved design or panorama: the QR code picture its loader fills
             GameObject share = ScreenAsset("ShareQRCodeUI");

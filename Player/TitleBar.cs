@@ -6,7 +6,8 @@
 // favourites, loaded by their names, and the screens the scene holds hidden ("my designs", the message centre, the
 // message list, the balance list, whose first page the button loads, and the version label), each shown by its
 // button's ActiveOrDisactive. The favourites close by their own return button; the rest have none, so a second press
-// of the button hides them.
+// of the button hides them. It is the main screen's (view mode's): the design page's bar stands where it does, so it
+// hides in design mode and shows again in view mode, following the code's ChangeViewMode as the right sidebar does.
 using ElraNix;
 using PelteVio;
 using UnityEngine;
@@ -72,12 +73,20 @@ namespace Player
             s_titleBar = bar;
             LoginUI.OnAnyLoginEvent -= ShowTitleBar;
             LoginUI.OnAnyLoginEvent += ShowTitleBar;
-            bar.SetActive(LoginUI.userData != null);
+            PelteVio.PelteVio.UnregisterEvent(ConstEventName.ChangeViewMode, ShowTitleBarInViewMode);
+            PelteVio.PelteVio.RegisterEvent(ConstEventName.ChangeViewMode, ShowTitleBarInViewMode);
+            bar.SetActive(LoginUI.userData != null && VRRoomMainUI2.instance.MInterfaceMode == InterfaceMode.ViewMode);
         }
 
         static void ShowTitleBar(object sender, LoginUI.LoginArgs e)
         {
-            if (s_titleBar != null) s_titleBar.SetActive(true);
+            if (s_titleBar != null) s_titleBar.SetActive(VRRoomMainUI2.instance.MInterfaceMode == InterfaceMode.ViewMode);
+        }
+
+        /// <summary>Shown in view mode while a user is signed in, hidden in design mode (the design page's bar stands there).</summary>
+        static void ShowTitleBarInViewMode(object mode)
+        {
+            if (s_titleBar != null) s_titleBar.SetActive(LoginUI.userData != null && (InterfaceMode)mode == InterfaceMode.ViewMode);
         }
     }
 }

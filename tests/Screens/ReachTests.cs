@@ -376,5 +376,68 @@ namespace Tests
             Walk("login page again", UIManager.instance.LogInPage);
             AllReached();
         }
+
+        /// <summary>The design mode's parts that stood under another part or past the screen's edge: the design page's bar
+        /// after a sign-in that shows the title bar on the main screen (each part reached over its face, at its corners as
+        /// well as its centre, on entering design mode and once the design's load has built the main scene again), the
+        /// effect-image notice that a save without an effect image opens (its text on the screen, its close, and the notice
+        /// again on a second save), and the control view beside an item in the screen's upper part.</summary>
+        [Fact]
+        public void DesignBarUnderTheTitleBarEffectImageNoticeAndControlViewHighUpAreReachedByThePointer()
+        {
+            SignIn();
+            StartMain();
+            RunStartHooks();     // the facade's furniture selection hook
+            Frames(2);
+            Assert.True(GalbevelUIManager.Instance.GetGameObjectByName(PathConst.TitleUIView).activeInHierarchy);
+            void Bar(string screen)
+            {
+                Frames(1);
+                var hits = new List<RaycastResult>();
+                foreach (Transform part in UIManager.instance.m_DesignPage.transform)
+                {
+                    if (!part.gameObject.activeInHierarchy || part.GetComponent<Selectable>() == null) continue;
+                    Rect r = ((RectTransform)part).rect;
+                    foreach (Vector2 at in new[] { r.center, new Vector2(r.xMin + 2, r.yMin + 2), new Vector2(r.xMax - 2, r.yMin + 2),
+                        new Vector2(r.xMin + 2, r.yMax - 2), new Vector2(r.xMax - 2, r.yMax - 2) })
+                    {
+                        Vector2 p = part.TransformPoint(at);
+                        EventSystem.current.RaycastAll(new PointerEventData(EventSystem.current) { position = p }, hits);
+                        if (hits.Count == 0 || !hits[0].gameObject.transform.IsChildOf(part))
+                            unreached.Add(screen + ": " + PathOf(part) + " at " + p + " (the pointer reaches " + (hits.Count == 0 ? "nothing" : PathOf(hits[0].gameObject.transform)) + ")");
+                    }
+                }
+            }
+            PaintHouseDataLoader.m_pJsonHouseType = MelviVex.AutoInterface.GetHouseTypeInfo("11");
+            UIManager.instance.gotoDesign();
+            Bar("design page's bar");
+            HouseDesignManager.instance.LoadScene(HouseDesignContent.GetHouseDesignContent(MelviVex.AutoInterface.GetHouseTypeInfo("11"), null), 1);
+            RunUntil(() => DesignSave.instance.m_IsStyleLoaded, "the design's load");
+            Frames(2);
+            Bar("design page's bar, the design loaded");
+            // a save without an effect image: the notice, its text on the screen and its close; a second save shows it again
+            for (int i = 0; i < 2; i++)
+            {
+                Ui.Press(Get<Button>(DesignUI.instance, "m_SaveSceneButton"));
+                GameObject notice = GalbevelUIManager.Instance.GetGameObjectByName(PathConst.NoEffectImagePrefab);
+                Assert.True(notice.activeInHierarchy);
+                Text text = notice.GetComponentInChildren<Text>();
+                Assert.NotEqual("", text.text);
+                Assert.True(new Rect(0, 0, UnityEngine.Screen.width, UnityEngine.Screen.height).Contains(Ui.CentreOf(text)));
+                Walk("effect image notice", notice);
+                Ui.Press(notice.GetComponentInChildren<Button>());
+                Assert.False(notice.activeInHierarchy);
+            }
+            // an item in the screen's upper part pressed: the control view beside it
+            var high = new Vector3(UnityEngine.Screen.width / 2f, 874, 0);
+            PlacedAtTheViewsMiddle().transform.position = Camera.main.ScreenPointToRay(high).GetPoint(3);
+            Input.mousePosition = high;
+            Frames(1);
+            Ui.Tap(KeyCode.Mouse0);
+            var control = Object.FindObjectOfType<GalbeZo.UIView.ControlView_furniturePut>();
+            Frames(2);
+            Walk("furniture control view, an item high up", control.gameObject);
+            AllReached();
+        }
     }
 }
