@@ -1,14 +1,16 @@
 // The account area's screens that the program reaches. Prefabs: the about/my-info page "mui_myinfo" (MyInfoUI: its
-// version text, close and mask buttons), which the plan editor's settings menu loads (PaintUIOperation, item 1),
-// the notice "NoticePrefab" (GalbevelNotice with its text), which that menu's clear-cache item and
+// version text, close and mask buttons), which the plan editor's settings menu loads (PaintUIOperation, item 1), the
+// notice "NoticePrefab" (GalbevelNotice with its text), which that menu's clear-cache item and
 // GalbevelNotice.DisplayNotices load, and the menu's other two screens: the about-the-app page
-// "mui_AboutRalvoVikApp_Info" (mui_AboutMiaoZaiMaiApp_Info with its back button) and the feedback page
-// "FeedbackPrefab" (CloseFeedbackUI, which wires nothing). The plan editor's save toolbar, an object of the editor's
-// scene ("PaintHouse3") that wires itself in Start: PaintUIOperation on the editor's toolbar, with its save,
-// complete, back, overwrite and save-as-new buttons (the last two hidden until save offers them) and its settings
-// drop-down. The favourites panel (FavorPanelManager) on the favourites prefab "mui_myfavorites". Held hidden in the
-// main scene ("empty") until the title bar's buttons show them (Player/TitleBar.cs): the version label, the balance list,
-// the message centre (MessageList); and a house card and the my-designs list (MyDesignListUI2) with its card.
+// "mui_AboutRalvoVikApp_Info" (mui_AboutMiaoZaiMaiApp_Info with its back button, which the about prefab's
+// CloseAboutUsUI on it closes) and the feedback page "FeedbackPrefab" (CloseFeedbackUI, which wires nothing: its close
+// button's click calls closeCurrentUI). The plan editor's save toolbar, an object of the editor's scene ("PaintHouse3")
+// that wires itself in Start: PaintUIOperation on the editor's toolbar, with its save, complete, back, overwrite and
+// save-as-new buttons (the last two hidden until save offers them) and its settings drop-down (its button shows the
+// menu's eight items; choosing one calls OnSelectConfigButton). The favourites panel (FavorPanelManager) on the
+// favourites prefab "mui_myfavorites". Held hidden in the main scene ("empty") until the title bar's buttons show them
+// (Player/TitleBar.cs): the version label, the balance list, the message centre (MessageList); and a house card and the
+// my-designs list (MyDesignListUI2) with its card.
 using ElraNix;
 using ElraNix.UI;
 using UnityEngine;
@@ -20,23 +22,50 @@ namespace Player
     {
         static partial void RegisterAccountScreens()
         {
-            GameObject info = ScreenAsset(PelteVio.PathConst.MyInfoUI);
+            // each page on a canvas of its own over the screen it opens from (the editor's toolbar): the my-info page's
+            // mask over the screen behind its version text and close button, side by side above the screen's centre
+            // (clear of the mask's); the notice's text at the centre; the about and feedback pages spanning the screen,
+            // the about page's back button (with the about prefab's CloseAboutUsUI on it) at the top left, the feedback
+            // page's close (its click calls CloseFeedbackUI.closeCurrentUI, as the inspector wired it) at the top right
+            GameObject info = Page(PelteVio.PathConst.MyInfoUI);
             var page = info.AddComponent<MyInfoUI>();
+            Set(page, "m_MaskButton", Scenes.Fill(ImageButton("m_MaskButton", info)));
             Set(page, "m_CloseButton", ImageButton("m_CloseButton", info));
-            Set(page, "m_MaskButton", ImageButton("m_MaskButton", info));
             Set(page, "m_pVersionText", Node<Text>("m_pVersionText", info));
+            Scenes.Place(info.transform.Find("m_CloseButton"), Centre, new Vector2(230, 200), new Vector2(40, 40));
+            Scenes.Place(info.transform.Find("m_pVersionText"), Centre, new Vector2(0, 200), new Vector2(400, 40));
             Resources.Register("Prefabs/" + PelteVio.PathConst.MyInfoUI, info);
 
-            GameObject notice = ScreenAsset(PelteVio.PathConst.NoticePrefab);
+            GameObject notice = Page(PelteVio.PathConst.NoticePrefab);
             Set(notice.AddComponent<GalbevelNotice>(), "m_pNoticeText", Node<Text>("m_pNoticeText", notice));
+            Scenes.Place(notice.transform.Find("m_pNoticeText"), Centre, Vector2.zero, new Vector2(400, 60));
             Resources.Register("Prefabs/" + PelteVio.PathConst.NoticePrefab, notice);
 
-            GameObject about = ScreenAsset(PelteVio.PathConst.AboutUsUI);
-            about.AddComponent<mui_AboutMiaoZaiMaiApp_Info>().backButton = ImageButton("backButton", about);
+            GameObject about = Page(PelteVio.PathConst.AboutUsUI);
+            about.AddComponent<Image>();
+            Button back = ImageButton("backButton", about);
+            about.AddComponent<mui_AboutMiaoZaiMaiApp_Info>().backButton = back;
+            Set(back.gameObject.AddComponent<CloseAboutUsUI>(), "m_pGoBackButton", back);
+            Scenes.Place(back.transform, new Vector2(0, 1), new Vector2(20, -20), new Vector2(80, 40));
             Resources.Register("Prefabs/" + PelteVio.PathConst.AboutUsUI, about);
-            GameObject feedback = ScreenAsset(PelteVio.PathConst.FeedbackUIPrefab);
-            feedback.AddComponent<CloseFeedbackUI>();
+            GameObject feedback = Page(PelteVio.PathConst.FeedbackUIPrefab);
+            feedback.AddComponent<Image>();
+            var close = ImageButton("CloseButton", feedback).gameObject.AddComponent<ClickCall>();
+            close.target = feedback.AddComponent<CloseFeedbackUI>();
+            close.method = "closeCurrentUI";
+            Scenes.Place(close.transform, Vector2.one, new Vector2(-20, -20), new Vector2(40, 40));
             Resources.Register("Prefabs/" + PelteVio.PathConst.FeedbackUIPrefab, feedback);
+        }
+
+        /// <summary>A page's prefab: spanning the canvas it loads on, a canvas of its own drawn over that canvas.</summary>
+        static GameObject Page(string name)
+        {
+            GameObject page = ScreenAsset(name);
+            Scenes.Fill(page.transform);
+            var canvas = page.AddComponent<Canvas>();
+            canvas.overrideSorting = true;
+            canvas.sortingOrder = 1;
+            return page;
         }
     }
 
@@ -257,8 +286,15 @@ namespace Player
                 button.gameObject.SetActive(b == "SaveButton" || !b.EndsWith("SaveButton"));
                 Placeholders.Set(toolbar, b, button);
             }
+            // the settings drop-down: its button shows its eight items (OnSelectConfigButton's, in its order), an item's
+            // choice calls OnSelectConfigButton, as the inspector wires them
             var config = Add<MaterialUI.MaterialDropdown>("m_ConfigDropDown", bar.transform);
             Place(config.transform, Vector2.zero, new Vector2(450, 0), new Vector2(80, 40));
+            config.gameObject.AddComponent<Image>();
+            config.gameObject.AddComponent<Button>().onClick.AddListener(config.Show);
+            foreach (string item in new[] { "充值", "设置", "检查更新", "意见反馈", "我的商城", "关于应用", "清除缓存", "退出登陆" })
+                config.optionDataList.options.Add(new MaterialUI.OptionData { text = item });
+            config.onItemSelected.AddListener(toolbar.OnSelectConfigButton);
             Placeholders.Set(toolbar, "m_ConfigDropDown", config);
             bar.SetActive(true);
         }

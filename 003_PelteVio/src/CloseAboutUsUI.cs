@@ -13,7 +13,7 @@ public class CloseAboutUsUI : CloseCurrentUI
     public override void InitUIName()
     {
         //此处只是返回上一个界面，同时关闭当前界面
-        uiName = "mui_AboutMiaoZaiMaiApp_Info";
+        uiName = "mui_AboutRalvoVikApp_Info";
 
         // Registers this screen with the return manager so that going back returns to the previous
         // screen.

@@ -1,7 +1,7 @@
 // ElraNix 1.4, the "My" area: a card's favourite star (APIConnection.changeFavorState), the favourites panel's tabs
 // (FavorPanelManager over the VirtualListUI2 lists, each tab its type of favourites), the balance list (BalanceListUI),
 // the about page (MyInfoUI) and the version label (SetVersionOnStart); the message centre's MessageList: tests/Mall/MessageTests.cs.
-// The about page opens from the plan editor's settings menu and a my-designs card is made from its prefab, both as
+// The about page opens from the plan editor's settings menu (pressed by pointer) and a my-designs card is made from its prefab, both as
 // the Player holds them; the card with its star is shown by nothing in the program: the Player's main scene holds it
 // hidden, and a test shows it. The balance list, the version label and the favourites panel (FavorPanelManager, the
 // Player's favourites prefab mui_myfavorites, loaded by its name) open through the title bar.
@@ -133,18 +133,19 @@ namespace Tests
         [Fact]
         public void AboutPageShowsTheVersionAndCloses()
         {
-            // the plan editor's settings menu, item 1, opens the page
+            // the plan editor's settings menu, pressed by pointer, and its "settings" item open the page
             StartMain();
             UnityEngine.SceneManagement.SceneManager.LoadScene("PaintHouse3");
             Frames(2);
-            var menu = Object.FindObjectOfType<PaintUIOperation>();
-            Get<MaterialUI.MaterialDropdown>(menu, "m_ConfigDropDown").currentlySelected = 1;
-            menu.OnSelectConfigButton(1);
+            var menu = Get<MaterialUI.MaterialDropdown>(Object.FindObjectOfType<PaintUIOperation>(), "m_ConfigDropDown");
+            Ui.Press(menu.GetComponent<Button>());
+            Ui.Press(menu.GetComponentsInChildren<Text>().Single(t => t.text == "设置").GetComponentInParent<Button>());
             GameObject page = GalbevelUIManager.Instance.GetGameObjectByName(PathConst.MyInfoUI);
             Frames(1);
             Assert.Equal("优选VR客户端版本号：V" + UpdateVersionUI.m_CurVerNum, Get<Text>(page.GetComponent<MyInfoUI>(), "m_pVersionText").text);
 
-            Click(Get<Button>(page.GetComponent<MyInfoUI>(), "m_CloseButton"));
+            // a press on its mask beside the page closes it
+            Ui.Press(Get<Button>(page.GetComponent<MyInfoUI>(), "m_MaskButton"));
             Frames(1);
             Assert.False(page);
         }

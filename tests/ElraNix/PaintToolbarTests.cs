@@ -1,7 +1,8 @@
 // ElraNix 1.3: the plan editor's toolbar (PaintUIOperation) in the plan editor's scene, opened from the Player's
 // main scene through the Player's table: save
 // offers the choices the plan's state allows (the save-as-new dialog with its address picker, pressed by pointer), overwrite stores
-// the drawn plan on the server, back asks first, and the settings menu clears the bundle cache or signs out.
+// the drawn plan on the server, back asks first, and the settings menu, pressed by pointer, opens its pages (each
+// closed by its own button), clears the bundle cache and signs out.
 using System.Linq;
 using ElraNix;
 using MaterialUI;
@@ -107,27 +108,57 @@ namespace Tests
             Assert.Equal(before, after);
         }
 
+        /// <summary>Presses the settings drop-down, then its item of the given label, by pointer.</summary>
+        void Choose(MaterialDropdown menu, string item)
+        {
+            Ui.Press(menu.GetComponent<Button>());
+            Ui.Press(menu.GetComponentsInChildren<Text>().Single(t => t.text == item).GetComponentInParent<Button>());
+        }
+
         [Fact]
-        public void SettingsClearTheCacheAndSignOut()
+        public void SettingsMenuOpensItsPagesClearsTheCacheAndSignsOut()
         {
             var cached = WWW.LoadFromCacheOrDownload(BaseUrl + "placeholder/plan_11.assetBundle", 0);
             RunUntil(() => cached.isDone, "a cached bundle");
             Assert.True(Caching.spaceOccupied > 0);
             Toolbar(SceneState.Edit);
             var menu = Get<MaterialDropdown>(toolbar, "m_ConfigDropDown");
+            Ui.Press(menu.GetComponent<Button>());
+            Assert.Equal(new[] { "充值", "设置", "检查更新", "意见反馈", "我的商城", "关于应用", "清除缓存", "退出登陆" },
+                menu.GetComponentsInChildren<Text>().Select(t => t.text));
 
-            menu.currentlySelected = 6;   // clear the cache
-            toolbar.OnSelectConfigButton(6);
+            // settings: the my-info page shows the version and closes by its button
+            Ui.Press(menu.GetComponentsInChildren<Text>().Single(t => t.text == "设置").GetComponentInParent<Button>());
+            GameObject info = GalbevelUIManager.Instance.GetGameObjectByName(PathConst.MyInfoUI);
+            Assert.Equal("优选VR客户端版本号：V" + UpdateVersionUI.m_CurVerNum, Get<Text>(info.GetComponent<MyInfoUI>(), "m_pVersionText").text);
+            Ui.Press(Get<Button>(info.GetComponent<MyInfoUI>(), "m_CloseButton"));
+            Frames(1);
+            Assert.False(info);
+            // the about page by its back button, the feedback page by its close
+            Choose(menu, "关于应用");
+            GameObject about = GalbevelUIManager.Instance.GetGameObjectByName(PathConst.AboutUsUI);
+            Ui.Press(about.GetComponent<mui_AboutMiaoZaiMaiApp_Info>().backButton);
+            Frames(1);
+            Assert.False(about);
+            Choose(menu, "意见反馈");
+            GameObject feedback = GalbevelUIManager.Instance.GetGameObjectByName(PathConst.FeedbackUIPrefab);
+            Ui.Press(feedback.transform.Find("CloseButton").GetComponent<Button>());
+            Frames(1);
+            Assert.False(feedback);
+
+            Choose(menu, "清除缓存");
             Assert.Equal(0, Caching.spaceOccupied);
             GalbevelNotice shown = Object.FindObjectsOfType<GalbevelNotice>().Single();   // shown for a second
             Assert.StartsWith("已经清除缓存", Get<Text>(shown, "m_pNoticeText").text);
             Assert.Equal(-1, menu.currentlySelected);
 
-            menu.currentlySelected = 7;   // sign out
-            toolbar.OnSelectConfigButton(7);
-            Assert.Null(LoginUI.userData);
+            // sign out: the main scene's login page, no session
+            Choose(menu, "退出登陆");
             Frames(1);
             Assert.Equal("empty", UnityEngine.SceneManagement.SceneManager.GetActiveScene().name);
+            Assert.True(UIManager.instance.LogInPage.activeInHierarchy);
+            Assert.Null(LoginUI.userData);
+            Assert.Null(AutoInterface.token);
         }
 
         [Fact]

@@ -376,5 +376,26 @@ namespace Tests
             Walk("login page again", UIManager.instance.LogInPage);
             AllReached();
         }
+
+        /// <summary>The editor's settings menu open, then each page it opens (my info, about, feedback).</summary>
+        [Fact]
+        public void EditorsSettingsMenuAndItsPagesAreReachedByThePointer()
+        {
+            SignIn();
+            StartMain();
+            UnityEngine.SceneManagement.SceneManager.LoadScene("PaintHouse3");
+            Frames(2);
+            var menu = Get<MaterialUI.MaterialDropdown>(Object.FindObjectOfType<PaintUIOperation>(), "m_ConfigDropDown");
+            Ui.Press(menu.GetComponent<Button>());
+            Walk("settings menu, open", GameObject.Find("Toolbar"));
+            foreach (var (item, page) in new[] { ("设置", PathConst.MyInfoUI), ("关于应用", PathConst.AboutUsUI), ("意见反馈", PathConst.FeedbackUIPrefab) })
+            {
+                Ui.Press(menu.GetComponent<Button>());
+                Ui.Press(menu.GetComponentsInChildren<Text>().Single(t => t.text == item).GetComponentInParent<Button>());
+                Walk(page, GalbevelUIManager.Instance.GetGameObjectByName(page));
+                GalbevelUIManager.Instance.DestoryUI(page);
+            }
+            AllReached();
+        }
     }
 }
