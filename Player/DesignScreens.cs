@@ -1,12 +1,14 @@
 // The design screens of the main scene ("empty"), as the scene would hold them: the design page (DesignUI,
 // UIManager.m_DesignPage) in the design mode's operation panel, a bar along the screen's top with its buttons (the
-// share button among them) and view states, the save panel's style choice it points at (DesignSave, kept with the
+// share button among them) and view states, its category part (ProductCategoryUI, DesignUI.m_ProductCategoryUI, whose
+// tree a button of the bar loads), the save panel's style choice it points at (DesignSave, kept with the
 // main screen), the product details panel it opens (ProductDetailsUI2 with its picture strip) and the effect-image
 // sidebar (ImageList) at the screen's right edge; the main screen's house and product details panels
 // (VRRoomMainUI2.m_HomeDetailsUI, HouseDetailPanel2 with its scene download state, and m_ProductDetailsUI, on a canvas
 // of their own at the screen's top right) and the inactive holder of the bundles' templates
 // (ModelManager.hideModelHolder), kept with their kept owners across the reloads of "empty". Each part has the
-// fields its script reads set as the scene wires them and nothing more. The prefab: the design's first guide step.
+// fields its script reads set as the scene wires them and nothing more. The prefabs: the design's first guide step and
+// the shop list (CartPanel).
 using System.Collections.Generic;
 using Assets.Plugins.GalbevelUI.GalbevelUIComponents;
 using ElraNix;
@@ -50,6 +52,8 @@ namespace Player
             foreach (string b in new[] { "m_SaveWorkDesignButton", "m_SaveSceneButton", "m_SaveAsNewButton", "m_OverwriteSaveButton",
                 "m_ExitDesignButton", "m_ShopButton", "m_pSnapShotBtn", "m_pShareQRCode", "mTopViewButton", "m3DViewButton" })
                 Placeholders.Set(design, b, ImageButton(b, page.transform));
+            // the category part's button: its click loads the part's tree (DesignUI.InitUI), as the scene wires it
+            ImageButton("ProductCategoryButton", page.transform).onClick.AddListener(design.InitUI);
             foreach (string s in new[] { "mTopViewState", "m3DViewState" })
             {
                 var state = Add<SelectedButtonState>(s, page.transform);
@@ -57,10 +61,11 @@ namespace Player
                 Placeholders.Set(state, "m_ImageList", new List<Image> { state.gameObject.AddComponent<Image>() });
                 Placeholders.Set(design, s, state);
             }
-            // the buttons and view states side by side along the bar, clear of the left sidebar and the details panels
+            // the buttons and view states side by side along the bar, clear of the left and right sidebars
             for (int i = 0; i < page.transform.childCount; i++)
                 Place(page.transform.GetChild(i), new Vector2(0, 0.5f), new Vector2(410 + 90 * i, 0), new Vector2(80, 80));
             Placeholders.Set(design, "m_DesignSave", save);
+            design.m_ProductCategoryUI = Categories(page.transform);
             design.m_ProductDetailsUI2 = ProductDetails(page.transform);
             EffectImages(page.transform);
             page.SetActive(true);
@@ -137,6 +142,29 @@ namespace Player
             return panel;
         }
 
+        /// <summary>The design page's category part, shown with the page: the loader of the category tree and the
+        /// first-layer view with the holder of its buttons and the button it copies (a label and a button, under a hidden
+        /// holder); a row under the page's top bar, clear of the left sidebar, its buttons side by side.</summary>
+        static ProductCategoryUI Categories(Transform parent)
+        {
+            GameObject categories = Node("ProductCategory", parent);
+            Place(categories.transform, new Vector2(0, 1), new Vector2(410, -110), new Vector2(800, 40));
+            var loader = categories.AddComponent<ProductCategoryUI>();
+            var layer1 = categories.AddComponent<CategoryView_layer1>();
+            layer1.CategoryRootUI = Node("Buttons", categories.transform).transform;
+            Fill(layer1.CategoryRootUI);
+            Grid(layer1.CategoryRootUI, new Vector2(120, 40), new Vector2(10, 0));
+            GameObject templates = Node("Templates", categories.transform);
+            templates.SetActive(false);
+            GameObject template = Node("CategoryButton", templates.transform);
+            var categoryButton = template.AddComponent<CategoryView_layer1_Button>();
+            template.AddComponent<Image>();
+            categoryButton.button = template.AddComponent<Button>();
+            categoryButton.nameText = Fill(Add<Text>("Text", template.transform));
+            layer1.CategoryRootPrfab = categoryButton;
+            return loader;
+        }
+
         /// <summary>The product details panel: name, price and the picture strip, whose cell holds its picture (with
         /// loader), its button and the hover delete button. Hidden until a product card opens it.</summary>
         static ProductDetailsUI2 ProductDetails(Transform parent)
@@ -211,6 +239,26 @@ namespace Player
             GameObject mall = ScreenAsset(PelteVio.PathConst.UserGuideUI8);
             mall.AddComponent<UserGuide_GalbevelMallGuide>().knowButton = ImageButton("knowButton", mall);
             Resources.Register("Prefabs/" + PelteVio.PathConst.UserGuideUI8, mall);
+
+            // the shop list (DesignUI.OnClickShopList, on the main canvas): a panel below the page's bar and the category
+            // row, under the shop button; its order button at its foot starts the one-key order
+            // (APIConnection.OneKeyConfirm, which closes the list once the mall takes the order) and its close at its top
+            // right hides it (ActiveOrDisactive)
+            GameObject cart = ScreenAsset(PelteVio.PathConst.CartPanelUI);
+            Scenes.Place(cart.transform, Centre, new Vector2(50, 320), new Vector2(300, 120));   // its top left 860 px in, 160 down
+            cart.AddComponent<Image>();
+            Button order = ImageButton("Order", cart), close = ImageButton("Close", cart);
+            Scenes.Place(order.transform, new Vector2(0.5f, 0), new Vector2(0, 10), new Vector2(160, 40));
+            Scenes.Place(close.transform, Vector2.one, new Vector2(-5, -5), new Vector2(30, 30));
+            var call = order.gameObject.AddComponent<ClickCall>();
+            call.manager = typeof(APIConnection).AssemblyQualifiedName;
+            call.method = "OneKeyConfirm";
+            var hide = close.gameObject.AddComponent<ActiveOrDisactive>();
+            Set(hide, "obj", cart);
+            call = close.gameObject.AddComponent<ClickCall>();
+            call.target = hide;
+            call.method = "DisActive";
+            Resources.Register("Prefabs/" + PelteVio.PathConst.CartPanelUI, cart);
         }
     }
 }

@@ -1,8 +1,7 @@
 // The mall's and the root folder's screens beyond the sidebar, as the scenes and prefabs would hold them. In the main
 // scene ("empty"): the left panel that a product card is dragged out of (MiaoUI2_MainPart_LeftPanel, with one card,
-// BriefProductInfoView2), and, hidden until shown, the message centre (mctrl_message over mui_message_rootview), the
-// "my designs" list (MyDesignListManager) and the design screen's category part (ProductCategoryUI,
-// CategoryView_layer1). In the plan editor ("PaintHouse3"): its toolbar. Prefabs: the favourites screen
+// BriefProductInfoView2), and, hidden until shown, the message centre (mctrl_message over mui_message_rootview) and the
+// "my designs" list (MyDesignListManager). In the plan editor ("PaintHouse3"): its toolbar. Prefabs: the favourites screen
 // (mui_myfavorites) and the floor-plan search screen (SearchUIPrefab). Each part has the
 // fields its script reads set and nothing more.
 using DraveVex;
@@ -86,26 +85,6 @@ namespace Player
             Placeholders.Set(list, "m_pListContainer", cards);
             list.miaoUIPaginationView = Placeholders.Pager(designs.transform);
             ((RectTransform)list.miaoUIPaginationView.transform).anchoredPosition = new Vector2(0, -200);   // below the cards
-
-            // the design screen's category part, hidden until that screen shows: the loader of the category tree and
-            // the first-layer view with the holder of its buttons and the button it copies (a label and a button, under a
-            // hidden holder); a row under the design page's top bar, clear of the left sidebar, its buttons side by side
-            GameObject categories = Node("ProductCategory", canvas);
-            categories.SetActive(false);
-            Place(categories.transform, new Vector2(0, 1), new Vector2(410, -110), new Vector2(800, 40));
-            categories.AddComponent<ProductCategoryUI>();
-            var layer1 = categories.AddComponent<CategoryView_layer1>();
-            layer1.CategoryRootUI = Node("Buttons", categories.transform).transform;
-            Fill(layer1.CategoryRootUI);
-            Grid(layer1.CategoryRootUI, new Vector2(120, 40), new Vector2(10, 0));
-            GameObject templates = Node("Templates", categories.transform);
-            templates.SetActive(false);
-            GameObject template = Node("CategoryButton", templates.transform);
-            var categoryButton = template.AddComponent<CategoryView_layer1_Button>();
-            template.AddComponent<Image>();
-            categoryButton.button = template.AddComponent<UnityEngine.UI.Button>();
-            categoryButton.nameText = Fill(Add<Text>("Text", template.transform));
-            layer1.CategoryRootPrfab = categoryButton;
         }
     }
 
