@@ -1,7 +1,8 @@
 // ElraNix 1.1/1.2/1.5: the product detail panel's picture strip (ProductDetailsUI2 with ImageIconList), the
 // decoration button's download control (MCtrlDownloadScene: which source a design opens from) and the one-key
-// orders of a product, a design's products and a sample house's products (APIConnection), which stay unpaid, and the
-// balance check before a one-key order, refused when the balance is short.
+// orders of a product, a design's products and a sample house's products (APIConnection), which stay unpaid, the
+// design page's shop list, whose order button sends the one-key order, and the balance check before a one-key order,
+// refused when the balance is short.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -80,6 +81,17 @@ namespace Tests
         /// <summary>Runs one of APIConnection's order coroutines to its end and gives what it logged.</summary>
         static string Logged(System.Collections.IEnumerator order)
         {
+            bool done = false;
+            return Logged(() =>
+            {
+                APIConnection.instance.StartCoroutine(Then(order, () => done = true));
+                RunUntil(() => done, "order");
+            });
+        }
+
+        /// <summary>Gives what the run logged.</summary>
+        static string Logged(Action run)
+        {
             var log = new StringWriter();
             TextWriter console = Console.Out;
             bool logging = Debug.logger.logEnabled;
@@ -87,9 +99,7 @@ namespace Tests
             Debug.logger.logEnabled = true;
             try
             {
-                bool done = false;
-                APIConnection.instance.StartCoroutine(Then(order, () => done = true));
-                RunUntil(() => done, "order");
+                run();
             }
             finally
             {
@@ -134,6 +144,33 @@ namespace Tests
             Assert.Contains("OpenURL: " + BaseUrl + "vroom_autologin.php?url_code=", text);
             Assert.DoesNotContain("\"paid\"", text);
             Assert.NotNull(LoginUI.userData);
+        }
+
+        /// <summary>Job 28: in design mode, the shop button opens the shop list (its close hides it); its order button,
+        /// pressed by pointer, sends the design's one-key order, which the mall takes unpaid, and the list closes.</summary>
+        [Fact]
+        public void TheShopListsOrderButtonHandsTheDesignToTheMallUnpaidAndTheListCloses()
+        {
+            MainScene();
+            UIManager.instance.gotoDesign();
+            Frames(1);
+            Button shop = Get<Button>(DesignUI.instance, "m_ShopButton");
+            Ui.Press(shop);
+            GameObject cart = PelteVio.GalbevelUIManager.Instance.GetGameObjectByName(PelteVio.PathConst.CartPanelUI);
+            Ui.Press(cart.transform.Find("Close").GetComponent<Button>());
+            Assert.False(cart.activeSelf);
+            Ui.Press(shop);
+            Assert.True(cart.activeSelf);
+
+            string text = Logged(() =>
+            {
+                Ui.Press(cart.transform.Find("Order").GetComponent<Button>());
+                RunUntil(() => cart == null, "the shop list's close");
+            });
+            Assert.Contains("OneKeyConfirm resutl =》{\"code\":\"1001\"", text);
+            Assert.Contains("OneKeyOrder resutl =》" + Unpaid, text);
+            Assert.Contains("OpenURL: " + BaseUrl + "vroom_autologin.php?url_code=", text);
+            Assert.Null(PelteVio.GalbevelUIManager.Instance.GetGameObjectByName(PelteVio.PathConst.CartPanelUI));
         }
 
         [Fact]

@@ -1,7 +1,8 @@
-// Job 26: the furniture categories. The design screen's category part (ProductCategoryUI.LoadCatagoryData) has
-// CategorySystem fetch the signed-in user's category tree (app1/furniture/category) on a worker thread; the
-// first-layer view (CategoryView_layer1) sees the new data and shows a button per top category; a button's click
-// selects its category, whose third-layer categories become the ones shown (CategorySystem.s_ShowingProducts).
+// Job 26: the furniture categories. The design page's category part, loaded by its bar's category button
+// (DesignUI.InitUI, ProductCategoryUI.LoadCatagoryData), has CategorySystem fetch the signed-in user's category tree
+// (app1/furniture/category) on a worker thread; the first-layer view (CategoryView_layer1) sees the new data and shows
+// a button per top category; a button's click selects its category, whose third-layer categories become the ones
+// shown (CategorySystem.s_ShowingProducts).
 using System.Linq;
 using ElraNix;
 using UnityEngine;
@@ -36,22 +37,31 @@ namespace Tests
         [Fact]
         public void TopCategoriesShowAsButtonsAndAClickShowsTheirThirdLayer()
         {
-            // the design screen's category part, shown, and its load (DesignUI.InitUI)
-            GameObject part = GameObject.Find("UICanvas").transform.Find("ProductCategory").gameObject;
-            part.SetActive(true);
-            var view = part.GetComponent<CategoryView_layer1>();
+            // the design page's category part, shown with the page; the bar's category button loads it (DesignUI.InitUI)
+            UIManager.instance.gotoDesign();
             Frames(1);
+            var view = DesignUI.instance.m_ProductCategoryUI.GetComponent<CategoryView_layer1>();
+            Assert.True(view.isActiveAndEnabled);
             Assert.Equal(0, view.CategoryRootUI.childCount);
 
-            part.GetComponent<ProductCategoryUI>().LoadCatagoryData();
-            Until(() => view.CategoryRootUI.childCount == 2);
+            Tests.UI.Ui.Press(DesignUI.instance.transform.Find("ProductCategoryButton").GetComponent<Button>());
+            // the part as it stands once the loads have landed: the sign-in's own, started just before the button's, may
+            // land just after it (a load waits in steps of 2 s), and the part then shows its list anew
+            var quiet = System.Diagnostics.Stopwatch.StartNew();
+            object landed = null;
+            Until(() =>
+            {
+                if (CategorySystem.s_sourcedata_changed || CategorySystem.s_categorys != landed || view.CategoryRootUI.childCount != 2) quiet.Restart();
+                landed = CategorySystem.s_categorys;
+                return quiet.ElapsedMilliseconds > 300;
+            });
             var buttons = view.CategoryRootUI.GetComponentsInChildren<CategoryView_layer1_Button>(true);
             Assert.Equal(new[] { "家具城", "灯具" }, buttons.Select(x => x.nameText.text));
 
-            SearchSampleRoomsTests.Click(buttons[0].button);
+            Tests.UI.Ui.Press(buttons[0].button);
             Assert.True(CategorySystem.s_ShowingProducts_changed);
             Assert.Equal(new[] { "床", "沙发" }, CategorySystem.s_ShowingProducts.Select(c => c.name));
-            SearchSampleRoomsTests.Click(buttons[1].button);
+            Tests.UI.Ui.Press(buttons[1].button);
             Assert.Equal(new[] { "吊灯" }, CategorySystem.s_ShowingProducts.Select(c => c.name));
         }
     }

@@ -187,10 +187,11 @@ namespace Tests
             foreach (string id in new[] { "501", "502" }) MelviVex.AutoInterface.SetCommodityFavoriteState(id, true);
             StartMain();
             Frames(2);
-            // the design screen's category part, shown with its load (DesignUI.InitUI): a button per top category
-            GameObject part = GameObject.Find("UICanvas").transform.Find("ProductCategory").gameObject;
-            part.SetActive(true);
-            part.GetComponent<ProductCategoryUI>().LoadCatagoryData();
+            // the design page's category part, loaded by the bar's category button (DesignUI.InitUI): a button per top category
+            UIManager.instance.gotoDesign();
+            Frames(1);
+            GameObject part = DesignUI.instance.m_ProductCategoryUI.gameObject;
+            Ui.Press(DesignUI.instance.transform.Find("ProductCategoryButton").GetComponent<Button>());
             RunUntil(() => part.GetComponentsInChildren<CategoryView_layer1_Button>().Length == 2, "the category buttons");
             Walk("category part", part);
             // the 3D favourites screen: its house tile, then its products tab's two tiles
