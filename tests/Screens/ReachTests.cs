@@ -194,6 +194,8 @@ namespace Tests
             Ui.Press(DesignUI.instance.transform.Find("ProductCategoryButton").GetComponent<Button>());
             RunUntil(() => part.GetComponentsInChildren<CategoryView_layer1_Button>().Length == 2, "the category buttons");
             Walk("category part", part);
+            UIManager.instance.GotoMainPage();     // back to the main screen, as the design page's exit goes
+            Frames(1);
             // the 3D favourites screen: its house tile, then its products tab's two tiles
             Screen(PathConst.MyFavorPanelPrefab, root => { }, root => !root.GetComponent<mui_myfavorites_view>().btn_previous.interactable
                 && root.GetComponent<mui_myfavorites_view>().mui_samplehouse_gridview.FindItemView(0).btn_download_old.gameObject.activeInHierarchy);
