@@ -247,17 +247,12 @@ namespace Player
             GameObject cart = ScreenAsset(PelteVio.PathConst.CartPanelUI);
             Scenes.Place(cart.transform, Centre, new Vector2(50, 320), new Vector2(300, 120));   // its top left 860 px in, 160 down
             cart.AddComponent<Image>();
-            Button order = ImageButton("Order", cart), close = ImageButton("Close", cart);
+            Button order = ImageButton("Order", cart);
             Scenes.Place(order.transform, new Vector2(0.5f, 0), new Vector2(0, 10), new Vector2(160, 40));
-            Scenes.Place(close.transform, Vector2.one, new Vector2(-5, -5), new Vector2(30, 30));
+            Scenes.Place(CloseButton(cart, cart).transform, Vector2.one, new Vector2(-5, -5), new Vector2(30, 30));
             var call = order.gameObject.AddComponent<ClickCall>();
             call.manager = typeof(APIConnection).AssemblyQualifiedName;
             call.method = "OneKeyConfirm";
-            var hide = close.gameObject.AddComponent<ActiveOrDisactive>();
-            Set(hide, "obj", cart);
-            call = close.gameObject.AddComponent<ClickCall>();
-            call.target = hide;
-            call.method = "DisActive";
             Resources.Register("Prefabs/" + PelteVio.PathConst.CartPanelUI, cart);
         }
     }

@@ -157,7 +157,7 @@ namespace Tests
             Button shop = Get<Button>(DesignUI.instance, "m_ShopButton");
             Ui.Press(shop);
             GameObject cart = PelteVio.GalbevelUIManager.Instance.GetGameObjectByName(PelteVio.PathConst.CartPanelUI);
-            Ui.Press(cart.transform.Find("Close").GetComponent<Button>());
+            Ui.Press(cart.transform.Find("closeButton").GetComponent<Button>());
             Assert.False(cart.activeSelf);
             Ui.Press(shop);
             Assert.True(cart.activeSelf);

@@ -24,7 +24,7 @@ namespace MaterialUI
         /// <summary>Shows the menu of the options below the drop-down.</summary>
         public void Show()
         {
-            if (m_list != null) Destroy(m_list);
+            Hide();
             m_list = new GameObject("DropdownList", typeof(RectTransform));
             m_list.transform.SetParent(transform, false);
             Canvas canvas = m_list.AddComponent<Canvas>();
