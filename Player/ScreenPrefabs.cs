@@ -264,9 +264,11 @@ namespace Player
                     f.SetValue(p, Node(f.Name, holder).AddComponent(f.FieldType));
                 else if (f.FieldType == typeof(Button)) f.SetValue(p, LabelledButton(f.Name, holder));
             }
-            // the room counts in the rooms' row, which the code shows for a plan and hides for a sample room
-            foreach (string input in new[] { "houseTypeNameInputField", "housingestateInputField", "bedRoom", "livingRoom", "kitchen", "toilet", "buildingAreaInputField" })
-                ((Component)typeof(Mui_HouseType_Infor_Panel).GetField(input).GetValue(p)).transform.SetParent(input.EndsWith("InputField") ? edit.transform : p.m_bedRoomInfoManager.transform, false);
+            // the room counts in the rooms' row, which the code shows for a plan and hides for a sample room; the other inputs
+            // and the property toggles in the edit view
+            foreach (string input in new[] { "houseTypeNameInputField", "housingestateInputField", "bedRoom", "livingRoom", "kitchen", "toilet", "buildingAreaInputField", "publishToggle", "privateToggle" })
+                ((Component)typeof(Mui_HouseType_Infor_Panel).GetField(input).GetValue(p)).transform.SetParent(input.EndsWith("InputField") || input.EndsWith("Toggle") ? edit.transform : p.m_bedRoomInfoManager.transform, false);
+            p.publishToggle.group = p.privateToggle.group = edit.AddComponent<ToggleGroup>();   // the property: one choice of the two
             Node<Text>("EditorOrBuyText", p.EditorOrBuy.gameObject);
 
             p.checkBox = StyleChecks(Node("checkBox", edit));
@@ -274,14 +276,12 @@ namespace Player
             p.addressInfo = AddressPicker(edit);
 
             // a canvas of its own drawn over the screens (it opens under the main screen's prefab holder, over the
-            // my-designs list it was opened from), at the screen's centre: in the details view the property toggles side
-            // by side below the centre, and the details, design and edit-or-buy buttons along the foot, each with its
-            // background, and its close at its top right
+            // my-designs list it was opened from), at the screen's centre: in the details view the details, design and
+            // edit-or-buy buttons along the foot, each with its background, and its close at its top right
             var canvas = root.AddComponent<Canvas>();
             canvas.overrideSorting = true;
             canvas.sortingOrder = 1;
-            foreach (var (part, x, y, w, h) in new[] { ("publishToggle", -100, -100, 160, 40), ("privateToggle", 100, -100, 160, 40),
-                ("detailViewButton", -250, -200, 200, 50), ("EnterDesignButton", 0, -200, 200, 50), ("EditorOrBuy", 250, -200, 200, 50) })
+            foreach (var (part, x, y, w, h) in new[] { ("detailViewButton", -250, -200, 200, 50), ("EnterDesignButton", 0, -200, 200, 50), ("EditorOrBuy", 250, -200, 200, 50) })
             {
                 Transform t = details.transform.Find(part);
                 Scenes.Place(t, Centre, new Vector2(x, y), new Vector2(w, h));
@@ -291,9 +291,10 @@ namespace Player
             // the edit view, a form: each part in a place of its own, one under another (a field, or button with its
             // background): the name, the rooms' row (its four counts side by side), the estate, the area beside the inside
             // area, the address picker (its drop-down opens over the parts below it), the style checks (their list at
-            // their right), the description, the designer beside the price, back beside complete; a sample room's
-            // read-only region, estate, rooms and area stand in the place of the inputs the code hides for it
-            foreach (var (part, x, y, w, h) in new[] { ("houseTypeNameInputField", 0, 250, 400, 40), ("m_bedRoomInfoManager", 0, 190, 400, 40),
+            // their right), the description, the designer beside the price, back beside complete, and the property
+            // toggles one under the other at the right of the name and rooms; a sample room's read-only region, estate,
+            // rooms and area stand in the place of the inputs the code hides for it
+            foreach (var (part, x, y, w, h) in new[] { ("houseTypeNameInputField", 0, 250, 400, 40), ("publishToggle", 290, 250, 140, 40), ("privateToggle", 290, 190, 140, 40), ("m_bedRoomInfoManager", 0, 190, 400, 40),
                 ("m_bedroomInfoText", 0, 190, 400, 40), ("housingestateInputField", 0, 130, 400, 40), ("m_housingestateText", 0, 130, 400, 40),
                 ("buildingAreaInputField", -100, 70, 200, 40), ("m_buildingareaInfoText", -100, 70, 200, 40), ("modifyInsideSpace", 100, 70, 200, 40),
                 ("addressInfo", 0, 10, 400, 40), ("m_regionInfoText", 0, 10, 400, 40), ("checkBox", 0, -50, 400, 40),

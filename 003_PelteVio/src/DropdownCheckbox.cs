@@ -180,14 +180,14 @@ public class DropdownCheckbox : MonoBehaviour, IPointerExitHandler
             var go = Instantiate(template).gameObject;
             go.transform.SetParent(content);
             go.SetActive(true);
-            go.GetComponentInChildren<Text>().text = item.Key;
+            go.GetComponentInChildren<Text>(true).text = item.Key;
             // isOn is set before the listener is attached, so the initial state does not write to
             // the label.
-            go.GetComponentInChildren<Toggle>().isOn = item.Value;
+            go.GetComponentInChildren<Toggle>(true).isOn = item.Value;
 
-            checkBoxData.Add(go.GetComponentInChildren<Text>(), go.GetComponentInChildren<Toggle>());
+            checkBoxData.Add(go.GetComponentInChildren<Text>(true), go.GetComponentInChildren<Toggle>(true));
 
-            checkBoxData[go.GetComponentInChildren<Text>()]
+            checkBoxData[go.GetComponentInChildren<Text>(true)]
                 .onValueChanged.AddListener((isOn) =>
             {
                 OnValueChanged(isOn, go);
@@ -201,13 +201,13 @@ public class DropdownCheckbox : MonoBehaviour, IPointerExitHandler
     /// </summary>
     public void OnValueChanged(bool ison, GameObject sender)
     {
-        string str = sender.GetComponentInChildren<Text>().text;
-        Debug.Log(sender.GetComponentInChildren<Text>().text);
+        string str = sender.GetComponentInChildren<Text>(true).text;
+        Debug.Log(sender.GetComponentInChildren<Text>(true).text);
         if (ison)
             laberText.text = laberText.text + str + "\t";
         else
         {
-            string str1 = laberText.text.Replace(sender.GetComponentInChildren<Text>().text + "\t", null);
+            string str1 = laberText.text.Replace(sender.GetComponentInChildren<Text>(true).text + "\t", null);
             laberText.text = str1;
         }
     }

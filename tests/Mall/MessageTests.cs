@@ -82,6 +82,13 @@ namespace Tests.Mall
             Assert.Equal(2, Field<int>(pager, "m_nPagNum"));
             Ui.Press(Field<Button>(pager, "mSimpleNextButton"));
             Until(() => Shown().SequenceEqual(new[] { "消息17" }), "the sixteenth message");
+            // hidden by its title bar button and shown again, the list loads its first page: the pager turns on from there
+            Tests.TitleBar.Open("MessageList");
+            Assert.False(list.gameObject.activeSelf);
+            Tests.TitleBar.Open("MessageList");
+            Until(() => Shown().Length == 15 && Shown()[3] == "消息5", "the first page on showing again");
+            Ui.Press(Field<Button>(pager, "mSimpleNextButton"));
+            Until(() => Shown().SequenceEqual(new[] { "消息17" }), "the sixteenth message again");
             Ui.Press(Field<Button>(pager, "mSimplePreviousButton"));
             Until(() => Shown().Length == 15 && Shown()[3] == "消息5", "the first page again");
             Ui.Press(Field<Button>(list, "m_OneKeyReadAllButton"));

@@ -12,6 +12,7 @@ using MelviVex;
 using MelviVex._jsonData;
 using PelteVio;
 using TorlaDex;
+using Tests.UI;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -75,6 +76,34 @@ namespace Tests
             p = Details(list, "北欧三室");
             Assert.Equal("购买", Label(p.EditorOrBuy));
             Assert.False(p.HouseTypeCommissionTotalPrice.activeSelf);
+        }
+
+        /// <summary>The edit view's property toggles, pressed by pointer, are one choice: a private room made public (with a
+        /// style checked in the list, which the pointer leaves), then edited a second time in the same panel and made
+        /// private, its styles kept on the server after each save.</summary>
+        [Fact]
+        public void EditViewsTogglesPublishThenMakePrivateAndASecondEditKeepsTheStyles()
+        {
+            AutoInterface.UpdateJsonSampleHouse("101", new JsonSampleHouse { is_public = "0", styles = "北欧" });
+            var list = MyDesignListTests.Build();
+            MyDesignListTests.UntilShown(list, "现代两室");
+            Frames(5);
+            Mui_HouseType_Infor_Panel p = Details(list, "现代两室");
+            Ui.Press(p.EditorOrBuy);
+            Assert.True(p.privateToggle.isOn);
+            Ui.Press(p.checkBox.checkBoxData.Single(row => row.Key.text == "现代").Value);
+            Ui.Press(p.publishToggle);
+            Assert.False(p.privateToggle.isOn);
+            Ui.Press(p.modify_completeButton);
+            Until(() => AutoInterface.GetSampleHouseInfo("101").is_public == "1");
+            Assert.Equal("现代,北欧", AutoInterface.GetSampleHouseInfo("101").styles);
+
+            Ui.Press(p.EditorOrBuy);
+            Ui.Press(p.privateToggle);
+            Assert.False(p.publishToggle.isOn);
+            Ui.Press(p.modify_completeButton);
+            Until(() => AutoInterface.GetSampleHouseInfo("101").is_public == "0");
+            Assert.Equal("现代,北欧", AutoInterface.GetSampleHouseInfo("101").styles);
         }
     }
 }

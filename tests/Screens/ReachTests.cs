@@ -418,6 +418,7 @@ namespace Tests
             RunUntil(() => info.houseTypeNameText.text == "设计A", "the design's details");
             Ui.Press(info.EditorOrBuy);
             Assert.True(info.ModifyHouseTypeData_Panel.activeSelf);
+            Assert.True(new[] { info.publishToggle, info.privateToggle }.All(t => t.isActiveAndEnabled && t.transform.IsChildOf(info.ModifyHouseTypeData_Panel.transform)), "the property toggles in the edit view");
             Walk("info panel, a sample room's edit view", info.ModifyHouseTypeData_Panel);
             Ui.Press(info.modify_backButton);
             info.GetComponent<MCtrlHouseplusInfo>().DisplayHouseInfoById("11", 1);     // as a plan's card asks (the list here holds sample rooms)

@@ -161,7 +161,7 @@ namespace ElraNix
                     Debuger.Log("_total_page :" + _total_page);
                     //开启页码的显示
                     m_pTurnPage.gameObject.SetActive(true);
-                    m_pTurnPage.Init(_total_page);
+                    m_pTurnPage.Init(_total_page, m_nCurrentPageNum);
                 }
                 catch(Exception e)
                 {

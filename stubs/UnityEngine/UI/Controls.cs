@@ -98,6 +98,19 @@ namespace UnityEngine.UI
         bool m_isOn;
         ToggleGroup m_group;
         public bool isOn { get { return m_isOn; } set { Set(value, true); } }
+        /// <summary>The group this toggle is one choice of: joining it leaves the old group, and an on toggle turns the
+        /// group's others off.</summary>
+        public ToggleGroup group
+        {
+            get { return m_group; }
+            set
+            {
+                m_group?.m_toggles.Remove(this);
+                m_group = value;
+                m_group?.m_toggles.Add(this);
+                if (m_isOn) m_group?.NotifyToggleOn(this);
+            }
+        }
         void Set(bool value, bool notify)
         {
             if (m_isOn == value) return;
@@ -111,7 +124,7 @@ namespace UnityEngine.UI
 
     public class ToggleGroup : UIBehaviour
     {
-        internal readonly List<Toggle> m_toggles = new List<Toggle>();
+        internal List<Toggle> m_toggles = new List<Toggle>();   // not readonly: a copy of the group holds the copies of its toggles
         internal bool m_switching;
         public bool allowSwitchOff { get; set; }
         /// <summary>Turns off every other toggle of the group.</summary>

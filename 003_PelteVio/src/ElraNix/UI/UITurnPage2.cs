@@ -23,13 +23,6 @@ namespace ElraNix.UI
             mVirtualListUI = _list;
         }
 
-        /// <summary>The list has maxNum pages and shows the page the pager has turned to (a list calls this after each
-        /// page it loads).</summary>
-        public void Init(int maxNum)
-        {
-            Init(maxNum, mCurrentSelectPageNum - 1);
-        }
-
         /// <summary>The list has maxNum pages and shows page currentNum (counted from 0).</summary>
         public virtual void Init(int maxNum, int currentNum)
         {
