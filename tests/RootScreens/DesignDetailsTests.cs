@@ -40,15 +40,21 @@ namespace Tests
             Until(() => panel.houseTypeNameText.text == room);
             return panel;
         }
+        /// <summary>The user's designs, opened by the title bar, with the sample room shown.</summary>
+        static MyDesignListTests.Panel MyDesigns()
+        {
+            var list = MyDesignListTests.Build();
+            MyDesignListTests.UntilShown(list, "现代两室");
+            Frames(5);
+            return list;
+        }
         static string Label(Button b) { return b.transform.Find("EditorOrBuyText").GetComponent<Text>().text; }
 
         [Fact]
         public void SampleRoomDetailsShowEditAndHandOnTheRoomWithItsPrice()
         {
             AutoInterface.UpdateJsonSampleHouse("101", new JsonSampleHouse { softdecoration_totalprice = "12500", commission_total = "300" });
-            var list = MyDesignListTests.Build();
-            MyDesignListTests.UntilShown(list, "现代两室");
-            Frames(5);
+            var list = MyDesigns();
             Mui_HouseType_Infor_Panel p = Details(list, "现代两室");
             Assert.Equal(("北京北京", "二室一厅一厨一卫", "阳光花园", "86"), (p.regionInfoText.text, p.bedroomDataText.text, p.laberText.text, p.buildingAreaText.text));
             Assert.Equal(("发布", "1.25万元", "简洁明亮"), (p.propery.text, p.softDecorationTotalPrice.text, p.descriptionOfDesign.text));
@@ -85,9 +91,7 @@ namespace Tests
         public void EditViewsTogglesPublishThenMakePrivateAndASecondEditKeepsTheStyles()
         {
             AutoInterface.UpdateJsonSampleHouse("101", new JsonSampleHouse { is_public = "0", styles = "北欧" });
-            var list = MyDesignListTests.Build();
-            MyDesignListTests.UntilShown(list, "现代两室");
-            Frames(5);
+            var list = MyDesigns();
             Mui_HouseType_Infor_Panel p = Details(list, "现代两室");
             Ui.Press(p.EditorOrBuy);
             Assert.True(p.privateToggle.isOn);
