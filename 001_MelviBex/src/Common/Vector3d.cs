@@ -168,7 +168,7 @@ namespace MelviBex.Common
 
         public static Vector3d operator *(double p1, Vector3d p2) => new Vector3d(p2.X * p1, p2.Y * p1, p2.Z * p1);
 
-        public static Vector3d operator /(double p1, Vector3d p2) => new Vector3d(p2.X / p1, p2.Y / p1, p2.Z / p1);
+        public static Vector3d operator /(double p1, Vector3d p2) => new Vector3d(p1 / p2.X, p1 / p2.Y, p1 / p2.Z);
 
         #endregion operator
 
@@ -260,7 +260,7 @@ namespace MelviBex.Common
         /// <returns></returns>
         public static Vector3d projection_vector3(Vector3d p1, Vector3d p2)
         {
-            double p1p2 = Dot(p1, p2);
+            double p1p2 = Dot(p1, p2.normalized);
             Vector3d PP = p2.normalized * p1p2;
             return PP;
         }
