@@ -150,7 +150,15 @@ namespace MelviBex.Common
             return false;
         }
 
-        public override int GetHashCode() => base.GetHashCode();
+        public override int GetHashCode()
+        {
+            unchecked
+            {
+                int h = 17;
+                foreach (double d in new[] { x, y, z, nx, ny, nz, s, t, r, g, b, a }) h = h * 31 + d.GetHashCode();
+                return h;
+            }
+        }
 
         /// <summary>
         /// Two nulls are equal. A null on only one side is unequal, since Equals returns false for
