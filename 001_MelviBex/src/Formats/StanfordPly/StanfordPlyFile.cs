@@ -1,6 +1,7 @@
 using MelviBex.Common;
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Text;
@@ -23,7 +24,7 @@ namespace MelviBex.Formats.StanfordPly
         public void SaveToFile(string filepath, bool hasNormals, bool hasUvs)
         {
             string dir = Path.GetDirectoryName(filepath);
-            if(!Directory.Exists(dir))
+            if(!string.IsNullOrEmpty(dir) && !Directory.Exists(dir))
             {
                 Directory.CreateDirectory(dir);
             }
@@ -55,13 +56,13 @@ namespace MelviBex.Formats.StanfordPly
             srOut.WriteLine("end_header");
             for (int i = 0; i < this.listVertex.Count; i++)
             {
-                // Numbers are formatted with the current culture, so a comma decimal separator
-                // would give a file that does not parse as PLY.
-                string v = listVertex[i].x + " " + listVertex[i].y + " " + listVertex[i].z;
+                // Numbers are formatted with the invariant culture, so the decimal separator is
+                // always a point, as PLY readers expect.
+                string v = string.Format(CultureInfo.InvariantCulture, "{0} {1} {2}", listVertex[i].x, listVertex[i].y, listVertex[i].z);
                 if (hasNormals)
-                    v += (" " + listVertex[i].nx + " " + listVertex[i].ny + " " + listVertex[i].nz);
+                    v += string.Format(CultureInfo.InvariantCulture, " {0} {1} {2}", listVertex[i].nx, listVertex[i].ny, listVertex[i].nz);
                 if (hasUvs)
-                    v += (" " + listVertex[i].s + " " + listVertex[i].t);
+                    v += string.Format(CultureInfo.InvariantCulture, " {0} {1}", listVertex[i].s, listVertex[i].t);
                 srOut.WriteLine(v);
             }
             for (int i = 0; i < this.listFaces.Count; i++)
