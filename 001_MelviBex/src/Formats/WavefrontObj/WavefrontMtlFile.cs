@@ -5,6 +5,7 @@ using System.Linq;
 using MelviBex.Common;
 using System.IO;
 using System.Text.RegularExpressions;
+using System.Globalization;
 
 namespace MelviBex.Formats.WavefrontObj
 {
@@ -51,8 +52,8 @@ namespace MelviBex.Formats.WavefrontObj
         private double cf(string v)
         {
             // Parsed in single precision and then widened, so values keep only float precision.
-            // The number format follows the current culture.
-            return Convert.ToSingle(v.Trim());
+            // The number format is culture-invariant.
+            return Convert.ToSingle(v.Trim(), CultureInfo.InvariantCulture);
         }
         /// <summary>
         /// 转换为整数，辅助方法
@@ -82,7 +83,7 @@ namespace MelviBex.Formats.WavefrontObj
         {
             var t_textreader = new StreamReader(inputstream);
             // Each parse replaces any earlier materials. "default" is added first, so a file that
-            // defines its own "default" makes newmtl throw on the duplicate key.
+            // defines its own "default" replaces it in the library.
             materialLibrary.Clear();
             materialLibrary.Add(defaultMaterial.Name, defaultMaterial);
             Material_obj lastMaterial = null;
@@ -136,10 +137,10 @@ namespace MelviBex.Formats.WavefrontObj
 
                     case KeywordType.NewMaterial:
                         {
-                            // A repeated material name throws from Add.
+                            // A repeated material name replaces the earlier entry.
                             var materialName = lineSplit[1].Trim();
                             lastMaterial = new Material_obj(materialName);
-                            materialLibrary.Add(materialName, lastMaterial);
+                            materialLibrary[materialName] = lastMaterial;
                         }
                         break;
 
