@@ -2,6 +2,7 @@ using MelviBex.Common;
 using System;
 using RaltaRel.Formats.WavefrontObj;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Text.RegularExpressions;
 
@@ -57,7 +58,7 @@ namespace MelviBex.Formats.WavefrontObj
         //转换操作
         private double cd(string v)
         {
-            return Convert.ToDouble(v.Trim());
+            return Convert.ToDouble(v.Trim(), CultureInfo.InvariantCulture);
         }
         private double cf(string v)
         {
@@ -90,7 +91,7 @@ namespace MelviBex.Formats.WavefrontObj
             for (int i = 1; i < p.Length; i++)
             {
                 // A "v//vn" token splits into three parts with an empty middle part, and that
-                // empty part fails the integer conversion.
+                // empty part is skipped below.
                 string[] indice = p[i].Split(new char[] { '/' });
                 VertexsIndice vInd = new VertexsIndice();
                 vInd.CoordinateIndice = ci(indice[0]);
@@ -104,7 +105,7 @@ namespace MelviBex.Formats.WavefrontObj
                 }
                 // UV and normal indices are set only when the token carries them; otherwise they
                 // keep the default values of VertexsIndice.
-                if (indice.Length >= 2)
+                if (indice.Length >= 2 && indice[1].Trim().Length > 0)
                 {
                     vInd.TextureCoordinateIndice = ci(indice[1]);
                     if (vInd.TextureCoordinateIndice < 0)
@@ -223,7 +224,7 @@ namespace MelviBex.Formats.WavefrontObj
                             FinishCurrentGeometry();
                             // Only the first name after g or o is kept; any further names on the
                             // line are dropped.
-                            this.currentGroup = p[1].Trim();
+                            this.currentGroup = p.Length > 1 ? p[1].Trim() : "default";
                         }
                         break;
                     case KeywordType.UseMaterial:
