@@ -142,9 +142,9 @@ namespace Assets.Plugins.GalbevelObjectPlacement.Scripts.Targets
                     if (Physics.Raycast(ray, out info))
                     {
                         tf = info.transform;
-                        var target = tf.GetComponent<Target_UnityBoxCollider>();
-                        // GetComponent looks only at the hit transform, so a child collider under
-                        // a selectable item also counts as "not a target" here.
+                        var target = tf.GetComponentInParent<Target_UnityBoxCollider>();
+                        // GetComponentInParent also looks at the parents, so a child collider under
+                        // a selectable item counts as part of that target here.
                         if (target == null)
                         {
                             foreach (var s in allSelected)
