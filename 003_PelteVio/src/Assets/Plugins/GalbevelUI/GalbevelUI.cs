@@ -220,7 +220,7 @@ namespace Assets.Plugins.GalbevelUI
         {
 
             // The change is queued onto the main thread, so the panel may still be visible right
-            // after this returns. Speed and callback are not used.
+            // after this returns. Speed is not used; the callback runs after the change.
             NorreVia.MainThread.Invok(() =>
             {
                 if (canvasGroup)
@@ -231,6 +231,7 @@ namespace Assets.Plugins.GalbevelUI
                     canvasGroup.blocksRaycasts = false;
                     visitable = false;
                 }
+                if (callback != null) callback();
             });
 
         }
@@ -240,17 +241,17 @@ namespace Assets.Plugins.GalbevelUI
         /// </summary>
         public virtual void Show(float speed = 0, Action callback = null)
         {
-            // This runs synchronously. Unlike the alpha change, it must run on the main thread.
-            gameObject.SetActive(true);
-
+            // Activation and the alpha change are both queued onto the main thread.
             NorreVia.MainThread.Invok(() =>
             {
+                gameObject.SetActive(true);
                 if (canvasGroup)
                 {
                     canvasGroup.alpha = 1;
                     canvasGroup.blocksRaycasts = true;
                     visitable = true;
                 }
+                if (callback != null) callback();
             });
         }
 
