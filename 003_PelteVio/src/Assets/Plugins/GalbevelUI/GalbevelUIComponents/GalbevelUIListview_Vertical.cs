@@ -153,6 +153,9 @@ namespace Assets.Plugins.GalbevelUI.GalbevelUIComponents
 
         private RectTransform rectTransform;
         private int currentIndex;
+        private float? unadaptedHeight;
+        private Coroutine showIndexCoroutine;
+        private float showIndexTarget;
 
 
         public override void Init()
@@ -228,11 +231,11 @@ namespace Assets.Plugins.GalbevelUI.GalbevelUIComponents
             Range<float> rang = getDisplayRange();
             print("listview:rang = " + rang.Min + "  " + rang.Max);
             List<int> indexs = new List<int>();
-            // Steps one item pitch from the top of the window, so a window that starts mid-item
-            // can leave out the last partly visible item.
-            for (float i = rang.Min; i < rang.Max; i += itemHeight + spacing)
+            // Walks from the item under the top of the window to the last item starting inside it,
+            // staying within the item count.
+            for (int i = Math.Max(0, (int)getItemIndexByOffset_viewspacing(rang.Min)); i < count && getItemViewRangeByIndex(i).Min < rang.Max; i++)
             {
-                indexs.Add((int)getItemIndexByOffset_viewspacing(i));
+                indexs.Add(i);
             }
             string log = "listview:AllDisplayIndexs = ";
             foreach (var a in indexs)
@@ -296,11 +299,11 @@ namespace Assets.Plugins.GalbevelUI.GalbevelUIComponents
         private void UpdateSize()
         {
             // Shrinks the list to fit the items only when fewer items than whole visible slots
-            // exist. It never grows the list.
+            // exist. It grows back to the earlier height once enough items exist.
             if (AdaptCount)
             {
                 float itemheight = itemHeight + spacing;
-                float tallheight = rectTransform.rect.height;
+                float tallheight = unadaptedHeight ?? rectTransform.rect.height;
                 // Whole slots that fit: (height+s)/(h+s). With a height of 100, h=30 and s=10,
                 // that is 110/40 = 2.75, so 2 slots.
                 float displaycount = (tallheight + spacing) / (itemHeight + spacing);
@@ -308,8 +311,14 @@ namespace Assets.Plugins.GalbevelUI.GalbevelUIComponents
 
                 if (count < displaycount_i)
                 {
-                    float dheight = count * (itemHeight + spacing) - spacing;
+                    if (unadaptedHeight == null) unadaptedHeight = tallheight;
+                    float dheight = Math.Max(0f, count * (itemHeight + spacing) - spacing);
                     rectTransform.SetSizeWithCurrentAnchors(RectTransform.Axis.Vertical, dheight);
+                }
+                else if (unadaptedHeight != null)
+                {
+                    rectTransform.SetSizeWithCurrentAnchors(RectTransform.Axis.Vertical, unadaptedHeight.Value);
+                    unadaptedHeight = null;
                 }
             }
             if (AdaptItemCell)
@@ -357,9 +366,8 @@ namespace Assets.Plugins.GalbevelUI.GalbevelUIComponents
             List<int> deleteList = new List<int>();
             foreach (var a in showingItems)
             {
-                // displayIndexs is null when count <= 0. Any item still showing then makes this
-                // line throw.
-                if (!displayIndexs.Contains(a.Key))
+                // displayIndexs is null when count <= 0. Every item still showing is then removed.
+                if (displayIndexs == null || !displayIndexs.Contains(a.Key))
                 {
                     deleteList.Add(a.Key);
                 }
@@ -411,11 +419,13 @@ namespace Assets.Plugins.GalbevelUI.GalbevelUIComponents
             currentIndex = index;
             Range<float> rang = getItemViewRangeByIndex(index);
             Debuger.Log("ShowIndex = " + index + "    " + rang.Min);
-            // Starting this again while a previous animation runs adds both steps to displayoffset
-            // together.
-            StartCoroutine(ShowIndexAnimation(displayoffset, rang.Min, 0.3f, delegate
+            // Starting this again while a previous animation runs stops that animation first.
+            if (showIndexCoroutine != null) StopCoroutine(showIndexCoroutine);
+            showIndexTarget = rang.Min;
+            showIndexCoroutine = StartCoroutine(ShowIndexAnimation(displayoffset, rang.Min, 0.3f, delegate
              {
                  displayoffset = rang.Min;
+                 showIndexCoroutine = null;
              }));
         }
 
@@ -444,7 +454,8 @@ namespace Assets.Plugins.GalbevelUI.GalbevelUIComponents
         {
             // Looks at the last visible pixel. The -1 keeps an exact item boundary from counting
             // as the following item.
-            float index = getItemIndexByOffset_viewspacing(displayoffset + rectTransform.rect.height - 1);
+            float offset = showIndexCoroutine != null ? showIndexTarget : displayoffset;
+            float index = getItemIndexByOffset_viewspacing(offset + rectTransform.rect.height - 1);
             return index < count - 1;
         }
 
