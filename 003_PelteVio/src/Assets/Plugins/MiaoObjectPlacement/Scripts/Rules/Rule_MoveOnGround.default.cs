@@ -71,17 +71,17 @@ namespace Assets.Plugins.GalbevelObjectPlacement.Scripts.Rules
                             RaycastHit? nearHit = null;
                             foreach (var item in raycasts)
                             {
-                                // Only a hit on the target's own transform is skipped here. Hits
-                                // on its child colliders still count.
+                                // A hit on the target's own transform is skipped here, hits on
+                                // its child colliders below.
                                 if (item.collider.transform == target.transform)
                                 {
                                     continue; //忽略自己
                                 }
 
                                 var is挨着自己 = false;
-                                item.collider.transform.ForEach(item2 =>
+                                item.collider.transform.ForEachParent(item2 =>
                                 {
-                                    if (item.collider.transform == target.transform)
+                                    if (item2 == target.transform)
                                     {
                                         is挨着自己 = true;
                                     }
