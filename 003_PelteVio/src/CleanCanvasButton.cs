@@ -71,6 +71,10 @@ public class CleanCanvasButton : MonoBehaviour
     /// </summary>
     private void OnStateChange(object obj)
     {
+        if (m_pButton == null || m_pText == null || m_pVectorimage == null)
+        {
+            return;
+        }
         bool b = (bool)obj;
         m_pButton.enabled = b;
         if (b)
