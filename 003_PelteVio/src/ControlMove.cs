@@ -57,6 +57,10 @@ public class ControlMove : MonoBehaviour {
     void mPagin0_OnCurrentPageNumberChangedEvent(object sender, EventArgs ev)
     {
         Debug.Log("==== OnCurrentPageNumberChangeEvent!!!");
+        if (moving)
+        {
+            return;
+        }
         // Only the sign of the page change is used, so a jump of several pages moves the strip
         // once, like a single step.
         if (mPagino.CurrentPageNumber - lastPagernumber > 0)
@@ -148,11 +152,11 @@ public class ControlMove : MonoBehaviour {
             {
                 // On the last page, slots past itemCount are hidden and the grid height shrinks to
                 // the items left, spaced by 12 units.
-                if(mPagino.CurrentPageNumber == mPagino.MaxPageNumber && mPagino.CurrentPageNumber * pageItemCount + i > itemCount)
+                if(mPagino.CurrentPageNumber == mPagino.MaxPageNumber && mPagino.CurrentPageNumber * pageItemCount + i >= itemCount)
                 {
                     Debug.Log("====== move right check!");
-                    // With 14 items, 6 per page and last page 2: 14 - 12 + 1 = 3.
-                    int lastPageItemNum = itemCount - mPagino.CurrentPageNumber * pageItemCount + 1;
+                    // With 14 items, 6 per page and last page 2: 14 - 12 = 2.
+                    int lastPageItemNum = itemCount - mPagino.CurrentPageNumber * pageItemCount;
                     if (lastPageItemNum <= 2)
                     {
                         scrollbar.gameObject.SetActive(false);
@@ -174,9 +178,9 @@ public class ControlMove : MonoBehaviour {
             // pageItemCount stays 6.
             for (int i = 0; i < 6; i++)
             {
-                if (mPagino.CurrentPageNumber == mPagino.MaxPageNumber && mPagino.CurrentPageNumber * pageItemCount + i > itemCount)
+                if (mPagino.CurrentPageNumber == mPagino.MaxPageNumber && mPagino.CurrentPageNumber * pageItemCount + i >= itemCount)
                 {
-                    int lastPageItemNum = itemCount - mPagino.CurrentPageNumber * pageItemCount + 1;
+                    int lastPageItemNum = itemCount - mPagino.CurrentPageNumber * pageItemCount;
                     if (lastPageItemNum <= 2)
                     {
                         scrollbar.gameObject.SetActive(false);
@@ -223,6 +227,10 @@ public class ControlMove : MonoBehaviour {
             {
                 currentItem.transform.GetChild(i).GetComponent<Miao_SampleHouseScoreItem>().ResetUIData();
             }
+        }
+        if (mPagino.CurrentPageNumber != lastPagernumber)
+        {
+            mPagin0_OnCurrentPageNumberChangedEvent(mPagino, EventArgs.Empty);
         }
 
     }
@@ -308,6 +316,10 @@ public class ControlMove : MonoBehaviour {
                 currentItem.transform.GetChild(i).GetComponent<Miao_SampleHouseScoreItem>().ResetUIData();
             }
         }
+        if (mPagino.CurrentPageNumber != lastPagernumber)
+        {
+            mPagin0_OnCurrentPageNumberChangedEvent(mPagino, EventArgs.Empty);
+        }
     }
 
     /** 调整初始化节目位置 */
@@ -350,6 +362,12 @@ public class ControlMove : MonoBehaviour {
         }
         else
         {
+            for (int i = 0; i < pageItemCount; i++)
+            {
+                currentItem.transform.GetChild(i).gameObject.SetActive(true);
+                cacheItem.transform.GetChild(i).gameObject.SetActive(true);
+            }
+            scrollbar.gameObject.SetActive(true);
             _grid.GetComponent<RectTransform>().SetSizeWithCurrentAnchors(RectTransform.Axis.Horizontal, 707);
             _grid.GetComponent<RectTransform>().SetSizeWithCurrentAnchors(RectTransform.Axis.Vertical, 1679f);
         }
