@@ -73,9 +73,11 @@ public class Create3DHouse : MonoBehaviour {
 
 		m_pHouseDocument = SampleHouseDocumentImporter_GalbevelDraw2DData.ImportFromJsonString(blueJson);
 
-		// Only logged; a null document still goes on to CreateNew.
+		// A null document is logged and building stops, leaving the current house in place.
 		if ( m_pHouseDocument == null ) {
 			Debug.LogError( "m_pHouseDocument is null in Create3DHouse!!!" );
+			progress_obj.SetActive( false );
+			return;
 		}
 		// The previous house is cleared first, so building twice does not stack two houses.
 		Api.SampleHouse3D_ClearAll();
