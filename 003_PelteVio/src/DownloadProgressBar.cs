@@ -50,6 +50,8 @@ public class DownloadProgressBar : MonoBehaviour
     {
       
         m_pStartDownloadBtn.gameObject.SetActive(true);
+        m_pStartDownloadBtn.enabled = true;
+        m_pProgressImage.gameObject.SetActive(false);
         m_pText.text = "下载";
 
     }
