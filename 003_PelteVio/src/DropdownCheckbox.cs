@@ -77,6 +77,7 @@ public class DropdownCheckbox : MonoBehaviour, IPointerExitHandler
         // HouseStyleListLoaded.
         if (StyleDropdownListLoader.mHouseStyleStrList != null && StyleDropdownListLoader.mHouseStyleStrList.Count != 0)
         {
+            laberText.text = null;
             SetDropDownList(StyleDropdownListLoader.mHouseStyleStrList);
             SetSeletedDropdownList(SelectedStyleList);
         }
@@ -96,12 +97,12 @@ public class DropdownCheckbox : MonoBehaviour, IPointerExitHandler
         Debug.Log("刷新风格列表！");
         checkBoxData.Clear();
         int length2 = 0;
-        // Unregistration happens only inside the loop. A null or empty list therefore leaves the
+        // Unregistration happens only after the rows are built. A null or empty list therefore leaves the
         // handler registered for a later load event.
         if (StyleDropdownListLoader.mHouseStyleStrList != null)
         {
             length2 = StyleDropdownListLoader.mHouseStyleStrList.Count;
-            for (int i = 0; i < length2; i++)
+            if (length2 > 0)
             {
                 SetDropDownList(StyleDropdownListLoader.mHouseStyleStrList);
                 SetSeletedDropdownList(SelectedStyleList);
