@@ -36,7 +36,7 @@ namespace ElraNix
             req.AddField("order_data", DesignJson.GenerateOneProductOrderString(_product_id, 1));
             req.Send();
             yield return base.StartCoroutine(req);
-            string text = req.Response.DataAsText;
+            string text = (req.Response != null) ? req.Response.DataAsText : null;
             Debug.Log("UrlManager.GetOrderUrl():" + UrlManager.GetOrderUrl());
             Debug.Log("BuySingleProductThread resutl =》" + text);
             if (text != null)
@@ -78,7 +78,7 @@ namespace ElraNix
             req.AddField("house_id", _house_id);
             req.Send();
             yield return base.StartCoroutine(req);
-            string text = req.Response.DataAsText;
+            string text = (req.Response != null) ? req.Response.DataAsText : null;
             Debug.Log("ChangeDesignToVirtual result =》" + text);
             Debug.Log("url =》" + changeUrl);
             if (text != null)
@@ -127,7 +127,7 @@ namespace ElraNix
             request.AddField("token", _data.token);
             request.Send();
             yield return base.StartCoroutine(request);
-            string result = request.Response.DataAsText;
+            string result = (request.Response != null) ? request.Response.DataAsText : null;
             Debug.Log("FavorState resutl =》" + result);
             Debug.Log("change state to : " + _data.isFavor.ToString());
             if (result != null)
@@ -195,7 +195,7 @@ namespace ElraNix
             req.AddField("house_ids", _list);
             req.Send();
             yield return base.StartCoroutine(req);
-            string text = req.Response.DataAsText;
+            string text = (req.Response != null) ? req.Response.DataAsText : null;
             Debug.Log("URL:" + UrlManager.GetRemovePersonVirtualUrl());
             Debug.Log("RemovePersonVirtual resutl =》" + text);
             Debug.Log("house_ids =》" + _list);
@@ -230,7 +230,7 @@ namespace ElraNix
             req.AddField("house_ids", _list);
             req.Send();
             yield return base.StartCoroutine(req);
-            string text = req.Response.DataAsText;
+            string text = (req.Response != null) ? req.Response.DataAsText : null;
             Debug.Log("RemoveWorkFromWorkList resutl =》" + text);
             Debug.Log("house_ids =》" + _list);
             Debug.Log("url =》" + removeUrl);
@@ -268,7 +268,7 @@ namespace ElraNix
             req.AddField("house_id", _remove_house_id);
             req.Send();
             yield return base.StartCoroutine(req);
-            string text = req.Response.DataAsText;
+            string text = (req.Response != null) ? req.Response.DataAsText : null;
             Debug.Log("Remove upload house id  resutl =》" + text);
             Debug.Log("remove upload house id  =》" + _remove_house_id);
             Debug.Log("url =》" + removeUrl);
@@ -350,7 +350,7 @@ namespace ElraNix
             Debug.Log("update URL: " + UrlManager.GetVersionUpdateUrl());
             req.Send();
             yield return base.StartCoroutine(req);
-            string text = req.Response.DataAsText;
+            string text = (req.Response != null) ? req.Response.DataAsText : null;
             Debug.Log("update resutl =》" + text);
             if (text != null)
             {
@@ -378,6 +378,7 @@ namespace ElraNix
             req.Send();
             Debug.Log("StartCoroutine(request)");
             yield return base.StartCoroutine(req);
+            if (req.Response == null) yield break;
             string text = req.Response.DataAsText;
             Debug.Log("loadDesignContentFromServerThread finished! Download Data: ");
             Debug.Log(text);
@@ -447,7 +448,7 @@ namespace ElraNix
             req.AddField("goods_id", _basedata.goods_id);
             req.Send();
             yield return base.StartCoroutine(req);
-            string text = req.Response.DataAsText;
+            string text = (req.Response != null) ? req.Response.DataAsText : null;
             Debug.Log("resutl =》" + text);
             if (text != null)
             {
@@ -488,7 +489,7 @@ namespace ElraNix
             req.AddField("user_id", LoginUI.userData.data.user_id);
             req.Send();
             yield return base.StartCoroutine(req);
-            string text = req.Response.DataAsText;
+            string text = (req.Response != null) ? req.Response.DataAsText : null;
             Debug.Log("MutipleLabel resutl =》" + text);
             if (text != null)
             {
@@ -578,7 +579,7 @@ namespace ElraNix
             req.AddField("order_data", DesignJson.GenerateOneKeyOrderString());
             req.Send();
             yield return base.StartCoroutine(req);
-            string text = req.Response.DataAsText;
+            string text = (req.Response != null) ? req.Response.DataAsText : null;
             Debug.Log("OneKeyOrder resutl =》" + text);
             if (text != null)
             {
@@ -658,7 +659,7 @@ namespace ElraNix
             req.AddField("order_data", DesignJson.GenerateOneKeyOrderStringWithProductInstanceList(_productinstancelist, house_id));
             req.Send();
             yield return base.StartCoroutine(req);
-            string text = req.Response.DataAsText;
+            string text = (req.Response != null) ? req.Response.DataAsText : null;
             Debug.Log("OneKeyOrder resutl =》" + text);
             if (text != null)
             {
@@ -701,7 +702,7 @@ namespace ElraNix
             req.AddField("password", LoginUI.userData.data.password);
             req.Send();
             yield return base.StartCoroutine(req);
-            string text = req.Response.DataAsText;
+            string text = (req.Response != null) ? req.Response.DataAsText : null;
             Debug.Log("OneKeyOrder resutl =》" + text);
             if (text != null)
             {
@@ -745,9 +746,9 @@ namespace ElraNix
             req.AddField("password", _password);
             req.Send();
             yield return base.StartCoroutine(req);
-            string text = req.Response.DataAsText;
+            string text = (req.Response != null) ? req.Response.DataAsText : null;
             Debug.Log("Login Url: " + UrlManager.GetLoginUrl());
-            Debug.Log("result=>" + text);
+            Debug.Log("result=>" + ((text != null) ? "received" : "empty"));
             Debug.Log("user_name==>" + _user_name);
             if (text != null)
             {
@@ -768,6 +769,8 @@ namespace ElraNix
                             LoginUI.userData.message = data2.message;
                             LoginUI.userData.data.user_name = data2.data.user_name;
                             LoginUI.userData.data.password = data2.data.password;
+                            LoginUI.userData.data.user_id = data2.data.user_id;
+                            LoginUI.userData.data.token = data2.data.token;
                         }
                         MaterialUI.SnackbarManager.Show("重新登录成功", 0.5f, new Color(0f, 0f, 0f, 1f), new Color(255f, 255f, 255f, 255f), 18, string.Empty, delegate
                         {
@@ -893,6 +896,7 @@ namespace ElraNix
             Debug.Log("userid:" + _design.userid);
             req.Send();
             yield return base.StartCoroutine(req);
+            if (req.Response == null) yield break;
             string text = req.Response.DataAsText;
             Debug.Log("sendDesignContentToServerThread finished! Download Data: ");
             Debug.Log(text);
@@ -916,7 +920,7 @@ namespace ElraNix
             req.AddField("house_id", HouseDesignManager.instance.house_id);
             req.Send();
             yield return base.StartCoroutine(req);
-            string text = req.Response.DataAsText;
+            string text = (req.Response != null) ? req.Response.DataAsText : null;
             Debug.Log("SetCoverImage resutl =》" + text);
             if (text != null)
             {
@@ -956,7 +960,7 @@ namespace ElraNix
             req.AddField("house_id", _house_id);
             req.Send();
             yield return base.StartCoroutine(req);
-            string text = req.Response.DataAsText;
+            string text = (req.Response != null) ? req.Response.DataAsText : null;
             Debug.Log("SetCoverImage resutl =》" + text);
             if (text != null)
             {
@@ -1013,7 +1017,7 @@ namespace ElraNix
                 this.m_GalbevelProgressIndicator.ShowProgress("正在上传");
             }
             yield return base.StartCoroutine(req);
-            string text = req.Response.DataAsText;
+            string text = (req.Response != null) ? req.Response.DataAsText : null;
             Debug.Log("url =》" + url);
             Debug.Log("AddEffectImage result =》" + text);
             string save_img_id = null;
@@ -1075,7 +1079,7 @@ namespace ElraNix
             }
             yield return base.StartCoroutine(req);
             this.m_GalbevelProgressIndicator.HideProgress();
-            string text = req.Response.DataAsText;
+            string text = (req.Response != null) ? req.Response.DataAsText : null;
             Debug.Log("GetAddVRImageUrl result =》" + text);
             Debug.Log("url =》" + url);
             if (text != null)
@@ -1135,7 +1139,7 @@ namespace ElraNix
             Debug.Log("URL" + UrlManager.GetRemoveEffectImageUrl());
             req.Send();
             yield return base.StartCoroutine(req);
-            string text = req.Response.DataAsText;
+            string text = (req.Response != null) ? req.Response.DataAsText : null;
             Debug.Log("RemoveEffectImageThread resutl =》" + text);
             if (text != null)
             {
