@@ -119,9 +119,18 @@ namespace ElraNix
             else
             {
                 AssetBundle mAssetBundle = www.assetBundle;
+                if (mAssetBundle == null)
+                {
+                    Debuger.LogError("bundle could not be loaded in downloadModelAndInit, Model Name: " + _singleModelManager.modelName);
+                    _singleModelManager.progress = 0.0f;
+                    _singleModelManager.state = LoadingState.LoadWithError;
+                    www.Dispose();
+                    yield break;
+                }
                 // The asset inside the bundle must be named exactly like the model.
                 AssetBundleRequest request = mAssetBundle.LoadAssetAsync(_singleModelManager.modelName, typeof(GameObject));
                 yield return request;
+                mAssetBundle.Unload(false);
                 if (request.asset == null)
                 {
                     _singleModelManager.progress = 0.0f;
