@@ -185,6 +185,7 @@ namespace ElraNix
         {
             if (m_ProductBaseData != null)
             {
+                product_Text.text = m_ProductBaseData.goods_name;
                 if (m_ProductBaseData.goods_thumb != null)
                 {
                     loadImage(product_icon_image, UrlManager.GetImageUrl(m_ProductBaseData.goods_thumb));
@@ -326,12 +327,12 @@ namespace ElraNix
 
             modelLoadingState = HouseDesignManager.instance.IsModelAvailble(m_ProductBaseData.model_name);
 
-            // After an error the button is rebound to place the model, not to download again.
+            // After an error the button is rebound to download again.
             if (modelLoadingState == ElraNix.DataNotConfuser.LoadingState.LoadWithError)
             {
                 download_state_text.text = "下载错误";
                 addModelButton.onClick.RemoveAllListeners();
-                addModelButton.onClick.AddListener(onClickCreateModel);
+                addModelButton.onClick.AddListener(onClickDownloadAssetBundle);
             }
             else
             {
