@@ -234,6 +234,7 @@ namespace ElraNix
 					m_HouseDesignContent.housemessage.chu_num = _data.house_mes.chu_num;
 					m_HouseDesignContent.housemessage.area = _data.house_mes.area;
 					m_HouseDesignContent.housemessage.qu_id = _data.house_mes.qu_id;
+					m_HouseDesignContent.housemessage.asset_win = _data.house_mes.asset_win;
 				}
 			}
 			// LoadScene builds the house from the plan and design records, which the house message holds here
@@ -305,7 +306,10 @@ namespace ElraNix
 					else if(predata.code.Equals("1001"))
 					{
 						HouseDetailsJson houseListData = JsonMapper.ToObject<HouseDetailsJson>(result);
-						setUIData (houseListData.data);
+						if (_id == m_HouseID)
+						{
+							setUIData (houseListData.data);
+						}
 					}
 					else if(predata.code.Equals("1002"))
 					{
