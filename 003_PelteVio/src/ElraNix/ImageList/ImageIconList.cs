@@ -39,14 +39,15 @@ namespace ElraNix.ImageList
                 _data = new SmallList<BaseImageData>();
             }
 
-            // On the early returns the scroller is not reloaded, so stale cells stay visible
-            // although the data is now empty.
+            // On the early returns the scroller is reloaded with the now empty data.
             if (ReferenceEquals(_housedata2.house_img_effect, null))
             {
+                scroller.ReloadData();
                 return;
             }
             if (_housedata2.house_img_effect.Count == 0)
             {
+                scroller.ReloadData();
                 return;
             }
 
@@ -130,7 +131,7 @@ namespace ElraNix.ImageList
                     iconUrl = UrlManager.GetMallImageUrl(_productDetailsBaseData.goods_pictures[i].thumb_url),
                     imageUrl = UrlManager.GetMallImageUrl(_productDetailsBaseData.goods_pictures[i].img_url),
                     isVR = false,
-                    isCover = true,
+                    isCover = false,
                     CanBeDeleted = iscoulddeleted,
                 };
                 _data.Add(_imageitem);
