@@ -252,8 +252,10 @@ namespace ElraNix.ImageList
 			RightEffectImageData _rdata = new RightEffectImageData ();
 			_rdata.id = jsonImage.id;
 			_rdata.url = jsonImage.image_big;
-			// Only updates the data; the visible list count is not changed here.
+			// Updates the data and the visible list count.
 			_data.Add (_rdata);
+			listview.Count = _data.Count;
+			listview.UpdateUI();
 		}
              
 
