@@ -27,8 +27,11 @@ namespace ElraNix
 
         public void Start()
         {
-            // Start replaces the dictionary, so entries added before Start are lost.
-            modelManagerDict = new Dictionary<string, SingleBundleManager>();
+            // Start creates the dictionary only if no entry was added before it.
+            if (modelManagerDict == null)
+            {
+                modelManagerDict = new Dictionary<string, SingleBundleManager>();
+            }
             if (downloader == null)
             {
                 downloader = GetComponent<AssetBundleDownloader>();
@@ -67,8 +70,8 @@ namespace ElraNix
                     {
                         downloader.downloadModel(singleModelManager);
                     }
-                    else if (Caching.IsVersionCached(_abs_url, 0) == false)
-                    { // 在加载过程中，缓存丢失之类的极端情况
+                    else if (singleModelManager.state == LoadingState.Loaded && Caching.IsVersionCached(_abs_url, 0) == false)
+                    { // 加载完成后，缓存丢失之类的极端情况
                         downloader.downloadModel(singleModelManager);
                     }
                     return;
