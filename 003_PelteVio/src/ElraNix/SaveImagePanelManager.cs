@@ -487,11 +487,11 @@ namespace ElraNix
 
             Debug.Log("Add Image To _samplehouse_id: " + _samplehouse_id);
 
-            // The photo is recorded against the sample house even when a file upload failed, in
-            // which case that URL is still null.
+            // The photo is recorded against the sample house only when both file uploads
+            // succeeded.
             yield return new WaitForAction(() =>
             {
-                _uploaded = AutoInterface.AddSampleHousePhoto(_samplehouse_id, out _jsonimage, url1, url2);
+                _uploaded = succe1 && succe2 && AutoInterface.AddSampleHousePhoto(_samplehouse_id, out _jsonimage, url1, url2);
             });
             Debug.LogError("UploadImage : " + _jsonimage.toString());
 
