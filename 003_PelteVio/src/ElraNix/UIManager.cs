@@ -97,7 +97,10 @@ namespace ElraNix
         {
             // Product selection is cleared before the scene is swapped out.
             PelteVio.PelteVio.SendEvent(ConstEventName.UnSelectProduct, null);
-            LogInPage.SetActive(false);
+            if (LogInPage != null)//用于会员登录的情况
+            {
+                LogInPage.SetActive(false);
+            }
             SetOperationPanelActive(false);
             m_EasyTouch.SetActive(false);
 
