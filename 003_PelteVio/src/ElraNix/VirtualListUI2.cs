@@ -341,7 +341,14 @@ namespace ElraNix
 			// 等待数据发送过来
 			yield return StartCoroutine (request);
 
-			string result = request.Response.DataAsText;
+			string result = request.Response != null ? request.Response.DataAsText : null;
+
+			if (result == null) {
+				MaterialUI.SnackbarManager.Show ("系统返回信息错误！！",1, new UnityEngine.Color(0, 0, 0, 1), new UnityEngine.Color(255, 255, 255, 255), 18, String.Empty, () => {
+					Debuger.Log("Action clicked");
+				});
+				loadingState = LoadingState.LoadWithError;
+			}
 
 			Debug.Log ("URL:" + getLoadUrl() + "resutl =》" + result);
 
