@@ -245,6 +245,7 @@ namespace EvteRex
                 doc.ReInit_Json();
 
                 SampleHouseDocument temp = new SampleHouseDocument();
+                temp.Label = doc.Label;
                 foreach (var item in doc.GetAllElements())
                 {
                     temp.Add(item);
