@@ -171,7 +171,7 @@ namespace EvteRex.Elements.Hard
                 WallLine wallLine = new WallLine
                 {
                     line = new LineSegment2d((Vector2d)(Vector3d)start, (Vector2d)(Vector3d)end),
-                    thickness = Thickness
+                    thickness = temp.Thickness
                 };
 
                 wallLines.Add(wallLine);
@@ -325,7 +325,7 @@ namespace EvteRex.Elements.Hard
                 WallLine wallLine = new WallLine
                 {
                     line = new LineSegment2d((Vector2d)(Vector3d)start, (Vector2d)(Vector3d)end),
-                    thickness = Thickness
+                    thickness = temp.Thickness
                 };
 
                 wallLines.Add(wallLine);
