@@ -73,8 +73,12 @@ namespace EvteRex.Elements.Hard
             }
 
             Console.WriteLine("FindSingleWall  GetFaceByNormal");
-            // Takes the wall face whose normal matches Normal; wall is used here even when the
-            // lookup above returned null.
+            if (wall == null)
+            {
+                return new PolygonGeometry3d();
+            }
+            // Takes the wall face whose normal matches Normal; an empty geometry is returned
+            // above when the lookup finds no wall.
             Polygon3d[] pols = wall.GetFaceByNormal(Normal, out Vector3d forword, out Vector3d right, out Vector3d up);
             foreach (var item in pols)
             {
@@ -92,6 +96,10 @@ namespace EvteRex.Elements.Hard
             SingleWall wall = SampleHouseDocumentToolkit.FindSingleWall(RootDocument, WallLeft, WallRight);
 
             Console.WriteLine("FindSingleWall=======>" + wall);
+            if (wall == null)
+            {
+                return new PolygonGeometry3d();
+            }
             Polygon3d[] pols = wall.GetFaceByNormal(Normal, out Vector3d forword, out Vector3d right, out Vector3d up);
 
             PolygonGeometry3d geometry3D = new PolygonGeometry3d();
@@ -103,6 +111,10 @@ namespace EvteRex.Elements.Hard
             PolygonGeometry3d geometry3D = GetMeshGeometry3d();
 
             SingleWall wall = SampleHouseDocumentToolkit.FindSingleWall(this.RootDocument, WallLeft, WallRight);
+            if (wall == null)
+            {
+                return geometry3D;
+            }
 
             // Search reaches two wall thicknesses plus 0.2, e.g. 0.68 for a 0.24 wall, wider than
             // SkirtingLine's range.
