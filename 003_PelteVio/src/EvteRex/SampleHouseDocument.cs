@@ -166,8 +166,12 @@ namespace EvteRex
                 this.listMultiWall.Remove(element as MultiWall);
                 return;
             }
-            // CurveWall has no branch, so removing one reports the change but leaves it in
-            // listCurveWall.
+            // CurveWall has its own branch, so removing one takes it out of listCurveWall.
+            if (element is CurveWall)
+            {
+                this.listCurveWall.Remove(element as CurveWall);
+                return;
+            }
             if (element is Floor)
             {
                 this.listFloor.Remove(element as Floor);
@@ -284,7 +288,7 @@ namespace EvteRex
 
 
         /// <summary>
-        /// Curve walls are absent from this list, so ReInit_Xml and ReInit_Json never set their
+        /// Curve walls are included in this list, so ReInit_Xml and ReInit_Json set their
         /// RootDocument.
         /// </summary>
         public override Element[] GetAllElements()
@@ -300,6 +304,10 @@ namespace EvteRex
                 listAll.Add(element);
             }
             foreach (var element in this.listMultiWall)
+            {
+                listAll.Add(element);
+            }
+            foreach (var element in this.listCurveWall)
             {
                 listAll.Add(element);
             }
