@@ -203,7 +203,8 @@ namespace GarlaRia
             ReferenceLineHelper.SetAutoRefaule(null, null);
             foreach(var i in measureReferenceLine)
             {
-                i.enabled = false;
+                if (i != null)
+                    i.enabled = false;
             }
             ReferenceLineHelper.Clear();
         }
