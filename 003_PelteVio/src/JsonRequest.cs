@@ -48,7 +48,13 @@ public abstract class JsonRequest
 
     public void OnRequestFinished(HTTPRequest request, HTTPResponse response)
     {
-        string stringData = request.Response.DataAsText;
+        if (response == null)
+        {
+            requested = true;
+            Debuger.LogError("Request failed: " + request.State);
+            return;
+        }
+        string stringData = response.DataAsText;
         resultData = stringData;
         requested = true;
         if (stringData != null)
@@ -112,7 +118,13 @@ public abstract class JsonRequest<T> where T : JsonRequestData
 
     public virtual void OnRequestFinished(HTTPRequest request, HTTPResponse response)
     {
-        string stringData = request.Response.DataAsText;
+        if (response == null)
+        {
+            requested = true;
+            Debuger.LogError("Request failed: " + request.State);
+            return;
+        }
+        string stringData = response.DataAsText;
         resultData = stringData;
         requested = true;
         if (stringData != null)
