@@ -85,9 +85,11 @@ public class MCtrlSearchSampleFromHouse : MonoBehaviour {
             else
             { 
                 house2djson = null; 
+                Debug.LogError("error: 户型数据 is NULL");
+                return;
             }
-            // ConversionData reads fields of _house without a null check, so a failed fetch throws
-            // here.
+            // ConversionData reads fields of _house without a null check, so a failed fetch returns
+            // above.
             ConversionData(_house, UIdata);
             m_pUIFamilySearchPanle.SetUIData(UIdata);
             //获取户型详情
@@ -105,6 +107,11 @@ public class MCtrlSearchSampleFromHouse : MonoBehaviour {
             if (houseSample != null)
             {
                 house2djsonplus = houseSample.samplehouse_3DJson;
+            }
+            else
+            {
+                Debug.LogError("error:样板间数据 is NULL");
+                return;
             }
             //transform data
             ConversionData(m_pJsonHouseType, houseSample, UIdata);
@@ -314,11 +321,16 @@ public class MCtrlSearchSampleFromHouse : MonoBehaviour {
         //#获取户型数据详情
         m_pJsonHouseType = MelviVex.AutoInterface.GetHouseTypeInfo(_houseId);
 
-        // A null floor plan still reaches ConversionData and the log below, which both read its
-        // fields.
+        // A null floor plan ends the coroutine here, since ConversionData and the log below both
+        // read its fields.
         if (m_pJsonHouseType != null)
         {
             house2djson = m_pJsonHouseType.house_2Djson;
+        }
+        else
+        {
+            Debug.LogError("error: 户型数据 is NULL");
+            yield break;
         }
 
         UIDataSearchHourceType UIdata = new UIDataSearchHourceType();
