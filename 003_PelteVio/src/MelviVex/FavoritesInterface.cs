@@ -192,7 +192,9 @@ namespace MelviVex
             string targeturl = GalbevelRoomConfig.runurl_domainName_vroom + "v1705/favorites/querymultiple_bykeywords";
             Dictionary<string, string> dicGETs = new Dictionary<string, string>();
             dicGETs.Add("-token", token.token);
-            // The start index and length are accepted but not sent for this keyword search.
+            // The start index and length are sent for paging, as in querymultiple.
+            dicGETs.Add("-startindex", _startindex.ToString());
+            dicGETs.Add("-lenth", _lenth.ToString());
             dicGETs.Add("keywords", keywords);
 
             JsonRequest<JsonFavoritesItemMultiple> jr = HttpHelper.RequestJsonRequest_Get<JsonFavoritesItemMultiple>(targeturl, dicGETs);
@@ -205,8 +207,8 @@ namespace MelviVex
                 return jr.State;
             }
             allcount = int.Parse(jr.data.allcount);
-            // Unlike querymultiple, a null Infos here throws instead of giving an empty array.
-            items = jr.data.Infos.ToArray();
+            // As in querymultiple, a null Infos gives an empty array.
+            items = jr.data.Infos != null ? jr.data.Infos.ToArray() : new JsonFavoritesItem[0];
 
             return jr.State;
         }
