@@ -155,8 +155,9 @@ namespace MelviVex
             string targeturl = GalbevelRoomConfig.runurl_domainName_vroom + "v1705/hot/querymultiple_bykeywords";
             Dictionary<string, string> dicGETs = new Dictionary<string, string>();
             dicGETs.Add("-token", token.token);
-            // Paging arguments are not sent for the keyword search; only the token and keywords go
-            // to the server.
+            // Paging arguments are sent with the token and keywords.
+            dicGETs.Add("-startindex", _startindex.ToString());
+            dicGETs.Add("-lenth", _lenth.ToString());
             dicGETs.Add("keywords", keywords );
 
             JsonRequest<JsonHotItemMultiple> jr = HttpHelper.RequestJsonRequest_Get<JsonHotItemMultiple>(targeturl, dicGETs);
