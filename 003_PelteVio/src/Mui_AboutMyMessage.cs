@@ -225,20 +225,18 @@ public class Mui_AboutMyMessage : MonoBehaviour
         {
 
             // Children are named by their array position, such as "0" or "1". Both dictionaries
-            // are keyed by that same position, and an existing key keeps its first entry.
-            Transform instance = TransformExtension.AddChildFromPrefab(contentGrids.transform, _itemPrefab.transform, i + "");
-
-            if (!dictMess.ContainsKey(i))
-                dictMess[i] = systemMessages[i];
+            // are keyed by that same position, and an existing key is reused with the new data.
+            dictMess[i] = systemMessages[i];
             if (!itemPrefabDict.ContainsKey(i))
             {
+                Transform instance = TransformExtension.AddChildFromPrefab(contentGrids.transform, _itemPrefab.transform, i + "");
                 itemPrefabDict.Add(i, instance.gameObject);           //添加到预制件组
-                Mui_AboutMyMessageItem itemMessage = itemPrefabDict[i].GetComponent<Mui_AboutMyMessageItem>();
-                itemMessage.index = systemMessages[i].index;      //index还没有用
-                itemMessage.titleText.text = systemMessages[i].messageTitle;    //title
-                itemMessage.timeText.text = systemMessages[i].messageTime;      //time
-                itemMessage.OnClickItemButtonEvent += _item_OnClickItemButtonEvent;      //点击订阅
+                itemPrefabDict[i].GetComponent<Mui_AboutMyMessageItem>().OnClickItemButtonEvent += _item_OnClickItemButtonEvent;      //点击订阅
             }
+            Mui_AboutMyMessageItem itemMessage = itemPrefabDict[i].GetComponent<Mui_AboutMyMessageItem>();
+            itemMessage.index = systemMessages[i].index;      //index还没有用
+            itemMessage.titleText.text = systemMessages[i].messageTitle;    //title
+            itemMessage.timeText.text = systemMessages[i].messageTime;      //time
 
         }
 
