@@ -376,9 +376,17 @@ public class Mui_HouseType_Infor_Panel : MonoBehaviour {
         buildingAreaText.text = _sampleHouse.area;
         insideSpace.text = _sampleHouse.area_comprising;
 
-        // The text is cleared first because the loop below appends to it. Checkbox entries,
-        // however, are only set to true here and are never cleared.
+        // The text is cleared first because the loop below appends to it. Checkbox entries left
+        // selected from an earlier house are unchecked before this house's entries are set to true.
         style.text = null;
+        List<string> previousStyles = checkBox.GetUIStylesData();
+        if (previousStyles != null)
+        {
+            foreach (string previousStyle in previousStyles.ToArray())
+            {
+                checkBox.SetUIData(previousStyle, false);
+            }
+        }
         // 这个样板间的风格
         if (_sampleHouse.styles != null)
         {
@@ -393,6 +401,8 @@ public class Mui_HouseType_Infor_Panel : MonoBehaviour {
         {
             Debug.Log("这个样板间的风格 个数 = " + 0);
         }
+        HouseTypeStyles.gameObject.SetActive(true);
+        HouseTypeSoftDecorationTotalPrice.gameObject.SetActive(true);
         // 设计师
         designer.text = _sampleHouse.designer_name;
 
@@ -439,6 +449,7 @@ public class Mui_HouseType_Infor_Panel : MonoBehaviour {
             }
             else
             {
+                commissionTotalPrice.text = _sampleHouse.commission_total;
                 commissionTotalPrice.gameObject.SetActive(false);
                 HouseTypeCommissionTotalPrice.SetActive(false);
             }
@@ -493,6 +504,8 @@ public class Mui_HouseType_Infor_Panel : MonoBehaviour {
         m_buildingareaInfoText.gameObject.SetActive(true);
         m_buildingareaInfoText.text = _sampleHouse.area;
         modifyInsideSpace.text = _sampleHouse.area_comprising;
+        ModifyHouseTypeStyle.gameObject.SetActive(true);
+        ModifySoftDecorationTotalPrice.gameObject.SetActive(true);
 
 
         if (_sampleHouse.styles == null || _sampleHouse.styles.Length == 0)
@@ -583,6 +596,9 @@ public class Mui_HouseType_Infor_Panel : MonoBehaviour {
     {
         tempHouseType = _houseType;
         HouseType = HOUSETYPE;
+        this.EditorOrBuy.onClick.RemoveAllListeners();
+        this.EditorOrBuy.onClick.AddListener(OnClickEditorButton);
+        this.EditorOrBuy.transform.FindChild("EditorOrBuyText").GetComponent<Text>().text = "编辑";
         houseTypeNameText.text = _houseType.name;
         if (_houseType.IsPublic)
         {
