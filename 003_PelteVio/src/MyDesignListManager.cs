@@ -212,6 +212,7 @@ public class MyDesignListManager: MonoBehaviour
         InitSubUI();
         m_pView.ChangeToMyDesign();
         miaoUIPaginationView.Vanish();
+        StopAllCoroutines();
         StartCoroutine(GotoMyDesignPage(0));
     }
 
@@ -346,6 +347,7 @@ public class MyDesignListManager: MonoBehaviour
         DisplayNoData(false);
         m_pView.ChangeToMyPublish();
         miaoUIPaginationView.Vanish();
+        StopAllCoroutines();
         StartCoroutine(GotoMyPublishPage(0));
     }
 
@@ -446,6 +448,7 @@ public class MyDesignListManager: MonoBehaviour
         DisplayNoData(false);
         m_pView.ChangeToMyShop();
         miaoUIPaginationView.Vanish();
+        StopAllCoroutines();
         StartCoroutine(GotoMyShopPage(0));
     }
 
