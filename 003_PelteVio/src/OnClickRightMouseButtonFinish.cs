@@ -32,11 +32,11 @@ public class OnClickRightMouseButtonFinish : MonoBehaviour, IPointerClickHandler
         {
             count++;
             Debug.Log("点击了鼠标左键");
-            // The counter only resets when a handler is attached, so with no subscriber it keeps
-            // growing past 2 and never fires later.
-            if (OnClicikRightMouseTwiceEvent != null && count == 2)
+            // The counter resets on every second click, whether or not a handler is attached.
+            if (count == 2)
             {
-                OnClicikRightMouseTwiceEvent(this, null);
+                if (OnClicikRightMouseTwiceEvent != null)
+                    OnClicikRightMouseTwiceEvent(this, null);
                 count = 0;
             }
         }
