@@ -53,7 +53,9 @@ public class Panel_CommodityInformation : GalbevelUIView
     //给Panel_CommodityInformation赋值
     public void SetUIData(string image_url, string style, string inventories, string brand, string article_number, string details)
     {
-        StartCoroutine(LoadUIData(image_url, style, inventories, brand, article_number, details));
+        if (cor != null)
+            StopCoroutine(cor);
+        cor = StartCoroutine(LoadUIData(image_url, style, inventories, brand, article_number, details));
     }
 
     #endregion
