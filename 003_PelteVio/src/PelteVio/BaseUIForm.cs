@@ -7,7 +7,7 @@ namespace PelteVio
     /// </summary>
     public class BaseUIForm :MonoBehaviour
     {
-        private void start()
+        private void Start()
         {
             OnStart();
         }
