@@ -133,6 +133,6 @@ namespace PelteVio
         public const string Message_ReadAllMessage = "Message_ReadAllMessage";
         public const string Message_ReadMessageId = "Message_ReadMessageId";
         //通知跳转
-        public const string Message_GotoPage = "Message_ReadMessageId";
+        public const string Message_GotoPage = "Message_GotoPage";
     }
 }
