@@ -40,8 +40,9 @@ namespace PelteVio.DrawBlue
         /// <returns></returns>
         public void ReversalUpDown()
         {
-            // Only the position is moved; m_fRotate is left as it is by all three transforms.
+            // A mirror negates the angle; for a rectangle this holds for either axis.
             this.m_vPostion.ReversalUpDown();
+            this.m_fRotate = -this.m_fRotate;
         }
 
         /// <summary>
@@ -51,6 +52,7 @@ namespace PelteVio.DrawBlue
         public void ReversalLeftRight()
         {
             this.m_vPostion.ReversalLeftRight();
+            this.m_fRotate = -this.m_fRotate;
         }
         /// <summary>
         /// 90°旋转box2d
@@ -59,6 +61,9 @@ namespace PelteVio.DrawBlue
         public void ReversalRightAngle()
         {
             this.m_vPostion.ReversalRightAngle();
+            float len = this.m_fLen;
+            this.m_fLen = this.m_fWidth;
+            this.m_fWidth = len;
         }
 
         public void SetPostion(Vector2 pos)
