@@ -675,11 +675,14 @@ namespace PelteVio.DrawBlue
 
         public void SetModeError()
         {
-            // Already in error, nothing is done; without an active icon the mode stays unchanged.
+            // Already in error, nothing is done; without an active icon only the mode is set.
             if (m_vMode == ModeEditorWinDoor.error)
                 return;
             if (!m_pCurrentShowIcon)
+            {
+                m_vMode = ModeEditorWinDoor.error;
                 return;
+            }
             var icon = m_pCurrentShowIcon.GetComponent<UIGalbevelDraw2DWinDoorBaseIocn>();
             if (!icon)
             {
