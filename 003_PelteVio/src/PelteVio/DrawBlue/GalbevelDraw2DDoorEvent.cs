@@ -73,7 +73,9 @@ namespace PelteVio.DrawBlue
                 GalbevelDraw2DManage.modeAddDrawDoorWin = ModeAddDoorWin.editor;
                 GalbevelDraw2DManage.SetModeSum(ModeSum.editor);
                 PelteVio.Instance.SendEventDelay(ConstEventName.ChangeStateToEditor,0.1f);
-                m_pDoor.SetPostion(eventData.ExSceenToCanvas() + m_vOffest, true);
+                // When dragged, the drag end that follows drops the door in editor mode.
+                if (!m_bIsDrag)
+                    m_pDoor.SetPostion(eventData.ExSceenToCanvas() + m_vOffest, true);
             }
         }
 
