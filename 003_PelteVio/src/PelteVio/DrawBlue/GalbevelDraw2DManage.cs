@@ -775,6 +775,7 @@ namespace PelteVio.DrawBlue
             eblue.m_fHouseHight = s_fHouseHeight;
             // 墙体顶点数据
             List<DataPoint> szDataPoint = new List<DataPoint>();
+            List<GalbevelDraw2DWallPoint> szSavedPoint = new List<GalbevelDraw2DWallPoint>();
             for (int j = 0; j < s_szGalbevelDraw2DWallPoint.Count; j++)
             {
                 // Points that no wall uses are not written out.
@@ -785,6 +786,7 @@ namespace PelteVio.DrawBlue
                 DataPoint point = new DataPoint();
                 point.SetPoint(s_szGalbevelDraw2DWallPoint[j].GetPostion());
                 szDataPoint.Add(point);
+                szSavedPoint.Add(s_szGalbevelDraw2DWallPoint[j]);
             }
             eblue.m_szPoint = szDataPoint;
 
@@ -795,14 +797,14 @@ namespace PelteVio.DrawBlue
                 DataWall wall = new DataWall();
                 // A wall whose start or end point is not in the point list is logged and left out
                 // of the saved data.
-                int index = GetIndexPoint(s_szGalbevelDraw2DWall[j].m_pStartPoint);
+                int index = szSavedPoint.IndexOf(s_szGalbevelDraw2DWall[j].m_pStartPoint);
                 if (index == -1)
                 {
                     Debuger.LogError("墙体数据错误");
                     continue;
                 }
                 wall.m_nStartIndex = index;
-                index = GetIndexPoint(s_szGalbevelDraw2DWall[j].m_pEndPoint);
+                index = szSavedPoint.IndexOf(s_szGalbevelDraw2DWall[j].m_pEndPoint);
                 if (index == -1)
                 {
                     Debuger.LogError("墙体数据错误");
