@@ -33,6 +33,8 @@ namespace PelteVio.DrawBlue
 		[SerializeField]
 		private  RectTransform m_pRectTransfrom;
 
+		private Texture m_pLoadedTexture;
+
 		public static GalbevelDrawToolRulerPicture instance
 		{
 			get 
@@ -111,7 +113,12 @@ namespace PelteVio.DrawBlue
 
             Texture tex = www.texture;
 
-            m_pRawImage.texture = www.texture;
+            if (m_pLoadedTexture != null)
+            {
+                Destroy(m_pLoadedTexture);
+            }
+            m_pLoadedTexture = tex;
+            m_pRawImage.texture = tex;
             // One world unit per 100 pixels, so a 1920x1080 picture becomes 19.2 x 10.8 units.
             m_pRectTransfrom.sizeDelta = new Vector2(tex.width, tex.height) / 100;
  			m_pRectTransfrom.localScale = Vector3.one;
