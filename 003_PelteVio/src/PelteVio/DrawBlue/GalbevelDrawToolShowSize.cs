@@ -144,7 +144,7 @@ namespace PelteVio.DrawBlue
                 // Atan only covers ±90°; the test below turns the result to face along p0 to p3.
                 agl = Mathf.Atan(A / B) / Mathf.PI * 180;
 
-                if ((agl >= 0 && A < 90 && B < 0) || (agl > 90 && agl <= 180 && B > 0))
+                if (B < 0)
                 {
                     agl += 180;
                 }
