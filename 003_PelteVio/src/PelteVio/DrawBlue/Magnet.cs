@@ -49,7 +49,10 @@ namespace PelteVio.DrawBlue
 				List<GalbevelDraw2DWallPoint> szCurPoint = new List<GalbevelDraw2DWallPoint>();
 				// The snapped wall's own end corners are dropped from the alignment candidates, so
 				// the point does not align with the corners of the wall it already sits on.
-				szCurPoint.AddRange(szPoint);
+				if(szPoint != null)
+				{
+					szCurPoint.AddRange(szPoint);
+				}
 				if(szCurPoint.Contains(ret.wall.m_pStartPoint))
 				{
 					szCurPoint.Remove(ret.wall.m_pStartPoint);
@@ -124,7 +127,7 @@ namespace PelteVio.DrawBlue
 					return ret;
 				}
 			}
-			else if(szPoint.Count > 0)
+			else if(szPoint != null && szPoint.Count > 0)
 			{
 				//第三级 P2XY			
 				ret = GetMagXY(pt, point, szPoint);
