@@ -40,6 +40,7 @@ namespace PelteVio.DrawBlue
         public void Show(Vector2 pos)
         {
             m_pRectTransform.position = pos;
+            gameObject.SetActive(true);
         }
 
         public void Hide()
