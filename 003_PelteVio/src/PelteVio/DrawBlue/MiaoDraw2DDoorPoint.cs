@@ -143,7 +143,12 @@ namespace PelteVio.DrawBlue
                 Debug.LogError("error: " + m_pDoor.GetDoorType());
             }
 
-            m_vPostion = MiaoMathVector.GetToVector(other, pos, length);
+            Vector2 target = MiaoMathVector.GetToVector(other, pos, length).ExPrecision3();
+            if (!Magnet.IsOnLine(target, left, right) || target == left || target == right)
+            {
+                return;
+            }
+            m_vPostion = target;
             // Door body and size label follow the endpoint, so they run after the handle has
             // moved.
             m_pDoor.SetPostionWithPoint();
