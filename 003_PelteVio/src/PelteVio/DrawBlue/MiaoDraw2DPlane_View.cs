@@ -129,7 +129,7 @@ namespace PelteVio.DrawBlue
         public void OnPointerDown(PointerEventData eventData)
         {
             // While the view is disabled by event, presses neither start a pan nor close popups.
-            if (!m_bEnableView) { return; }
+            if (!m_bEnableView) { m_bDown = false; return; }
             m_bDown = true;
             PelteVio.SendEvent("ClosePopUIForm",null);
             if (eventData.pointerId == PointerInputModule.kMouseLeftId)
