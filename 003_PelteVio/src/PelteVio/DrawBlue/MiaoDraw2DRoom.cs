@@ -643,11 +643,11 @@ namespace PelteVio.DrawBlue
                 if ( EfficientPointCount( s_szWallPoint[i] ) <= 1 )
                 {
                     // Removals shrink the point list, so the index is moved back by the count
-                    // removed, and never below zero, to avoid skipping entries.
+                    // removed, and never before the first entry, to avoid skipping entries.
                     i -= RemoveLinkWallWithPoint( s_szWallPoint[i] );
                     if ( i < 0 )
                     {
-                        i = 0;
+                        i = -1;
                     }
                 }
             }
