@@ -253,6 +253,7 @@ namespace PelteVio.DrawBlue
             else if (m_vStructural.m_vStructuralType == DataStructural.structuralType.rect)
             {
                 m_pRectStructural.gameObject.SetActive(true);
+                m_pRectTransfrom = m_pRectStructural.GetComponent<RectTransform>();
                 if (!m_pRectTransfrom)
                 {
                     Debug.LogError("error: no find component");
