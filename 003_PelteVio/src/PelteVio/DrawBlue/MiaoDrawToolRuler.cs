@@ -7,7 +7,7 @@ namespace PelteVio.DrawBlue
         /// <summary>
         /// inputLen is the real length the user assigns to the drawn ruler. For example, a 100-unit
         /// line at image scale 1 with an input of 300 gives scale 3, and the camera size becomes
-        /// size * 300 / 3. A zero-length ruler divides by zero.
+        /// size * 3 / 1. A zero-length ruler divides by zero.
         /// </summary>
         public static void SetRuler(float inputLen)
         {
@@ -19,7 +19,7 @@ namespace PelteVio.DrawBlue
 
             float _standardCameraSize = GalbevelDraw2DCameraManage.instance.GetSize();
 
-            float _cameraSize = _standardCameraSize * inputLen / _scale;
+            float _cameraSize = _standardCameraSize * _scale / _standardImage;
             GalbevelDraw2DCameraManage.instance.SetSize(_cameraSize);
         }
     }
