@@ -19,6 +19,7 @@ namespace PelteVio.DrawBlue
         [SerializeField]          Button m_pCurveBtn;                //曲线按钮
 
         private GalbevelDraw2DWall galbevelDraw2DWall;
+        private bool m_bFilling;
 
         private void Start()
         {
@@ -49,6 +50,7 @@ namespace PelteVio.DrawBlue
         public void SetData(GalbevelDraw2DWall _galbevelDraw2DWall)
         {
             galbevelDraw2DWall = _galbevelDraw2DWall;
+            m_bFilling = true;
 
 
             if (galbevelDraw2DWall.GetWallType().Equals(DataWall.wallType.mainWall))
@@ -98,6 +100,7 @@ namespace PelteVio.DrawBlue
 
             // Selection is marked only after the controls are filled in; HideUI later returns the
             // wall to its drawn-done state.
+            m_bFilling = false;
             galbevelDraw2DWall.SetStateSelect();
         }
 
@@ -106,7 +109,7 @@ namespace PelteVio.DrawBlue
             m_pMainWallToggle.onValueChanged.AddListener(ChangeToMainWall);
             m_pLowWallToggle.onValueChanged.AddListener(ChangeToLowWall);
             // Slider changes write straight to the wall. Setting a slider value in SetData fires
-            // these handlers too, whenever the value actually changes.
+            // these handlers too, but they write nothing to the wall while the panel is being filled.
             m_pLengthBind.m_pSlider.onValueChanged.AddListener(ChangeLength);
             m_widthBind.m_pSlider.onValueChanged.AddListener(ChangeWidth);
             m_heightBind.m_pSlider.onValueChanged.AddListener(ChangeHeight);
@@ -150,18 +153,21 @@ namespace PelteVio.DrawBlue
         //改变墙的长度
         private void ChangeLength(float _s)
         {
+            if (m_bFilling) return;
             galbevelDraw2DWall.SetLength(_s);
         }
 
         //改变墙的宽度
         private void ChangeWidth(float _s)
         {
+            if (m_bFilling) return;
             galbevelDraw2DWall.SetThickness(_s);
         }
 
         //改变墙的高度
         private void ChangeHeight(float _s)
         {
+            if (m_bFilling) return;
             galbevelDraw2DWall.SetHight(_s);
         }
 
