@@ -217,6 +217,8 @@ namespace UnityEngine.UI
             get { return m_value; }
             set { int v = Mathf.Clamp(value, 0, Math.Max(0, options.Count - 1)); if (v == m_value) return; m_value = v; RefreshShownValue(); onValueChanged.Invoke(v); }
         }
+        /// <summary>Sets the chosen option and the caption, without firing onValueChanged.</summary>
+        public void SetValueWithoutNotify(int input) { m_value = Mathf.Clamp(input, 0, Math.Max(0, options.Count - 1)); RefreshShownValue(); }
         public void AddOptions(List<string> texts) { options.AddRange(texts.Select(t => new OptionData(t))); RefreshShownValue(); }
         public void ClearOptions() { options.Clear(); m_value = 0; RefreshShownValue(); }
         public void RefreshShownValue() { if (captionText != null) captionText.text = m_value < options.Count ? options[m_value].text : ""; }

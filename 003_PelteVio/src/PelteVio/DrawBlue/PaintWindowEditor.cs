@@ -67,22 +67,25 @@ namespace PelteVio.DrawBlue
             this.m_fMinWidth = _min;
             this.m_fMaxWidth = _max;
 
-            // The caption alone is set, not the dropdown value, so picking the entry that is
-            // already selected does not fire ChangeWindowType.
+            // The dropdown value is set without notification so that it matches the window type
+            // and picking another entry fires ChangeWindowType.
             if (draw2DWindow.GetData().windowType.Equals(DataWindow.WindowType.frenchWindow))
 
             {
                 //落地窗
+                m_pDropDown.SetValueWithoutNotify(2);
                 m_pDropDown.captionText.text = "落地窗";
             }
             else if (draw2DWindow.GetData().windowType.Equals(DataWindow.WindowType.general))
             {
                 //普通窗户
+                m_pDropDown.SetValueWithoutNotify(0);
                 m_pDropDown.captionText.text = "普通窗";
             }
             else if (draw2DWindow.GetData().windowType.Equals(DataWindow.WindowType.waveWindow))
             {
                 // 飘窗
+                m_pDropDown.SetValueWithoutNotify(1);
                 m_pDropDown.captionText.text = "飘窗";
             }
         }
