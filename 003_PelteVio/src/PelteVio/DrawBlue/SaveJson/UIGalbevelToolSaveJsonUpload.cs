@@ -134,6 +134,7 @@ namespace PelteVio.DrawBlue.SaveJson
         {
             // Cleared first so that the return on a missing panel leaves no earlier house record
             // in place.
+            JsonHouseType _loadedHouse = PaintHouseDataLoader.m_pJsonHouseType;
             PaintHouseDataLoader.m_pJsonHouseType = null;
             QuitWhenSave = _isQuitAfterSave;
             m_pSaveType = _saveType;
@@ -163,7 +164,7 @@ namespace PelteVio.DrawBlue.SaveJson
             });
 
             //增加设计户型图数据类
-            PaintHouseDataLoader.m_pJsonHouseType = new JsonHouseType();
+            PaintHouseDataLoader.m_pJsonHouseType = _loadedHouse ?? new JsonHouseType();
 
             m_pSave.InitUI(uDataIn, PaintHouseDataLoader.m_pJsonHouseType);
             // 3注册回调
@@ -434,8 +435,8 @@ namespace PelteVio.DrawBlue.SaveJson
             yield return StartCoroutine(request);
 
             // Response can be null when the request fails at the transport level, in which case
-            // this line throws before the try block is reached.
-            string ret = request.Response.DataAsText;
+            // ret is null and the parse below fails, leaving _url.str null.
+            string ret = request.Response != null ? request.Response.DataAsText : null;
             Debuger.Log("url =》" + url);
             Debuger.Log("Add Image File result =》" + ret);
             try
