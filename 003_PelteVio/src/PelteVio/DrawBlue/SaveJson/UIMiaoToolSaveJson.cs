@@ -235,10 +235,10 @@ namespace PelteVio.DrawBlue.SaveJson
                 }
                 else
                 {
-                    // Only a design whose userid matches the current token's user_id is updated in
-                    // place; any other design is saved as a new copy, so another user's design is
-                    // never overwritten by auto-save.
-                    if (houseType.userid == AutoInterface.GetToken().user_id)
+                    // Only a design whose userid or belong_user matches the current token's user_id
+                    // is updated in place; any other design is saved as a new copy, so another
+                    // user's design is never overwritten by auto-save.
+                    if (houseType.userid == AutoInterface.GetToken().user_id || houseType.belong_user == AutoInterface.GetToken().user_id)
                     {
                         houseType.house_2Djson = GalbevelDraw2DManage.GetBlueDataJson();
                         StartCoroutine(IEUpdateHouseDataToServer(houseType, false));
@@ -377,9 +377,14 @@ namespace PelteVio.DrawBlue.SaveJson
             request.AddField("fname", "image.png");
             request.AddBinaryData("file", _texture.EncodeToPNG(), "image.png");
             request.Send();
-            // Waits for the BestHTTP request; if Response is null, as on a connection error, the
-            // next line throws and str stays null.
+            // Waits for the BestHTTP request; if Response is null, as on a connection error, str
+            // stays null.
             yield return StartCoroutine(request);
+            if (request.Response == null)
+            {
+                Debug.LogError("Save Image Exception: no response");
+                yield break;
+            }
             string ret = request.Response.DataAsText;
             Debuger.Log("url =》" + url);
             Debuger.Log("Add Image File result =》" + ret);
