@@ -23,6 +23,11 @@ namespace PelteVio.DrawBlue.UI
             PelteVio.RegisterEvent("CreateBlue", new Action<object>(this.AdaptOrientation));
         }
 
+        void OnDestroy()
+        {
+            PelteVio.UnregisterEvent("CreateBlue", new Action<object>(this.AdaptOrientation));
+        }
+
         /// <summary>
         /// 改变方位
         /// </summary>
