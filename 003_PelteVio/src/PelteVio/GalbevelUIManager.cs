@@ -80,6 +80,11 @@ namespace PelteVio
         /// </summary>
         private AsyncOperation async;
 
+        /// <summary>
+        /// scene bundle kept loaded from the last LoadArScene call
+        /// </summary>
+        private AssetBundle arSceneBundle;
+
         #endregion
 
         #region Singleton
@@ -512,7 +517,7 @@ namespace PelteVio
                     GameObject _go = uiDict[_item];
                     if (_go != null)
                     {
-                        Resources.UnloadAsset(_go);
+                        GameObject.Destroy(_go);
                     }
                     uiDict.Remove(_item);
                 }
@@ -575,6 +580,12 @@ namespace PelteVio
         /// <returns></returns>
         public IEnumerator LoadArScene(string path)
         {
+            if (arSceneBundle != null)
+            {
+                arSceneBundle.Unload(false);
+                arSceneBundle = null;
+            }
+
             // Version 0 is passed, so a bundle already cached for this URL at version 0 is reused
             // instead of downloaded.
             WWW www = WWW.LoadFromCacheOrDownload(path, 0);
@@ -585,10 +596,13 @@ namespace PelteVio
             {
                 Debug.Log("导入场景错误www-> " + www.error);
                 Debug.Log("导入场景错误www-> " + path);
+                www.Dispose();
             }
             else
             {
                 AssetBundle sceneBundle = www.assetBundle;
+                arSceneBundle = sceneBundle;
+                www.Dispose();
 
                 // Only the first scene path in the bundle is used.
                 string[] t_paths = sceneBundle.GetAllScenePaths();
