@@ -161,7 +161,7 @@ namespace PelteVio.Math
 			#region 2.两直线平行
 			var angle1 = GetAngle(p1 - p0);
 			var angle2 = GetAngle(p3 - p2);
-			if (Mathf.Abs(angle1 - angle2) < 0.087) //相差在5度内
+			if (Mathf.Abs(angle1 - angle2) < 0.087 || Mathf.Abs(Mathf.Abs(angle1 - angle2) - Mathf.PI * 2) < 0.087) //相差在5度内
 			{
 				throw new Exception("error：两直线平行"+p0+p1+p2+p3);
 			}
