@@ -11,8 +11,9 @@ namespace PelteVio.UserGuide.HouserCreate.Add
         [SerializeField]
         Image m_pFlashingImage;
 
-        void Start()
+        void OnEnable()
         {
+            m_pFlashingImage.transform.localScale = Vector3.one;
             StartCoroutine(IEFlashingImage(m_pFlashingImage.gameObject, 0.8f));
         }
 
