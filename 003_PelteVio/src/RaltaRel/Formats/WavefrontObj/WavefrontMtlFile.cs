@@ -39,9 +39,9 @@ namespace RaltaRel.Formats.WavefrontObj
 
         /// <summary>
         /// Parses through single precision, so values carry float rounding even though a double is
-        /// returned. Conversion uses the current culture's number format.
+        /// returned. Conversion uses the invariant culture's number format.
         /// </summary>
-        private double cf(string v) { return System.Convert.ToSingle(v.Trim()); }
+        private double cf(string v) { return System.Convert.ToSingle(v.Trim(), System.Globalization.CultureInfo.InvariantCulture); }
         private int ci(string v) { return System.Convert.ToInt32(v.Trim()); }
 
         /// <summary>
