@@ -57,8 +57,8 @@ namespace RaltaRel.Formats.WavefrontObj
             return null;
         }
 
-        private double cd(string v) { return System.Convert.ToDouble(v.Trim()); }
-        private double cf(string v) { return System.Convert.ToSingle(v.Trim()); }
+        private double cd(string v) { return System.Convert.ToDouble(v.Trim(), System.Globalization.CultureInfo.InvariantCulture); }
+        private double cf(string v) { return System.Convert.ToSingle(v.Trim(), System.Globalization.CultureInfo.InvariantCulture); }
         private int ci(string v) { return System.Convert.ToInt32(v.Trim()); }
 
         private Vector2d cv2(string[] p) { return new Vector2d(cd(p[1]), cd(p[2])); }
@@ -83,9 +83,8 @@ namespace RaltaRel.Formats.WavefrontObj
                 fp.CoordinateIndice = ci((temp[0]));
                 if (fp.CoordinateIndice < 0) { fp.CoordinateIndice = coordinates.Count + fp.CoordinateIndice; }
                 else { fp.CoordinateIndice--; }
-                // With "v//vn" the middle token is empty and ci throws, so that form only works if
-                // the conversion accepts an empty string.
-                if (temp.Length >= 2)
+                // With "v//vn" the middle token is empty and no texture index is read.
+                if (temp.Length >= 2 && temp[1].Trim().Length > 0)
                 {
                     fp.TextureCoordinateIndice = ci(temp[1]);
                     if (fp.TextureCoordinateIndice < 0) { fp.TextureCoordinateIndice = textureCoordinates.Count + fp.TextureCoordinateIndice; }
@@ -176,7 +175,7 @@ namespace RaltaRel.Formats.WavefrontObj
                     case KeywordType.Face: faces.Add(cf(p)); break;
                     // The run must be closed before the name changes, so its faces are recorded
                     // under the old group. Only the first name after g is kept.
-                    case KeywordType.Group: FinishCurrentGeometry(); currentGroup = p[1].Trim(); break;
+                    case KeywordType.Group: FinishCurrentGeometry(); currentGroup = p.Length > 1 ? p[1].Trim() : "default"; break;
                     case KeywordType.UseMaterial: FinishCurrentGeometry(); currentMaterial = p[1].Trim(); break;
                     case KeywordType.ObjectName: FinishCurrentGeometry(); currentObj = p[1].Trim(); break;
                     case KeywordType.MaterialLibrary: mtllib = p[1].Trim(); break;
