@@ -155,9 +155,10 @@ namespace RaltaRel.Geometry
             {
                 Point3d pointInPlane = PlaneToolkit.ProjectPointOnPlane(plane, point);
                 Point2d point2d = matrix4x4.Multiply(pointInPlane);
-                // Unlike the overload above, a duplicate flattened point makes Dictionary.Add
-                // throw.
-                mapping.Add(point2d, point);
+                // As in the overload above, a duplicate flattened point keeps only its first 3D
+                // source.
+                if (!mapping.ContainsKey(point2d))
+                    mapping.Add(point2d, point);
             }
             return new Polygon2d(mapping.Keys.ToArray());
         }
