@@ -268,8 +268,8 @@ namespace RaltaRel.ToolkitExtension
             db.ConvertYZ();
 
 
-            da.z = da.y;
-            db.z = db.y;
+            da.y = p0.y;
+            db.y = p0.y;
 
             Polygon3d polygon = new Polygon3d(p0, p2, p3, p1, p5, p4);
             Polygon3d[] faces = new Polygon3d[2] { polygon, polygon.CreateBack() };
