@@ -27,6 +27,7 @@ public class ScrollRectItem_CellView : EnhancedScrollerCellView, UnityEngine.Eve
     public Image image;
 
     private UIDataFamilySearchItemData _data;
+    private Sprite _loadedSprite;
 
     public event System.EventHandler<UnityEventArgs<UIDataFamilySearchItemData>> OnClickItemButtonEvent;
     public event System.EventHandler<UnityEventArgs<UIDataFamilySearchItemData>> OnClickItemFavoButtonEvent;
@@ -221,6 +222,10 @@ public class ScrollRectItem_CellView : EnhancedScrollerCellView, UnityEngine.Eve
         // index must match the position in the scroller's data list, since click handlers use it
         // to index _data.
         index = _data.index;
+        isCollect = _data.isCollect;
+        isCanClicked = _data.isCanClicked;
+        house_id = _data.house_id;
+        type = _data.type;
     }
 
     private IEnumerator LoadImage(Image image, string image_URL)
@@ -242,7 +247,14 @@ public class ScrollRectItem_CellView : EnhancedScrollerCellView, UnityEngine.Eve
             // Pivot (0.5, 0.5) centres the sprite; the rectangle covers the whole texture.
             var sprite = Sprite.Create(texture, new Rect(0, 0, texture.width, texture.height), new Vector2(0.5f, 0.5f));
 
+            if (_loadedSprite != null)
+            {
+                Destroy(_loadedSprite.texture);
+                Destroy(_loadedSprite);
+            }
+            _loadedSprite = sprite;
             image.overrideSprite = sprite;
         }
+        www.Dispose();
     }
 }
