@@ -236,8 +236,8 @@ public class ScrollRectUpDownMove : MonoBehaviour, EnhancedUI.EnhancedScroller.I
         }
 
         GalbevelUIButton btn = cellview.GetComponent<GalbevelUIButton>();
-        // A handler is added every time a cell is handed out, and recycled cells are never
-        // unsubscribed, so OnChildClicked may run several times for one click.
+        // The handler is removed before it is added, so a recycled cell keeps a single subscription.
+        btn.OnPointerClickEvent -= btn_OnPointerClickEvent;
         btn.OnPointerClickEvent += btn_OnPointerClickEvent;
 
         // flag makes row 0 the default selection only on the first build; later rebuilds leave the
