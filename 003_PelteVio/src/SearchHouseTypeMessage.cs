@@ -500,14 +500,14 @@ public class SearchHouseTypeMessage : MonoBehaviour
                 listDatas[0].isCanClicked = true;
             }
             //添加收藏的校验
-            if (listDatas[i].isCollect && testScrollRectMove._transDict.ContainsKey(i))
+            if (testScrollRectMove._transDict.ContainsKey(i))
             {
                 Transform collectG = testScrollRectMove._transDict[i].transform.FindChild("CollectButton");
                 if (collectG != null)
                 {
-                    collectG.gameObject.SetActive(true);
-                    collectG.transform.FindChild("CancleCollect").gameObject.SetActive(false);
-                    collectG.transform.FindChild("CollectImage").gameObject.SetActive(true);
+                    if (listDatas[i].isCollect) collectG.gameObject.SetActive(true);
+                    collectG.transform.FindChild("CancleCollect").gameObject.SetActive(!listDatas[i].isCollect);
+                    collectG.transform.FindChild("CollectImage").gameObject.SetActive(listDatas[i].isCollect);
                 }
             }
             // Keys are list positions, not item.index, so OnChildClicked must be given a position
@@ -530,6 +530,7 @@ public class SearchHouseTypeMessage : MonoBehaviour
         foreach (KeyValuePair<int, RectTransform> item in testScrollRectMove._transDict)
         {
             ScrollRectItem_CellView itemCellView = item.Value.GetComponent<ScrollRectItem_CellView>();
+            if (itemCellView.index < 0 || itemCellView.index >= _listDatas.Count) continue;
             UIDataFamilySearchItemData itemData = _listDatas[itemCellView.index];
             itemCellView.isCollect = itemData.isCollect;
             itemCellView.index = itemData.index;
