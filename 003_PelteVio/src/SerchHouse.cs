@@ -34,11 +34,11 @@ public class LocalDataHouseType
     /// </summary>
     public bool IsSerch(string key)
     {
-        if (commName.Contains(key))
+        if (commName != null && commName.Contains(key))
             return true;
-        if (name.Contains(key))
+        if (name != null && name.Contains(key))
             return true;
-        if (space.Contains(key))
+        if (space != null && space.Contains(key))
             return true;
         return false;
     }
@@ -99,12 +99,19 @@ public class LocalSerchHouseType : MonoBehaviour
     // Use this for initialization
     public void Awake()
     {
-        // A scene-placed instance takes over the static reference here.
+        // The first instance keeps the static reference; any later one is destroyed here.
+        if (_instense != null && _instense != this)
+        {
+            Destroy(gameObject);
+            return;
+        }
         _instense = this;
         DontDestroyOnLoad(gameObject);
     }
     void Start()
     {
+        if (_instense != this)
+            return;
         ReadLocalJson();
     }
 
