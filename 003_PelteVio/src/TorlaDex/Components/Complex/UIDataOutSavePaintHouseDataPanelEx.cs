@@ -236,8 +236,7 @@ namespace TorlaDex.Components.Complex
 
         #region 代码中使用的变体
         /// <summary>
-        /// Read by GetUIData as imageURL but never assigned in this class, so the output carries
-        /// whatever it holds, null by default.
+        /// Read by GetUIData as imageURL; set from the incoming image path in InitUI.
         /// </summary>
         private string convertImageURL;
 
@@ -371,6 +370,7 @@ namespace TorlaDex.Components.Complex
 
 
             //图片竟然两种方式显示
+            convertImageURL = inData.imagePath;
             if (inData.imageTexture == null)
             {
                 // No imageTexture means imagePath is used as a URL.
