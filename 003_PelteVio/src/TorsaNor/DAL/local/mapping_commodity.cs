@@ -1,3 +1,4 @@
+using System.Linq;
 using UnityEngine;
 using TorsaNor.DAL.common;
 using EvteRex.Elements.Hard;
@@ -154,9 +155,9 @@ namespace TorsaNor.DAL.local
 
         public static LocalCommodity[] getAllCommodity(string mulu, int start, int lenth, out int count)
         {
-            // mulu is not used here, so every LocalCommodity under Resources is paged, and loading
-            // them all happens on each call.
-            var all = Resources.LoadAll<LocalCommodity>(string.Empty);
+            // Only LocalCommodity entries whose mulu matches are paged (all of them when mulu is empty),
+            // and loading them all happens on each call.
+            var all = Resources.LoadAll<LocalCommodity>(string.Empty).Where(c => string.IsNullOrEmpty(mulu) || c.mulu == mulu).ToArray();
 
             // count is the full total before paging, so a caller can work out the number of pages.
             count = all.Length;
@@ -183,9 +184,9 @@ namespace TorsaNor.DAL.local
 
         public static T[] getAllCommodity<T>(string mulu, int start, int lenth, out int count) where T : LocalCommodity
         {
-            // The same paging as the non-generic version, limited to type T. mulu is again
-            // ignored.
-            var all = Resources.LoadAll<T>(string.Empty);
+            // The same paging and mulu filtering as the non-generic version, limited to type
+            // T.
+            var all = Resources.LoadAll<T>(string.Empty).Where(c => string.IsNullOrEmpty(mulu) || c.mulu == mulu).ToArray();
             count = all.Length;
 
 
