@@ -350,9 +350,9 @@ namespace TorsaNor.DAL.local
             var scaleFactorH = height / realHeight;
             var scaleFactorT = thickness / realThickness;
 
-            // The frame, the leaf and each of the two leaves all scale to the full wanted size.
-            // For example, a double-door leaf with a real width of 0.45 and a wanted width of 0.9
-            // gets a factor of 2.
+            // The frame and the leaf scale to the full wanted size, and each of the two leaves to
+            // half the wanted width. For example, a double-door leaf with a real width of 0.45 and
+            // a wanted width of 0.9 gets a factor of 1.
             var scaleFactorW_doorFrame = width / realDoorFrameWidth;
             var scaleFactorH_doorFrame = height / realDoorFrameHeight;
             var scaleFactorT_doorFrame = thickness / realDoorFrameThickness;
@@ -362,12 +362,12 @@ namespace TorsaNor.DAL.local
             var scaleFactorT_door = thickness / realDoorThickness;
 
 
-            var scaleFactorW_leftdoor = width / realLeftDoorWidth;
+            var scaleFactorW_leftdoor = (width / 2) / realLeftDoorWidth;
             var scaleFactorH_leftdoor = height / realLeftDoorHeight;
             var scaleFactorT_leftdoor = thickness / realLeftDoorThickness;
 
 
-            var scaleFactorW_rightdoor = width / realRightDoorWidth;
+            var scaleFactorW_rightdoor = (width / 2) / realRightDoorWidth;
             var scaleFactorH_rightdoor = height / realRightDoorHeight;
             var scaleFactorT_rightdoor = thickness / realRightDoorThickness;
 
