@@ -289,7 +289,7 @@ namespace TorsaNor
                         // LookAt on a point one direction step from the light aims the light along
                         // that direction. For example, direction (0,-1,0) points the light
                         // straight down.
-                        light.transform.LookAt(light.transform.TransformPoint(new Vector3((float)lightSource.distant_direction.X, (float)lightSource.distant_direction.Y, (float)lightSource.distant_direction.Z)));
+                        light.transform.LookAt(light.transform.position + transform.parent.TransformDirection(new Vector3((float)lightSource.distant_direction.X, (float)lightSource.distant_direction.Y, (float)lightSource.distant_direction.Z)));
                         break;
                     case EvteRex.Elements.Special.LightType.point:
                         light.type = UnityEngine.LightType.Point;
@@ -301,7 +301,7 @@ namespace TorsaNor
                         break;
                     case EvteRex.Elements.Special.LightType.spotlight:
                         light.type = UnityEngine.LightType.Spot;
-                        light.transform.LookAt(light.transform.TransformPoint(new Vector3((float)lightSource.spotlight_direction.X, (float)lightSource.spotlight_direction.Y, (float)lightSource.spotlight_direction.Z)));
+                        light.transform.LookAt(light.transform.position + transform.parent.TransformDirection(new Vector3((float)lightSource.spotlight_direction.X, (float)lightSource.spotlight_direction.Y, (float)lightSource.spotlight_direction.Z)));
                         break;
                     default:
                         break;
