@@ -76,7 +76,7 @@ namespace TorsaNor
         }
 
         /// <summary>
-        /// Destroys the components of earlier instances, then creates a fresh GameObject and starts
+        /// Destroys the GameObjects of earlier instances, then creates a fresh GameObject and starts
         /// the load. The load runs as a coroutine, so this method returns before any element
         /// exists. Completion is reported only through onSuccess.
         /// </summary>
@@ -90,7 +90,7 @@ namespace TorsaNor
             // entry after this loop ends, so the list is not changed while it is being enumerated.
             foreach (SampleHouseDocumentBehaviour item in listSampleHouseDocumentBehaviour)
             {
-                UnityEngine.Object.Destroy(item);
+                UnityEngine.Object.Destroy(item.gameObject);
             }
 
             Debug.Log("删除之前的数据之后，现在 listSampleHouseDocumentBehaviour.Count = "
@@ -235,7 +235,7 @@ namespace TorsaNor
 
 
             // Subscribed after all elements are built, so elements loaded above do not also arrive
-            // as Added events. The handler is never unsubscribed in the shown code.
+            // as Added events. The handler is unsubscribed in OnDestroy.
             sampleHouseDocument.OnDocumentChangedEvent += SampleHouseDocument_OnDocumentChangedEvent;
 
             onProgress?.Invoke(0.5f);
@@ -375,6 +375,11 @@ namespace TorsaNor
             listSampleHouseDocumentBehaviour.Remove(this);
 
             StopAllCoroutines();
+
+            if (sampleHouseDocument != null)
+            {
+                sampleHouseDocument.OnDocumentChangedEvent -= SampleHouseDocument_OnDocumentChangedEvent;
+            }
 
             OnAnyDestroy?.Invoke(this, EventArgs.Empty);
         }
