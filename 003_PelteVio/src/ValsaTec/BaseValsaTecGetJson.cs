@@ -163,7 +163,7 @@ namespace ValsaTec
                         result = resp.DataAsText;
                         Debuger.LogWarning(string.Format("Request finished Successfully, but the server sent an error. Status Code: {0}-{1} Message: {2}", resp.StatusCode, resp.Message, resp.DataAsText));
                     }
-                    Debug.Log("For url: " + url);
+                    Debug.Log("For url: " + url.Split('?')[0]);
                     Debug.Log("Result: " + result);
                     break;
 
