@@ -95,9 +95,9 @@ public class mctrl_myfavorites_samplehouse : MonoBehaviour
                 loader_now.gameObject.SetActive(true);
                 loder_old.gameObject.SetActive(false);
 
-                // Only a non-null 3D json gets a click action, so a home with just the 2D layout
-                // shows the new button without a handler.
-                if (uidata.samplehouse_3DJson != null)
+                // A 2D layout or a non-null 3D json gets a click action, so the shown new button
+                // always has a handler.
+                if (!string.IsNullOrEmpty(housetype.house_2Djson) || uidata.samplehouse_3DJson != null)
                 {
                     loader_now.onClick.AddListener(() =>
                     {
