@@ -18,6 +18,8 @@ namespace AlleTor
         /// </summary>
         void OnPostRender()
         {
+            if (material != null)
+                material.SetPass(0);
             // LoadOrtho maps 0..1 onto the screen, matching the viewport points below.
             GL.LoadOrtho();
             GL.Begin(GL.LINES);

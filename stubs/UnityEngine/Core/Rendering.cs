@@ -114,6 +114,8 @@ namespace UnityEngine
         public void SetTexture(string name, Texture value) { m_props[name] = value; }
         public Texture GetTexture(string name) { return m_props.TryGetValue(name, out object v) ? (Texture)v : null; }
         public void SetFloat(string name, float value) { m_props[name] = value; }
+        /// <summary>Rendering does nothing: the pass is always there.</summary>
+        public bool SetPass(int pass) { return true; }
     }
 
     public enum TextureFormat { RGB24 = 3 }
