@@ -31,11 +31,16 @@ namespace NorreVia
             Ray ray2 = new Ray(p2, v2);
             Ray ray3 = new Ray(p3, v3);
             RaycastHit hitInfo1;
-            collider.Raycast(ray1, out hitInfo1,maxDistance);
+            bool got1 = collider.Raycast(ray1, out hitInfo1,maxDistance);
             RaycastHit hitInfo2;
-            collider.Raycast(ray2, out hitInfo2,maxDistance);
+            bool got2 = collider.Raycast(ray2, out hitInfo2,maxDistance);
             RaycastHit hitInfo3;
-            collider.Raycast(ray3, out hitInfo3,maxDistance);
+            bool got3 = collider.Raycast(ray3, out hitInfo3,maxDistance);
+            // An offset ray missed near an edge; use the sight hit's own normal instead.
+            if (!(got1 && got2 && got3))
+            {
+                return hit1.normal;
+            }
             Vector3 a = hitInfo2.point - hitInfo1.point;
             Vector3 b = hitInfo3.point - hitInfo1.point;
             Vector3 c = hitInfo2.point - hitInfo3.point;
