@@ -12,7 +12,11 @@ namespace SolraVik
         public static void ShowOutLineEffect()
         {
             // Camera.current is only set during render callbacks; elsewhere it may be null.
-            Camera camera = Camera.current;
+            Camera camera = Camera.current != null ? Camera.current : Camera.main;
+            if (camera == null)
+            {
+                return;
+            }
 
             var effect = camera.gameObject.GetOrAddComponent<HighlightingEffect>();
         }
