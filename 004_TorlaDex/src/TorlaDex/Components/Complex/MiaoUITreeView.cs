@@ -186,7 +186,7 @@ namespace TorlaDex.Components.Complex
                         _tranform.localPosition = pos;
                         if (ui.isVisible())
                         {
-                            y += this.template_itemviews[layer].rectTransform.sizeDelta.y;
+                            y += this.default_template_itemview.rectTransform.sizeDelta.y;
                         }
                     }
                     height = y;
@@ -217,6 +217,7 @@ namespace TorlaDex.Components.Complex
         {
             var queue = new Queue<string>(path);
             TreeNode node = RootNode;
+            if (node == null) return null;
             for (int i = 0; i < 30 && queue.Count > 0; i++)
             {
                 string str = queue.Dequeue();
