@@ -47,12 +47,12 @@ namespace TorlaDex
         private GalbevelUIData uiData = new GalbevelUIData();
 
         /// <summary>
-        /// The getter returns rect, whose position is relative to the pivot; the setter writes it
-        /// as anchoredPosition, so reading and writing back can move the view.
+        /// The position is the anchored position in both the getter and the setter, and the size is
+        /// the size of rect.
         /// </summary>
         public Rect LocalRect
         {
-            get { return rectTransform.rect; }
+            get { return new Rect(rectTransform.anchoredPosition, rectTransform.rect.size); }
             set 
             {
                 // Position is set before size, so that resizing about the pivot happens at the new
