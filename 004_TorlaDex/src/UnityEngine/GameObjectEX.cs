@@ -116,9 +116,11 @@ namespace UnityEngine
 		{
 			//碰撞盒不用缩放到位置 它会自动偏移
 			var go = obj.transform;
-			// Every object in the hierarchy gets one more BoxCollider per call, whether or not it
-			// has a mesh.
-			var bc = go.gameObject.AddComponent<BoxCollider>();
+			// Every object in the hierarchy that has a mesh gets one more BoxCollider per call.
+			if (go.GetComponent<MeshFilter>() || go.GetComponent<SkinnedMeshRenderer>())
+			{
+				var bc = go.gameObject.AddComponent<BoxCollider>();
+			}
 			for (int i = 0; i < go.childCount; i++)
 			{
 				CreatAllBoxColliders(go.GetChild(i).gameObject);
@@ -254,9 +256,9 @@ namespace UnityEngine
 
 			element.ForEachOnlyRootChildren(child =>
 			{
-				// Translate uses Space.Self by default, so the shift follows each child's own up
-				// axis; min.y -2 moves each child 2 up.
-				child.Translate(0f, -y, 0f);
+				// Translate in Space.World, so the shift follows the world up axis; min.y -2 moves
+				// each child 2 up.
+				child.Translate(0f, -y, 0f, Space.World);
 			});
 			element.position = position;
 			element.rotation = rotation;

@@ -95,6 +95,7 @@ namespace UnityEngine
         }
     }
     public class MeshRenderer : Renderer { }
+    public class SkinnedMeshRenderer : Renderer { }
 
     public sealed class Shader : Object
     {
