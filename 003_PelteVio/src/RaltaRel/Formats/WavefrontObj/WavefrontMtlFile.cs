@@ -61,8 +61,7 @@ namespace RaltaRel.Formats.WavefrontObj
 
             // Clear the material library
             materialLibrary.Clear();
-            // Added first, so a file that itself declares a material named "default" throws on the
-            // duplicate key.
+            // Added first, so a file that itself declares a material named "default" replaces it.
             materialLibrary.Add(defaultMaterial.Name, defaultMaterial);
 
             Material_obj currentMat = null;
@@ -99,9 +98,8 @@ namespace RaltaRel.Formats.WavefrontObj
                     case KeywordType.NewMaterial:
                         string matname = p[1].Trim();
                         currentMat = new Material_obj(matname);
-                        // A repeated material name throws on the duplicate key rather than
-                        // replacing the earlier material.
-                        materialLibrary.Add(matname, currentMat);
+                        // A repeated material name replaces the earlier material.
+                        materialLibrary[matname] = currentMat;
                         break;
                     case KeywordType.IlluminationMode:
                         // Every property keyword needs a preceding newmtl line; before one,
