@@ -223,6 +223,7 @@ namespace EvteRex
                 // The deserialized instance is not returned. Its elements are passed through Add
                 // on a new document, so their change handlers get attached and add events fire.
                 SampleHouseDocument temp = new SampleHouseDocument();
+                temp.Label = doc.Label;
                 foreach(var item in doc.GetAllElements())
                 {
                     temp.Add(item);
