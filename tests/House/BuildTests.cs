@@ -110,5 +110,22 @@ namespace Tests
             Assert.Equal(1, pillars.childCount);
             Assert.Null(Of(pillar));
         }
+
+        [Fact]
+        public void BuildingTheHouseAgainReplacesTheFirstAndEditsReachOnlyTheNew()
+        {
+            SampleHouseDocument doc = House.Import();
+            GameObject first = Build(doc).gameObject;
+            SampleHouseDocumentBehaviour house = Build(doc);
+            Frames(1);
+            Assert.True(first == null);
+            Assert.Equal(doc.GetAllElements().Length, UnityEngine.Object.FindObjectsOfType<ElementBehaviour>().Length);
+
+            var pillar = new Pillar { PillarType = PillarType.default_pollar_circular, R = 0.3, Height = 2.7, Position = new RaltaRel.Common.Point3d(3, 0, 2) };
+            doc.Add(pillar);
+            for (int i = 0; i < 2000 && Of(pillar)?.GetComponentInChildren<LocalModel_pillar>() == null; i++) { Frames(1); Thread.Sleep(1); }
+            Assert.Equal(2, house.transform.Find("pillarRoot").childCount);
+            Assert.Equal(doc.GetAllElements().Length, UnityEngine.Object.FindObjectsOfType<ElementBehaviour>().Length);
+        }
 }
 }
