@@ -70,8 +70,8 @@ namespace ElraNix
             req.AddField("password", _password);
             req.Send();
             yield return StartCoroutine(req);
-            string text = req.Response.DataAsText;
-            Debug.Log("login result=>" + text);
+            string text = (req.Response != null) ? req.Response.DataAsText : null;
+            Debug.Log("login result=>" + ((text != null) ? "received" : "empty"));
             if (text != null)
             {
                 try
