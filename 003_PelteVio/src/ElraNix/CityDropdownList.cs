@@ -69,7 +69,7 @@ namespace ElraNix
 			// 等待数据发送过来
 			yield return StartCoroutine (request);
 
-			string result = request.Response.DataAsText;
+			string result = (request.Response != null) ? request.Response.DataAsText : null;
 
 			Debug.Log ("City Info: " + result);
 
