@@ -92,7 +92,7 @@ public class TestConnection : MonoBehaviour
         // Wait while we are downloading the file
         yield return StartCoroutine(request);
 
-        string result = request.Response.DataAsText;
+        string result = (request.Response != null) ? request.Response.DataAsText : null;
 
         if (result != null)
         {
