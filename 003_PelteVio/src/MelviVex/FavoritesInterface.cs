@@ -38,7 +38,7 @@ namespace MelviVex
                 dicGETs.Add("value_id", item.value_id);
 
             JsonRequest<JsonID> jr = HttpHelper.RequestJsonRequest_Get<JsonID>(targeturl, dicGETs);
-            UnityEngine.Debug.Log("url=" + HttpHelper.GetWantURL());
+            UnityEngine.Debug.Log("url=" + HttpHelper.GetWantURL().Split('?')[0]);
             UnityEngine.Debug.Log("ret=" + HttpHelper.GetLastData());
             // A null result means no parsed response, which is reported as Undefined.
             if (jr == null)
