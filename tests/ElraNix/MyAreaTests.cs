@@ -54,6 +54,16 @@ namespace Tests
         }
 
         [Fact]
+        public void SigningInAgainKeepsTheNewSessionSoTheStarStillWorks()
+        {
+            string first = LoginUI.userData.data.token;
+            APIConnection.instance.ReLogin("13000000001", "house-one");   // signed in again: the server ends the first session
+            RunUntil(() => LoginUI.userData.data.token != first, "the new session taken");
+            APIConnection.instance.changeFavorState(3, "101", true);
+            RunUntil(() => MyRooms().data.list.Single(h => h.house_id == "101").if_collect == "1", "favourite added");
+        }
+
+        [Fact]
         public void FavouritesPanelListsTheUsersHousesAndProducts()
         {
             APIConnection.instance.changeFavorState(3, "101", true);    // a design's card
