@@ -232,7 +232,7 @@ namespace ElraNix
 			request.Send();
 			yield return StartCoroutine(request);
 
-			string result = request.Response.DataAsText;
+			string result = request.Response != null ? request.Response.DataAsText : null;
 			Debuger.Log("resutl =》" + result);
 
 			Debuger.Log("Request Url: " + UrlManager.GetMessageAllReadUrl());
@@ -315,7 +315,7 @@ namespace ElraNix
 			request.Send();
 			yield return StartCoroutine(request);
 			
-			string result = request.Response.DataAsText;
+			string result = request.Response != null ? request.Response.DataAsText : null;
 			Debuger.Log("resutl =》" + result);
 			
 			Debuger.Log("Request Url: " + UrlManager.GetRemoveAllReadMsgsUrl());
@@ -376,7 +376,7 @@ namespace ElraNix
 			request.Send();
 			yield return StartCoroutine(request);
 
-			string result = request.Response.DataAsText;
+			string result = request.Response != null ? request.Response.DataAsText : null;
 			Debuger.Log("resutl =》" + result);
 
 			Debuger.Log("Request Url: " + UrlManager.GetRemoveSingleMsgUrl());
