@@ -126,7 +126,10 @@ namespace ElraNix
 
         public void gotoVR()
         {
-            LogInPage.SetActive(false);
+            if (LogInPage != null)//用于会员登录的情况
+            {
+                LogInPage.SetActive(false);
+            }
             m_DesignPage.SetActive(false);
             m_EasyTouch.SetActive(false);
         }
