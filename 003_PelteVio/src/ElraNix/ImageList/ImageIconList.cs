@@ -100,10 +100,12 @@ namespace ElraNix.ImageList
             }
             if (ReferenceEquals(_productDetailsBaseData.goods_pictures, null))
             {
+                scroller.ReloadData();
                 return;
             }
             if (_productDetailsBaseData.goods_pictures.Count == 0)
             {
+                scroller.ReloadData();
                 return;
             }
             int _num = _productDetailsBaseData.goods_pictures.Count;
