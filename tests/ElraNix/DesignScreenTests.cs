@@ -136,6 +136,23 @@ namespace Tests
         }
 
         [Fact]
+        public void ASnapshotSavedInDesignModeShowsInTheEffectImageSidebar()
+        {
+            OpenDesign();
+            var view = ElraNix.ImageList.ImageList.Instance.listview;
+            Assert.Empty(view.content.GetComponentsInChildren<RightImageView>());
+            ClickDesign("m_pSnapShotBtn");
+            var save = GalbevelUIManager.Instance.GetGameObjectByName("SaveImagePanel").GetComponent<SaveImagePanelManager>();
+            Frames(2);
+            Click(save.GetComponentInChildren<SelectedSaveImageType>().GetComponent<Button>());
+            Click(Get<Button>(save, "m_SaveButton"));
+            RunUntil(() => HouseDesignManager.instance.JsonImageList.Count == 1, "effect image saved");
+            Frames(1);
+            RightImageView shown = view.content.GetComponentsInChildren<RightImageView>().Single();
+            RunUntil(() => Get<ImageLoader>(shown, "mImageLoader").loadState == LoadingState.Loaded, "sidebar picture");
+        }
+
+        [Fact]
         public void APanoramaSaveWritesItsPictureAndTheShareButtonShowsTheDesignsQRCode()
         {
             OpenDesign();
