@@ -132,7 +132,7 @@ namespace TorlaDex
         public virtual void Hide(System.Action callback = null)
         {
             // Activates the object so an object that was vanished can still be hidden; the
-            // callback is never invoked.
+            // callback runs after the change.
             displayStatus = DisplayStatus.Hide;
             gameObject.SetActive(true);
             if (CanvasGroup != null)
@@ -143,6 +143,7 @@ namespace TorlaDex
             {
                 CanvasGroup.blocksRaycasts = false;
             }
+            if (callback != null) callback();
         }
 
         /// <summary>
@@ -151,7 +152,7 @@ namespace TorlaDex
         /// <param name="callback"></param>
         public virtual void Show(System.Action callback = null)
         {
-            // The callback is accepted but never invoked.
+            // The callback runs after the change.
             displayStatus = DisplayStatus.Show;
             gameObject.SetActive(true);
             if (CanvasGroup != null)
@@ -162,6 +163,7 @@ namespace TorlaDex
             {
                 CanvasGroup.blocksRaycasts = true;
             }
+            if (callback != null) callback();
         }
 
         /// <summary>
