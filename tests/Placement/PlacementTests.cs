@@ -121,6 +121,36 @@ namespace Tests.Placement
         }
 
         [Fact]
+        public void TheSofaIsPressedAndDraggedByAPartWithAColliderOfItsOwn()
+        {
+            var sofa = Sofa("sofa", Vector3.zero);
+            var front = new GameObject("front");   // its front panel, a collider of its own under the sofa
+            front.transform.SetParent(sofa.transform, false);
+            var box = front.AddComponent<BoxCollider>();
+            box.center = new Vector3(0, 0.4f, -0.6f);
+            box.size = new Vector3(2, 0.8f, 0.2f);
+            Click(new Vector3(0, 0.4f, -0.7f));
+            Assert.True(sofa.IsSelected);
+            Assert.Equal(new[] { "selected sofa" }, m_events);
+
+            Vector3 grab = Screen(new Vector3(0, 0.4f, -0.7f));
+            Press(grab);
+            Vector3 to = Screen(new Vector3(1.5f, 0, -1)) - (Screen(Vector3.zero) - grab);
+            float highest = 0;   // on the floor all the way, not on its own front panel
+            for (int i = 1; i <= 5; i++)
+            {
+                Input.mousePosition = grab + (to - grab) * (i / 5f);
+                Frames(3);
+                highest = Math.Max(highest, sofa.transform.position.y);
+            }
+            Release();
+            Near(0f, highest);
+            Near(1.5f, sofa.transform.position.x, 0.01f);
+            Near(-1f, sofa.transform.position.z, 0.01f);
+            Assert.True(sofa.IsSelected);
+        }
+
+        [Fact]
         public void DraggedOverTheWallTheSofaStandsOnTheFloorAgainstIt()
         {
             var sofa = Sofa("sofa", Vector3.zero);
