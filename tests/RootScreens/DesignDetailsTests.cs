@@ -33,7 +33,8 @@ namespace Tests
 
         static Mui_HouseType_Infor_Panel Details(MyDesignListTests.Panel list, string room)
         {
-            MyDesignPrefabView card = list.container.GetComponentsInChildren<MyDesignPrefabView>(true).Single(v => v.gameObject.activeSelf);
+            MyDesignPrefabView card = list.container.GetComponentsInChildren<MyDesignPrefabView>(true)
+                .Single(v => v.gameObject.activeSelf && ((Text)typeof(MyDesignPrefabView).GetField("nameText", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(v)).text == room);
             SearchSampleRoomsTests.Click(card.openPanelButton);
             SearchSampleRoomsTests.Click((Button)typeof(SampleHousePanelManager).GetField("ViewInfoButton", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(card.operationPanel));
             var panel = GalbevelUIManager.Instance.GetGameObjectByName(PathConst.HouseTypeOrSampleHouseDetails).GetComponent<Mui_HouseType_Infor_Panel>();
@@ -82,6 +83,24 @@ namespace Tests
             p = Details(list, "北欧三室");
             Assert.Equal("购买", Label(p.EditorOrBuy));
             Assert.False(p.HouseTypeCommissionTotalPrice.activeSelf);
+        }
+
+        /// <summary>A room shown after another in the same panel, then edited: the edit hands on its own styles and
+        /// commission, not those of the room shown before it.</summary>
+        [Fact]
+        public void ARoomShownAfterAnotherHandsOnItsOwnStylesAndCommission()
+        {
+            AutoInterface.UpdateJsonSampleHouse("101", new JsonSampleHouse { styles = "北欧", commission_total = "300" });
+            Assert.NotNull(AutoInterface.AddSampleHouseType(new JsonSampleHouse { name = "设计A", from_id = "11", styles = "现代" }));
+            var list = MyDesignListTests.Build();
+            MyDesignListTests.UntilShown(list, "现代两室", "设计A");
+            Frames(5);
+            Details(list, "现代两室");
+            Mui_HouseType_Infor_Panel p = Details(list, "设计A");
+            SearchSampleRoomsTests.Click(p.EditorOrBuy);
+            SearchSampleRoomsTests.Click(p.modify_completeButton);
+            UIDataSampleHouse edited = Assert.Single(updates);
+            Assert.Equal(("设计A", "现代", ""), (edited.name, string.Join(",", edited.styles), edited.commission_total ?? ""));
         }
 
         /// <summary>The edit view's property toggles, pressed by pointer, are one choice: a private room made public (with a
