@@ -103,6 +103,18 @@ namespace Tests
             Assert.Equal(("设计A", "现代", ""), (edited.name, string.Join(",", edited.styles), edited.commission_total ?? ""));
         }
 
+        /// <summary>The edit view's style list, opened a second time, names each of the room's styles once.</summary>
+        [Fact]
+        public void ASecondEditsStyleListNamesEachStyleOnce()
+        {
+            AutoInterface.UpdateJsonSampleHouse("101", new JsonSampleHouse { styles = "北欧" });
+            Mui_HouseType_Infor_Panel p = Details(MyDesigns(), "现代两室");
+            SearchSampleRoomsTests.Click(p.EditorOrBuy);
+            SearchSampleRoomsTests.Click(p.modify_completeButton);
+            SearchSampleRoomsTests.Click(p.EditorOrBuy);
+            Assert.Equal("北欧\t", p.checkBox.laberText.text);
+        }
+
         /// <summary>The edit view's property toggles, pressed by pointer, are one choice: a private room made public (with a
         /// style checked in the list, which the pointer leaves), then edited a second time in the same panel and made
         /// private, its styles kept on the server after each save.</summary>
