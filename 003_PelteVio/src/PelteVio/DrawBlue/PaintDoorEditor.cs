@@ -79,18 +79,21 @@ namespace PelteVio.DrawBlue
             // Later edits apply to this door until the next call.
             this.draw2DDoor = _draw2DDoor;
 
-            // Sets only the caption text, so the dropdown value stays the same and ChangeDoorType
-            // does not fire.
+            // The dropdown value is set without notification so that it matches the door type
+            // and picking another entry fires ChangeDoorType.
             if (draw2DDoor.GetDoorType().Equals(DataDoor.DoorType.onerotate))
             {
+                m_pDropDown.SetValueWithoutNotify(0);
                 m_pDropDown.captionText.text = "单开门";
             }
             else if (draw2DDoor.GetDoorType().Equals(DataDoor.DoorType.tworotatte))
             {
+                m_pDropDown.SetValueWithoutNotify(1);
                 m_pDropDown.captionText.text = "双开门";
             }
             else if (_draw2DDoor.GetDoorType().Equals(DataDoor.DoorType.pash))
             {
+                m_pDropDown.SetValueWithoutNotify(2);
                 m_pDropDown.captionText.text = "推拉门";
             }
 
