@@ -292,7 +292,7 @@ namespace PelteVio.DrawBlue.SaveJson
                     houseType.name = "未知名户型图";
                     StartCoroutine(IEAddHouseDataToServer(houseType, false));
                 }
-                else if (houseType.userid == AutoInterface.GetToken().user_id)
+                else if (houseType.userid == AutoInterface.GetToken().user_id || houseType.belong_user == AutoInterface.GetToken().user_id)
                 {
                     houseType.house_2Djson = GalbevelDraw2DManage.GetBlueDataJson();
                     StartCoroutine(IEUpdateHouseDataToServer(houseType, false));
