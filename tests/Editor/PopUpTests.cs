@@ -75,6 +75,30 @@ namespace Tests
         }
 
         [Fact]
+        public void ALongWallKeepsItsLengthWhenItsPopUpOpens()
+        {
+            GalbevelDraw2DCameraManage.instance.SetSize(6);         // the view zoomed out: plan point p is at the screen point of p / 2
+            EditorScene.Press("PaintWallIconButton");              // the toolbar's wall button
+            foreach (var (from, to) in new[] { (new Vector2(-3, -0.5f), new Vector2(3, -0.5f)), (new Vector2(-1, 0.5f), new Vector2(0, 0.5f)) })
+            {                                                       // a 12 m wall and a 2 m wall, each ended by a right click
+                EditorScene.Click(from);
+                Input.mousePosition = EditorScene.ScreenOf(to);
+                Frames(2);
+                EditorScene.Click(to);
+                EditorScene.Click(to + new Vector2(0, 0.5f), 1);
+            }
+            GalbevelDraw2DManage.SetModeSum(ModeSum.editor);
+            EditorScene.Click(new Vector2(-0.5f, 0.5f));            // on the short wall, then on the long one
+            Frames(1);
+            EditorScene.Click(new Vector2(-2, -0.5f));
+            Frames(1);
+            Assert.NotNull(Object.FindObjectOfType<PaintWallInfoEditor>());   // the long wall's pop-up open
+            GalbevelDraw2DWall wall = GalbevelDraw2DManage.s_szGalbevelDraw2DWall.Single(w => w.m_pStartPoint.GetPostion().y == -1);
+            Assert.Equal(12f, wall.GetLength(), 3);
+            Assert.Equal(new Vector2(-6, -1), wall.m_pStartPoint.GetPostion());
+        }
+
+        [Fact]
         public void OpeningPopUpShowsItsHeight()
         {
             EditorScene.DrawRoom(new Vector2(-2, -1.5f), new Vector2(2, 1.5f));
