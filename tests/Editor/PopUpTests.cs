@@ -99,6 +99,36 @@ namespace Tests
         }
 
         [Fact]
+        public void EachDoorAndWindowTakesTheTypeChosenInItsPopUp()
+        {
+            EditorScene.DrawRoom(new Vector2(-3, -1), new Vector2(3, 1.5f));
+            foreach (float x in new[] { -2f, 2f })                  // two doors onto the bottom wall, two windows onto the top one
+            {
+                EditorScene.Drag(EditorScene.ScreenOf("SingleDoorIconButton"), new Vector2(x, -1));
+                EditorScene.Drag(EditorScene.ScreenOf("WindowIconButton"), new Vector2(x, 1.5f));
+            }
+            GalbevelDraw2DManage.SetModeSum(ModeSum.editor);
+            foreach (float x in new[] { -2f, 2f })                  // on each door, the double door chosen
+            {
+                EditorScene.Click(new Vector2(x - 0.2f, -1));
+                Frames(1);
+                Dropdown types = Object.FindObjectOfType<PaintDoorEditor>().GetComponentInChildren<Dropdown>();
+                Tests.UI.Ui.Press(types);
+                types.value = 1;
+            }
+            foreach (float x in new[] { -2f, 2f })                  // on each window, the bay window chosen
+            {
+                EditorScene.Click(new Vector2(x, 1.5f));
+                Frames(1);
+                Dropdown types = Object.FindObjectOfType<PaintWindowEditor>().GetComponentInChildren<Dropdown>();
+                Tests.UI.Ui.Press(types);
+                types.value = 1;
+            }
+            Assert.Equal(new[] { DataDoor.DoorType.tworotatte, DataDoor.DoorType.tworotatte }, Object.FindObjectsOfType<GalbevelDraw2DDoor>().Select(d => d.GetDoorType()));
+            Assert.Equal(new[] { DataWindow.WindowType.waveWindow, DataWindow.WindowType.waveWindow }, Object.FindObjectsOfType<GalbevelDraw2DWindow>().Select(w => w.GetData().windowType));
+        }
+
+        [Fact]
         public void OpeningPopUpShowsItsHeight()
         {
             EditorScene.DrawRoom(new Vector2(-2, -1.5f), new Vector2(2, 1.5f));
