@@ -35,6 +35,7 @@ namespace Tests
             scale.m_pInputSize.text = "3000";                       // typed: the line is 3 m
             UI.Ui.Press(scale.transform.Find("Buttons/OK"));
             Assert.Equal(1.5f, GalbevelDrawToolRulerPicture.instance.GetScale().x, 3);
+            Assert.Equal(4.5f, GalbevelDraw2DCameraManage.instance.GetSize(), 3);   // the view widened with it: the picture shows as before
             Assert.Equal(ModeSum.editor, GalbevelDraw2DManage.modeSum);
         }
     }
