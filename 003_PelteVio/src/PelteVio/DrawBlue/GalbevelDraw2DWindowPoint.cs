@@ -134,7 +134,12 @@ namespace PelteVio.DrawBlue
             {
                 Debug.LogError("error: " + m_pWindow.GetWindowType());
             }
-            m_vPostion = MiaoMathVector.GetToVector(other, pos, dis);
+            Vector2 target = MiaoMathVector.GetToVector(other, pos, dis).ExPrecision3();
+            if (!Magnet.IsOnLine(target, left, right) || target == left || target == right)
+            {
+                return;
+            }
+            m_vPostion = target;
             // The window follows its points only after this point has moved, and the size label is
             // refreshed after that.
             m_pWindow.SetPostionWithPoint();
