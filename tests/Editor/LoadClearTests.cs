@@ -36,5 +36,24 @@ namespace Tests
             Assert.Empty(Object.FindObjectsOfType<GalbevelDraw2DWall>());
             Assert.Empty(Object.FindObjectsOfType<GalbevelDraw2DWallPoint>());
         }
+
+        [Fact]
+        public void PlanWithAPointNoWallUsesSavesItsWallsOnTheirPoints()
+        {
+            // a point no wall uses listed first: the walls' indices move up by one
+            string json = House.PlanJson.Replace("\"m_szPoint\":[", "\"m_szPoint\":[{\"x\":6.0,\"y\":6.0},");
+            for (int i = 3; i >= 0; i--)
+                json = json.Replace("Index\":" + i + ",", "Index\":" + (i + 1) + ",");
+            GalbevelDraw2DManage.CreateBlue(json);
+            Assert.Equal(5, GalbevelDraw2DManage.s_szGalbevelDraw2DWallPoint.Count);
+
+            string saved = GalbevelDraw2DManage.GetBlueDataJson();
+            GalbevelDraw2DManage.ClearAll();
+            GalbevelDraw2DManage.CreateBlue(saved);
+            Assert.Equal(4, GalbevelDraw2DManage.s_szGalbevelDraw2DWall.Count);
+            Assert.Contains(GalbevelDraw2DManage.s_szGalbevelDraw2DWall, w => w.m_pStartPoint.GetPostion() == new Vector2(0, 0) && w.m_pEndPoint.GetPostion() == new Vector2(4, 0));
+            Assert.Single(GalbevelDraw2DManage.s_szGalbevelDraw2DRoom);
+            Assert.Equal(12f, GalbevelDraw2DManage.s_szGalbevelDraw2DRoom[0].GetArea(), 2);
+        }
     }
 }
