@@ -52,5 +52,27 @@ namespace Tests
             Assert.Equal(0.8f, DoorWidth(), 3);
             Assert.Equal(window, WindowWidth(), 3);
         }
+
+        [Fact]
+        public void TurnedPillarIsTurnedBackTheOtherWayByAFlip()
+        {
+            EditorScene.DrawRoom(new Vector2(-2, -1.5f), new Vector2(2, 1.5f));
+            EditorScene.Drag(EditorScene.ScreenOf("RectangularColumnIconButton"), new Vector2(0.5f, 0.5f));
+            EditorScene.Click(new Vector2(0.5f, 0.5f));
+            Frames(10);
+            EditorScene.Click(new Vector2(0.5f, 0.5f));
+            PaintRectangluarColumnEditor popUp = Object.FindObjectOfType<PaintRectangluarColumnEditor>();
+            for (int i = 0; i < 6; i++)
+                UI.Ui.Press(popUp.GetComponentsInChildren<UnityEngine.UI.Button>().Single(b => b.name == "m_pRotateBtn"));   // 5 degrees a press
+            Assert.Equal(30f, Assert.Single(GalbevelDraw2DManage.GetBlueData().m_szStructural).m_fRotate, 3);
+
+            EditorScene.Press("ReversalLeftRightButton");
+            DataStructural flipped = Assert.Single(GalbevelDraw2DManage.GetBlueData().m_szStructural);
+            Assert.Equal(new Vector2(-0.5f, 0.5f), flipped.GetPostion());
+            Assert.Equal(-30f, flipped.m_fRotate, 3);
+            EditorScene.Press("ReversalUpDownButton");
+            Assert.Equal(30f, Assert.Single(GalbevelDraw2DManage.GetBlueData().m_szStructural).m_fRotate, 3);
+        }
+
     }
 }
