@@ -74,5 +74,14 @@ namespace Tests
             Assert.Equal(30f, Assert.Single(GalbevelDraw2DManage.GetBlueData().m_szStructural).m_fRotate, 3);
         }
 
+        [Fact]
+        public void OpeningDroppedOverADoorIsNotPlaced()
+        {
+            EditorScene.DrawRoom(new Vector2(-2, -1.5f), new Vector2(2, 1.5f));
+            EditorScene.Drag(EditorScene.ScreenOf("SingleDoorIconButton"), new Vector2(-1, -1.5f));
+            EditorScene.Drag(EditorScene.ScreenOf("DoorOpeningIconButton"), new Vector2(-1, -1.5f));   // 1.5 m wide, over the door
+            Assert.Single(Object.FindObjectsOfType<GalbevelDraw2DDoor>());
+            Assert.Equal(0.8f, DoorWidth(), 3);
+        }
     }
 }
