@@ -146,7 +146,7 @@ namespace Tests
             Assert.NotNull(LoginUI.userData);
         }
 
-        /// <summary>Job 28: in design mode, the shop button opens the shop list (its close hides it); its order button,
+        /// <summary>In design mode, the shop button opens the shop list (its close hides it); its order button,
         /// pressed by pointer, sends the design's one-key order, which the mall takes unpaid, and the list closes.</summary>
         [Fact]
         public void TheShopListsOrderButtonHandsTheDesignToTheMallUnpaidAndTheListCloses()

@@ -1,4 +1,4 @@
-// Job 12: the house document becomes the 3D house in the scene (SampleHouseDocumentBehaviour.CreateNew):
+// The house document becomes the 3D house in the scene (SampleHouseDocumentBehaviour.CreateNew):
 // element objects under their group roots, wall meshes with the openings cut, colliders, the local
 // door/window/pillar models (blank placeholders) and the room's light.
 using System;

@@ -1,4 +1,4 @@
-// Job 12 from the start: the Player's first scene ("empty") builds the 3D house when the scene manager hands it a
+// From the start: the Player's first scene ("empty") builds the 3D house when the scene manager hands it a
 // plan (GalbevelSceneManager.GotoLoad3DSceneLoadPaintJson) or a saved 3D JSON (GotoLoad3DScene): the scene is
 // loaded anew, Create3DHouse receives CreateHouse3D, imports and builds the house with the progress bar shown; a
 // plan opened for design (HouseDesignManager.LoadScene) puts the viewer in its largest room and shows the design's

@@ -1,4 +1,4 @@
-// Job 45 (demo_ui, the developer test screen) through its own OnGUI: the Player's "demo_ui" scene holds demo_ui and
+// demo_ui, the developer test screen, through its own OnGUI: the Player's "demo_ui" scene holds demo_ui and
 // a main camera (with the Player's start hooks run, so GarlaRia's ReferenceLineHelper is there); its buttons are clicked
 // through Input's mouse, and the open-file dialog (the console) reads the chosen path from Console.In.
 using System;

@@ -1,4 +1,4 @@
-// Job 11: a 2D plan JSON (the editor's DataBlue) becomes a 3D house document through the importer.
+// A 2D plan JSON (the editor's DataBlue) becomes a 3D house document through the importer.
 using System;
 using System.Linq;
 using EvteRex;

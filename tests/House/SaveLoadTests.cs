@@ -1,4 +1,4 @@
-// Job 13: the 3D house document saved as JSON and loaded back (Document.SaveToJson*, LoadFromJson*), and the
+// The 3D house document saved as JSON and loaded back (Document.SaveToJson*, LoadFromJson*), and the
 // last change undone (AutoSaveState, FallbackDocumentState).
 using System;
 using System.IO;

@@ -1,4 +1,4 @@
-// Job 37: the control view beside selected furniture (ControlView_furniturePut, opened by the facade's selection
+// The control view beside selected furniture (ControlView_furniturePut, opened by the facade's selection
 // hook through Api.ControlView_furniturePut_Show; its prefab is Player/Placeholders'). It starts in the ground-plane
 // mode; a mode button switches to moving along the camera's left-right (X), its depth (Z), up and down (Y) or to
 // turning; the selected mode's button then steps the item: a left click 0.5 one way (5 degrees for the turn), a

@@ -1,4 +1,4 @@
-// Job 31: a mall tile dragged into the 3D house (mctrl_leftsidebar_mall's processDrag / processEndDrag). The design
+// A mall tile dragged into the 3D house (mctrl_leftsidebar_mall's processDrag / processEndDrag). The design
 // scene as it stands when the sidebar is used: the model and house-design managers, a main camera inside the
 // built house (the one-room plan of tests/House) and the sidebar on the mall. The mouse is moved through Input,
 // as a device would: pressed on a tile's icon, dragged out of the sidebar over the house and released. Furniture

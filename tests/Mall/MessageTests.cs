@@ -1,8 +1,8 @@
-// Job 33: the message centre (mctrl_message over ElneNix's mui_message_rootview): a page of the signed-in user's
+// The message centre (mctrl_message over ElneNix's mui_message_rootview): a page of the signed-in user's
 // messages in the list's slots (title, read or unread), the page bar over all of them; a click opens a message and
 // loads its text (the server then counts it read); a slot's delete button asks first, then deletes; "mark all
 // read" and "delete all read". The user has five messages; the list has two slots, so three pages.
-// Job 31: the main scene's other message list (ElraNix's MessageList with its MyMessage rows) shows a page of fifteen
+// The main scene's other message list (ElraNix's MessageList with its MyMessage rows) shows a page of fifteen
 // messages, one row each, and its pager (previous and next) turns to the next; a row's delete, pressed by pointer,
 // deletes its message; "read all" marks them read, and "delete read", asked first, deletes them. Both are opened
 // through the title bar after a sign-in by pointer.

@@ -1,4 +1,4 @@
-// Job 38: the facade's pop-ups (GalbeZo.Api). The message box, modal or not, shows a title and a message and runs
+// The facade's pop-ups (GalbeZo.Api). The message box, modal or not, shows a title and a message and runs
 // the action of the button pressed (OK, cancel, close) after closing; the timed prompt shows a message for its
 // lifetime, across a scene load, centred on a given view. (The product pop-up is opened by the mall's and the
 // favourites' info buttons: MallTests, FavouritesTests; the confirm box of a message's delete: MessageTests.)

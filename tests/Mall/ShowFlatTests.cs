@@ -1,4 +1,4 @@
-// Job 32: the show-flat browser of the sidebar (mctrl_leftsidebar_samplehouse over Miao_SampleHouse). At its start it
+// The show-flat browser of the sidebar (mctrl_leftsidebar_samplehouse over Miao_SampleHouse). At its start it
 // fills the style drop-down ("不限" and the server's hot styles) and lists the popular sample houses, one a tile
 // (name and area as its tooltip, its favourite mark, the download button of its floor plan's scene bundle); a
 // style lists only that style's houses; a tile's favourite button marks the house on the server. The design

@@ -1,4 +1,4 @@
-// Job 11 of the REST client: house types (floor plans) through the session wrapper AutoInterface, which signs in,
+// House types (floor plans) through the session wrapper AutoInterface, which signs in,
 // claims the token once and stamps the owner; HouseTypeInterface carries the calls to the backend stand-in.
 using System.Linq;
 using MelviVex;

@@ -1,4 +1,4 @@
-// Job 6 (with 4 and 5): furniture searched by keyword and filters, listed by catalogue, the catalogue tree and
+// Furniture searched by keyword and filters, listed by catalogue, the catalogue tree and
 // a catalogue's brands and price ranges (CommodityInterface).
 using System.Linq;
 using MelviVex;

@@ -1,4 +1,4 @@
-// Job 7: a favourite set, listed and removed again (FavoritesInterface); each user sees only their own.
+// A favourite set, listed and removed again (FavoritesInterface); each user sees only their own.
 using System.Linq;
 using MelviVex;
 using MelviVex._jsonData;

@@ -1,4 +1,4 @@
-// Job 9: a sample house (design) added, listed, updated and deleted (SampleHouseInterface), and found by the
+// A sample house (design) added, listed, updated and deleted (SampleHouseInterface), and found by the
 // design search (SearchInterface).
 using System.Linq;
 using MelviVex;

@@ -1,5 +1,5 @@
-// Job 10: the popular show-flats (HotSampleHouseInterface): the style ranking, the list by style and by keyword;
-// and job 9's photo album (SampleHouseInterface.PhotoAlbum) of a sample house.
+// The popular show-flats (HotSampleHouseInterface): the style ranking, the list by style and by keyword;
+// and the photo album (SampleHouseInterface.PhotoAlbum) of a sample house.
 using System.Linq;
 using MelviVex;
 using MelviVex._jsonData;

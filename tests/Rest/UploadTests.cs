@@ -1,4 +1,4 @@
-// Job 14: a file uploaded (FileInterface.upload, a coroutine on the main thread) and fetched back at the URL it
+// A file uploaded (FileInterface.upload, a coroutine on the main thread) and fetched back at the URL it
 // returns; an upload the server can't take reaches onError.
 using System.Text;
 using System.Threading;

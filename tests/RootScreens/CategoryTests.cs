@@ -1,4 +1,4 @@
-// Job 26: the furniture categories. The design page's category part, loaded by its bar's category button
+// The furniture categories. The design page's category part, loaded by its bar's category button
 // (DesignUI.InitUI, ProductCategoryUI.LoadCatagoryData), has CategorySystem fetch the signed-in user's category tree
 // (app1/furniture/category) on a worker thread; the first-layer view (CategoryView_layer1) sees the new data and shows
 // a button per top category; a button's click selects its category, whose third-layer categories become the ones

@@ -1,4 +1,4 @@
-// Job 12: the plan editor's "3D decoration" button (DecorationButtonState). It is on once the plan has a room. On
+// The plan editor's "3D decoration" button (DecorationButtonState). It is on once the plan has a room. On
 // the user's own saved plan it asks whether to save the changes before entering 3D; on another user's plan, or a
 // plan never saved, it asks for a save first and its OK opens the save screen as "save as new". Entered without saving,
 // the design opens with the right sidebar's mini map and the design's first-use guide.

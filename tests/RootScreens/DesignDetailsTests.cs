@@ -1,4 +1,4 @@
-// Job 36: the details panel of one of the user's designs (Mui_HouseType_Infor_Panel, opened by the card's details
+// The details panel of one of the user's designs (Mui_HouseType_Infor_Panel, opened by the card's details
 // button through MyDesignPrefabControl.ViewDetails and MCtrlHouseplusInfo). A sample room of "my designs" shows its
 // plan's region and rooms, its price in 万元 and its commission, and can be edited: the edit view's "complete" hands
 // the edited room on (UpdateHouseInfoFromHouseTypeInfoPanel) with its price as the number it is, and the panel's

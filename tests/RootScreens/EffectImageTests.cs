@@ -1,4 +1,4 @@
-// Job 20: an effect picture removed from the design screen's picture list (ImageList sends RemoveEffectImage with
+// An effect picture removed from the design screen's picture list (ImageList sends RemoveEffectImage with
 // the picture's id) is taken out of the loaded design (HouseDesignManager.JsonImageList) and deleted from the
 // sample room's album on the server by HouseDesignImageManager, which tells the user "删除成功！"; an id that is not
 // one of the design's pictures deletes nothing. The design opened again lists its picture in the design page's sidebar.

@@ -1,4 +1,4 @@
-// Job 35: the "my designs" list (MyDesignListManager with its tabs MyDesignListView, cards MyDesignPrefab and the
+// The "my designs" list (MyDesignListManager with its tabs MyDesignListView, cards MyDesignPrefab and the
 // card's operation panel SampleHousePanelManager). The list shows the signed-in user's designs three to a page
 // (v1705/search/design), the pager counts the pages from 0, shows them from 1 and turns them; a card's delete asks for confirmation, deletes
 // the design on the server and reloads the page; the "published" and "bought" tabs list the user's own published and

@@ -1,4 +1,4 @@
-// Job 21: the panorama ("full view"). A panorama picture chosen in the full-view list (ImageView calls
+// The panorama ("full view"). A panorama picture chosen in the full-view list (ImageView calls
 // UIManager.SetVRImage with its address) is downloaded by FullView and put, mirrored, on the sphere its camera sees;
 // an address that can't be fetched leaves the picture shown before.
 using ElraNix;

@@ -1,4 +1,4 @@
-// Job 31: a recent search ("city/keyword" text with RecentSearchKeyWord) on the floor-plan search screen
+// A recent search ("city/keyword" text with RecentSearchKeyWord) on the floor-plan search screen
 // (HouseSearchUIManager) searches that city and keyword again in the result screen (HouseSearchResultManager), which
 // then puts it first among the recent searches.
 using System.Collections.Generic;

@@ -1,4 +1,4 @@
-// Job 14, the scene manager's paths to the plan editor and back (the 3D paths are in tests/House): the plan panel's
+// The scene manager's paths to the plan editor and back (the 3D paths are in tests/House): the plan panel's
 // draw button hands the plan to the editor's scene (PaintHouseDataLoader's static hand-off +
 // GotoPaintHouseSceneFromView(OverWrite)), where the loader puts it on the canvas as the first undo step; the
 // editor's back (PaintHouseDataLoader.GoBackToPreScene) returns to the main scene in view mode with the history

@@ -1,4 +1,4 @@
-// Job 28 (with the panels it fills, Mui_FamilySearch and Mui_SearchDataInfo_Panel, and its row cards
+// The sample-room search (with the panels it fills, Mui_FamilySearch and Mui_SearchDataInfo_Panel, and its row cards
 // ScrollrectItem): a floor plan's card opens the panel of the plan and the sample rooms made from it
 // (VRRoomMainUI2.SearchSampleHouseByHouseId, as BriefDesignInfoView's button calls it), which
 // MCtrlSearchSampleFromHouse fills from the backend: the plan's details, row 0 the plan, rows 1.. its sample rooms;

@@ -1,4 +1,4 @@
-// Job 41, the first-use guide of the view screens (UserGuideManager with the steps of the root folder): on a first
+// The first-use guide of the view screens (UserGuideManager with the steps of the root folder): on a first
 // visit of this version, the plan panel (MCtrlSearchSampleFromHouse) shows the guide step at its decoration button;
 // the step's click ends the view guide (stored as seen in this version, its panels gone) and opens the plan in the
 // 3D design scene; later visits show no guide. A search shows its step at the first plan found (which opens that

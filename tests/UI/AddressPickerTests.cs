@@ -1,4 +1,4 @@
-// Job 8: pick a province, city and county with the address picker (data: Resources/address_china).
+// Pick a province, city and county with the address picker (data: Resources/address_china).
 using System.Linq;
 using System.Reflection;
 using System.Threading;

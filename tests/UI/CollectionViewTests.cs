@@ -1,4 +1,4 @@
-// Job 7: items in the grid, list and tree views (grid and list: a delete leaves no view past the new count; tree: add, find and delete a node by path, expand, collapse).
+// Items in the grid, list and tree views (grid and list: a delete leaves no view past the new count; tree: add, find and delete a node by path, expand, collapse).
 using System.Collections.Generic;
 using System.Linq;
 using TorlaDex;

@@ -1,4 +1,4 @@
-// Job 9: a colour entered with the colour field's sliders; the slider; the quit dialog that Escape opens.
+// A colour entered with the colour field's sliders; the slider; the quit dialog that Escape opens.
 using TorlaDex.Components;
 using TorlaDex.Components.Complex;
 using UnityEngine;

@@ -1,4 +1,4 @@
-// Job 10: the translate gizmo's axes on a turning object, highlight it (HighlightingController), occluders.
+// The translate gizmo's axes on a turning object, highlight it (HighlightingController), occluders.
 using AlleTor;
 using SolraVik;
 using UnityEngine;

@@ -1,4 +1,4 @@
-// Job 6: paging with the t3 page bar (first, previous, next, last, three page numbers) and the nine-button bar.
+// Paging with the t3 page bar (first, previous, next, last, three page numbers) and the nine-button bar.
 using System.Linq;
 using TorlaDex.Components;
 using TorlaDex.Views;
