@@ -1,4 +1,4 @@
-// Jobs 1 and 2: sign in and get a token (AccountInterface); a wrong password or an unknown token is refused.
+// Jobs 1 and 2: sign in and get a token (AccountInterface), the password kept out of the address; a wrong password or an unknown token is refused.
 using MelviVex;
 using MelviVex._jsonData;
 using Xunit;
@@ -17,6 +17,18 @@ namespace Tests
             Assert.Equal("13000000001", user.user_name);
             Assert.False(string.IsNullOrEmpty(token.token));
             Assert.Equal("1", token.user_id);
+            Assert.DoesNotContain("house-one", HttpHelper.GetWantURL()); // the password goes in the request's body
+        }
+
+        [Fact]
+        public void ThePasswordIsNotInTheAddress()
+        {
+            JsonUser user;
+            JsonToken token;
+            Assert.Equal(RequestState.Successful, AccountInterface.Login(out user, "13000000001", "house-one"));
+            Assert.DoesNotContain("house-one", HttpHelper.GetWantURL());
+            Assert.Equal(RequestState.Successful, AccountInterface.ClaimToken(out token, "13000000001", "house-one"));
+            Assert.DoesNotContain("house-one", HttpHelper.GetWantURL());
         }
 
         [Fact]

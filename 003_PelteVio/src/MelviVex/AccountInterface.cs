@@ -23,7 +23,7 @@ namespace MelviVex
             listparams.Add("user_name", username);
             listparams.Add("password", password);
 
-            var jrd = HttpHelper.RequestJsonRequest_Get<JsonUser>(url, listparams);
+            var jrd = HttpHelper.RequestJsonRequest_Post<JsonUser>(url, listparams);
             // A null reply from HttpHelper maps to Undefined, which keeps it apart from any state
             // the server reports.
             if (jrd == null)
@@ -53,7 +53,7 @@ namespace MelviVex
             listparams.Add("username", username);
             listparams.Add("password", password);
 
-            var jrd = HttpHelper.RequestJsonRequest_Get<JsonToken>(url, listparams);
+            var jrd = HttpHelper.RequestJsonRequest_Post<JsonToken>(url, listparams);
             if (jrd == null)
                 return RequestState.Undefined;
 
@@ -96,7 +96,7 @@ namespace MelviVex
             listparams.Add("user_name", username);
             listparams.Add("password", password);
 
-            var jrd = HttpHelper.RequestJsonRequest_Get<JsonUser>(url, listparams);
+            var jrd = HttpHelper.RequestJsonRequest_Post<JsonUser>(url, listparams);
             if (jrd == null)
                 return RequestState.Undefined;
 
@@ -112,7 +112,7 @@ namespace MelviVex
                 listparams1.Add("username", username);
                 listparams1.Add("password", password);
 
-                var jrd1 = HttpHelper.RequestJsonRequest_Get<JsonToken>(url_claim, listparams1);
+                var jrd1 = HttpHelper.RequestJsonRequest_Post<JsonToken>(url_claim, listparams1);
                 if (jrd1 == null)
                     return RequestState.Undefined;
                 // Unlike every other call, the claim step here accepts only 1001, so a 1002 reply
