@@ -136,9 +136,9 @@ namespace MelviVex
                 string ui;
                 int allCount;
                 JsonFavoritesItem[] valueItems;
-                // Removal searches by type and value id with no user_id filter, up to 1000 entries
+                // Removal searches this user's records by type and value id, up to 1000 entries
                 // from index 0, and deletes every match found.
-                FavoritesInterface.querymultiple(out allCount, out valueItems, GetToken(), 0, 1000, new JsonFavoritesItem() { Value_Type = JsonFavoritesItem.ValueType.commodity, value_id = id });
+                FavoritesInterface.querymultiple(out allCount, out valueItems, GetToken(), 0, 1000, new JsonFavoritesItem() { user_id = GetUser().user_id, Value_Type = JsonFavoritesItem.ValueType.commodity, value_id = id });
                 foreach (var valueItem in valueItems)
                 {
                     FavoritesInterface.delete(GetToken(), valueItem.id);
@@ -623,9 +623,8 @@ namespace MelviVex
                 string ui;
                 int allCount;
                 JsonFavoritesItem[] valueItems;
-                // Removal deletes every design favourite with this value id, up to 1000, whatever
-                // its user.
-                FavoritesInterface.querymultiple(out allCount, out valueItems, GetToken(), 0, 1000, new JsonFavoritesItem() { Value_Type = JsonFavoritesItem.ValueType.simplehouse, value_id = id });
+                // Removal deletes every design favourite of this user with this value id, up to 1000.
+                FavoritesInterface.querymultiple(out allCount, out valueItems, GetToken(), 0, 1000, new JsonFavoritesItem() { user_id = GetUser().user_id, Value_Type = JsonFavoritesItem.ValueType.simplehouse, value_id = id });
                 foreach (var valueItem in valueItems)
                 {
                     FavoritesInterface.delete(GetToken(), valueItem.id);
