@@ -426,9 +426,9 @@ namespace MelviVex
                 string ui;
                 int allCount;
                 JsonFavoritesItem[] valueItems;
-                // Removal searches with no user_id filter and deletes up to 1000 matching records,
-                // the same as commodity favourites.
-                FavoritesInterface.querymultiple(out allCount, out valueItems, GetToken(), 0, 1000, new JsonFavoritesItem() { Value_Type = JsonFavoritesItem.ValueType.housetype, value_id = id });
+                // Removal searches this user's records and deletes up to 1000 matching ones, the
+                // same as commodity favourites.
+                FavoritesInterface.querymultiple(out allCount, out valueItems, GetToken(), 0, 1000, new JsonFavoritesItem() { user_id = GetUser().user_id, Value_Type = JsonFavoritesItem.ValueType.housetype, value_id = id });
                 foreach (var valueItem in valueItems)
                 {
                     FavoritesInterface.delete(GetToken(), valueItem.id);
