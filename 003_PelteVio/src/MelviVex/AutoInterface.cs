@@ -810,13 +810,13 @@ namespace MelviVex
 
         #region 分类函数   获取用户最爱的东西
         /// <summary>
-        /// The favourites query has no user_id in its match. Each entry's embedded commodity is
+        /// The favourites query matches the user's id. Each entry's embedded commodity is
         /// returned, null ones included.
         /// </summary>
         public static JsonCommodity[] GetAllFavorites_Commodity(out int allCount, int start, int lenth)
         {
             JsonFavoritesItem[] FavoritesItem = null;
-            FavoritesInterface.querymultiple(out allCount, out FavoritesItem, GetToken(), start, lenth, new JsonFavoritesItem() { Value_Type = JsonFavoritesItem.ValueType.commodity });
+            FavoritesInterface.querymultiple(out allCount, out FavoritesItem, GetToken(), start, lenth, new JsonFavoritesItem() { user_id = GetUser().user_id, Value_Type = JsonFavoritesItem.ValueType.commodity });
             var result = FavoritesItem.Select(c => c.value_data_commodity);
             return result.ToArray();
         }
@@ -824,7 +824,7 @@ namespace MelviVex
         public static JsonSampleHouse[] GetAllFavorites_Samplehouse(out int allCount, int start, int lenth)
         {
             JsonFavoritesItem[] FavoritesItem = null;
-            FavoritesInterface.querymultiple(out allCount, out FavoritesItem, GetToken(), start, lenth, new JsonFavoritesItem() { Value_Type = JsonFavoritesItem.ValueType.simplehouse });
+            FavoritesInterface.querymultiple(out allCount, out FavoritesItem, GetToken(), start, lenth, new JsonFavoritesItem() { user_id = GetUser().user_id, Value_Type = JsonFavoritesItem.ValueType.simplehouse });
             var result = FavoritesItem.Select(c => c.value_data_simplehouse).ToArray();
             foreach (var item in result)
             {
