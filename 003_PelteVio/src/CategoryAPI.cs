@@ -90,7 +90,7 @@ public class CategorySystem
         List<CategoryItem> result = new List<CategoryItem>();
         if (root == null)
         {
-            foreach (var _secondlayeritem in root.cat_id)
+            foreach (var _secondlayeritem in s_categorys)
             {
                 foreach (var _thirdlayeritem in _secondlayeritem.cat_id)
                 {

@@ -55,6 +55,9 @@ namespace Tests
                 landed = CategorySystem.s_categorys;
                 return quiet.ElapsedMilliseconds > 300;
             });
+            // a search before any category is chosen looks through every category
+            CategorySystem.DoSearch(string.Empty);
+            Assert.True(CategorySystem.s_ShowingProducts_changed);
             var buttons = view.CategoryRootUI.GetComponentsInChildren<CategoryView_layer1_Button>(true);
             Assert.Equal(new[] { "家具城", "灯具" }, buttons.Select(x => x.nameText.text));
 
