@@ -96,7 +96,7 @@ public class CategorySystem
                 {
                     foreach (var _fourthlayeritem in _thirdlayeritem.cat_id)
                     {
-                        items.Add(_secondlayeritem);
+                        items.Add(_fourthlayeritem);
                     }
                 }
             }

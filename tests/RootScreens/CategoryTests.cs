@@ -2,7 +2,7 @@
 // (DesignUI.InitUI, ProductCategoryUI.LoadCatagoryData), has CategorySystem fetch the signed-in user's category tree
 // (app1/furniture/category) on a worker thread; the first-layer view (CategoryView_layer1) sees the new data and shows
 // a button per top category; a button's click selects its category, whose third-layer categories become the ones
-// shown (CategorySystem.s_ShowingProducts).
+// shown (CategorySystem.s_ShowingProducts); a search with none chosen shows the third-layer categories of all.
 using System.Linq;
 using ElraNix;
 using UnityEngine;
@@ -58,6 +58,7 @@ namespace Tests
             // a search before any category is chosen looks through every category
             CategorySystem.DoSearch(string.Empty);
             Assert.True(CategorySystem.s_ShowingProducts_changed);
+            Assert.Equal(new[] { "床", "沙发", "吊灯" }, CategorySystem.s_ShowingProducts.Select(c => c.name));
             var buttons = view.CategoryRootUI.GetComponentsInChildren<CategoryView_layer1_Button>(true);
             Assert.Equal(new[] { "家具城", "灯具" }, buttons.Select(x => x.nameText.text));
 
