@@ -174,16 +174,18 @@ namespace DraveVex
             int allCount = 0;
             Loom.RunAsync(() =>
             {
-                dictJsonSampleHouses.Clear();
-                jsonSampleHouses = AutoInterface.querymultiple_bystyle(out allCount, _startindex, _lenth, house_style_id);
-                for (int i=0; i<jsonSampleHouses.Length; i++)
+                // Each load fills its own dictionary and hands it over whole on the main thread, where it is read.
+                var _dict = new Dictionary<int, JsonSampleHouse>();
+                var _houses = jsonSampleHouses = AutoInterface.querymultiple_bystyle(out allCount, _startindex, _lenth, house_style_id);
+                for (int i=0; i<_houses.Length; i++)
                 {
-                    var i_jsonhouse = jsonSampleHouses[i];
+                    var i_jsonhouse = _houses[i];
                     int index = _startindex + i;
-                    dictJsonSampleHouses.Add(index, i_jsonhouse);
+                    _dict.Add(index, i_jsonhouse);
                 }
                 Loom.QueueOnMainThread(() =>
                     {
+                        dictJsonSampleHouses = _dict;
                         miao_SampleHouse.control_SampleHouseInfo_Switch.SetAllItemCount(allCount + 6);
                         miao_SampleHouse.control_SampleHouseInfo_Switch.RefreshUI();
                     });
