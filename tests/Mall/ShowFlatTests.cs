@@ -1,8 +1,9 @@
 // The show-flat browser of the sidebar (mctrl_leftsidebar_samplehouse over Miao_SampleHouse). At its start it
 // fills the style drop-down ("不限" and the server's hot styles) and lists the popular sample houses, one a tile
 // (name and area as its tooltip, its favourite mark, the download button of its floor plan's scene bundle); a
-// style lists only that style's houses; a tile's favourite button marks the house on the server. The design
-// scene's model and house-design managers are there, as the download buttons ask them for the bundle's state.
+// style lists only that style's houses, a keyword typed in the search box only the houses whose name holds it; a
+// tile's favourite button marks the house on the server. The design scene's model and house-design managers are
+// there, as the download buttons ask them for the bundle's state.
 using System.Linq;
 using ElraNix;
 using MelviVex;
@@ -46,6 +47,20 @@ namespace Tests.Mall
             Until(() => Tooltips().SequenceEqual(new[] { "北欧三室   120㎡  " }), "only the 北欧 house");
             style.value = 0;
             Until(() => Tooltips().Length == 2, "any style again");
+        }
+
+        [Fact]
+        public void AKeywordTypedInTheSearchBoxListsOnlyTheHousesNamedByIt()
+        {
+            Until(() => Tooltips().Length == 2, "the show-flats listed");
+            Ui.Click(s.ShowFlats.search_SampleHouseInfo_InputField);
+            s.ShowFlats.search_SampleHouseInfo_InputField.text = "两室";
+            Ui.Click(s.ShowFlats.search_SampleHouseInfo_Button);
+            Until(() => Tooltips().SequenceEqual(new[] { "现代两室   86㎡  " }), "only the house named by the keyword");
+
+            s.ShowFlats.search_SampleHouseInfo_InputField.text = "";
+            Ui.Click(s.ShowFlats.search_SampleHouseInfo_Button);
+            Until(() => Tooltips().Length == 2, "every house again");
         }
 
         [Fact]

@@ -176,7 +176,10 @@ namespace DraveVex
             {
                 // Each load fills its own dictionary and hands it over whole on the main thread, where it is read.
                 var _dict = new Dictionary<int, JsonSampleHouse>();
-                var _houses = jsonSampleHouses = AutoInterface.querymultiple_bystyle(out allCount, _startindex, _lenth, house_style_id);
+                // A typed keyword searches by name (the keyword query takes no style); none lists by the chosen style.
+                var _houses = jsonSampleHouses = string.IsNullOrEmpty(house_keyword)
+                    ? AutoInterface.querymultiple_bystyle(out allCount, _startindex, _lenth, house_style_id)
+                    : AutoInterface.GetHotSampleHouseByKeyword(out allCount, _startindex, _lenth, house_keyword);
                 for (int i=0; i<_houses.Length; i++)
                 {
                     var i_jsonhouse = _houses[i];
