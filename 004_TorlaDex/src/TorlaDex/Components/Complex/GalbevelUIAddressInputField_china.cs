@@ -40,8 +40,8 @@ namespace TorlaDex.Components.Complex
     /// </summary>
     private static       GalbevelUIButton      lastBtn;
     /// <summary>
-    /// Province name to its city names. Both maps are filled on a worker thread, so a lookup made
-    /// before loading ends can miss.
+    /// Province name to its city names. Both maps are filled on a worker thread under a lock on this
+    /// map, which the click handlers take too; a lookup made before the data is parsed can miss.
     /// </summary>
     private Dictionary<string, string[]> citys  = new Dictionary<string, string[]> ();
     /// <summary>
@@ -76,7 +76,7 @@ namespace TorlaDex.Components.Complex
       // The bundled JSON is an array of provinces, each with a city list, and each city with an
       // area list.
       var prvinces = JsonConvert.DeserializeObject<Province[]> (json);
-      foreach (var p in prvinces)
+      lock (citys) foreach (var p in prvinces)
       {
         // Add throws on a duplicate key. Swallowing it keeps the first entry and lets loading go
         // on.
@@ -184,7 +184,7 @@ namespace TorlaDex.Components.Complex
     var    content = Resources.Load <TextAsset> ("address_china");
     string json    = content.text;
     // Parsing runs off the main thread so InitUI does not block. The dictionaries are written
-    // there and read on click without a lock.
+    // there and read on click, both under a lock on citys.
     new System.Threading.Thread (() =>
     {
     InitData(json);
@@ -320,9 +320,10 @@ namespace TorlaDex.Components.Complex
     panel_county_content_ScrollView.gameObject.SetActive (false);
     try
     {
-    // This throws KeyNotFoundException if loading has not finished or the name is absent. The
+    // This throws KeyNotFoundException if the data is not parsed yet or the name is absent. The
     // catch below then leaves the old city buttons in place.
-    var cityss = citys [s];
+    string[] cityss;
+    lock (citys) cityss = citys [s];
     panel_city_content.gameObject.ForEachOnlyRootChildren (
       item =>
       {
@@ -386,7 +387,8 @@ namespace TorlaDex.Components.Complex
     try
     {
     // The county list is looked up by city name only. See the note on countys.
-    var cityss = countys [s];
+    string[] cityss;
+    lock (citys) cityss = countys [s];
     panel_county_content.gameObject.ForEachOnlyRootChildren (
       item =>
       {
