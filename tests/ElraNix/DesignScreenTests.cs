@@ -101,6 +101,17 @@ namespace Tests
         }
 
         [Fact]
+        public void SaveWithAnEffectImageButNoDesignContentYetOpensTheDialogAsNew()
+        {
+            OpenDesign();
+            // an effect image is pending while the design has no content yet (a snapshot that ended after the last design was dropped)
+            HouseDesignManager.instance.JsonImageList.Add(new JsonImage { id = "1", image_small = "placeholder/s.png", image_big = "placeholder/b.png" });
+            ClickDesign("m_SaveSceneButton");
+            var dialog = GalbevelUIManager.Instance.GetGameObjectByName("mui_dialog_saveto_mydesign(green)").GetComponent<MCtrlSaveDesign>();
+            Assert.Equal(SaveType.SavaAsNewHouseDesign, Get<SaveType>(dialog, "m_SaveType"));
+        }
+
+        [Fact]
         public void SnapshotUploadsTheEffectImageToTheDesign()
         {
             OpenDesign();

@@ -250,10 +250,10 @@ public class DesignUI : UIInterface
             return;
         }
         SaveType savetype = SaveType.OverwriteSaveHouseDesign;
-        // A design with no sample house is new and must be saved as new. Otherwise overwrite is
-        // chosen only when the current user owns it, so other users' designs are never
-        // overwritten.
-        if (HouseDesignManager.instance.CurrentHouseDesignContent.jsonSampleHouse == null)
+        // A design with no content or no sample house yet is new and must be saved as new.
+        // Otherwise overwrite is chosen only when the current user owns it, so other users'
+        // designs are never overwritten.
+        if (HouseDesignManager.instance.CurrentHouseDesignContent == null || HouseDesignManager.instance.CurrentHouseDesignContent.jsonSampleHouse == null)
         {
             savetype = SaveType.SavaAsNewHouseDesign;
         }
@@ -277,7 +277,7 @@ public class DesignUI : UIInterface
         MCtrlSaveDesign helper = m_SaveScenePanel.GetAddComponent<MCtrlSaveDesign>();
         helper.isQuitWhenSave = true;
 
-        helper.InitUI(HouseDesignManager.instance.CurrentHouseDesignContent.jsonHouseType, HouseDesignManager.instance.CurrentHouseDesignContent.jsonSampleHouse, savetype);
+        helper.InitUI(HouseDesignManager.instance.CurrentHouseDesignContent?.jsonHouseType, HouseDesignManager.instance.CurrentHouseDesignContent?.jsonSampleHouse, savetype);
     }
 
     public void OnClickSaveAsNewSceneButton()
@@ -286,7 +286,7 @@ public class DesignUI : UIInterface
         m_OverwriteSaveButton.gameObject.SetActive(false);
         m_SaveScenePanel = GalbevelUIManager.Instance.LoadUI("mui_dialog_saveto_mydesign(green)", GalbevelUIManager.Instance.NormalUICanvas.transform);
         MCtrlSaveDesign helper = m_SaveScenePanel.GetAddComponent<MCtrlSaveDesign>();
-        helper.InitUI(HouseDesignManager.instance.CurrentHouseDesignContent.jsonHouseType, HouseDesignManager.instance.CurrentHouseDesignContent.jsonSampleHouse, SaveType.SavaAsNewHouseDesign);
+        helper.InitUI(HouseDesignManager.instance.CurrentHouseDesignContent?.jsonHouseType, HouseDesignManager.instance.CurrentHouseDesignContent?.jsonSampleHouse, SaveType.SavaAsNewHouseDesign);
     }
     public void OnClikcOverriteSaveButton()
     {
@@ -294,7 +294,7 @@ public class DesignUI : UIInterface
         m_OverwriteSaveButton.gameObject.SetActive(false);
         m_SaveScenePanel = GalbevelUIManager.Instance.LoadUI("mui_dialog_saveto_mydesign(green)", GalbevelUIManager.Instance.NormalUICanvas.transform);
         MCtrlSaveDesign helper = m_SaveScenePanel.GetAddComponent<MCtrlSaveDesign>();
-        helper.InitUI(HouseDesignManager.instance.CurrentHouseDesignContent.jsonHouseType, HouseDesignManager.instance.CurrentHouseDesignContent.jsonSampleHouse, SaveType.OverwriteSaveHouseDesign);
+        helper.InitUI(HouseDesignManager.instance.CurrentHouseDesignContent?.jsonHouseType, HouseDesignManager.instance.CurrentHouseDesignContent?.jsonSampleHouse, SaveType.OverwriteSaveHouseDesign);
 
     }
     /// <summary>
