@@ -48,9 +48,13 @@ namespace ElraNix
             currentHouseId = _id;
             Loom.RunAsync(() =>
             {
-                RequestState rqstate = MyDesignInterface.GetHouseById(out housetype, LoginUI.NewToken, _id);
+                RequestState rqstate = MyDesignInterface.GetHouseById(out JsonHouseType _housetype, LoginUI.NewToken, _id);
                 // Drops the response if the card was rebound to another id or switched to sample
                 // mode while the request was in flight.
+                if (isHouse && currentHouseId.Equals(_id))
+                {
+                    housetype = _housetype;
+                }
                 if (rqstate.Equals(RequestState.Successful) && isHouse && currentHouseId.Equals(_id))
                 {
                     Loom.QueueOnMainThread(() =>
