@@ -96,7 +96,11 @@ namespace ElraNix
             currentSampleId = _sampleid;
             Loom.RunAsync(() =>
             {
-                RequestState rqstate = MyDesignInterface.GetSampleHouseById(out samplehouse, LoginUI.NewToken, _sampleid);
+                RequestState rqstate = MyDesignInterface.GetSampleHouseById(out JsonSampleHouse _samplehouse, LoginUI.NewToken, _sampleid);
+                if (!isHouse && currentSampleId.Equals(_sampleid))
+                {
+                    samplehouse = _samplehouse;
+                }
                 if (rqstate.Equals(RequestState.Successful) && !isHouse && currentSampleId.Equals(_sampleid))
                 {
                     Loom.QueueOnMainThread(() =>
