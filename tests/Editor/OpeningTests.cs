@@ -1,6 +1,6 @@
 // Job: doors and windows dragged from the toolbar onto a drawn wall and a pillar put down in the room (a click on it
 // opens its pop-up and the frame that turns it), kept through save, load, flip and undo. (Mended: a new door was
-// 0.8 mm wide and a reloaded window 1000 times its width.)
+// 0.8 mm wide and a reloaded window 1000 times its width; a dragged pillar went under the door and window plane.)
 using System.Linq;
 using PelteVio.DrawBlue;
 using UnityEngine;
@@ -72,6 +72,19 @@ namespace Tests
             Assert.Equal(-30f, flipped.m_fRotate, 3);
             EditorScene.Press("ReversalUpDownButton");
             Assert.Equal(30f, Assert.Single(GalbevelDraw2DManage.GetBlueData().m_szStructural).m_fRotate, 3);
+        }
+
+        [Fact]
+        public void DraggedPillarStaysOnTheStructuralPlane()
+        {
+            EditorScene.DrawRoom(new Vector2(-2, -1.5f), new Vector2(2, 1.5f));
+            EditorScene.Drag(EditorScene.ScreenOf("RectangularColumnIconButton"), new Vector2(0.5f, 0.5f));
+            EditorScene.Click(new Vector2(0.5f, 0.5f));
+            Frames(10);
+            EditorScene.Drag(EditorScene.ScreenOf(new Vector2(0.5f, 0.5f)), new Vector2(-0.5f, 0.5f));   // the pillar dragged in the room
+            GalbevelDraw2DStructural pillar = Assert.Single(GalbevelDraw2DManage.s_szGalbevelDrawStructural);
+            Assert.Equal(new Vector2(-0.5f, 0.5f), pillar.GetPostion());
+            Assert.Same(GalbevelDraw2DStructuralPlane.instance.transform, pillar.transform.parent);
         }
 
         [Fact]

@@ -43,9 +43,8 @@ namespace PelteVio.DrawBlue
         public void OnBeginDrag(PointerEventData eventData)
         {
             Debug.Log("OnBeginDrag , name: " + gameObject.name);
-            // The item is re-parented under the door/window plane when a drag starts, and is not
-            // moved back here.
-            m_pStructural.transform.SetParent(MiaoDraw2DDoorWindPlane.instance.transform);
+            // The item is re-parented under the structural plane when a drag starts.
+            m_pStructural.transform.SetParent(GalbevelDraw2DStructuralPlane.instance.transform);
             m_pStructural.SetPostion(eventData.ExSceenToCanvas()+m_vOffest);
             GalbevelDrawEditorExtension.HideEditorMenu();
         }
