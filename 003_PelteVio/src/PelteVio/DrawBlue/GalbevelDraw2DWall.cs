@@ -401,18 +401,30 @@ namespace PelteVio.DrawBlue
         }
 
         /// <summary>
-        /// Splits this wall at pt into two new walls and deletes this one. Both new walls are
-        /// queued for redraw, and any exception from the manager cleanup is logged and swallowed.
+        /// Splits this wall at pt into two new walls and deletes this one. Both new walls take
+        /// its thickness, type and height, and each door and window goes to the half that holds
+        /// its middle. Both new walls are queued for redraw, and any exception from the manager
+        /// cleanup is logged and swallowed.
         /// </summary>
         public void InsertPoint(GalbevelDraw2DWallPoint pt)
         {
+            Vector2 from = m_pStartPoint.GetPostion();
+            Func<DataPoint, DataPoint, bool> onFirst = (l, r) => ((l.GetVerctorPoint() + r.GetVerctorPoint()) * 0.5f - from).magnitude < (pt.GetPostion() - from).magnitude;
+            List<DataDoor> doors = GetDataDoor() ?? new List<DataDoor>();
+            List<DataWindow> windows = GetDataWindow() ?? new List<DataWindow>();
             GalbevelDraw2DWall wall1 = Create();
+            wall1.SetThickness(m_fThickness); wall1.SetWallType(m_vType); wall1.SetHight(m_fHight);
             wall1.SetLinkWithPoint(m_pStartPoint, pt);
             wall1.DrawLineWithPoint();
+            wall1.SetDataDoor(doors.FindAll(d => onFirst(d.m_vLeftPoint, d.m_vRightPoint)));
+            wall1.SetDataWindow(windows.FindAll(w => onFirst(w.m_vLeftPoint, w.m_vRightPoint)));
             GalbevelDraw2DManage.AddNeedReDraw(wall1);
             GalbevelDraw2DWall wall2 = Create();
+            wall2.SetThickness(m_fThickness); wall2.SetWallType(m_vType); wall2.SetHight(m_fHight);
             wall2.SetLinkWithPoint(pt, m_pEndPoint);
             wall2.DrawLineWithPoint();
+            wall2.SetDataDoor(doors.FindAll(d => !onFirst(d.m_vLeftPoint, d.m_vRightPoint)));
+            wall2.SetDataWindow(windows.FindAll(w => !onFirst(w.m_vLeftPoint, w.m_vRightPoint)));
             GalbevelDraw2DManage.AddNeedReDraw(wall2);
             Delete();
             try
