@@ -1,7 +1,8 @@
 // Job: the wall and room pop-ups: a click on a wall opens its pop-up, where it is made a low wall and its height
 // typed and its curve button shows the handle that bends it; a click on the room's label opens the room's, where it
 // is given a name of its own; a click on a door or a window opens its pop-up with its width and types, on an opening
-// with its height. (Mended: a low wall kept 2.8 m whatever was typed; a 2.2 m opening showed 1 in its height.)
+// with its height. (Mended: a low wall kept 2.8 m whatever was typed; a 2.2 m opening showed 1 in its height; an
+// opening's pop-up wrote the previous opening's width, clamped to the new range, to the next one.)
 using System.Linq;
 using PelteVio.DrawBlue;
 using UnityEngine;
@@ -138,6 +139,28 @@ namespace Tests
             SliderInputBind height = Object.FindObjectOfType<DoorWayInfoEditor>().GetComponentsInChildren<SliderInputBind>().Single(b => b.name == "m_pHeightSliderInputBind");
             Assert.Equal(2.2f, height.m_pSlider.value, 3);
             Assert.Equal("2.2", height.m_pInputField.text);
+        }
+
+        [Fact]
+        public void OpeningPopUpLeavesTheWidthOfTheNextOpeningAsItIs()
+        {
+            EditorScene.DrawRoom(new Vector2(-4, -1), new Vector2(4, 1));   // an 8 m bottom wall, a 2 m right wall
+            EditorScene.Drag(EditorScene.ScreenOf("DoorOpeningIconButton"), new Vector2(-1, -1));
+            EditorScene.Drag(EditorScene.ScreenOf("DoorOpeningIconButton"), new Vector2(4, 0.2f));
+            GalbevelDraw2DDoor right = Object.FindObjectsOfType<GalbevelDraw2DDoor>().Single(d => d.GetPostion().x == 4);
+            Assert.Equal(new Vector2(4, 0.2f), right.GetPostion());
+            EditorScene.Click(new Vector2(-1, -1));                 // on the bottom wall's opening: made 3 m wide
+            Frames(1);
+            InputField width = Object.FindObjectOfType<DoorWayInfoEditor>().GetComponentsInChildren<SliderInputBind>().Single(b => b.name == "m_pWidthSliderInputBind").m_pInputField;
+            Tests.UI.Ui.Press(width);
+            width.text = "3";
+            width.DeactivateInputField();
+            Assert.Equal(3f, Object.FindObjectsOfType<GalbevelDraw2DDoor>().Single(d => d != right).GetWidth(), 3);
+            EditorScene.Click(new Vector2(4, 0.2f));                // on the right wall's opening
+            Frames(1);
+            Assert.Equal(1.5f, right.GetWidth(), 3);
+            Assert.Equal(new Vector2(4, 0.2f), right.GetPostion());
+            Assert.Equal("1.5", width.text);
         }
     }
 }

@@ -56,14 +56,17 @@ namespace PelteVio.DrawBlue
         /// </summary>
         public void SetDoor(GalbevelDraw2DDoor _draw2DDoor, float _min = 0.1f, float _max = 3)
         {
-            draw2DDoor = _draw2DDoor;
+            // No door takes the slider changes while the ranges are set: a range that clamps the
+            // previous door's value fires the change listener, which would write it to this door.
+            draw2DDoor = null;
             // Each range is set before its value, because InputFieldToSlider clamps to the current
             // slider bounds.
             m_pHeightSliderInputBind.SetSliderArea(0.1f,
                 _draw2DDoor.GetBelongWall().GetHight());
-            m_pHeightSliderInputBind.InputFieldToSlider(_draw2DDoor.GetHeight().ToString());
             m_pWidthSliderInputBind.SetSliderArea(1.2f,
                 _draw2DDoor.GetBelongWall().GetLength());
+            draw2DDoor = _draw2DDoor;
+            m_pHeightSliderInputBind.InputFieldToSlider(_draw2DDoor.GetHeight().ToString());
             m_pWidthSliderInputBind.InputFieldToSlider(_draw2DDoor.GetWidth().ToString());
         }
 
@@ -78,15 +81,17 @@ namespace PelteVio.DrawBlue
         #region 修改门的尺寸
 
         /// <summary>
-        /// Each slider change is written straight to the door.
+        /// Each slider change is written straight to the door, once SetDoor has set its ranges.
         /// </summary>
         private void ChangeHeight(float _f)
         {
+            if (draw2DDoor == null) return;
             draw2DDoor.SetHeight(_f);
         }
 
         private void ChangeWidth(float _f)
         {
+            if (draw2DDoor == null) return;
             draw2DDoor.SetWidth(_f);
         }
 
