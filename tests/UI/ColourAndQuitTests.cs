@@ -1,4 +1,5 @@
-// A colour entered with the colour field's sliders; the slider; the quit dialog that Escape opens.
+// A colour entered with the colour field's sliders; the slider, which keeps a value set before its range is widened;
+// the quit dialog that Escape opens.
 using TorlaDex.Components;
 using TorlaDex.Components.Complex;
 using UnityEngine;
@@ -52,6 +53,18 @@ namespace Tests.UI
             Assert.Equal(0.0, f.slider_R.CurrentValue);
             Ui.Click(f.button_arrow);
             Assert.Equal(PanelDisplayStatus.Hidden, f.panel_dropdown_view.DisplayStatus);
+        }
+
+        [Fact]
+        public void SliderKeepsAValueSetBeforeItsRangeIsWidened()
+        {
+            GameObject root = Ui.Root("slider");
+            GalbevelUISlider s = Slider255("S", root.transform);
+            root.SetActive(true);
+            s.CurrentValue = 300;
+            s.MaxValue = 400;
+            Assert.Equal(300.0, s.CurrentValue);
+            Assert.Equal(300f, s.sliderView.value);
         }
 
         static (MiaoUIQuitView view, GalbevelUIButton quit) QuitDialog()

@@ -145,6 +145,7 @@ namespace UnityEngine.UI
         public float minValue { get { return m_min; } set { m_min = value; Set(m_value, true); } }
         public float maxValue { get { return m_max; } set { m_max = value; Set(m_value, true); } }
         public float value { get { return m_value; } set { Set(value, true); } }
+        public void SetValueWithoutNotify(float input) { Set(input, false); }
         /// <summary>Clamps to [minValue, maxValue] (rounded if wholeNumbers); fires onValueChanged when the value changes.</summary>
         void Set(float input, bool notify)
         {

@@ -92,16 +92,16 @@ namespace TorlaDex.Components
         {
             base.UpdateUI(); if (this.sliderView != null)
             {
-                // Writes back only when the values differ by more than 0.0001, so float rounding
-                // does not retrigger onValueChanged.
-                if (0.0001 < Math.Abs(this.currentvalue - this.sliderView.value))
-                {
-                    this.sliderView.value = (float)this.currentvalue;
-                }
-                // The value is written before the bounds, so the Slider clamps it against the old
+                // The bounds are written before the value, so the Slider clamps it against the new
                 // range.
                 this.sliderView.maxValue = (float)this.maxvalue;
                 this.sliderView.minValue = (float)this.minvalue;
+                // Writes only when the values differ by more than 0.0001, and without notification,
+                // so neither float rounding nor the Slider's clamp comes back through the listener.
+                if (0.0001 < Math.Abs(this.currentvalue - this.sliderView.value))
+                {
+                    this.sliderView.SetValueWithoutNotify((float)this.currentvalue);
+                }
             }
         }
 
