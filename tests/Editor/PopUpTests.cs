@@ -1,8 +1,9 @@
 // Job: the wall and room pop-ups: a click on a wall opens its pop-up, where it is made a low wall and its height
-// typed and its curve button shows the handle that bends it; a click on the room's label opens the room's, where it
-// is given a name of its own; a click on a door or a window opens its pop-up with its width and types, on an opening
-// with its height. (Mended: a low wall kept 2.8 m whatever was typed; a 2.2 m opening showed 1 in its height; an
-// opening's pop-up wrote the previous opening's width, clamped to the new range, to the next one.)
+// typed and its curve button shows the handle that bends it (the bend kept through flips and a turn); a click on the
+// room's label opens the room's, where it is given a name of its own; a click on a door or a window opens its pop-up
+// with its width and types, on an opening with its height. (Mended: a low wall kept 2.8 m whatever was typed; a 2.2 m
+// opening showed 1 in its height; an opening's pop-up wrote the previous opening's width, clamped to the new range,
+// to the next one; a flip or turn left a curved wall's control point behind.)
 using System.Linq;
 using PelteVio.DrawBlue;
 using UnityEngine;
@@ -73,6 +74,13 @@ namespace Tests
             Assert.True((wall.GetBezier1Point()[1] - (Vector2)handle.transform.position).magnitude < 1e-3f);
             EditorScene.Drag(EditorScene.ScreenOf((Vector2)handle.transform.position), new Vector2(-2.5f, -3f));
             Assert.True((wall.GetBezier1Point()[1] - new Vector2(-2.5f, -3f)).magnitude < 1e-3f, "control point " + wall.GetBezier1Point()[1]);
+            // the plan flipped, turned and flipped again: the bend goes with its wall
+            System.Func<Vector2> bend = () => GalbevelDraw2DManage.s_szGalbevelDraw2DWall.Single(w => w.GetWallShape() == DataWall.wallShape.bezier1).GetBezier1Point()[1];
+            EditorScene.Press("ReversalLeftRightButton");
+            Assert.True((bend() - new Vector2(2.5f, -3f)).magnitude < 1e-3f, "control point " + bend());
+            EditorScene.Press("ReversalRightAngleButton");
+            EditorScene.Press("ReversalUpDownButton");
+            Assert.True((bend() - new Vector2(-3f, 2.5f)).magnitude < 1e-3f, "control point " + bend());
         }
 
         [Fact]

@@ -38,8 +38,12 @@ namespace PelteVio.DrawBlue
         /// <returns></returns>
         public void ReversalUpDown()
         {
-            // Null door or window lists are skipped, so a wall without openings flips without
-            // error.
+            // Null door or window lists and a straight wall's missing control point are skipped,
+            // so a wall without openings or curve flips without error.
+            if (this.m_vBezier1 != null)
+            {
+                this.m_vBezier1.ReversalUpDown();
+            }
             if (this.m_szDataDoor != null)
             {
                 for (int i = 0; i < this.m_szDataDoor.Count; i++)
@@ -62,8 +66,12 @@ namespace PelteVio.DrawBlue
         /// <returns></returns>
         public void ReversalLeftRight()
         {
-            // Only doors and windows move here; the end points are moved through the plan point
-            // list.
+            // Doors, windows and the curve's control point move here; the end points are moved
+            // through the plan point list.
+            if (this.m_vBezier1 != null)
+            {
+                this.m_vBezier1.ReversalLeftRight();
+            }
             if (this.m_szDataDoor != null)
             {
                 for (int i = 0; i < this.m_szDataDoor.Count; i++)
@@ -86,7 +94,11 @@ namespace PelteVio.DrawBlue
         /// <returns></returns>
         public void ReversalRightAngle()
         {
-            // Openings turn with the plan; the bezier point is left as it is.
+            // Openings and the curve's control point turn with the plan.
+            if (this.m_vBezier1 != null)
+            {
+                this.m_vBezier1.ReversalRightAngle();
+            }
             if (this.m_szDataDoor != null)
             {
                 for (int i = 0; i < this.m_szDataDoor.Count; i++)
