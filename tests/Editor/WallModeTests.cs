@@ -1,6 +1,6 @@
 // Rules the drawing rests on: chained walls in wall mode, the snap that closes a loop on its first point, the
-// right click that drops the unfinished segment, a wall started on another that splits it (the halves keep its
-// thickness, type, height and door), and a malformed plan that leaves the canvas as it was.
+// right click that drops the unfinished segment, a wall started on or crossing another that splits it (the pieces
+// keep its thickness, type, height and door), and a malformed plan that leaves the canvas as it was.
 using System.Linq;
 using PelteVio.DrawBlue;
 using UnityEngine;
@@ -39,7 +39,7 @@ namespace Tests
         }
 
         [Fact]
-        public void AWallStartedOnAnotherSplitsItKeepingItsMakeAndDoor()
+        public void AWallStartedOnOrCrossingAnotherSplitsItKeepingItsMakeAndDoor()
         {
             EditorScene.DrawRoom(new Vector2(-3, -1.5f), new Vector2(2, 1.5f));
             EditorScene.Drag(EditorScene.ScreenOf("SingleDoorIconButton"), new Vector2(-2, -1.5f));   // a door onto the bottom wall
@@ -59,10 +59,13 @@ namespace Tests
             EditorScene.Click(new Vector2(0, -1.5f));
             MoveAndClick(new Vector2(0, -3));
             MoveAndClick(new Vector2(1, -3), 1);
+            EditorScene.Click(new Vector2(-1, -0.5f));              // a wall across it, down
+            MoveAndClick(new Vector2(-1, -2.5f));
+            MoveAndClick(new Vector2(-0.5f, -2.5f), 1);
 
             DataBlue blue = GalbevelDraw2DManage.GetBlueData();
             var halves = blue.m_szWall.Where(w => blue.m_szPoint[w.m_nStartIndex].y == -1.5f && blue.m_szPoint[w.m_nEndIndex].y == -1.5f).ToList();
-            Assert.Equal(2, halves.Count);
+            Assert.Equal(3, halves.Count);
             Assert.All(halves, w => { Assert.Equal(DataWall.wallType.parapet, w.m_vWallType); Assert.Equal(0.3f, w.m_fThickness, 3); Assert.Equal(1.1f, w.m_fHeight, 3); });
             Assert.Equal(0.8f, Assert.Single(halves.Where(w => w.m_szDataDoor != null).SelectMany(w => w.m_szDataDoor)).GetWidth(), 3);
             Assert.Single(Object.FindObjectsOfType<GalbevelDraw2DDoor>());

@@ -6,7 +6,7 @@ namespace PelteVio.DrawBlue.Logic.WallPoint
 {
     /// <summary>
     /// Gathers all points that lie on one wall, and then replaces that wall with one new wall for
-    /// each pair of neighbouring points.
+    /// each pair of neighbouring points, each with its thickness, type and height.
     /// </summary>
     public class GalbevelDraw2DWall_InsertPoint
     {
@@ -43,6 +43,8 @@ namespace PelteVio.DrawBlue.Logic.WallPoint
             }
 
             bool same;
+            List<DataDoor> doors = m_pWall.GetDataDoor() ?? new List<DataDoor>();
+            List<DataWindow> windows = m_pWall.GetDataWindow() ?? new List<DataWindow>();
 
             // With fewer than two points the loop does nothing, but the original wall is still
             // deleted further down.
@@ -75,8 +77,14 @@ namespace PelteVio.DrawBlue.Logic.WallPoint
                 }
 
                 wall = GalbevelDraw2DWall.Create();
+                wall.SetThickness(m_pWall.GetThickness()); wall.SetWallType(m_pWall.GetWallType()); wall.SetHight(m_pWall.GetHight());
                 wall.SetLinkWithPoint((GalbevelDraw2DWallPoint)m_szPoint[i], (GalbevelDraw2DWallPoint)m_szPoint[i + 1]);
                 wall.DrawLineWithPoint();
+                // Each piece takes the doors and windows whose middle lies between its two points.
+                float from = (m_szPoint[i].GetPostion() - m_szPoint[0].GetPostion()).magnitude, to = (m_szPoint[i + 1].GetPostion() - m_szPoint[0].GetPostion()).magnitude;
+                Func<DataPoint, DataPoint, bool> onPiece = (l, r) => { float d = ((l.GetVerctorPoint() + r.GetVerctorPoint()) * 0.5f - m_szPoint[0].GetPostion()).magnitude; return from <= d && d < to; };
+                wall.SetDataDoor(doors.FindAll(d => onPiece(d.m_vLeftPoint, d.m_vRightPoint)));
+                wall.SetDataWindow(windows.FindAll(w => onPiece(w.m_vLeftPoint, w.m_vRightPoint)));
 
                 result.Add(wall);
             }
