@@ -83,6 +83,17 @@ namespace Tests
         }
     
         [Fact]
+        public void AWallMadeThickerIsRebuiltAtItsNewThickness()
+        {
+            SampleHouseDocument doc = House.Import();
+            Build(doc);
+            // wall 0 (z = 0) made 0.4 thick: the document's change refreshes its mesh, whose outer face moves to z = -0.2
+            doc.listSingleWall[0].Thickness = 0.4;
+            Mesh wall0 = Of(doc.listSingleWall[0]).GetComponent<MeshFilter>().sharedMesh;
+            Assert.Equal(-0.2f, wall0.vertices.Min(v => v.z), 3);
+        }
+
+        [Fact]
         public void SavedHouseJsonBuildsAndCtrlZUndoesAnAdd()
         {
             string json = House.Import().SaveToJsonString();

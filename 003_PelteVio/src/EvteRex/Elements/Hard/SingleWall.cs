@@ -71,11 +71,22 @@ namespace EvteRex.Elements.Hard
             get { return this.IsNomelLeftInHouse && this.IsNomelRightInHouse; }
         }
         /// <summary>
-        /// Cached on first use and never cleared, so moving this wall or any other leaves stale
-        /// faces until a new instance is made.
+        /// Cached on first use; cleared for every wall of the document when any wall changes.
         /// </summary>
         WallLineInfo __wallLineInfo;
         #endregion
+
+        /// <summary>
+        /// A wall's joins depend on its neighbours, so a change to one wall clears the line info of
+        /// all walls in its document.
+        /// </summary>
+        protected override void OnPropertyChanged(string propertyName)
+        {
+            this.__wallLineInfo = null;
+            if (this.RootDocument != null)
+                foreach (var item in this.RootDocument.GetAllSingleWall()) item.__wallLineInfo = null;
+            base.OnPropertyChanged(propertyName);
+        }
 
         /// <summary>
         /// Joins are worked out against all walls, so one wall's faces depend on where its
