@@ -207,7 +207,7 @@ namespace MelviBex.Formats.WavefrontObj
                 // Collapses runs of whitespace so that Split gives exactly one token per field.
                 line = Regex.Replace(line, @"\s+", " ");
                 string[] p = line.Split(" ".ToCharArray());
-                switch (KeywordMapper.Mapping(p[0]))
+                switch (KeywordMapper.ParseKeyword(line))
                 {
                     case KeywordType.UnrecognizedKeyword:
                     case KeywordType.UnimplementedKeyword:

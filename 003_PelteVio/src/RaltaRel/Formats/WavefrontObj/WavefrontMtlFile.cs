@@ -77,7 +77,7 @@ namespace RaltaRel.Formats.WavefrontObj
                 string[] p = line.Split(" ".ToCharArray());
 
                 // Keywords that belong to .obj files share the same mapper and are ignored here.
-                switch (KeywordMapper.Mapping(p[0]))
+                switch (KeywordMapper.ParseKeyword(line))
                 {
                     case KeywordType.UnrecognizedKeyword: break;
 

@@ -167,7 +167,7 @@ namespace RaltaRel.Formats.WavefrontObj
 
                 string[] p = line.Split(" ".ToCharArray());
 
-                switch (KeywordMapper.Mapping(p[0]))
+                switch (KeywordMapper.ParseKeyword(line))
                 {
                     case KeywordType.UnrecognizedKeyword: break;
                     case KeywordType.UnimplementedKeyword: break;
