@@ -138,6 +138,18 @@ namespace Tests
             AssertOpening(cut, 1, 0.9, 2, 2.1, 1.2);
         }
 
+        [Fact]
+        public void A_segment_between_two_sides_cuts_a_triangle_along_it()
+        {
+            var tri = new Triangle3d(new Point3d(0, 0, 0), new Point3d(4, 0, 0), new Point3d(0, 4, 0));
+            Point3d a = new Point3d(2, 0, 0), b = new Point3d(0, 2, 0);
+            Triangle3d[] tris = tri.GetCuttingTriangle3ds(new LineSegment3d(a, b));
+            Assert.Equal(3, tris.Length);
+            Assert.Equal(8, tris.Sum(t => Area(t.Points)), 6);
+            // the corner cut off is the triangle (0,0)-(2,0)-(0,2)
+            Assert.Contains(tris, t => t.Points.Contains(a) && t.Points.Contains(b) && t.Points.Contains(tri.P1));
+        }
+
         // An L-shaped floor on y = 0: a 4 x 4 square less its 2 x 2 corner, area 12.
         static readonly double[,] L = { { 0, 0 }, { 4, 0 }, { 4, 2 }, { 2, 2 }, { 2, 4 }, { 0, 4 } };
 

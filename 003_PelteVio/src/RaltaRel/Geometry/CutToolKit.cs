@@ -178,8 +178,8 @@ namespace RaltaRel.Geometry
             return trilist.ToArray();
         }
         /// <summary>
-        /// Re-triangulates only when both segment ends lie on the triangle's sides and on its
-        /// corners. Anything else returns the triangle unchanged.
+        /// Re-triangulates when both segment ends lie on the triangle's sides and not both on its
+        /// corners (such a segment is a side). Anything else returns the triangle unchanged.
         /// </summary>
         public static Triangle3d[] GetCuttingTriangle3ds(this Triangle3d tri, LineSegment3d line)
         {
@@ -202,7 +202,7 @@ namespace RaltaRel.Geometry
             }
             bool b3 = TriangleToolkit.IsPointOnPoint(tri, line.Start);
             bool b4 = TriangleToolkit.IsPointOnPoint(tri, line.End);
-            if (!(b3 && b4))
+            if (b3 && b4)
             {
                 list.Clear();
                 list.Add(tri);
