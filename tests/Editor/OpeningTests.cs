@@ -19,6 +19,15 @@ namespace Tests
         static float DoorWidth() { return Width(b => b.m_szWall.Where(w => w.m_szDataDoor != null).SelectMany(w => w.m_szDataDoor).Select(d => d.GetWidth())); }
         static float WindowWidth() { return Width(b => b.m_szWall.Where(w => w.m_szDataWindow != null).SelectMany(w => w.m_szDataWindow).Select(d => d.GetWidth())); }
 
+        // a pillar put down at (0.5, 0.5) in a 4 x 3 room, the editor mode back
+        void PillarPutDownInARoom()
+        {
+            EditorScene.DrawRoom(new Vector2(-2, -1.5f), new Vector2(2, 1.5f));
+            EditorScene.Drag(EditorScene.ScreenOf("RectangularColumnIconButton"), new Vector2(0.5f, 0.5f));
+            EditorScene.Click(new Vector2(0.5f, 0.5f));
+            Frames(10);
+        }
+
         [Fact]
         public void DoorWindowAndPillarFromTheToolbarKeepTheirSizes()
         {
@@ -56,10 +65,7 @@ namespace Tests
         [Fact]
         public void TurnedPillarIsTurnedBackTheOtherWayByAFlip()
         {
-            EditorScene.DrawRoom(new Vector2(-2, -1.5f), new Vector2(2, 1.5f));
-            EditorScene.Drag(EditorScene.ScreenOf("RectangularColumnIconButton"), new Vector2(0.5f, 0.5f));
-            EditorScene.Click(new Vector2(0.5f, 0.5f));
-            Frames(10);
+            PillarPutDownInARoom();
             EditorScene.Click(new Vector2(0.5f, 0.5f));
             PaintRectangluarColumnEditor popUp = Object.FindObjectOfType<PaintRectangluarColumnEditor>();
             for (int i = 0; i < 6; i++)
@@ -77,10 +83,7 @@ namespace Tests
         [Fact]
         public void DraggedPillarStaysOnTheStructuralPlane()
         {
-            EditorScene.DrawRoom(new Vector2(-2, -1.5f), new Vector2(2, 1.5f));
-            EditorScene.Drag(EditorScene.ScreenOf("RectangularColumnIconButton"), new Vector2(0.5f, 0.5f));
-            EditorScene.Click(new Vector2(0.5f, 0.5f));
-            Frames(10);
+            PillarPutDownInARoom();
             EditorScene.Drag(EditorScene.ScreenOf(new Vector2(0.5f, 0.5f)), new Vector2(-0.5f, 0.5f));   // the pillar dragged in the room
             GalbevelDraw2DStructural pillar = Assert.Single(GalbevelDraw2DManage.s_szGalbevelDrawStructural);
             Assert.Equal(new Vector2(-0.5f, 0.5f), pillar.GetPostion());
