@@ -179,6 +179,13 @@ namespace Tests.Mall
 
             // it carries its product, as the Delete key's removal from the design reads it
             Assert.Equal("504", lamp.GetComponent<ProductBaseDataBehaviour>()?.productBaseData.goods_id);
+
+            // a second one dropped on the first (no element of the house) is turned away: no lamp, no fault
+            int errors = Errors;
+            Vector3 at = cam.WorldToScreenPoint(lamp.GetComponent<BoxCollider>().bounds.center);
+            Drag(s.Tiles[0], new Vector3(at.x, at.y, 0));
+            Seconds(0.5f);
+            Assert.Equal((1, errors), (HouseDesignManager.instance.data_obj_list_dict.Values.Sum(l => l.Count), Errors));
             HouseDesignManager.instance.removeProductInstanceFromDict(lamp);
             Assert.Empty(HouseDesignManager.instance.data_obj_list_dict.Values.SelectMany(l => l));
         }

@@ -1166,7 +1166,7 @@ namespace DraveVex
             ElementBehaviour eb = results.gameObject.GetComponentInParent<ElementBehaviour>();
 
             //只限于点击到房顶的对象
-            if (eb.Element is Ceiling)
+            if (eb?.Element is Ceiling)
             {
                 GameObject model = null;
                 if (ModelManager.instance == null)
@@ -1240,7 +1240,7 @@ namespace DraveVex
                 //将此挂件保存到houseDesign中，
                 HouseDesignManager.instance.saveGameObject2Dict(pbd, model);
             }
-            else if (eb.Element is Wallpaper)
+            else if (eb?.Element is Wallpaper)
             {
                 GalbeZo.Api.PromptBoxView_Show("吊灯或者顶灯，不能放在这里！");
                 Debug.LogError("not implemented!");
