@@ -25,8 +25,10 @@ namespace Tests.Mall
             StartMain();
             Sidebar s = MallUi.Build();
             Frames(2);
+            int errors = Errors;
             Ui.Click(s.View.galbevel_mallButton);
             Until(() => Shown(s).SequenceEqual(FirstPage), "the furniture listed");
+            Assert.Equal(errors, Errors); // its tiles were shown before the first page came, and waited for it
             return s;
         }
 

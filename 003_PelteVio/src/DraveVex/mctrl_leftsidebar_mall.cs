@@ -161,7 +161,7 @@ namespace DraveVex
             yield return null;//保证所有子系统的awkae  start init    ok
             initLookatCamera();
             //越界
-            if (index < 0 || index >= currentJsonDatas.Length)
+            if (currentJsonDatas == null || index < 0 || index >= currentJsonDatas.Length)
             {
                 view.Vanish();
                 yield break;
