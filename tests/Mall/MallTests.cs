@@ -162,11 +162,14 @@ namespace Tests.Mall
             Until(() => tile.iconview.sprite != null, "icon shown");
             Assert.Equal(16, tile.iconview.sprite.texture.width);
             Assert.Equal(Color.white, tile.iconview.color);
+            Sprite icon = tile.iconview.sprite;
+            Texture2D picture = icon.texture;
 
-            // the stand-in's blank picture (1 x 1) is no icon: the error picture, greyed
+            // the stand-in's blank picture (1 x 1) is no icon: the error picture, greyed; the icon before it is let go
             tile.SetUIData(BaseUrl + "placeholder/goods_501.png", false);
             Until(() => tile.iconview.color == Color.gray, "error picture");
             Assert.True(tile.icon_nofaved.gameObject.activeSelf);
+            Assert.True(icon == null && picture == null, "the earlier icon and its picture destroyed");
         }
 
         /// <summary>A PNG header of the given size (the image data is not needed to tell its size).</summary>

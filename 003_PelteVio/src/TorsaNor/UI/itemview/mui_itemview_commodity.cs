@@ -30,6 +30,7 @@ namespace TorsaNor.UI.itemview
 
 		private static float request_timeout = 60; // ���󳬳�ʱֵ - ��λ������
 		private static float connect_timeout = 60; // �������ֵ - ��λ������
+		private Sprite _loadedSprite;
 
 		public IEnumerator _loadIcon (string _url)
 		{
@@ -62,6 +63,7 @@ namespace TorsaNor.UI.itemview
 						}
 						else if (tex.width <= 8)
 						{
+							Destroy(tex);
 							iconview.sprite = Resources.Load<Sprite>("imageloaderror");
 							iconview.preserveAspect = true;
 							iconview.color = Color.gray;
@@ -70,7 +72,7 @@ namespace TorsaNor.UI.itemview
 						{
 							iconview.type = Image.Type.Simple;
 							iconview.preserveAspect = false;
-							iconview.sprite = Sprite.Create (tex, new Rect (0f, 0f, tex.width, tex.height), new Vector2 (0f, 0f));
+							iconview.sprite = _loadedSprite = Sprite.Create (tex, new Rect (0f, 0f, tex.width, tex.height), new Vector2 (0f, 0f));
 							iconview.color = Color.white;
 						}
 						// �ͷŷ��ص���Դ
@@ -120,6 +122,11 @@ namespace TorsaNor.UI.itemview
 			SetUIData_isFavorite(isFavorite);
 			StopAllCoroutines();
 			Show();
+			if (_loadedSprite != null)
+			{
+				Destroy(_loadedSprite.texture);
+				Destroy(_loadedSprite);
+			}
 			iconview.sprite = null;
 			StartCoroutine(_loadIcon(iconurl));
 		}
