@@ -159,6 +159,8 @@ public class mctrl_myfavorites_furniture : MonoBehaviour {
     {
         mui_myfavorites.set_btn_myfurniture_selected(true);
         mui_myfavorites.mui_furniture_gridview.Show();
+        mui_myfavorites.btn_next.onClick.RemoveListener(btn_next_onclick);
+        mui_myfavorites.btn_previous.onClick.RemoveListener(btn_previous_onclick);
         mui_myfavorites.btn_next.onClick.AddListener(btn_next_onclick);
         mui_myfavorites.btn_previous.onClick.AddListener(btn_previous_onclick); 
         show_page(0);

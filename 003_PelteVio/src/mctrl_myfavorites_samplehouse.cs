@@ -251,8 +251,10 @@ public class mctrl_myfavorites_samplehouse : MonoBehaviour
 
         mui_myfavorites.set_btn_mysamplehouse_selected(true);
         mui_myfavorites.mui_samplehouse_gridview.Show();
-        // Listeners are added on each show and removed in hideView, so the two must stay paired or
-        // one click would turn several pages.
+        // Listeners are added on each show and removed in hideView. A show removes them first, so
+        // showing the tab already shown doesn't make one click turn several pages.
+        mui_myfavorites.btn_next.onClick.RemoveListener(btn_next_onclick);
+        mui_myfavorites.btn_previous.onClick.RemoveListener(btn_previous_onclick);
         mui_myfavorites.btn_next.onClick.AddListener(btn_next_onclick);
         mui_myfavorites.btn_previous.onClick.AddListener(btn_previous_onclick);
 

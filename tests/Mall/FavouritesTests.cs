@@ -69,10 +69,12 @@ namespace Tests.Mall
             Assert.False(view.btn_previous.interactable);
             Until(() => PlanOfTheHouseShown() == "placeholder/plan_11.assetBundle", "its floor plan offered");
 
+            Ui.Click(view.btn_mysamplehouse);   // the tab shown, pressed again: a next still turns one page
             Ui.Click(view.btn_next);
             Until(() => view.btn_previous.interactable && !view.btn_next.interactable, "the second page");
             Until(() => PlanOfTheHouseShown() == "placeholder/plan_12.assetBundle", "the second house's floor plan offered");
 
+            Ui.Click(view.btn_myfurniture);
             Ui.Click(view.btn_myfurniture);
             Assert.True(view.line_myfurniture.gameObject.activeSelf);
             Assert.False(view.mui_samplehouse_gridview.gameObject.activeSelf);
