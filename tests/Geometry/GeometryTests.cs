@@ -228,6 +228,14 @@ namespace Tests
         }
 
         [Fact]
+        public void Telling_whether_MelviBex_vectors_point_the_same_way_leaves_them_as_they_were()
+        {
+            var v = new MelviBex.Common.Vector3d(1, 1e-7, 0);
+            Assert.True(MelviBex.Common.Vector3d.isSameDirection(v, MelviBex.Common.Vector3d.right));
+            Assert.Equal(1e-7, v.Y);
+        }
+
+        [Fact]
         public void The_RaltaRel_obj_parser_and_QuavaVo_MtlLoader_read_groups_and_materials()
         {
             string dir = System.IO.Directory.CreateTempSubdirectory("obj3").FullName;

@@ -148,8 +148,7 @@ namespace MelviBex.Common
                 throw new Exception("零向量不能做除数");
             var times = v1.magnitude / v2.magnitude;
             // The sign is negative whenever isSameDirection is false. For example, (-4, 0, 0) /
-            // (2, 0, 0) gives 2, then -2. That call also sets tiny components of v1 and v2 to zero
-            // in place.
+            // (2, 0, 0) gives 2, then -2.
             if (!isSameDirection(v1, v2)) times = -times;
             return times;
         }
@@ -307,11 +306,12 @@ namespace MelviBex.Common
         public static bool isParallel(Vector3d v1, Vector3d v2, out double times, double deviation = 0.000002)
         {
             //为了避免出现非常小的数，会导致计算错误，所以要整理一下向量
+            v1 = new Vector3d(v1);
+            v2 = new Vector3d(v2);
             for (int i = 0; i < 3; i++)
             {
-                // This writes back into the callers' vectors: any component whose magnitude is
-                // below deviation becomes zero in v1 and v2 themselves, and their cached
-                // normalized copies are dropped.
+                // Any component whose magnitude is below deviation becomes zero in these copies;
+                // the callers' vectors stay as they are.
                 v1[i] = System.Math.Abs(v1[i]) < deviation ? 0 : v1[i];
                 v2[i] = System.Math.Abs(v2[i]) < deviation ? 0 : v2[i];
             }
