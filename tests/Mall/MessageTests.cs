@@ -122,6 +122,16 @@ namespace Tests.Mall
             Ui.Click(root.btn_delete_all_readed);
             Until(() => root.mui_paginationview.MaxPageNumber == -1, "all read messages deleted: no pages");
             Assert.Empty(Titles());
+
+            // with the server out of reach (a loopback port that nothing listens on), "mark all read" fails without a fault
+            var port = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
+            port.Start();
+            MelviVex.GalbevelRoomConfig.runurl_domainName_vroom = "http://" + port.LocalEndpoint + "/";
+            port.Stop();
+            int errors = Errors;
+            Ui.Click(root.btn_mark_all_as_readed);
+            Seconds(1);
+            Assert.Equal(errors, Errors);
         }
     }
 }

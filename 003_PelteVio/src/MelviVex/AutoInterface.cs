@@ -883,7 +883,7 @@ namespace MelviVex
                 System.Threading.Thread.Sleep(100);
             }
 
-            var resultstring = request.Response.DataAsText;
+            var resultstring = request.Response?.DataAsText;
             Debug.Log("resutl =》" + resultstring);
             Debug.Log("Request Url: " + url);
             if (resultstring != null)
@@ -949,7 +949,7 @@ namespace MelviVex
                 System.Threading.Thread.Sleep(100);
             }
 
-            var resultstring = request.Response.DataAsText;
+            var resultstring = request.Response?.DataAsText;
             Debug.Log("resutl =》" + resultstring);
             Debug.Log("Request Url: " + url);
             if (resultstring != null)
@@ -1015,7 +1015,7 @@ namespace MelviVex
                 Debug.LogError("Exception: " + request.Exception);
             }
 
-            var resultstring = request.Response.DataAsText;
+            var resultstring = request.Response?.DataAsText;
             Debug.Log("resutl =》" + resultstring);
             Debug.Log("Request Url: " + url);
             if (resultstring != null)
@@ -1065,7 +1065,7 @@ namespace MelviVex
                 System.Threading.Thread.Sleep(100);
             }
 
-            var resultstring = request.Response.DataAsText;
+            var resultstring = request.Response?.DataAsText;
             Debug.Log("resutl =》" + resultstring);
             Debug.Log("Request Url: " + url);
             if (resultstring != null)
@@ -1119,7 +1119,7 @@ namespace MelviVex
                 System.Threading.Thread.Sleep(100);
             }
 
-            var resultstring = request.Response.DataAsText;
+            var resultstring = request.Response?.DataAsText;
             Debug.Log("resutl =》" + resultstring);
             Debug.Log("Request Url: " + url);
             if (resultstring != null)
