@@ -171,7 +171,8 @@ namespace ElraNix
             首先要获得户型图信息
             修改户型图信息名称重新new一个户型数据
             */
-                    RequestState rqstate = MyDesignInterface.GetHouseById(out housetype, LoginUI.NewToken, samplehouse.from_id);
+                    // A sample not fetched (yet) has no plan to fetch, which reads as a failed fetch.
+                    RequestState rqstate = samplehouse == null ? RequestState.Undefined : MyDesignInterface.GetHouseById(out housetype, LoginUI.NewToken, samplehouse.from_id);
                     if (rqstate.Equals(RequestState.Successful))
                     {
                         // Mutates the cached housetype in place, so repeated copies keep appending
@@ -199,7 +200,7 @@ namespace ElraNix
                         });
                     }
                 }
-                else
+                else if (housetype != null)
                 {
                     housetype.name = housetype.name + "(复制)";
                     RequestState rqst = MyDesignInterface.AddHouse(out newId, LoginUI.NewToken, housetype);
@@ -226,7 +227,7 @@ namespace ElraNix
         }
         /// <summary>
         /// Duplicates the current sample as a private, not-bought copy. It does nothing when the
-        /// card holds a floor plan.
+        /// card holds a floor plan, or a sample not fetched (yet).
         /// </summary>
         public void CopySampleHouse()
         {
@@ -237,7 +238,7 @@ namespace ElraNix
             }
             Loom.RunAsync(() =>
             {
-                if (!isHouse)
+                if (!isHouse && samplehouse != null)
                 {
                     string newId = System.Guid.Empty.ToString();
                     // Flags are reset on the cached samplehouse object itself, so the card's own
@@ -283,6 +284,11 @@ namespace ElraNix
             Debug.Log("GotoPaint!!!");
             if(isHouse)
             {
+                if (housetype == null)
+                {
+                    Debug.LogError("MyDesignPrefabControl.GotoPaint.housetype is null!!");
+                    return;
+                }
                 PaintHouseDataLoader.PaintHouseData = housetype.house_2Djson;
                 PaintHouseDataLoader.m_pJsonHouseType = housetype;
                 Debug.Log("Set PaintHouseDataLoader.PaintHouseData : " + housetype.house_2Djson);
