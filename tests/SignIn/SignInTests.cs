@@ -109,6 +109,7 @@ namespace Tests.SignIn
         public void ASecondSignInOfTheSameUserSendsTheFirstBackToThePage()
         {
             SignIn("13000000001", "house-one");
+            Assert.Equal("1", AutoInterface.GetToken().user_id);
             JsonUser elsewhere;
             Assert.Equal(RequestState.Successful, AccountInterface.Login(out elsewhere, "13000000001", "house-one"));
 
@@ -116,6 +117,10 @@ namespace Tests.SignIn
             Assert.Null(LoginUI.userData);
             Assert.True(page.gameObject.activeInHierarchy);
             Assert.Equal("Oops, 帐号在别处登录，请重新登录！", page.m_MessageText.text);
+
+            // another user signs in on the page: the REST client takes their token, not the first one's
+            SignIn("13000000002", "house-two");
+            Assert.Equal("2", AutoInterface.GetToken().user_id);
         }
 
         [Fact]

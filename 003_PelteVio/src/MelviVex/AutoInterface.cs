@@ -31,7 +31,7 @@ namespace MelviVex
             {
                 Debug.Log("无法申请令牌   请先登录");
             }
-            // The token is requested at most once and then cached, until Logout clears it.
+            // The token is requested at most once and then cached, until Login or Logout clears it.
             if (token == null)
             {
                 AccountInterface.ClaimToken(out token, username, password);
@@ -67,6 +67,7 @@ namespace MelviVex
         {
             username = _username;
             password = _password;
+            token = null;
             var state = AccountInterface.Login(out user, _username, _password);
             if (state.Equals(RequestState.Successful))
             {
